@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using DrateTo.ServiceInterfaces;
+
+namespace DrateTo.CrossPlatform.Services
+{
+    /// <summary>
+    /// Opens the system mail client through a mailto URI. This class sends nothing itself; the user
+    /// sends from the client.
+    /// </summary>
+    public class LauncherEmailService : IEmailService
+    {
+        private readonly ILauncherService _launcherService;
+
+        public LauncherEmailService(ILauncherService launcherService)
+        {
+            _launcherService = launcherService;
+        }
+
+        public async Task Send(string to, string subject)
+        {
+            await _launcherService.LaunchUriAsync(new Uri("mailto:" + to + "?subject=" + subject));
+        }
+
+        public async Task Send(string mailAddress)
+        {
+            await _launcherService.LaunchUriAsync(new Uri("mailto:" + mailAddress));
+        }
+        public Task Send(string subject, string content, string to, IStorageFileWrapper[] files)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task Send(string subject, string content, IStorageFileWrapper[] files)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Duplicates are removed with exact, case-sensitive comparison. Every address goes into
+        /// bcc with no "to", so recipients don't see each other.
+        /// </summary>
+        public virtual async Task Send(string[] mailAddresses)
+        {
+            var addresses = string.Join(";", mailAddresses.Distinct());
+            await _launcherService.LaunchUriAsync(new Uri("mailto:?bcc=" + addresses));
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Localization;
+
+namespace DrateTo.TeacherStudio.Models;
+
+/// <summary>
+/// Unknown = 0 is the default value of the type.
+/// </summary>
+public enum BirthdayType
+{
+    Unknown,
+    LastWeek,
+   	ThisWeek,
+    NextWeek,
+	Today
+}

@@ -1,0 +1,12 @@
+using Localization;
+
+namespace DrateTo.TeacherStudio.Models;
+
+/// <summary>
+/// Points = 0 is the default value.
+/// </summary>
+public enum GradingKeyType
+{
+    Points,
+    Mistakes
+}

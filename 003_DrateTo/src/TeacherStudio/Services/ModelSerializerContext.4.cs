@@ -1,0 +1,61 @@
+#nullable disable annotations
+#pragma warning disable CS8669
+
+namespace DrateTo.TeacherStudio.Services
+{
+    using System;
+    using System.Text.Json;
+    using System.Text.Json.Serialization;
+    using System.Text.Json.Serialization.Metadata;
+    using DrateTo.Common;
+    using DrateTo.TeacherStudio.Models;
+
+    // Source-generated System.Text.Json context: only the types listed here get serialization
+    // metadata, so any model type that is serialized through this context must be added as a
+    // JsonSerializable entry. The older "UntilDataModel" record types stay listed so data written
+    // in earlier formats can still be read. The two custom converters apply to every bool and
+    // DateTime property in all listed types, and WriteIndented false keeps the output compact.
+    [JsonSourceGenerationOptions
+    (
+        WriteIndented = false,
+        Converters = new Type[] { typeof(CustomJsonBoolConverter), typeof(CustomJsonDateTimeConverter) }
+    )]
+    [JsonSerializable(typeof(Metadata))]
+    [JsonSerializable(typeof(Appointment))]
+    [JsonSerializable(typeof(AppointmentUntilDataModel10))]
+    [JsonSerializable(typeof(AppointmentUntilDataModel11))]
+    [JsonSerializable(typeof(AppointmentUntilDataModel15))]
+    [JsonSerializable(typeof(AppointmentRule))]
+    [JsonSerializable(typeof(AppointmentRuleUntilDataModel10))]
+    [JsonSerializable(typeof(AppointmentRuleUntilDataModel15))]
+    [JsonSerializable(typeof(Attendance))]
+    [JsonSerializable(typeof(AttendanceRemark))]
+    [JsonSerializable(typeof(AttendanceStatus))]
+    [JsonSerializable(typeof(BlockerEvents))]
+    [JsonSerializable(typeof(Checklist))]
+    [JsonSerializable(typeof(ChecklistEntry))]
+    [JsonSerializable(typeof(Contact))]
+    [JsonSerializable(typeof(Course))]
+    [JsonSerializable(typeof(CourseUntilDataModel10))]
+    [JsonSerializable(typeof(CourseAncestry))]
+    [JsonSerializable(typeof(CourseMembership))]
+    [JsonSerializable(typeof(Event))]
+    [JsonSerializable(typeof(ExamsDueInAppointment))]
+    [JsonSerializable(typeof(GradingCriteria))]
+    [JsonSerializable(typeof(GradingCriteriaUntilDataModel16))]
+    [JsonSerializable(typeof(GradingKey))]
+    [JsonSerializable(typeof(GradingRecord))]
+    [JsonSerializable(typeof(GradingRecordUntilDataModel16))]
+    [JsonSerializable(typeof(GradingRecordUntilDataModel17))]
+    [JsonSerializable(typeof(GradingSystem))]
+    [JsonSerializable(typeof(Holiday))]
+    [JsonSerializable(typeof(RemarkStatus))]
+    [JsonSerializable(typeof(RepetitionType))]
+    [JsonSerializable(typeof(Seat))]
+    [JsonSerializable(typeof(Student))]
+    [JsonSerializable(typeof(StudentUntilDataModel6))]
+    [JsonSerializable(typeof(StudentUntilDataModel12))]
+    public partial class ModelSerializerContext : JsonSerializerContext
+    {
+    }
+}

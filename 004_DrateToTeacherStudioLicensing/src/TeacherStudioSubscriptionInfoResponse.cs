@@ -1,0 +1,11 @@
+namespace DrateTo.TeacherStudio.Licensing;
+
+using System.Net;
+
+public class TeacherStudioSubscriptionInfoResponse
+{
+    public bool IsSuccessful { get; set; }
+    public HttpStatusCode ErrorCode { get; set; }
+    public string ErrorMessage { get; set; }
+    public SubscriptionInfo SubscriptionInfo { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace DrateTo.TeacherStudio.Licensing;
+
+public class TeacherStudioValidateLicenseResponse
+{
+    public bool IsValid { get; set; }
+}

@@ -1,0 +1,11 @@
+namespace DrateTo.ServiceInterfaces
+{
+    /// <summary>
+    /// The direction of a page navigation.
+    /// </summary>
+    public enum NavigationDirection
+    {
+        Forward,
+        Backward
+    }
+}

@@ -1,0 +1,11 @@
+namespace DrateTo.ServiceInterfaces
+{
+    /// <summary>
+    /// How long a toast stays on screen.
+    /// </summary>
+    public enum ToastDuration
+    {
+        Short,
+        Long
+    }
+}

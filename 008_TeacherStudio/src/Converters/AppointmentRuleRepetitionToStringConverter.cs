@@ -1,0 +1,32 @@
+using System;
+using System.Globalization;
+using Avalonia.Data;
+using Avalonia.Data.Converters;
+
+namespace TeacherStudio.Converters
+{
+    public class AppointmentRuleRepetitionToStringConverter : IValueConverter
+    {
+        public Object? Convert(Object? value, Type targetType, Object? parameter, CultureInfo culture)
+        {
+
+            // Translation key per repetition kind. Any other value, null included, returns null,
+            // so the item shows no text.
+            return value switch
+            {
+                ScheduleRepetitionViewModel.None => Translations.Instance["RepetitionNone"],
+                ScheduleRepetitionViewModel.ByWeekday => Translations.Instance["LessonEveryNthWeekday"],
+                ScheduleRepetitionViewModel.ByDay =>Translations.Instance["LessonEveryNthDay"],
+                _ => null
+            };
+        }
+
+        /// <summary>
+        /// One-way only; the ComboBox selects enum items directly.
+        /// </summary>
+        public Object? ConvertBack(Object? value, Type targetType, Object? parameter, CultureInfo culture)
+        {
+            return null;
+        }
+    }
+}

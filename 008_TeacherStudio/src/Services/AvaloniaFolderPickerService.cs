@@ -1,0 +1,31 @@
+using Avalonia.Controls;
+using Avalonia.Platform.Storage;
+using System.Linq;
+using DrateTo.TeacherStudio.Services;
+
+namespace TeacherStudio.Services;
+
+public class AvaloniaFolderPickerService : DrateTo.ServiceInterfaces.IFolderPickerService
+{
+    public TopLevel TopLevel { get; set; }
+    
+    /// <summary>
+    /// Returns null when the user dismisses the picker without choosing a folder.
+    /// </summary>
+    public async Task<DrateTo.ServiceInterfaces.IStorageFolderWrapper> OpenFolder()
+    {
+        var options = new FolderPickerOpenOptions { AllowMultiple = false };
+        // TopLevel must be set before this call or it throws a NullReferenceException.
+        var files = await TopLevel.StorageProvider.OpenFolderPickerAsync(options);
+        // AllowMultiple is false, so at most one folder is expected; SingleOrDefault would throw
+        // if several came back.
+        var file = files.SingleOrDefault();
+        
+        if (file != null)
+        {
+           return new AvaloniaStorageFolderWrapper(file);
+        }
+        
+        return null;
+    }
+}

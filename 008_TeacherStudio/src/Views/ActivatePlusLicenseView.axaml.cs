@@ -1,0 +1,14 @@
+using Avalonia.Controls;
+
+namespace TeacherStudio.Views;
+
+public partial class ActivatePlusLicenseView : UserControl
+{
+    /// <summary>
+    /// Sets no DataContext; the markup's bindings expect an inherited ActivatePlusLicenseViewModel.
+    /// </summary>
+    public ActivatePlusLicenseView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,36 @@
+using System.Diagnostics.CodeAnalysis;
+
+using Avalonia.Controls;
+using Avalonia.Input;
+using Avalonia.Markup.Xaml;
+
+using DrateTo.TeacherStudio.ViewModels;
+
+namespace TeacherStudio.Views;
+
+public class StudentDetailLessonsView : UserControl
+{
+    public StudentDetailLessonsView()
+    {
+        this.InitializeComponent();
+    }
+
+    private void LessonGrid_Tapped(object? sender, TappedEventArgs e)
+    {
+        if (sender is Control ctrl && ctrl.DataContext is StudentDetailLessonViewModel vm)
+        {
+            vm.OpenLesson();
+        }
+    }
+
+    [ExcludeFromCodeCoverage]
+    [System.Diagnostics.DebuggerNonUserCode]
+    [System.CodeDom.Compiler.GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.8.0")]
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+        {
+            global::Avalonia.Markup.Xaml.AvaloniaXamlLoader.Load(this);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace DrateTo.TeacherStudio.ViewModels
+{
+    /// <summary>
+    /// Outcome of choosing a grade; Unknown is the default value 0.
+    /// </summary>
+    public enum ChooseGradeResult
+    {
+        Unknown,
+        Next,
+        Previous,
+        Changed
+    }
+}

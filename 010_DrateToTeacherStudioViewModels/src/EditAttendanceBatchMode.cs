@@ -1,0 +1,13 @@
+namespace DrateTo.TeacherStudio.ViewModels
+{
+    /// <summary>
+    /// Selects which field a batch edit of attendance entries changes.
+    /// </summary>
+    public enum EditAttendanceBatchMode
+    {
+        Attendance,
+        HomeworkMissing,
+        MaterialMissing,
+        FurtherRemarks
+    }
+}

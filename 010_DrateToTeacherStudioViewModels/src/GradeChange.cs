@@ -1,0 +1,12 @@
+namespace DrateTo.TeacherStudio.ViewModels
+{
+    /// <summary>
+    /// The kind of change made to a grade.
+    /// </summary>
+    public enum GradeChange
+    {
+        Added,
+        Removed,
+        Changed
+    }
+}

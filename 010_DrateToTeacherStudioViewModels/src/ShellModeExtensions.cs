@@ -1,0 +1,29 @@
+using System;
+
+namespace DrateTo.TeacherStudio.ViewModels;
+
+public static class ShellModeExtensions
+{
+    /// <summary>
+    /// Width in pixels for each shell mode; any mode not listed gives 0.
+    /// </summary>
+    public static Double GetPixels(this ShellMode shellMode)
+    {
+        switch (shellMode)
+        {
+            case ShellMode.Phone: return 320;
+            case ShellMode.Tablet: return 450;
+            case ShellMode.Desktop: return 800;
+        }
+
+        return 0;
+    }
+
+    /// <summary>
+    /// The state name is the enum member's name, so renaming a member renames its state.
+    /// </summary>
+    public static String GetStateName(this ShellMode shellMode)
+    {
+        return shellMode.ToString();
+    }
+}

@@ -1,0 +1,15 @@
+namespace DrateTo.TeacherStudio.ViewModels
+{
+    /// <summary>
+    /// Types of changes that may happen to a student.
+    /// </summary>
+    public enum StudentChange
+    {
+        /// <summary>
+        /// Added is the first member, so it is the default value.
+        /// </summary>
+        Added,
+        Removed,
+        Changed
+    }
+}
