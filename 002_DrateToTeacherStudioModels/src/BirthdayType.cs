@@ -1,4 +1,4 @@
-using Localization;
+using DrateTo.TeacherStudio.Localization;
 
 namespace DrateTo.TeacherStudio.Models;
 

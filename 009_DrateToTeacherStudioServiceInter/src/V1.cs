@@ -1,14 +1,13 @@
 using DrateTo.TeacherStudio.Models;
 
-namespace DrateTo.TeacherStudio.ServiceInterfaces;
+namespace DrateTo.TeacherStudio.ServiceInterfaces.V1;
 
 /// <summary>
 /// Holds every change message as a nested class deriving from CommandEvent. Each message only
 /// carries values and has no behaviour. All properties have public setters, so a message can be
 /// filled in after construction as well as through its constructor.
 /// </summary>
-public static class V1
-{
+
     #region Events
 
     public class CourseAdded : CommandEvent
@@ -2005,4 +2004,4 @@ public static class V1
     }
 
     #endregion
-}
+

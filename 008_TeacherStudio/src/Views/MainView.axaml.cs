@@ -4,7 +4,6 @@ using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.Services;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.ViewModels;
-using TeacherStudio.Avalonia.Services;
 using TeacherStudio.Controls;
 using TeacherStudio.Services;
 using Avalonia;

@@ -7,7 +7,7 @@ using Avalonia.Markup.Xaml;
 using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.ViewModels;
-using TeacherStudio.Avalonia.Services;
+using TeacherStudio.Services;
 
 namespace TeacherStudio.Views;
 

@@ -1,7 +1,7 @@
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
-using Localization;
+using DrateTo.TeacherStudio.Localization;
 using Microsoft.Extensions.Logging;
 using SQLite;
 using System.Collections.Immutable;

@@ -3,7 +3,6 @@ using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.Services;
 using DrateTo.TeacherStudio.XamarinForms.Services;
 using Microsoft.Extensions.DependencyInjection;
-using TeacherStudio.Avalonia.Services;
 using TeacherStudio.Services;
 
 namespace DrateTo.TeacherStudio.XamarinForms;

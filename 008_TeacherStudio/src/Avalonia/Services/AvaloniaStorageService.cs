@@ -8,7 +8,7 @@ using DrateTo.TeacherStudio.Services;
 
 using CreationCollisionOption = DrateTo.ServiceInterfaces.CreationCollisionOption;
 
-namespace TeacherStudio.Avalonia.Services;
+namespace TeacherStudio.Services;
 
 public partial class AvaloniaStorageService : IStorageService, IDownloadFolder
 {

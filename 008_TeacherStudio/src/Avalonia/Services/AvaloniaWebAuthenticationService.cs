@@ -4,7 +4,7 @@ using DrateTo.ServiceInterfaces;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
-namespace TeacherStudio.Avalonia.Services;
+namespace TeacherStudio.Services;
 
 /// <summary>
 /// Authenticate via web browser

@@ -8,7 +8,7 @@ using DrateTo.TeacherStudio.Services;
 using System.IO.Compression;
 using System.Text;
 
-namespace TeacherStudio.Avalonia.Services;
+namespace TeacherStudio.Services;
 /// <summary>
 /// File Wrapper for Mobile
 /// </summary>

@@ -5,7 +5,7 @@ using DrateTo.ServiceInterfaces;
 using IStorageFile = Avalonia.Platform.Storage.IStorageFile;
 using DrateTo.TeacherStudio.Services;
 
-namespace TeacherStudio.Avalonia.Services;
+namespace TeacherStudio.Services;
 /// <summary>
 /// Folder Wrapper for Mobile
 /// </summary>
