@@ -1,0 +1,9 @@
+namespace DrateTo.ServiceInterfaces
+{
+    public interface ICultureService
+    {
+        bool IsGerman();
+        void SetLanguage(string twoLetterLanguageIsoString);
+        string TwoLetterISOLanguageName();
+    }
+}
