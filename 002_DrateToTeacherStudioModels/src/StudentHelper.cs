@@ -57,8 +57,8 @@ public static class StudentHelper
         // Any pupil whose gender is not Undefined sorts before a pupil whose gender is Undefined.
         if( genderSortingStrategy != GenderSortingStrategy.Ignore)
         {
-            var xIsFemale = x.gender != Gender.Undefined;
-            var yIsFemale = y.gender != Gender.Undefined;
+            var xIsFemale = x.gender != (int)Gender.Undefined;
+            var yIsFemale = y.gender != (int)Gender.Undefined;
 
             if(xIsFemale && !yIsFemale)
             {

@@ -1,0 +1,8 @@
+namespace DrateTo.TeacherStudio.Models;
+
+public class StudentAttendanceAggregate
+{
+    public Student Student { get; set; }
+
+    public Attendance Attendance { get; set; }
+}

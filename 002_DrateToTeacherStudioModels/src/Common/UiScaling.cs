@@ -1,0 +1,13 @@
+namespace DrateTo.Common;
+
+/// <summary>
+/// Text size steps the user can choose, smallest first.
+/// </summary>
+public enum UiScaling
+{
+    Small,
+    Medium,
+    Large,
+    XLarge,
+    XXLarge
+}
