@@ -1386,18 +1386,18 @@ namespace DrateTo.TeacherStudio.Services
         }
 
         /// <summary>
-        /// Maps the stored bool to the enum: true gives StudentFavoring, false or unset gives
-        /// NormalRounding. No other enum value can come out of this method.
+        /// Maps the stored bool to the enum: true gives RealPreferBetterGrade, false or unset gives
+        /// Real. No other enum value can come out of this method.
         /// </summary>
         public RoundingBehavior GetRoundingBehavior()
         {
             if (FavorStudentsWhenRounding)
             {
-                return RoundingBehavior.StudentFavoring;
+                return RoundingBehavior.RealPreferBetterGrade;
             }
             else
             {
-                return RoundingBehavior.NormalRounding;
+                return RoundingBehavior.Real;
             }
         }
 
