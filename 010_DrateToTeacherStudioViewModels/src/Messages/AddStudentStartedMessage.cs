@@ -1,0 +1,9 @@
+namespace DrateTo.TeacherStudio.ViewModels
+{
+    /// <summary>
+    /// Sent when adding a student starts.
+    /// </summary>
+    public class AddStudentStartedMessage : MessageBase
+    {
+    }
+}

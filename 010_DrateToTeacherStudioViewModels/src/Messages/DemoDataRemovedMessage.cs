@@ -1,0 +1,9 @@
+namespace DrateTo.TeacherStudio.ViewModels
+{
+    /// <summary>
+    /// Sent when the demo data was removed.
+    /// </summary>
+    public class DemoDataRemovedMessage : MessageBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace DrateTo.TeacherStudio.ViewModels
+{
+    /// <summary>
+    /// Sent when the sync status changed.
+    /// </summary>
+    public class UpdateSyncStatusMessage : MessageBase
+    {
+    }
+}
