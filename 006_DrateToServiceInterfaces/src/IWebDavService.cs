@@ -8,7 +8,7 @@ namespace DrateTo.ServiceInterfaces
     /// <summary>
     /// Sync operations against a WebDAV server, using URLs as file and folder identifiers.
     /// </summary>
-    public interface IWebDavService : ICloudProvider
+    public interface IWebDavService : ICloudDriveService
     {
         /// <summary>
         /// Setting ignoreCertificateErrors to true accepts server certificates that fail

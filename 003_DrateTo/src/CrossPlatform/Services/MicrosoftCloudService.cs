@@ -89,7 +89,7 @@ public class MicrosoftCloudService : CloudService, IOAuthService
         }
     }
 
-    public virtual async Task<(WebAuthenticationResponse, string accessToken, string codeVerifier)> PerformLogin(OAuthLoginCause cause)
+    public virtual async Task<(WebAuthenticationResponse response, string? state, string? codeVerifier)> PerformLogin(OAuthLoginCause cause)
     {
         // Step 1: Obtain authorization code
         string permissions = GetScopes(cause);

@@ -24,6 +24,10 @@ namespace ServiceInterfaces.Cloud
         Task<JsonElement?> CreateFolder(string name, string parentFolder);
         string DefaultParentFolder { get; }
         /// <summary>
+        /// True when signing in goes through OAuth rather than a user name and password.
+        /// </summary>
+        bool IsOAuth { get; }
+        /// <summary>
         /// Returns the id of the uploaded file. A null cancellation source means the upload cannot
         /// be cancelled.
         /// </summary>

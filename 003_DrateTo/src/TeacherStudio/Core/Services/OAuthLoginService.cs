@@ -5,7 +5,7 @@ using DrateTo.TeacherStudio.ViewModels;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Threading.Tasks;
-using TeacherStudio.ServiceInterfaces.Cloud;
+using ServiceInterfaces.Cloud;
 
 namespace TeacherStudio.Core.Services;
 

@@ -12,7 +12,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
-using TeacherStudio.ServiceInterfaces.Cloud;
+using ServiceInterfaces.Cloud;
 
 namespace TeacherStudio.Core.Services;
 

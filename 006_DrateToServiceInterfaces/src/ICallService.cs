@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace DrateTo.ServiceInterfaces
+{
+    public interface ICallService
+    {
+        Task Call(string name, string number);
+    }
+}

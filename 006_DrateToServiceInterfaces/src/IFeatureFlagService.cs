@@ -1,0 +1,7 @@
+namespace DrateTo.ServiceInterfaces
+{
+    public interface IFeatureFlagService
+    {
+        bool HasFeature(string feature);
+    }
+}

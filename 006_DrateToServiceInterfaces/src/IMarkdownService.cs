@@ -1,0 +1,7 @@
+namespace DrateTo.ServiceInterfaces
+{
+    public interface IMarkdownService
+    {
+        string ConvertToHtml(string markdown);
+    }
+}

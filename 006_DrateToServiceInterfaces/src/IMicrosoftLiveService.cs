@@ -1,0 +1,11 @@
+using ServiceInterfaces.Cloud;
+
+namespace DrateTo.ServiceInterfaces
+{
+    /// <summary>
+    /// OneDrive as a sync target.
+    /// </summary>
+    public interface IMicrosoftLiveService : ICloudDriveService
+    {
+    }
+}

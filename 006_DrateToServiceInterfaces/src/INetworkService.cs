@@ -1,0 +1,7 @@
+namespace DrateTo.ServiceInterfaces
+{
+    public interface INetworkService
+    {
+        bool IsNetworkAvailable();
+    }
+}
