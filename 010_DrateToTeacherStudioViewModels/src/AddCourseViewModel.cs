@@ -63,7 +63,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         /// </summary>
         public List<GradingSystemEnum> GradingSystems =>
             _gradingSystemsCache ??= EnumExtensions.AsList<GradingSystemEnum>()
-                .Where(gradingSystem => gradingSystem != GradingSystemEnum.Undefined)
+                .Where(gradingSystem => gradingSystem != GradingSystemEnum.Unknown)
                 .OrderBy(gradingSystem => gradingSystem.GetTitle())
                 .ToList();
 
@@ -221,7 +221,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         {
             // A title is required, and a grading system must be chosen unless it comes with the
             // imported grading tree.
-            return !string.IsNullOrEmpty(Title) && (_gradingSystem != GradingSystemEnum.Undefined || ImportGradeTree);
+            return !string.IsNullOrEmpty(Title) && (_gradingSystem != GradingSystemEnum.Unknown || ImportGradeTree);
         }
 
         private async void SaveCommandExecute()

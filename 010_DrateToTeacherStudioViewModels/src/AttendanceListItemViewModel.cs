@@ -54,16 +54,16 @@ public class AttendanceListItemViewModel : BaseChecklistItemViewModel
     {
         get
         {
-            // When checked, Present and Home show the image of their excused counterpart; every
+            // When checked, Late and Missing show the image of their excused counterpart; every
             // other status always shows its own image.
             if (IsChecked)
             {
                 switch (_attendanceStatus)
                 {
-                    case AttendanceStatusEnum.Present:
-                        return new Uri("ms-appx:///Assets/" + AttendanceStatusEnum.PresentEscaped.GetImage(), UriKind.Absolute);
-                    case AttendanceStatusEnum.Home:
-                        return new Uri("ms-appx:///Assets/" + AttendanceStatusEnum.HomeEscaped.GetImage(), UriKind.Absolute);
+                    case AttendanceStatusEnum.Late:
+                        return new Uri("ms-appx:///Assets/" + AttendanceStatusEnum.ExcusedLate.GetImage(), UriKind.Absolute);
+                    case AttendanceStatusEnum.Missing:
+                        return new Uri("ms-appx:///Assets/" + AttendanceStatusEnum.Excused.GetImage(), UriKind.Absolute);
                 }
             }
             return new Uri("ms-appx:///Assets/" + _attendanceStatus.GetImage(), UriKind.Absolute);
@@ -78,11 +78,11 @@ public class AttendanceListItemViewModel : BaseChecklistItemViewModel
         {
             switch (_attendanceStatus)
             {
-                case AttendanceStatusEnum.Present:
-                    // Statuses other than Present and Home get no Android icon text.
-                    if (!IsChecked) { return _attendanceStatus.GetAndroidImage(); } else { return AttendanceStatusEnum.PresentEscaped.GetAndroidImage(); };
-                case AttendanceStatusEnum.Home:
-                    if (!IsChecked) { return _attendanceStatus.GetAndroidImage(); } else { return AttendanceStatusEnum.HomeEscaped.GetAndroidImage(); };
+                case AttendanceStatusEnum.Late:
+                    // Statuses other than Late and Missing get no Android icon text.
+                    if (!IsChecked) { return _attendanceStatus.GetAndroidImage(); } else { return AttendanceStatusEnum.ExcusedLate.GetAndroidImage(); };
+                case AttendanceStatusEnum.Missing:
+                    if (!IsChecked) { return _attendanceStatus.GetAndroidImage(); } else { return AttendanceStatusEnum.Excused.GetAndroidImage(); };
             }
             return string.Empty;
         }
@@ -105,19 +105,19 @@ public class AttendanceListItemViewModel : BaseChecklistItemViewModel
 
     public override async Task SaveChanges()
     {
-        // Only checked Present or Home entries are saved. Each becomes its excused counterpart,
+        // Only checked Late or Missing entries are saved. Each becomes its excused counterpart,
         // and a message carries the attendance and student ids so other views can refresh.
         // Unchecked entries and other statuses are left unchanged.
         if (IsChecked)
         {
             switch (_attendanceStatus)
             {
-                case AttendanceStatusEnum.Present:
-                    await _commandService.UpdateAttendance(0, 0, _attendance!.id, AttendanceStatusEnum.PresentEscaped);
+                case AttendanceStatusEnum.Late:
+                    await _commandService.UpdateAttendance(0, 0, _attendance!.id, AttendanceStatusEnum.ExcusedLate);
                     base.Messenger.Send<AttendanceChangedMessage>(new AttendanceChangedMessage(_attendance!.id, _student!.id));
                     break;
-                case AttendanceStatusEnum.Home:
-                    await _commandService.UpdateAttendance(0, 0, _attendance!.id, AttendanceStatusEnum.HomeEscaped);
+                case AttendanceStatusEnum.Missing:
+                    await _commandService.UpdateAttendance(0, 0, _attendance!.id, AttendanceStatusEnum.Excused);
                     base.Messenger.Send<AttendanceChangedMessage>(new AttendanceChangedMessage(_attendance!.id, _student!.id));
                     break;
             }

@@ -69,7 +69,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                 return _attendance.attendancestatusFK.GetAttendanceStatus()
                         == AttendanceStatusEnum.Missing
                     || _attendance.attendancestatusFK.GetAttendanceStatus()
-                        == AttendanceStatusEnum.MissingExcused;
+                        == AttendanceStatusEnum.Excused;
             }
         }
 
@@ -96,7 +96,7 @@ namespace DrateTo.TeacherStudio.ViewModels
             get
             {
                 return _attendance.attendancestatusFK.GetAttendanceStatus()
-                    == AttendanceStatusEnum.LateExcused;
+                    == AttendanceStatusEnum.ExcusedLate;
             }
         }
 
@@ -108,7 +108,7 @@ namespace DrateTo.TeacherStudio.ViewModels
             get
             {
                 return _attendance.attendancestatusFK.GetAttendanceStatus()
-                    == AttendanceStatusEnum.MissingExcused;
+                    == AttendanceStatusEnum.Excused;
             }
         }
 

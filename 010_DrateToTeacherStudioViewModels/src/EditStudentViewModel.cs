@@ -338,7 +338,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                     // Male while Female is set changes nothing.
                     if (_student.gender==(int)Gender.Male)
                     {
-                        _student.gender = (int)Gender.None;
+                        _student.gender = (int)Gender.Undefined;
                         OnPropertyChanged(nameof(IsMale));
                         OnPropertyChanged(nameof(IsFemale));
                         IsModified = true;
@@ -370,7 +370,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                     // Female.
                     if (_student.gender==(int)Gender.Female)
                     {
-                        _student.gender = (int)Gender.None;
+                        _student.gender = (int)Gender.Undefined;
                         OnPropertyChanged(nameof(IsMale));
                         OnPropertyChanged(nameof(IsFemale));
                         IsModified = true;

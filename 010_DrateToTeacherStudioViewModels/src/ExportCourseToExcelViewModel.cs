@@ -497,7 +497,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                     // per-student remarks. Both go into one cell, and b) starts on a new line only
                     // when a) is present. For example: "a) Ann, Bob (e)" followed by "b) Ann Lee:
                     // late".
-                    foreach (var attendance in attendances.Where(attendance_ => AttendanceStatusExtensions.GetAttendanceStatus(attendance_.Item2.attendancestatusFK) == AttendanceStatusEnum.missing_no_excuse || AttendanceStatusExtensions.GetAttendanceStatus(attendance_.Item2.attendancestatusFK) == AttendanceStatusEnum.missing_excused))
+                    foreach (var attendance in attendances.Where(attendance_ => AttendanceStatusExtensions.GetAttendanceStatus(attendance_.Item2.attendancestatusFK) == AttendanceStatusEnum.Missing || AttendanceStatusExtensions.GetAttendanceStatus(attendance_.Item2.attendancestatusFK) == AttendanceStatusEnum.Excused))
                     {
                         if (!firstRunRemarks)
                         {
@@ -515,7 +515,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                             missingStudents.Append( " ");
                         }
                         missingStudents.Append(attendance.Item1.GetDisplayName(_settingsService!));
-                        if (AttendanceStatusExtensions.GetAttendanceStatus(attendance.Item2.attendancestatusFK) == AttendanceStatusEnum.missing_excused)
+                        if (AttendanceStatusExtensions.GetAttendanceStatus(attendance.Item2.attendancestatusFK) == AttendanceStatusEnum.Excused)
                         {
                             missingStudents.Append(" (e)");
                         }

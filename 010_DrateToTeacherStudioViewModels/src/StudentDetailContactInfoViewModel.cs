@@ -64,7 +64,7 @@ namespace DrateTo.TeacherStudio.ViewModels
             // Backing fields are set directly so no ChangeGender command is sent while loading.
             var gender = _dataService.GetGender(_student.id);
             _maleIsChecked = gender == Gender.Male;
-            _femaleIsChecked = gender == Gender.Femail;
+            _femaleIsChecked = gender == Gender.Female;
             UpdageGenderUi();
             // Written to the field without notification, so ShowDisplayBirthday is not announced
             // here.
@@ -305,12 +305,12 @@ namespace DrateTo.TeacherStudio.ViewModels
             }
             else if (_femaleIsChecked)
             {
-                _student = await _commandService.ChangeGender(_student.id, Gender.Femail);
+                _student = await _commandService.ChangeGender(_student.id, Gender.Female);
                 UpdageGenderUi();
             }
             else
             {
-                _student = await _commandService.ChangeGender(_student.id, Gender.Nondisclosed);
+                _student = await _commandService.ChangeGender(_student.id, Gender.Undefined);
                 UpdageGenderUi();
             }
         }

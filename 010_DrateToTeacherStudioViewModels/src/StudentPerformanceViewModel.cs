@@ -580,7 +580,7 @@ namespace DrateTo.TeacherStudio.ViewModels
             IList<AttendanceStateStatistic> attendanceStates = this._dataService.GetStateStatistic(this._courseMembership);
 
             this._missingWithExcuseCount = this.DetermineStatusCount(attendanceStates, AttendanceStatusEnum.Excused);
-            this._missingNoExcuseCount = this.DetermineStatusCount(attendanceStates, AttendanceStatusEnum.Absent);
+            this._missingNoExcuseCount = this.DetermineStatusCount(attendanceStates, AttendanceStatusEnum.Missing);
             this._lateCount = this.DetermineStatusCount(attendanceStates, AttendanceStatusEnum.Late);
             this._lateExcusedCount = this.DetermineStatusCount(attendanceStates, AttendanceStatusEnum.ExcusedLate);
 
@@ -621,12 +621,12 @@ namespace DrateTo.TeacherStudio.ViewModels
                 this._noMaterialCount += excusedAttendanceStatistics.Sum(attendance => attendance.materialsMissingSum);
             }
 
-            IEnumerable<AttendanceStateStatistic> excusedAbsencesStatistics = attendanceStates.Where(attendance => attendance.attendancestatusFK == AttendanceStatusExtensions.GetDBId(AttendanceStatusEnum.Absent));
+            IEnumerable<AttendanceStateStatistic> excusedAbsencesStatistics = attendanceStates.Where(attendance => attendance.attendancestatusFK == AttendanceStatusExtensions.GetDBId(AttendanceStatusEnum.Missing));
 
             if (excusedAbsencesStatistics != null)
             {
                 // This assignment overwrites the ExcusedLate minutes summed just above, so
-                // MinutesExcusedLate ends up holding the minutesLateSum of the Absent rows.
+                // MinutesExcusedLate ends up holding the minutesLateSum of the Missing rows.
                 _minutesExcusedLate = excusedAbsencesStatistics.Sum(attendance => attendance.minutesLateSum);
 
                 this._noHomeworkCount += excusedAbsencesStatistics.Sum(attendance => attendance.homeworkMissingSum);

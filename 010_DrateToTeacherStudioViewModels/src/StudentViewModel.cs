@@ -479,7 +479,7 @@ namespace DrateTo.TeacherStudio.ViewModels
     {
         bool _sortByFirstName = false;
         bool _sortByIdFirst = false;
-        GenderSortingStrategy _genderSortingStrategy = GenderSortingStrategy.None;
+        GenderSortingStrategy _genderSortingStrategy = GenderSortingStrategy.Ignore;
 
         public StudentViewModelComparer(bool sortByFirstName, bool sortByIdFirst, GenderSortingStrategy genderSortingStrategy)
         {

@@ -1,7 +1,7 @@
 using System.Text.Json.Serialization;
 using DrateTo.ServiceInterfaces;
 
-namespace Core.Services.Cloud;
+namespace DrateTo.CrossPlatform.Services.Cloud;
 
 // =============================================================================
 // Source-generated JSON context for Google Calendar API types.
