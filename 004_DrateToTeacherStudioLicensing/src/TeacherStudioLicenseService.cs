@@ -49,7 +49,7 @@ namespace DrateTo.TeacherStudio.Licensing
                 return _featureFlagService.HasFeature(Features.StudentsPlusFeature) &&
                         _settingsService.IsStudentsPlusFeatureActive &&
                         _settingsService.MachineIsActivated &&
-                        _settingsService.LastLicenseError == LicenseError.None;
+                        _settingsService.LastLicenseError == (int)LicenseError.None;
             }
         }
 
@@ -60,7 +60,7 @@ namespace DrateTo.TeacherStudio.Licensing
                 return _featureFlagService.HasFeature(Features.CoursesPlusFeature) &&
                         _settingsService.IsCoursesPlusFeatureActive &&
                         _settingsService.MachineIsActivated &&
-                        _settingsService.LastLicenseError == LicenseError.None;
+                        _settingsService.LastLicenseError == (int)LicenseError.None;
             }
         }
 
@@ -71,7 +71,7 @@ namespace DrateTo.TeacherStudio.Licensing
                 return _featureFlagService.HasFeature(Features.LessonsPlusFeature) &&
                         _settingsService.IsLessonsPlusFeatureActive &&
                         _settingsService.MachineIsActivated &&
-                        _settingsService.LastLicenseError == LicenseError.None;
+                        _settingsService.LastLicenseError == (int)LicenseError.None;
             }
         }
 

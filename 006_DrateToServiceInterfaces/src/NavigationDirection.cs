@@ -6,6 +6,8 @@ namespace DrateTo.ServiceInterfaces
     public enum NavigationDirection
     {
         Forward,
-        Backward
+        Backward,
+        // The name a view gives to going back.
+        Previous = Backward
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace DrateTo.ServiceInterfaces
 {
     /// <summary>
@@ -7,5 +9,16 @@ namespace DrateTo.ServiceInterfaces
     {
         Short,
         Long
+    }
+
+    public static class ToastDurationExtensions
+    {
+        /// <summary>
+        /// How long the toast is shown: 2 seconds for Short, 3.5 seconds for Long (the usual toast lengths).
+        /// </summary>
+        public static TimeSpan ToTimeSpan(this ToastDuration duration)
+        {
+            return duration == ToastDuration.Long ? TimeSpan.FromSeconds(3.5) : TimeSpan.FromSeconds(2);
+        }
     }
 }

@@ -170,7 +170,7 @@ public class App : Application
 
                                         break;
                                     }
-                                    case OAuthLoginCause.OneNote:
+                                    case OAuthLoginCause.Notes:
                                     {
                                         var navigationService = IoC.GetService<INavigationService>();
                                         if (navigationService != null && navigationService.IsCurrentPage("Views.LessonView"))
@@ -181,7 +181,7 @@ public class App : Application
 
                                         break;
                                     }
-                                    case OAuthLoginCause.Calendar:
+                                    case OAuthLoginCause.Schedule:
                                     {
                                         var vm = IoC.GetService<ScheduleViewModel>();
                                         if (vm != null)

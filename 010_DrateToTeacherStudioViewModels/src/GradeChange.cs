@@ -7,6 +7,10 @@ namespace DrateTo.TeacherStudio.ViewModels
     {
         Added,
         Removed,
-        Changed
+        Changed,
+        // The names the grade views use.
+        Add = Added,
+        Delete = Removed,
+        Update = Changed
     }
 }

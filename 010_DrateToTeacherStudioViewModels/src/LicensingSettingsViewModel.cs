@@ -259,11 +259,11 @@ public class LicensingSettingsViewModel : ObservableObject
         }
     }
 
-    public bool CanChangePlusFeatures => MachineIsActivated && _lastLicenseError == LicenseError.NoError;
+    public bool CanChangePlusFeatures => MachineIsActivated && _lastLicenseError == LicenseError.None;
 
     public bool MachineIsActivated
     {
-        get => _settingsService.MachineIsActivated && !(_lastLicenseError == LicenseError.CurrentMachineIsNotActive);
+        get => _settingsService.MachineIsActivated && !(_lastLicenseError == LicenseError.NoMachineActivation);
         set
         {
             if (_settingsService.MachineIsActivated != value)
@@ -301,7 +301,7 @@ public class LicensingSettingsViewModel : ObservableObject
         {
             LicenseCallIsRunning = true;
             LicenseResponse licenseResponse = await _storeLicenseService.RequestProductPurchaseAsync(UnlimitedCoursesLicense);
-            var purchaseFailed = licenseResponse != LicenseResponse.Success;
+            var purchaseFailed = licenseResponse != LicenseResponse.Purchased;
 
             if (purchaseFailed)
             {
@@ -623,9 +623,9 @@ public class LicensingSettingsViewModel : ObservableObject
             CustomerName = "Max Mustermann",
             LicenseKey = "123",
             ExpirationDate = DateTime.UtcNow.Subtract(TimeSpan.FromDays(5)),
-            Kind = LicenseKind.InAppPurchase,
+            Kind = LicenseKind.Personal,
             MachineId = _deviceService.GetMachineId(),
-            Error = LicenseError.NoError,
+            Error = LicenseError.None,
             ErrorDescription = string.Empty,
             State = LicenseState.Active,
         };
@@ -643,9 +643,9 @@ public class LicensingSettingsViewModel : ObservableObject
             CustomerName = "Max Mustermann",
             LicenseKey = "123",
             ExpirationDate = DateTime.UtcNow.AddDays(5),
-            Kind = LicenseKind.InAppPurchase,
+            Kind = LicenseKind.Personal,
             MachineId = "123",
-            Error = LicenseError.NoError,
+            Error = LicenseError.None,
             ErrorDescription = string.Empty,
             State = LicenseState.Active,
         };
@@ -662,9 +662,9 @@ public class LicensingSettingsViewModel : ObservableObject
             CustomerName = "Max Mustermann",
             LicenseKey = "123",
             ExpirationDate = DateTime.UtcNow.AddDays(5),
-            Kind = LicenseKind.InAppPurchase,
+            Kind = LicenseKind.Personal,
             MachineId = _deviceService.GetMachineId(),
-            Error = LicenseError.NoError,
+            Error = LicenseError.None,
             ErrorDescription = string.Empty,
             State = LicenseState.Active,
         };
@@ -681,11 +681,11 @@ public class LicensingSettingsViewModel : ObservableObject
             CustomerName = "Max Mustermann",
             LicenseKey = "123",
             ExpirationDate = DateTime.UtcNow.AddDays(5),
-            Kind = LicenseKind.InAppPurchase,
+            Kind = LicenseKind.Personal,
             MachineId = _deviceService.GetMachineId(),
-            Error = LicenseError.NoError,
+            Error = LicenseError.None,
             ErrorDescription = string.Empty,
-            State = LicenseState.Inactive,
+            State = LicenseState.Paused,
         };
 
         await SaveDebugLicense(license);
@@ -700,9 +700,9 @@ public class LicensingSettingsViewModel : ObservableObject
             CustomerName = "Max Mustermann",
             LicenseKey = "123",
             ExpirationDate = DateTime.UtcNow.AddDays(5),
-            Kind = LicenseKind.InAppPurchase,
+            Kind = LicenseKind.Personal,
             MachineId = _deviceService.GetMachineId(),
-            Error = LicenseError.NoError,
+            Error = LicenseError.None,
             ErrorDescription = string.Empty,
             State = LicenseState.Active,
         };
@@ -783,8 +783,8 @@ public class LicensingSettingsViewModel : ObservableObject
 
     private async Task UpdateLicenseState()
     {
-        _lastLicenseError = LicenseError.NoError;
-        _settingsService.LastLicenseError = (int)LicenseError.NoError;
+        _lastLicenseError = LicenseError.None;
+        _settingsService.LastLicenseError = (int)LicenseError.None;
         _isCancelled = false;
         
         IsLicensedForCurrentOs = await _storeLicenseService.HasLicense(UnlimitedCoursesLicense);
@@ -813,30 +813,30 @@ public class LicensingSettingsViewModel : ObservableObject
 
                 switch (response.Error)
                 {
-                    case LicenseError.LicenseFileNotFound:
+                    case LicenseError.FileNotFound:
                         _licensedForCustomerText = Resources.LicenseFileNotFound;
                         break;
-                    case LicenseError.LicenseFileEmpty:
+                    case LicenseError.FileEmpty:
                         _licensedForCustomerText = Resources.LicenseFileEmpty;
                         break;
-                    case LicenseError.LicenseFileCorrupt:
+                    case LicenseError.FileCorrupt:
                         _licensedForCustomerText = Resources.LicenseFileCorrupt;
                         break;
-                    case LicenseError.LicenseFileTampered:
+                    case LicenseError.TamperedFile:
                         _licensedForCustomerText = Resources.LicenseFileTampered;
                         break;
-                    case LicenseError.LicenseFileWrongMachineId:
+                    case LicenseError.MachineIdNotMatching:
                         _licensedForCustomerText = Resources.LicenseFileWrongMachineId;
                         break;
-                    case LicenseError.LicenseExpired:
+                    case LicenseError.Expired:
                         _licensedForCustomerText = Resources.LicenseExpired;
                         break;
-                    case LicenseError.LicenseInactive:
+                    case LicenseError.Inactive:
                         _licensedForCustomerText = Resources.LicenseInactive;
                         // Handle cancellation date
                         UpdateCancellationDateInUi(response);
                         break;
-                    case LicenseError.CurrentMachineIsNotActive:
+                    case LicenseError.NoMachineActivation:
                         _licensedForCustomerText = Resources.CurrentMachineIsNotActive;
                         break;
                 }

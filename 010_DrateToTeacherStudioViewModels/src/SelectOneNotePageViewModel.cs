@@ -220,7 +220,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                 // Nothing is loaded unless the token refresh succeeds; on failure the notebook
                 // list is left as it was.
                 var refreshed = await _oauthLoginService.RefreshAccessToken(_oneNoteService,
-                    DrateTo.ServiceInterfaces.OAuthLoginCause.StartUp);
+                    DrateTo.ServiceInterfaces.OAuthLoginCause.Notes);
                 if (refreshed) {
                     var rootSite = await _oneNoteService.GetRootSite();
 

@@ -10,6 +10,9 @@ namespace DrateTo.TeacherStudio.ViewModels
         /// </summary>
         Added,
         Removed,
-        Changed
+        Changed,
+        // The names the grade views use.
+        Add = Added,
+        Delete = Removed
     }
 }

@@ -984,7 +984,7 @@ public class SyncSettingsViewModel : ObservableRecipient
 
     private async void SignInCommandExecute()
     {
-        await _syncService.Login(SelectedCloudService, OAuthLoginCause.Login);
+        await _syncService.Login(SelectedCloudService, OAuthLoginCause.Sync);
     }
 
     public RelayCommand SignOutCommand
@@ -1164,7 +1164,7 @@ public class SyncSettingsViewModel : ObservableRecipient
     {
         var response = SelectedCloudService.ContinueLogin(uri, _settingsService.OAuthLoginState,
             _settingsService.OAuthLoginCodeVerifier);
-        await _oauthLoginService.ContinueOAuthLogin(SelectedCloudService as IOAuthService, response, OAuthLoginCause.Login);
+        await _oauthLoginService.ContinueOAuthLogin(SelectedCloudService as IOAuthService, response, OAuthLoginCause.Sync);
     }
 
     private void NavigatToBackupSettings()
@@ -1257,7 +1257,7 @@ public class SyncSettingsViewModel : ObservableRecipient
     {
         // Only sign-in results caused by an interactive Login are handled. Results from any other
         // OAuthLoginCause leave the signed-in state and the bindings here unchanged.
-        if (msg.Cause != OAuthLoginCause.Login)
+        if (msg.Cause != OAuthLoginCause.Sync)
         {
             return;
         }

@@ -306,7 +306,7 @@ namespace DrateTo.CrossPlatform.Services
                 await _storageService.CopyStream(inputStream, outputStream, totalBytesRead =>
                 {
                     // Only the running byte count is reported. Total and rate are passed as 0.
-                    CallDownloadProgressChanged(totalBytesRead, 0, 0, TransferStage.Finishing);
+                    CallDownloadProgressChanged(totalBytesRead, 0, 0, TransferStage.ReceivingContent);
 
                 });
                 return storageFile;
@@ -358,7 +358,7 @@ namespace DrateTo.CrossPlatform.Services
             var streamY = await storageFile.OpenStreamForReadAsync();
             var progressContent = _storageService.GetProgressStreamContent(streamY, totalBytesRead =>
             {
-                CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.Uploading);
+                CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.SendingContent);
             });
             // PUT replaces an existing file's content. POST creates a new file.
             var method = fileExists ? HttpMethod.Put : HttpMethod.Post;

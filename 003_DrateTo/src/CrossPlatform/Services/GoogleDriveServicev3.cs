@@ -97,7 +97,7 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
             // Only the running byte count is known here; total and speed go out as 0.
             await _storageService.CopyStream(inputStream, outputStream, (totalBytesRead) =>
                     {
-                        CallDownloadProgressChanged(totalBytesRead, 0, 0, TransferStage.Downloading_Processing);
+                        CallDownloadProgressChanged(totalBytesRead, 0, 0, TransferStage.ReceivingContent);
                     });
         }
         return storageFile;
@@ -367,7 +367,7 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
         // before any request is sent.
         var content = await _storageService.GetProgressStreamContent(inputStreamSource, (totalBytesRead) =>
         {
-            CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.Uploading_Processing);
+            CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.SendingContent);
         }).ReadAsStreamAsync();
 
         string mimeType = "application/octet-stream";

@@ -75,13 +75,13 @@ public class MicrosoftCloudService : CloudService, IOAuthService
     {
         switch (cause)
         {
-            case OAuthLoginCause.Filter:
+            case OAuthLoginCause.Sync:
                 return $"user.read files.readwrite files.read.all sites.read.all offline_access";
 
-            case OAuthLoginCause.OneNote:
+            case OAuthLoginCause.Notes:
                 return $"notes.read notes.read.all sites.read.all sites.readwrite.all team.readbasic.all offline_access";
 
-            case OAuthLoginCause.Calendar:
+            case OAuthLoginCause.Schedule:
                 return $"calendars.read offline_access";
 
             default:

@@ -216,7 +216,7 @@ namespace DrateTo.CrossPlatform.Services
                 result = await UploadChunk(uploadUrl, inputStream);
                 // Reports the cumulative byte count after each chunk; the total size is passed as
                 // zero, as it is for small uploads.
-                this.CallUploadProgressChanged((ulong)inputStream.Position, 0, 0, TransferStage.Transferring);
+                this.CallUploadProgressChanged((ulong)inputStream.Position, 0, 0, TransferStage.SendingContent);
             }
             // Only the response to the final chunk carries the created item, so its body is
             // returned; the earlier responses are discarded.
@@ -276,7 +276,7 @@ namespace DrateTo.CrossPlatform.Services
             // streamed, which gives upload progress for a single PUT.
             var streamContent = _storageService.GetProgressStreamContent(stream, (totalBytesRead) =>
             {
-                this.CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.Transferring);
+                this.CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.SendingContent);
             });
 
             HttpResponseMessage response = await Put(url, streamContent, HttpCompletionOption.ResponseHeadersRead, true);
@@ -323,7 +323,7 @@ namespace DrateTo.CrossPlatform.Services
                     await _storageService.CopyStream(inputStream, outputStream,
                         (totalBytesRead) =>
                         {
-                            this.CallDownloadProgressChanged(totalBytesRead, 0, 0, TransferStage.Downloading);
+                            this.CallDownloadProgressChanged(totalBytesRead, 0, 0, TransferStage.ReceivingContent);
                         });
                 }
             }

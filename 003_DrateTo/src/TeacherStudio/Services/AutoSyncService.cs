@@ -44,7 +44,7 @@ public class AutoSyncService : IAutoSyncService
     /// <summary>
     /// Auto sync needs an activated machine and no recorded licence error.
     /// </summary>
-    private bool IsPlusLicenseActive => _settingsService.MachineIsActivated && _settingsService.LastLicenseError == Error.NONE;
+    private bool IsPlusLicenseActive => _settingsService.MachineIsActivated && _settingsService.LastLicenseError == (int)Licensing.LicenseError.None;
 
     public void Deactivate()
     {

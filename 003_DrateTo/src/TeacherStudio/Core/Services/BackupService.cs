@@ -123,13 +123,13 @@ namespace TeacherStudio.Core.Services
                 && Version.TryParse(_settingsService.SeenUpdateHistoryVersion, out Version versionOld) 
                 && versionNew > versionOld)
             {
-                await BackupDbFile(BackupReason.update, false);
+                await BackupDbFile(BackupReason.Update, false);
                 await Task.Delay(1000); //wait a bit so that backups are in different directories
                 return true;
             }
             else if (_settingsService.LastAutomaticBackup < DateTime.Today.Date && _settingsService.IsAutomaticDailyBackupActive)
             {
-                await BackupDbFile(BackupReason.daily, false);
+                await BackupDbFile(BackupReason.Daily, false);
                 _settingsService.LastAutomaticBackup = DateTime.Today.Date;
                 return true;
             }
@@ -980,7 +980,7 @@ namespace TeacherStudio.Core.Services
                 }
 
                 // Backs up the current database with the reason "restore" before overwriting it.
-                await BackupDbFile(BackupReason.restore, false);
+                await BackupDbFile(BackupReason.Restore, false);
                 await Task.Delay(1000); //wait a bit so that backups are in different directories
                 // The connection must be closed before the database file is opened for writing.
                 await _dataService.CloseConnection();

@@ -99,9 +99,9 @@ public class GoogleCloudServicev2 : CloudService, IOAuthService
     {
         return cause switch
         {
-            OAuthLoginCause.GoogleDrive => "https://www.googleapis.com/auth/drive", // drive.appdata, drive.file, drive
-            OAuthLoginCause.GoogleNotes => throw new NotSupportedException("Google Notes"),
-            OAuthLoginCause.GoogleCalendar => "https://www.googleapis.com/auth/calendar.readonly",
+            OAuthLoginCause.Sync => "https://www.googleapis.com/auth/drive", // drive.appdata, drive.file, drive
+            OAuthLoginCause.Notes => throw new NotSupportedException("Google Notes"),
+            OAuthLoginCause.Schedule => "https://www.googleapis.com/auth/calendar.readonly",
             _ => string.Empty,
         };
     }
@@ -149,9 +149,9 @@ public class GoogleCloudServicev3 : GoogleCloudServicev2
     {
         return cause switch
         {
-            OAuthLoginCause.GoogleDrive => "https://www.googleapis.com/auth/drive.appdata",
-            OAuthLoginCause.GoogleNotes => throw new NotSupportedException("Google Notes"),
-            OAuthLoginCause.GoogleCalendar => "https://www.googleapis.com/auth/calendar.readonly",
+            OAuthLoginCause.Sync => "https://www.googleapis.com/auth/drive.appdata",
+            OAuthLoginCause.Notes => throw new NotSupportedException("Google Notes"),
+            OAuthLoginCause.Schedule => "https://www.googleapis.com/auth/calendar.readonly",
             _ => string.Empty,
         };
     }

@@ -72,12 +72,12 @@ public class OAuthLoginService : IOauthLoginService
             {
                 switch (response.ResponseType)
                 {
-                    case WebAuthenticationResponseType.OAuthCode:
+                    case WebAuthenticationResponseType.Code:
                         // An authorization code still has to be swapped for tokens, using the PKCE
                         // verifier from the same login.
                         await AquireAccessToken(oauthService, response.Code!, response.CodeVerifier, cause); // There is no chance of null here
                         break;
-                    case WebAuthenticationResponseType.OAuthToken:
+                    case WebAuthenticationResponseType.AccessToken:
                         // An implicit-flow token response already carries both tokens, so no
                         // exchange is needed.
                         oauthService.AccessToken = response.AccessToken!; // It cannot be null or empty or not authenticated
@@ -142,13 +142,13 @@ public class OAuthLoginService : IOauthLoginService
         // Each cause keeps its own refresh token; an unlisted cause is sent with an empty token.
         switch (cause)
         {
-            case OAuthLoginCause.GoogleDrive:
+            case OAuthLoginCause.Sync:
                 refreshToken = this.settingsService.RefreshToken;
                 break;
-            case OAuthLoginCause.GoogleNotes:
+            case OAuthLoginCause.Notes:
                 refreshToken = this.settingsService.OneNoteRefreshToken;
                 break;
-            case OAuthLoginCause.GoogleCalendar:
+            case OAuthLoginCause.Schedule:
                 refreshToken = this.settingsService.CalendarRefreshToken;
                 break;
         }
@@ -179,13 +179,13 @@ public class OAuthLoginService : IOauthLoginService
         if (!string.IsNullOrEmpty(refreshToken))
             switch (cause)
             {
-                case OAuthLoginCause.GoogleDrive:
+                case OAuthLoginCause.Sync:
                     this.settingsService.RefreshToken = refreshToken;
                     break;
-                case OAuthLoginCause.GoogleNotes:
+                case OAuthLoginCause.Notes:
                     this.settingsService.OneNoteRefreshToken = refreshToken;
                     break;
-                case OAuthLoginCause.GoogleCalendar:
+                case OAuthLoginCause.Schedule:
                     this.settingsService.CalendarRefreshToken = refreshToken;
                     break;
                 default:

@@ -259,7 +259,7 @@ public class SyncService : ISyncService
                 ShowSyncInProgressDialog();
             }
 
-            var signedInSuccessful = await LoadSignInState(cloudService, OAuthLoginCause.Default);
+            var signedInSuccessful = await LoadSignInState(cloudService, OAuthLoginCause.Sync);
 
             if (!signedInSuccessful)
             {
@@ -368,7 +368,7 @@ public class SyncService : ISyncService
             }
 
             _syncState.SetSyncStep(Resources.SyncStepDownload);
-            await cloudService.DownloadFile(StorageFolderType.LocalCache, cloudFile.Id, filename, _cancellationTokenSource);
+            await cloudService.DownloadFile(StorageFolderType.Temporary, cloudFile.Id, filename, _cancellationTokenSource);
             // LastSyncDate is updated only after the file has been downloaded, and it is later
             // used to decide whether online files are newer.
             _settingsService.LastSyncDate = DateTime.UtcNow;
@@ -467,7 +467,7 @@ public class SyncService : ISyncService
             _syncState.SetSyncStep(Resources.SyncStepDownload);
 
             // WebDAV files are addressed by their full URI, which is kept in the CloudFile's Id.
-            await _webDavService.DownloadFile(StorageFolderType.LocalCache, SyncPath, new Uri(cloudFile.Id), filename, _cancellationTokenSource);
+            await _webDavService.DownloadFile(StorageFolderType.Temporary, SyncPath, new Uri(cloudFile.Id), filename, _cancellationTokenSource);
             _settingsService.LastSyncDate = DateTime.UtcNow;
         }
         catch (Exception ex)
@@ -646,7 +646,7 @@ public class SyncService : ISyncService
                 ShowSyncInProgressDialog();
             }
 
-            var signedInSuccessful = await LoadSignInState(cloudService, OAuthLoginCause.Default);
+            var signedInSuccessful = await LoadSignInState(cloudService, OAuthLoginCause.Sync);
 
             if (!signedInSuccessful)
             {
@@ -928,7 +928,7 @@ public class SyncService : ISyncService
 
     public async Task<List<CloudFile>> GetCloudFiles(ICloudDriveService cloudService)
     {
-        var signedInSuccessful = await LoadSignInState(cloudService, OAuthLoginCause.Default);
+        var signedInSuccessful = await LoadSignInState(cloudService, OAuthLoginCause.Sync);
         if (!signedInSuccessful)
         {
             return new List<CloudFile>();

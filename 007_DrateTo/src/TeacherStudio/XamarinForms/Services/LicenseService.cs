@@ -123,35 +123,35 @@ public class LicenseService : ILicenseService
             _isConnected = _isConnected || await inAppBilling.ConnectAsync();
 
             if (!_isConnected)
-                return LicenseResponse.Failed;
+                return LicenseResponse.NotPurchased;
             
             var purchase = await inAppBilling.PurchaseAsync(feature, ItemType.InAppPurchase);                                
 
             if(purchase == default)
-                return LicenseResponse.Failed;
+                return LicenseResponse.NotPurchased;
 
             if (purchase.State == PurchaseState.Purchased)
             {
                 var consumedItem = await CrossInAppBilling.Current.FinalizePurchaseAsync(purchase.TransactionIdentifier);
                 if (consumedItem.Any(c => c.Item1 == purchase.TransactionIdentifier && c.Item2))
-                    return LicenseResponse.Success;                
+                    return LicenseResponse.Purchased;                
             }
             else if(purchase.State == PurchaseState.Deferred)
             {
                 return LicenseResponse.Pending;
             }
 
-            return LicenseResponse.Failed;
+            return LicenseResponse.NotPurchased;
         }
         catch (InAppBillingPurchaseException purchaseEx)
         {
             await HandleInAppBillingPurchaseException(purchaseEx);
-            return LicenseResponse.Failed;            
+            return LicenseResponse.NotPurchased;            
         }
         catch (Exception ex)
         {
             await _messageBoxService.ShowAsync(ex.Message, "Purchase-Connect-Error");
-            return LicenseResponse.Failed;
+            return LicenseResponse.NotPurchased;
         }
         finally
         {

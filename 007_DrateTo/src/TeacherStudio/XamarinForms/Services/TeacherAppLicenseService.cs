@@ -27,7 +27,7 @@ public class TeacherAppLicenseService : ITeacherAppLicenseService
     public async Task<LicenseResponse> RequestProductPurchaseAsync(string feature)
     {
         var purchase = await _licenseService.RequestProductPurchaseAsync(feature);
-        if (purchase == LicenseResponse.Success)
+        if (purchase == LicenseResponse.Purchased)
         {
             _settingsService.LicenseUnlimitedCoursesActive = true;
         }
