@@ -76,9 +76,9 @@ public class Appointment : Model
 
     public bool isAllDay { get; set; }
 
-    public bool isDouble { get; set; }
+    public bool? isDouble { get; set; }
 
-    public bool cancelsLessons { get; set; }
+    public bool? cancelsLessons { get; set; }
 
     /// <summary>
     /// Set when the appointment no longer follows its rule (own dates, times or room).

@@ -23,7 +23,7 @@ public interface ICommandService
     Task<Course> ImportCourse(int importCourseId, string title, string color, GradingSystemEnum gradingSystemEnum,
         bool importStudents, bool importGradingTree);
 
-    Task<Student> AddNewStudentToCourse(string firstName, string lastName, Course course, Gender gender = Gender.Unknown);
+    Task<Student> AddNewStudentToCourse(string firstName, string lastName, Course course, Gender gender = Gender.Undefined);
     Task AddStudentToCourse(Course course, Student student);
 
     /// <summary>

@@ -102,7 +102,7 @@ public class DemoDataService : IDemoDataService
                 }
                     
                 usedCombinations.Add(combinationKey);
-                var gender = isMale ? Gender.male : Gender.female;
+                var gender = isMale ? Gender.Male : Gender.Female;
                 await _commandService.AddNewStudentToCourse(firstName, lastName, course, gender);
             }
         }
@@ -196,7 +196,7 @@ public class DemoDataService : IDemoDataService
                     semesterEnd,
                     selectedSlot.Start,
                     selectedSlot.End,
-                    repetition: AppointmentRuleRepetitionEnum.weekly,
+                    repetition: AppointmentRuleRepetitionEnum.EveryWeek,
                     doAddWeekend: false
                 );
                     
@@ -261,7 +261,7 @@ public class DemoDataService : IDemoDataService
                 endDateTime,
                 startDateTime.TimeOfDay,
                 endDateTime.TimeOfDay,
-                repetition: AppointmentRuleRepetitionEnum.once,
+                repetition: AppointmentRuleRepetitionEnum.Once,
                 doAddWeekend: false,
                 ev.IsAllDay
             );

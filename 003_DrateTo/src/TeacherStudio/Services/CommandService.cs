@@ -56,7 +56,7 @@ public class CommandService(IDataService dataService, IEventCreatorService event
         await _dataService.AddEvent(CreateEvent(new StudentJoinedCourse(student.id, course.id)));
     }
 
-    public async Task<Student?> AddNewStudentToCourse(string firstName, string lastName, Course course, Gender gender = Gender.Unknown)
+    public async Task<Student?> AddNewStudentToCourse(string firstName, string lastName, Course course, Gender gender = Gender.Undefined)
     {
         return await _dataService.AddEvent(CreateEvent(new NewStudentJoinedCourse(firstName, lastName, course.id, gender))) as Student;
     }

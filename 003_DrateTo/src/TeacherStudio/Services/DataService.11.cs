@@ -162,7 +162,7 @@ namespace DrateTo.TeacherStudio.Services
             {
                 var students = GetStudents("");
                 // A known gender on any student returns 13.
-                if (students.Any(student => student.gender != Gender.Unknown))
+                if (students.Any(student => student.gender != (int)Gender.Undefined))
                 {
                     return 13;
                 }
@@ -213,7 +213,7 @@ namespace DrateTo.TeacherStudio.Services
             var lastEmptyCourseAppointment = courseAppointments.FirstOrDefault(appointment_ => !HasLessonPlan(appointment_));
             if (lastEmptyCourseAppointment == null)
             {
-                return new MoveLessonsResult(MoveLessonsState.CanceledByHasAppointment);
+                return new MoveLessonsResult(MoveLessonsState.NoEmptyLesson);
             }
 
             // The range is cut at that empty slot, so plans after it stay where they are.
@@ -267,9 +267,9 @@ namespace DrateTo.TeacherStudio.Services
             }
             catch (Exception exception)
             {
-                return new MoveLessonsResult(MoveLessonsState.Errored, exception);
+                return new MoveLessonsResult(MoveLessonsState.UnknownError, exception);
             }
-            return new MoveLessonsResult(MoveLessonsState.Moved);
+            return new MoveLessonsResult(MoveLessonsState.Success);
         }
 
         private async Task<MoveLessonsResult> MoveLessonsBackward(int courseId, int startingAppointmentId)
@@ -289,7 +289,7 @@ namespace DrateTo.TeacherStudio.Services
             var firstEmptyCourseAppointment = courseAppointments.FirstOrDefault(appointment_ => !HasLessonPlan(appointment_));
             if (firstEmptyCourseAppointment == null)
             {
-                return new MoveLessonsResult(MoveLessonsState.CanceledByHasAppointment);
+                return new MoveLessonsResult(MoveLessonsState.NoEmptyLesson);
             }
 
             courseAppointments = courseAppointments.Where(appointment_ => appointment_.FirstDayWithTime >= firstEmptyCourseAppointment.FirstDayWithTime).ToList();
@@ -338,14 +338,14 @@ namespace DrateTo.TeacherStudio.Services
             }
             catch (Exception exception)
             {
-                return new MoveLessonsResult(MoveLessonsState.Errored, exception);
+                return new MoveLessonsResult(MoveLessonsState.UnknownError, exception);
             }
-            return new MoveLessonsResult(MoveLessonsState.Moved);
+            return new MoveLessonsResult(MoveLessonsState.Success);
         }
 
         private async Task<MoveLessonsResult> MoveLessons(DateTime firstDate, DateTime lastDate)
         {
-            var result = new MoveLessonsResult(MoveLessonsState.Moved);
+            var result = new MoveLessonsResult(MoveLessonsState.Success);
 
             // Appointments are shifted in order of their first day. Appointments without a course
             // are skipped.
@@ -359,15 +359,15 @@ namespace DrateTo.TeacherStudio.Services
                     // An error outranks a cancellation. A later cancellation never replaces an
                     // earlier error, but a later error replaces a cancellation. Only the last
                     // error's exception is kept.
-                    if (moveLessonsResult.State != MoveLessonsState.Moved)
+                    if (moveLessonsResult.State != MoveLessonsState.Success)
                     {
-                        if (moveLessonsResult.State == MoveLessonsState.Errored)
+                        if (moveLessonsResult.State == MoveLessonsState.UnknownError)
                         {
-                            result = new MoveLessonsResult(MoveLessonsState.Errored, moveLessonsResult.Exception);
+                            result = new MoveLessonsResult(MoveLessonsState.UnknownError, moveLessonsResult.Exception);
                         }
-                        if (moveLessonsResult.State == MoveLessonsState.CanceledByHasAppointment && result.State != MoveLessonsState.Errored)
+                        if (moveLessonsResult.State == MoveLessonsState.NoEmptyLesson && result.State != MoveLessonsState.UnknownError)
                         {
-                            result = new MoveLessonsResult(MoveLessonsState.CanceledByHasAppointment);
+                            result = new MoveLessonsResult(MoveLessonsState.NoEmptyLesson);
                         }
                     }
                 }
@@ -432,10 +432,10 @@ namespace DrateTo.TeacherStudio.Services
 
             // Yesterweek covers the 7 days before monday. Nextweek covers the 7 days after sunday.
             // Any birthday further away is Undefined but is still listed.
-            if (birthdayThisYear < monday && birthdayThisYear >= monday.AddDays(-7)) { return BirthdayType.Yesterweek; }
-            if (birthdayThisYear > sunday && birthdayThisYear <= sunday.AddDays(7)) { return BirthdayType.Nextweek; }
+            if (birthdayThisYear < monday && birthdayThisYear >= monday.AddDays(-7)) { return BirthdayType.LastWeek; }
+            if (birthdayThisYear > sunday && birthdayThisYear <= sunday.AddDays(7)) { return BirthdayType.NextWeek; }
 
-            return BirthdayType.Undefined;
+            return BirthdayType.Unknown;
         }
 
         public IList<RemarkStatus> GetRemarkStatuus()

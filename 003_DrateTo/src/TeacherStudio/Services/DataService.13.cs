@@ -3,17 +3,12 @@ using System.Collections.Immutable;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using DrateTo.TeacherStudio.Common;
 using DrateTo.TeacherStudio.Licensing;
-using DrateTo.TeacherStudio.Licensing.V1;
-using DrateTo.TeacherStudio.Licensing.V1.Serialization;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.ServiceInterfaces.V1;
-using DrateTo.TeacherStudio.ServiceInterfaces.ViewModels;
 using DrateTo.TeacherStudio.ViewModels;
 using SQLite;
-using TeacherStudio.ServiceInterfaces2;
 
 namespace DrateTo.TeacherStudio.Services;
 

@@ -248,7 +248,7 @@ namespace DrateTo.TeacherStudio.Services
         private Gender ToGender(string gender)
         {
             if (gender == null)
-                return Gender.NotSpecified;
+                return Gender.Undefined;
 
             gender = gender.ToLowerInvariant();
             if (!string.IsNullOrEmpty(gender))
@@ -260,7 +260,7 @@ namespace DrateTo.TeacherStudio.Services
                     return Gender.Female;
             }
 
-            return Gender.NotSpecified;
+            return Gender.Undefined;
         }
 
         private Student ImportStudentFromCsv(int courseId, string firstName, string lastName, string studentId,
@@ -395,7 +395,7 @@ namespace DrateTo.TeacherStudio.Services
                 else if (!gradeMissingStudents)
                 {
                     if (currentAttendance.attendancestatusFK.GetAttendanceStatus() == AttendanceStatusEnum.Missing ||
-                        currentAttendance.attendancestatusFK.GetAttendanceStatus() == AttendanceStatusEnum.Absent)
+                        currentAttendance.attendancestatusFK.GetAttendanceStatus() == AttendanceStatusEnum.Missing)
                         continue;
                 }
                 // The method returns true as soon as at least one record was inserted. It returns

@@ -7,8 +7,6 @@ using Avalonia.Platform.Storage;
 using Avalonia.Threading;
 using CommunityToolkit.Mvvm.ComponentModel;
 using DrateTo.Common;
-using DrateTo.TeacherStudio.CrossPlatform;
-using DrateTo.TeacherStudio.Logging;
 using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.Models.Factories;
@@ -16,8 +14,6 @@ using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.ViewModels;
 using Microsoft.Extensions.Logging;
 using SQLite;
-using static DrateTo.TeacherStudio.Services.BackupService;
-using static DrateTo.TeacherStudio.Services.TaskExtension;
 
 namespace DrateTo.TeacherStudio.Services;
 

@@ -3,7 +3,6 @@ using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
-using DrateTo.TeacherStudio.ServiceInterfaces2;
 using DrateTo.TeacherStudio.ViewModels;
 using Microsoft.Extensions.Logging;
 using SQLite;

@@ -5,10 +5,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization.Metadata;
 using System.Threading.Tasks;
 using DrateTo.ServiceInterfaces;
-using DrateTo.TeacherStudio.Messages;
 using DrateTo.TeacherStudio.Models;
-using DrateTo.TeacherStudio.Events;
-using DrateTo.TeacherStudio.Helpers;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.ViewModels;
 using Microsoft.Extensions.Logging;
@@ -124,7 +121,7 @@ namespace DrateTo.TeacherStudio.Services
 
                     var model = data as Model;
                     var valid = string.Empty;
-                    var validty = model?.IsValid(ref valid);
+                    var validty = model?.IsValid(out valid);
                     // Only a record marked both invalid and not skippable aborts the sync. It
                     // restores the backup and reports the line number.
                     if (validty.Item1 == false && validty.Item2 == false)

@@ -252,7 +252,7 @@ public partial class DataService : IDataService
     /// </summary>
     private void AddChildrenGradingCriterias(IList<GradingCriteria> cachedList, IList<GradingCriteria> list, GradingCriteria gradingCriteria, bool recursive)
     {
-        foreach (GradingCriteria gradingCriteria_ in cachedList.Where(gradingCriteria_ => gradingCriteria_.folderFK == gradingCriteria.id))
+        foreach (GradingCriteria gradingCriteria_ in cachedList.Where(gradingCriteria_ => gradingCriteria_.gradingcriteriaFK == gradingCriteria.id))
         {
             gradingCriteria_.Level = gradingCriteria.Level + 1;
             list.Add(gradingCriteria_);

@@ -1,7 +1,6 @@
 using DrateTo.Common;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
-using Licensing;
 
 namespace DrateTo.TeacherStudio.Services;
 
@@ -26,7 +25,7 @@ public partial class DataService : IDataService
             finalScoreCriteria.Level = 1;
             gradingCriterias.Add(finalScoreCriteria);
 
-            AddChildrenGradingCriterias(gradingCriterias, finalScoreCriteria, true);
+            AddChildrenGradingCriterias(_gradingCriterias, gradingCriterias, finalScoreCriteria, true);
         }
 
         return gradingCriterias;
@@ -97,7 +96,7 @@ public partial class DataService : IDataService
 
     public int GetLateExcusedCount(IList<Attendance> attendances)
         => attendances.Count(attendance => GetAttendanceStatus(attendance) ==
-            AttendanceStatusEnum.LateExcused);
+            AttendanceStatusEnum.ExcusedLate);
 
     /// <summary>
     /// A double lesson counts as two missed lessons. For example, three missing attendances with
@@ -106,7 +105,7 @@ public partial class DataService : IDataService
     public int GetMissingCount(IList<Attendance> attendances)
         => attendances.Where(attendance => GetAttendanceStatus(attendance) ==
             AttendanceStatusEnum.Missing || GetAttendanceStatus(attendance) ==
-            AttendanceStatusEnum.MissingExcused).ToList().Sum(attendance =>
+            AttendanceStatusEnum.Excused).ToList().Sum(attendance =>
             IsDoubleLessonByAttendance(attendance.id) ? 2 : 1);
 
     /// <summary>
@@ -122,7 +121,7 @@ public partial class DataService : IDataService
     /// </summary>
     public int GetMissingWithExcuseCount(IList<Attendance> attendances)
         => attendances.Where(attendance => GetAttendanceStatus(attendance) ==
-            AttendanceStatusEnum.MissingExcused).ToList().Sum(attendance =>
+            AttendanceStatusEnum.Excused).ToList().Sum(attendance =>
             IsDoubleLessonByAttendance(attendance.id) ? 2 : 1);
 
     public int GetNoHomeworkCount(IList<Attendance> attendances)

@@ -266,7 +266,7 @@ namespace DrateTo.TeacherStudio.Services
             appointmentRule.lastDay = newLastDay;
 
             int temp = 7; // jede Woche
-            if (appointmentRule.frequency == (int)AppointmentRuleRepetition.WEEKLY_TWO)
+            if (appointmentRule.frequency == (int)AppointmentRuleRepetitionEnum.EveryTwoWeeks)
             {
                 temp = 14;
             }
@@ -592,7 +592,7 @@ namespace DrateTo.TeacherStudio.Services
             newAppointmentRule.endTime = oldAppointmentRule.endsAt.TimeOfDay;
             // Old non-lesson rules become DAILY, covering every day from their start date to their
             // end date.
-            newAppointmentRule.frequency = (int)AppointmentRuleRepetition.DAILY;
+            newAppointmentRule.frequency = (int)AppointmentRuleRepetitionEnum.EveryDay;
             newAppointmentRule.isAllDay = oldAppointmentRule.LegacyIsAllDay();
             newAppointmentRule.cancelsLessons = oldAppointmentRule.cancelsLessons;
             connection.Update(newAppointmentRule);

@@ -281,7 +281,7 @@ namespace DrateTo.TeacherStudio.Services
                 // the imported rows rather than from the cached list.
                 InvalidateMetadata();
                 FinishImport();
-                await UpdateDB(null, isImportFromSyncFolder: true, metadata.datamodelVersion);
+                await UpdateDB(null, force: true, metadata.datamodelVersion);
                 await LoadInMemory();
             }
             catch (Exception e)

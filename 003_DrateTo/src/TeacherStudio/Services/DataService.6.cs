@@ -4,9 +4,6 @@ using System.Collections.Immutable;
 using System.Linq.Expressions;
 using System.Text.Json;
 using DrateTo.Common;
-using DrateTo.CrossPlatform;
-using DrateTo.FunctionalExtensions;
-using DrateTo.ServiceInterface.Licensing;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
@@ -14,7 +11,6 @@ using DrateTo.TeacherStudio.ServiceInterfaces.V1;
 using DrateTo.TeacherStudio.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
-using DrateTo.Services.WebDav;
 
 namespace DrateTo.TeacherStudio.Services;
 public partial class DataService : IDataService

@@ -471,7 +471,7 @@ public partial class DataService : IDataService
     /// <summary>
     /// Decrypts in place; empty fields are skipped to match the encrypt side.
     /// </summary>
-    private void DecryptContact(EncryptionState encryptionState, Contact contact, bool force)
+    private void DecryptContact(EncryptionState encryptionState, Contact contact, bool force = false)
     {
         if (encryptionState.IsEncrypted | force)
         {
@@ -506,7 +506,7 @@ public partial class DataService : IDataService
     /// <summary>
     /// Decrypts the remark in place and leaves an empty one as is.
     /// </summary>
-    private void DecryptAttendance(EncryptionState encryptionState, Attendance attendance, bool force)
+    private void DecryptAttendance(EncryptionState encryptionState, Attendance attendance, bool force = false)
     {
         if ((encryptionState.IsEncrypted | force) && !string.IsNullOrEmpty(attendance.remark))
         {
@@ -556,7 +556,7 @@ public partial class DataService : IDataService
         return courseMembership;
     }
 
-    private void DecryptCourseMembership(EncryptionState encryptionState, CourseMembership courseMembership, bool force)
+    private void DecryptCourseMembership(EncryptionState encryptionState, CourseMembership courseMembership, bool force = false)
     {
         if ((encryptionState.IsEncrypted | force) && !string.IsNullOrEmpty(courseMembership.remark))
         {
@@ -609,7 +609,7 @@ public partial class DataService : IDataService
     /// <summary>
     /// Mirror of EncryptStudent, but it changes the given object in place.
     /// </summary>
-    private void DecryptStudent(EncryptionState encryptionState, Student student, bool force)
+    private void DecryptStudent(EncryptionState encryptionState, Student student, bool force = false)
     {
         if (encryptionState.IsEncrypted | force)
         {

@@ -229,7 +229,7 @@ public partial class DataService : IDataService
     )
     {
         var getNextDateTime = GetNextDateTime(appointmentRuleRepetitionEnum);
-        // Throws for OnlyOnce and Always because their step returns null.
+        // Throws for Once and Unknown because their step returns null.
         return getNextDateTime(date).Value;
     }
 
@@ -240,15 +240,15 @@ public partial class DataService : IDataService
 
         switch (appointmentRuleRepetitionEnum)
         {
-            // OnlyOnce and Always both yield null, which ends the generation loop after the first
+            // Once and Unknown both yield null, which ends the generation loop after the first
             // appointment.
-            case AppointmentRuleRepetitionEnum.OnlyOnce:
+            case AppointmentRuleRepetitionEnum.Once:
 
                 _getNextDateTime = (previousDateTime) => null;
 
                 break;
 
-            case AppointmentRuleRepetitionEnum.Always:
+            case AppointmentRuleRepetitionEnum.Unknown:
 
                 _getNextDateTime = (previousDateTime) => null;
 
@@ -263,7 +263,7 @@ public partial class DataService : IDataService
 
             // Only Sunday is skipped: Friday steps to Saturday, and Saturday steps over Sunday to
             // Monday.
-            case AppointmentRuleRepetitionEnum.EveryDayExceptWeekend:
+            case AppointmentRuleRepetitionEnum.EveryWorkDay:
 
                 _getNextDateTime = previousDateTime =>
                 {
@@ -371,7 +371,7 @@ public partial class DataService : IDataService
 
             // All-day repeating appointments end one day later, making the last day exclusive;
             // OnlyOnce rules keep the inclusive day.
-            if (appointmentRule.isAllDay && appointmentRule.frequency != (int) AppointmentRuleRepetitionEnum.OnlyOnce)
+            if (appointmentRule.isAllDay && appointmentRule.frequency != (int) AppointmentRuleRepetitionEnum.Once)
             {
                 appointment.lastDay = appointment.lastDay.AddDays(1);
             }

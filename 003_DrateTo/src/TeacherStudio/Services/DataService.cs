@@ -246,7 +246,7 @@ namespace DrateTo.TeacherStudio.Services
                 return new Attendance()
                 {
                     appointmentFK = appointment.id,
-                    attendancestatusFK = AttendanceStatusEnum.undefined.GetDBId(),
+                    attendancestatusFK = AttendanceStatusEnum.Undefined.GetDBId(),
                     coursemembershipFK = courseMembership.id,
                     IsNew = true
                 };
@@ -269,7 +269,7 @@ namespace DrateTo.TeacherStudio.Services
         {
             // Any status other than undefined counts as a remark on its own, before the flags, the
             // text and the linked remarks are checked.
-            if (GetAttendanceStatus(attendance) != AttendanceStatusEnum.undefined) return true;
+            if (GetAttendanceStatus(attendance) != AttendanceStatusEnum.Undefined) return true;
             return attendance.homeworkMissing ||
                 attendance.materialsMissing ||
                 !string.IsNullOrEmpty(attendance.remark) ||
@@ -329,7 +329,7 @@ namespace DrateTo.TeacherStudio.Services
                 var courseMemberships = _courseMemberships.Where(courseMembership => courseMembership.courseFK == course.id);
                 // Students are taken in the order set by the settings service, so the result
                 // follows that order. Students without a membership in this course are left out.
-                foreach (var student_ in _students.GetSortedStudents(_settingsService))
+                foreach (var student_ in StudentHelper.GetSortedStudents(_students, _settingsService.SortByFirstName, _settingsService.SortByIdFirst, (GenderSortingStrategy)_settingsService.GenderSortingStrategy))
                 {
                     var courseMembership_ = courseMemberships.Where(courseMembership_ => courseMembership_.studentFK == student_.id).FirstOrDefault();
                     if (courseMembership_ != null)
@@ -349,7 +349,7 @@ namespace DrateTo.TeacherStudio.Services
         {
             if (attendance == null)
             {
-                return AttendanceStatusEnum.undefined;
+                return AttendanceStatusEnum.Undefined;
             }
             return attendance.attendancestatusFK.GetAttendanceStatus();
         }
@@ -368,7 +368,7 @@ namespace DrateTo.TeacherStudio.Services
                 // HasRemark already treats a non-undefined status as a remark, so the second
                 // condition adds no further records.
                 return GetAttendances(courseMembership).Where(
-                    attendance => HasRemark(attendance) || GetAttendanceStatus(attendance) != AttendanceStatusEnum.undefined).ToList();
+                    attendance => HasRemark(attendance) || GetAttendanceStatus(attendance) != AttendanceStatusEnum.Undefined).ToList();
             }
             return new List<Attendance>();
         }
