@@ -119,7 +119,7 @@ namespace DrateTo.TeacherStudio.Services
             var attendancestatus = AttendanceStatusExtensions.GetAttendanceStatus(attendance.attendancestatusFK);
             // Late status alone does not count as data. It counts only when minutesLate is above
             // 0. Undefined status never counts, whatever the minutes.
-            var hasData = attendance.homeworkMissing || attendance.materialsMissing || !string.IsNullOrEmpty(attendance.remark) || (attendancestatus != AttendanceStatusEnum.Undefined && (attendancestatus != AttendanceStatusEnum.Late || attendance.minutesLate > 0));
+            var hasData = attendance.homeworkMissing || attendance.materialsMissing || !string.IsNullOrEmpty(attendance.remark) || (attendancestatus != AttendanceStatusEnum.Present && (attendancestatus != AttendanceStatusEnum.Late || attendance.minutesLate > 0));
             // The grade lookup runs only when the flags, remark and status carry nothing, and only
             // when the caller asks for it.
             if (!hasData && checkForGrade)

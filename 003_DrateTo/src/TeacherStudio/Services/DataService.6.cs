@@ -332,8 +332,6 @@ public partial class DataService : IDataService
                 materialsMissingSum = item.Sum(attendance => attendance.materialsMissing != false ? 1 : 0),
                 minutesLateSum = item.Sum(attendance => attendance.minutesLate),
                 amount = item.Sum(attendance =>
-                    attendance.attendancestatusFK.GetAttendanceStatus() != AttendanceStatusEnum.Other &&
-                    attendance.attendancestatusFK.GetAttendanceStatus() != AttendanceStatusEnum.NotRegistered &&
                     IsDoubleLessonByAppointment(attendance.appointmentFK)
                         ? 2
                         : 1)

@@ -246,7 +246,7 @@ namespace DrateTo.TeacherStudio.Services
                 return new Attendance()
                 {
                     appointmentFK = appointment.id,
-                    attendancestatusFK = AttendanceStatusEnum.Undefined.GetDBId(),
+                    attendancestatusFK = AttendanceStatusEnum.Present.GetDBId(),
                     coursemembershipFK = courseMembership.id,
                     IsNew = true
                 };
@@ -267,9 +267,9 @@ namespace DrateTo.TeacherStudio.Services
 
         public bool HasRemark(Attendance attendance)
         {
-            // Any status other than undefined counts as a remark on its own, before the flags, the
+            // Any status other than present counts as a remark on its own, before the flags, the
             // text and the linked remarks are checked.
-            if (GetAttendanceStatus(attendance) != AttendanceStatusEnum.Undefined) return true;
+            if (GetAttendanceStatus(attendance) != AttendanceStatusEnum.Present) return true;
             return attendance.homeworkMissing ||
                 attendance.materialsMissing ||
                 !string.IsNullOrEmpty(attendance.remark) ||
@@ -349,7 +349,7 @@ namespace DrateTo.TeacherStudio.Services
         {
             if (attendance == null)
             {
-                return AttendanceStatusEnum.Undefined;
+                return AttendanceStatusEnum.Present;
             }
             return attendance.attendancestatusFK.GetAttendanceStatus();
         }
@@ -368,7 +368,7 @@ namespace DrateTo.TeacherStudio.Services
                 // HasRemark already treats a non-undefined status as a remark, so the second
                 // condition adds no further records.
                 return GetAttendances(courseMembership).Where(
-                    attendance => HasRemark(attendance) || GetAttendanceStatus(attendance) != AttendanceStatusEnum.Undefined).ToList();
+                    attendance => HasRemark(attendance) || GetAttendanceStatus(attendance) != AttendanceStatusEnum.Present).ToList();
             }
             return new List<Attendance>();
         }
