@@ -109,7 +109,8 @@ namespace DrateTo.TeacherStudio.ViewModels
                 "AddAppointmentTemplate",
                 Resources.Add,
                 addAppointment.SaveCommand,
-                Resources.Cancel
+                Resources.Cancel,
+                null
             );
             // True only when the primary (Add) button closed the dialog.
             return result == DialogResult.Primary;
@@ -137,7 +138,8 @@ namespace DrateTo.TeacherStudio.ViewModels
                 "AddLessonTemplate",
                 Resources.Add,
                 addLesson.SaveCommand,
-                Resources.Cancel
+                Resources.Cancel,
+                null
             );
         }
 
@@ -155,7 +157,8 @@ namespace DrateTo.TeacherStudio.ViewModels
                 "AddLessonTemplate",
                 Resources.Add,
                 addLesson.SaveCommand,
-                Resources.Cancel
+                Resources.Cancel,
+                null
             );
         }
 

@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using System.Threading.Tasks;
 using TeacherStudio.Services;
-using ViewModels.ViewModels;
 
 namespace TeacherStudio.Views
 {
