@@ -61,7 +61,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         /// A new collection on every read, unsorted, unlike the other dialogs.
         /// </summary>
         public ObservableCollection<CourseViewModel> Courses =>
-            new ((_dataService.GetCourses()
+            new ((_dataService.GetCourses(false, false)
                 .Select(course => _requestScopeFactory.CreateCourse(course)).ToList()));
 
         /// <summary>
@@ -175,12 +175,18 @@ namespace DrateTo.TeacherStudio.ViewModels
             return ValidateName();
         }
 
-        private void executeEditCommand()
+        /// <summary>
+        /// Adds the student to the selected class first, then opens the new student in
+        /// EditStudentView, which takes the student's id.
+        /// </summary>
+        private async void executeEditCommand()
         {
-            // The target view receives class id, first name and last name joined by "___"; names
-            // containing "___" would break the split. Throws if no class is selected.
-            _navigationService.Navigate("Views.EditStudentView", $"{_selectedCourse.Course.id}___{FirstName}___{LastName}");
+            if (!canAddCommand())
+                return;
+            NewStudent = await _commandService.AddNewStudentToCourse(FirstName, LastName, _selectedCourse.Course, Gender.Undefined);
+            Messenger.Send(new StudentChangedMessage(NewStudent, _selectedCourse.Course, StudentChange.Added));
             Reset();
+            _navigationService.Navigate("Views.EditStudentView", NewStudent.id);
         }
 
         private RelayCommand _cancelCommand;

@@ -2,7 +2,6 @@ using Avalonia.Input;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.Common;
-using DrateTo.Common.Localization;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.ServiceInterfaces;

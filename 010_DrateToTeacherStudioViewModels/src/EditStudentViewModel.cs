@@ -710,7 +710,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         {
             // A new contact takes the first preset name as its label. First() throws if the preset
             // list is empty. Inline adds go into both the typed list and Contacts.
-            var vm = _requestScopeFactory.CreateEmail(new Contact() { contactName = _requestScopeFactory.CreateContactPresets().Items.First() }, addToContactsList: true);
+            var vm = _requestScopeFactory.CreateEmail(new Contact() { contactName = _requestScopeFactory.CreateContactPresets().Items.First() }, isNew: true);
             EmailContacts.Add(vm);
             Contacts.Add(vm);
         }
@@ -722,7 +722,7 @@ namespace DrateTo.TeacherStudio.ViewModels
 
         private void executeAddPhoneInlineCommand()
         {
-            var vm = _requestScopeFactory.CreatePhone(new Contact() { contactName = _requestScopeFactory.CreateContactPresets().Items.First() }, addToContactsList: true);
+            var vm = _requestScopeFactory.CreatePhone(new Contact() { contactName = _requestScopeFactory.CreateContactPresets().Items.First() }, isNew: true);
             PhoneContacts.Add(vm);
             Contacts.Add(vm);
         }
@@ -735,7 +735,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         {
             // This one goes only into Contacts and becomes the selection. Since Save writes from
             // Contacts, the new contact is still stored.
-            SelectedEmail = _requestScopeFactory.CreateEmail(new Contact() {contactName = _requestScopeFactory.CreateContactPresets().Items.First() }, addToContactsList: true);
+            SelectedEmail = _requestScopeFactory.CreateEmail(new Contact() {contactName = _requestScopeFactory.CreateContactPresets().Items.First() }, isNew: true);
             Contacts.Add(SelectedEmail);
         }
 
@@ -743,7 +743,7 @@ namespace DrateTo.TeacherStudio.ViewModels
 
         private void executeAddPhoneCommand()
         {
-            SelectedPhone = _requestScopeFactory.CreatePhone(new Contact() { contactName = _requestScopeFactory.CreateContactPresets().Items.First() }, addToContactsList: true);
+            SelectedPhone = _requestScopeFactory.CreatePhone(new Contact() { contactName = _requestScopeFactory.CreateContactPresets().Items.First() }, isNew: true);
             Contacts.Add(SelectedPhone);
         }
 

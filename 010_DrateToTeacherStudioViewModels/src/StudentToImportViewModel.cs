@@ -1,5 +1,3 @@
-using DrateTo.TeacherStudio.Core;
-using DrateTo.TeacherStudio.Entities;
 using CommunityToolkit.Mvvm.ComponentModel;
 using System;
 using System.Globalization;

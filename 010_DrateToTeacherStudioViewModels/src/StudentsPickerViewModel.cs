@@ -22,14 +22,16 @@ namespace DrateTo.TeacherStudio.ViewModels
         private readonly IRequestScopeFactory _requestScopeFactory;
         private readonly IDataService _dataService;
         private readonly ITeacherStudioSettingsService _settingsService;
+        private readonly ICommandService _commandService;
         private string _queryText;
         private IList<StudentViewModel>? _students;
         private string _importMode;
         private ObservableCollection<string>? _importModes;
         private ObservableCollection<StudentViewModel>? _selectedStudents;
         private CourseViewModel? _selectedCourse;
-        public StudentsPickerViewModel(IRequestScopeFactory requestScopeFactory, IDataService dataService, ITeacherStudioSettingsService settingsService)
+        public StudentsPickerViewModel(IRequestScopeFactory requestScopeFactory, IDataService dataService, ITeacherStudioSettingsService settingsService, ICommandService commandService)
         {
+            _commandService = commandService;
             _requestScopeFactory = requestScopeFactory;
             _dataService = dataService;
             _settingsService = settingsService;
@@ -241,10 +243,28 @@ namespace DrateTo.TeacherStudio.ViewModels
             }
         }
 
-        void SaveCommandExecute()
-        {
-            
+        /// <summary>
+        /// The course the chosen students join; the caller sets it before the dialog is shown.
+        /// </summary>
+        public Course? TargetCourse { get; set; }
 
+        /// <summary>
+        /// Adds the selected students, or in course mode every student of the chosen course, to
+        /// TargetCourse; the result tells which memberships were added.
+        /// </summary>
+        public IList<(Course, Student)> AddedStudents { get; private set; } = new List<(Course, Student)>();
+
+        async void SaveCommandExecute()
+        {
+            if (TargetCourse == null || !CanSaveCommand())
+                return;
+
+            var students = IsInCourseMode
+                ? _dataService.GetStudents(SelectedCourse!.Course).ToList()
+                : SelectedStudents!.Select(student => student.Student).ToList();
+
+            AddedStudents = await _commandService.AddStudentsToCourse(TargetCourse.id,
+                students.Select(student => student.id).Distinct().ToList());
         }
 
         private void SelectedStudents_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
