@@ -43,7 +43,7 @@ public class ChooseCalendarsViewModel : ObservableObject
 		// A provider with no case leaves Calendars unchanged, possibly null.
 		switch (_cloudProvider)
 		{
-			case CloudProvider.Outlook:
+			case CloudProvider.Microsoft:
 				var outlookCalendars = await _outlookService.GetCalendars();
 				// Calendars are sorted by display name before being wrapped, so the list order is
 				// alphabetical regardless of provider order.
@@ -52,14 +52,14 @@ public class ChooseCalendarsViewModel : ObservableObject
 					.Select(calendar => _requestScopeFactory.CreateCalendar(calendar.Name, calendar.Id,
 						selectedCalendarIds?.Contains(calendar.Id) == true)));
 				break;
-			case CloudProvider.Google:
+			case CloudProvider.GoogleAlt:
 				var googleCalendars = await _googleCalendarServicev2.GetCalendars();
 				Calendars = new ObservableCollection<CalendarViewModel>(googleCalendars
 					.OrderBy(calendar => calendar.Summary)
 					.Select(calendar => _requestScopeFactory.CreateCalendar(calendar.Summary, calendar.Id,
 						selectedCalendarIds?.Contains(calendar.Id) == true)));
 				break;
-			case CloudProvider.GoogleOAuth2:
+			case CloudProvider.Google:
 				var googleCalendarsv3 = await _googleCalendarServicev3.GetCalendars();
 				Calendars = new ObservableCollection<CalendarViewModel>(googleCalendarsv3
 					.OrderBy(calendar => calendar.Summary)

@@ -102,11 +102,11 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
         {
             new CalendarModeViewModel(CalendarMode.Day, Resources.CalendarModeDay,
                 Resources.CalendarModeDay, "\xE8BF"),
-            new CalendarModeViewModel(CalendarMode.Week, Resources.CalendarModeWorkWeek,
+            new CalendarModeViewModel(CalendarMode.WorkWeek, Resources.CalendarModeWorkWeek,
                 Resources.CalendarModeWorkWeekShort, "\xE8C0"),
             new CalendarModeViewModel(CalendarMode.SixDayWeek, Resources.CalendarModeSixDayWeek,
                 Resources.CalendarModeSixDayWeekShort, "\xE8C0"),
-            new CalendarModeViewModel(CalendarMode.WorkWeek, Resources.CalendarModeWeek,
+            new CalendarModeViewModel(CalendarMode.Week, Resources.CalendarModeWeek,
                 Resources.CalendarModeWeek, "\xE8C0")
         };
 
@@ -321,7 +321,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
             // Cloud events are merged only after a successful token refresh. On failure, only
             // local appointments are shown.
             if (await _oauthLoginService.RefreshAccessToken(SelectedProvider as IOAuthService,
-                    OAuthLoginCause.OpenCalendarLogin))
+                    OAuthLoginCause.Schedule))
             {
                 var cloudAppointmentRules = await GetCloudAppointments(dates);
 
@@ -1100,7 +1100,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
         if (_isSignedIn)
         {
             if (await _oauthLoginService.RefreshAccessToken(SelectedProvider as IOAuthService,
-                    OAuthLoginCause.OpenCalendarLogin))
+                    OAuthLoginCause.Schedule))
             {
                 var viewModel = _requestScopeFactory.CreateChooseCalendars(SelectedProvider.CloudProvider);
 
@@ -1134,7 +1134,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
         try
         {
             await _oauthLoginService.Login(SelectedProvider as IOAuthService,
-                OAuthLoginCause.OpenCalendarLogin);
+                OAuthLoginCause.Schedule);
 
             // Every cached cloud range is dropped, so the new account's events do not mix with
             // events cached under the previous sign-in.
@@ -1158,7 +1158,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
         );
 
         var oAuthLoginResult = await _oauthLoginService.ContinueOAuthLogin(
-            SelectedCloudService as IOAuthService, response, OAuthLoginCause.OpenCalendarLogin);
+            SelectedCloudService as IOAuthService, response, OAuthLoginCause.Schedule);
 
         if (oAuthLoginResult)
         {
@@ -1391,7 +1391,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
 
     private void UpdateSignInStatusMessageReceived(UpdateSignInStatusMessage msg)
     {
-        if (msg.Cause != OAuthLoginCause.OpenCalendarLogin)
+        if (msg.Cause != OAuthLoginCause.Schedule)
         {
             return;
         }

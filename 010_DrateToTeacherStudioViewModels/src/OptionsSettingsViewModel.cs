@@ -1,0 +1,215 @@
+using System.Collections.ObjectModel;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+
+namespace DrateTo.TeacherStudio.ViewModels;
+
+/// <summary>
+/// The options tab of the settings and the schedule options (holiday region). Each switch writes
+/// its setting at once.
+/// </summary>
+public partial class OptionsSettingsViewModel : ObservableRecipient
+{
+    /// <summary>
+    /// The holidays on offer are the regions of Germany.
+    /// </summary>
+    private const string HolidayCountryCode = "DE";
+
+    private readonly ITeacherStudioSettingsService _settingsService;
+    private readonly IDataService _dataService;
+    private readonly ICommandService _commandService;
+    private readonly IRequestScopeFactory _requestScopeFactory;
+    private readonly ICachingService _cachingService;
+
+    private bool _isSettingInitialHoliday;
+
+    public OptionsSettingsViewModel(ITeacherStudioSettingsService settingsService, IDataService dataService,
+        ICommandService commandService, IRequestScopeFactory requestScopeFactory, ICachingService cachingService)
+    {
+        _settingsService = settingsService;
+        _dataService = dataService;
+        _commandService = commandService;
+        _requestScopeFactory = requestScopeFactory;
+        _cachingService = cachingService;
+    }
+
+    #region Holidays
+
+    [ObservableProperty]
+    [NotifyPropertyChangedFor(nameof(ShowHolidays))]
+    private ObservableCollection<HolidayViewModel> _holidays = new();
+
+    [ObservableProperty] private HolidayViewModel? _selectedHoliday;
+
+    [ObservableProperty] private bool _isLoadingHolidays;
+
+    public bool ShowHolidays => Holidays.Count > 1;
+
+    /// <summary>
+    /// The first entry stands for "no regional holidays", the regions follow by name.
+    /// </summary>
+    public async Task LoadHolidays()
+    {
+        var holidays = await Task.Run(() => _dataService.GetHolidays(HolidayCountryCode));
+
+        var holidayViewModels = new ObservableCollection<HolidayViewModel> { _requestScopeFactory.CreateHoliday(null) };
+        foreach (var holiday in holidays.Select(_requestScopeFactory.CreateHoliday).OrderBy(holiday => holiday.Name))
+        {
+            holidayViewModels.Add(holiday);
+        }
+
+        Holidays = holidayViewModels;
+    }
+
+    /// <summary>
+    /// Selects the stored region without changing the holidays again.
+    /// </summary>
+    public void SetInitialSelectedHoliday()
+    {
+        _isSettingInitialHoliday = true;
+        try
+        {
+            var region = _settingsService.Holiday;
+            SelectedHoliday = string.IsNullOrEmpty(region)
+                ? Holidays.FirstOrDefault()
+                : Holidays.FirstOrDefault(holiday => holiday.RegionCode == region) ?? Holidays.FirstOrDefault();
+        }
+        finally
+        {
+            _isSettingInitialHoliday = false;
+        }
+    }
+
+    partial void OnSelectedHolidayChanged(HolidayViewModel? value)
+    {
+        if (_isSettingInitialHoliday || value == null)
+        {
+            return;
+        }
+
+        _ = ChangeHolidays(value.RegionCode ?? string.Empty);
+    }
+
+    private async Task ChangeHolidays(string regionCode)
+    {
+        if (regionCode == _settingsService.Holiday)
+        {
+            return;
+        }
+
+        IsLoadingHolidays = true;
+        try
+        {
+            _settingsService.Holiday = regionCode;
+            await _commandService.ChangeHolidays(regionCode);
+        }
+        finally
+        {
+            IsLoadingHolidays = false;
+        }
+
+        Messenger.Send(new UpdateScheduleMessage());
+    }
+
+    #endregion
+
+    #region Options
+
+    public bool SortByFirstName
+    {
+        get => _settingsService.SortByFirstName;
+        set
+        {
+            if (_settingsService.SortByFirstName == value)
+            {
+                return;
+            }
+
+            _settingsService.SortByFirstName = value;
+            OnPropertyChanged();
+            Messenger.Send(new StudentNameSortingChangedMessage());
+        }
+    }
+
+    public bool SortByIdFirst
+    {
+        get => _settingsService.SortByIdFirst;
+        set
+        {
+            _settingsService.SortByIdFirst = value;
+            OnPropertyChanged();
+            Messenger.Send(new StudentNameSortingChangedMessage());
+        }
+    }
+
+    public bool ShowStudentsLastNameFirst
+    {
+        get => _settingsService.ShowStudentsLastNameFirst;
+        set
+        {
+            _settingsService.ShowStudentsLastNameFirst = value;
+            OnPropertyChanged();
+            Messenger.Send(new StudentNameSortingChangedMessage());
+        }
+    }
+
+    public bool ShowStudentsPicture
+    {
+        get => _settingsService.ShowStudentsPictures;
+        set
+        {
+            _settingsService.ShowStudentsPictures = value;
+            OnPropertyChanged();
+        }
+    }
+
+    public bool ShowAllGrades
+    {
+        get => _settingsService.ShowAllGrades;
+        set
+        {
+            _settingsService.ShowAllGrades = value;
+            OnPropertyChanged();
+            Messenger.Send(new ShowAllGradesChangedMessage(true));
+        }
+    }
+
+    public bool NavigateToCurrentLesson
+    {
+        get => _settingsService.NavigateToCurrentLesson;
+        set
+        {
+            _settingsService.NavigateToCurrentLesson = value;
+            OnPropertyChanged();
+        }
+    }
+
+    public bool FavorStudentsWhenRounding
+    {
+        get => _settingsService.FavorStudentsWhenRounding;
+        set
+        {
+            _settingsService.FavorStudentsWhenRounding = value;
+            OnPropertyChanged();
+            Messenger.Send(new RecalculateGradesMessage());
+        }
+    }
+
+    private AsyncRelayCommand? _optimizePicturesCommand;
+
+    public AsyncRelayCommand OptimizePicturesCommand =>
+        _optimizePicturesCommand ??= new AsyncRelayCommand(() => _commandService.OptimizePictures());
+
+    private AsyncRelayCommand? _deleteCacheCommand;
+
+    /// <summary>
+    /// Drops the cached cloud data (calendar events, OneNote pages); it is fetched again when needed.
+    /// </summary>
+    public AsyncRelayCommand DeleteCacheCommand =>
+        _deleteCacheCommand ??= new AsyncRelayCommand(() => _cachingService.Clear());
+
+    #endregion
+}
