@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
+using DrateTo.TeacherStudio.ViewModels;
 
 namespace TeacherStudio.Converters
 {

@@ -11,6 +11,7 @@ using DrateTo.TeacherStudio.ServiceInterfaces;
 using TeacherStudio.Services;
 using DrateTo.TeacherStudio;
 using DrateTo.Common;
+using CalendarMode = DrateTo.Common.CalendarMode;
 using Avalonia.Interactivity;
 using Microsoft.Maui.Devices;
 
