@@ -102,11 +102,11 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
         {
             new CalendarModeViewModel(CalendarMode.Day, Resources.CalendarModeDay,
                 Resources.CalendarModeDay, "\xE8BF"),
-            new CalendarModeViewModel(CalendarMode.Week, Resources.CalendarModeWorkWeek,
+            new CalendarModeViewModel(CalendarMode.WorkWeek, Resources.CalendarModeWorkWeek,
                 Resources.CalendarModeWorkWeekShort, "\xE8C0"),
             new CalendarModeViewModel(CalendarMode.SixDayWeek, Resources.CalendarModeSixDayWeek,
                 Resources.CalendarModeSixDayWeekShort, "\xE8C0"),
-            new CalendarModeViewModel(CalendarMode.WorkWeek, Resources.CalendarModeWeek,
+            new CalendarModeViewModel(CalendarMode.Week, Resources.CalendarModeWeek,
                 Resources.CalendarModeWeek, "\xE8C0")
         };
 
