@@ -1,4 +1,4 @@
-using DrateTo.TeacherStudio.Common;
+using DrateTo.Common;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.Models.Factories;
 using DrateTo.TeacherStudio.ServiceInterfaces;

@@ -90,7 +90,7 @@ public class EditAttendanceViewModel : ObservableRecipient {
 
     public List<AttendanceStatusViewModel> AttendanceStatiVMs => _attendanceStatiVMs ??= new List<AttendanceStatusViewModel>() {
         new AttendanceStatusViewModel(AttendanceStatusEnum.Present, Resources.RemarksAttending, ContactIcon),
-        new AttendanceStatusViewModel(AttendanceStatusEnum.Absent, Resources.RemarksMissingNoExcuse, ContactIcon, "?"),
+        new AttendanceStatusViewModel(AttendanceStatusEnum.Missing, Resources.RemarksMissingNoExcuse, ContactIcon, "?"),
         new AttendanceStatusViewModel(AttendanceStatusEnum.Excused, Resources.RemarksExcused, ContactIcon, "E"),
         new AttendanceStatusViewModel(AttendanceStatusEnum.Late, Resources.RemarksLate, ClockIcon, "?"),
         new AttendanceStatusViewModel(AttendanceStatusEnum.ExcusedLate, Resources.RemarksExcusedLate, ClockIcon, "E"),
@@ -185,9 +185,9 @@ public class EditAttendanceViewModel : ObservableRecipient {
     /// </summary>
     public List<AttendanceStatusEnum> AttendanceStati => _attendanceStatiCache ??= EnumExtensions.AsList<AttendanceStatusEnum>().ToList();
 
-    public bool IsMissing => _attendance.attendancestatusFK.GetAttendanceStatus() == AttendanceStatusEnum.Excused || _attendance.attendancestatusFK.GetAttendanceStatus() == AttendanceStatusEnum.Absent;
+    public bool IsMissing => _attendance.attendancestatusFK.GetAttendanceStatus() == AttendanceStatusEnum.Excused || _attendance.attendancestatusFK.GetAttendanceStatus() == AttendanceStatusEnum.Missing;
 
-    public bool IsAttendanceIcon => AttendanceStatus == AttendanceStatusEnum.Excused || AttendanceStatus == AttendanceStatusEnum.Absent || AttendanceStatus == AttendanceStatusEnum.Present;
+    public bool IsAttendanceIcon => AttendanceStatus == AttendanceStatusEnum.Excused || AttendanceStatus == AttendanceStatusEnum.Missing || AttendanceStatus == AttendanceStatusEnum.Present;
 
     public bool IsLateIcon => AttendanceStatus == AttendanceStatusEnum.Late || AttendanceStatus == AttendanceStatusEnum.ExcusedLate;
 
@@ -253,7 +253,7 @@ public class EditAttendanceViewModel : ObservableRecipient {
             switch (_attendance.attendancestatusFK.GetAttendanceStatus()) {
                 case AttendanceStatusEnum.Present:
                     return "ic_person.png";
-                case AttendanceStatusEnum.Absent:
+                case AttendanceStatusEnum.Missing:
                     return "ic_person_questionmark.png";
                 case AttendanceStatusEnum.Excused:
                     return "ic_person_excused.png";
@@ -383,14 +383,14 @@ public class EditAttendanceViewModel : ObservableRecipient {
     public string AttendanceIcon => IsLateIcon ? "\uE823" : "" + FontIconSymbols.CashCashPaymentE2AF;
     public string SelectedAttendanceIcon => _attendance.attendancestatusFK.GetAttendanceStatus() switch {
         AttendanceStatusEnum.Present => ContactIcon,
-        AttendanceStatusEnum.Absent => ContactIcon,
+        AttendanceStatusEnum.Missing => ContactIcon,
         AttendanceStatusEnum.Excused => ContactIcon,
         AttendanceStatusEnum.Late => ClockIcon,
         AttendanceStatusEnum.ExcusedLate => ClockIcon,
         _ => string.Empty,
     };
     public string SelectedAttendanceModifierIcon => _attendance.attendancestatusFK.GetAttendanceStatus() switch {
-        AttendanceStatusEnum.Absent => "?",
+        AttendanceStatusEnum.Missing => "?",
         AttendanceStatusEnum.Excused => "E",
         AttendanceStatusEnum.Late => "?",
         AttendanceStatusEnum.ExcusedLate => "E",
@@ -488,7 +488,7 @@ public class EditAttendanceViewModel : ObservableRecipient {
         }
         _isDialogActive = true;
         try {
-            await _contentDialogService.ShowAsync(this, Resources.Attendance, "EditAttendanceTemplate", string.Empty, null, Resources.Close);
+            await _contentDialogService.ShowAsync(this, Resources.Attendance, "EditAttendanceTemplate", string.Empty, null, Resources.Close, null);
             // Raised after the dialog closes so the row outside the dialog picks up a status
             // changed inside it.
             OnPropertyChanged(nameof(SelectedAttendanceIcon));

@@ -79,7 +79,7 @@ namespace DrateTo.TeacherStudio.ViewModels {
                 var icon = remarkStatusModel.Icons.SingleOrDefault((remarkStatus) =>
                     remarkStatus.Id == _remarkStatus.icon);
 
-                return icon?.Path;
+                return icon?.Icon;
             }
         }
 
