@@ -488,7 +488,7 @@ public class EditAttendanceViewModel : ObservableRecipient {
         }
         _isDialogActive = true;
         try {
-            await _contentDialogService.ShowAsync(this, Resources.Attendance, "EditAttendanceTemplate", string.Empty, null, Resources.Close);
+            await _contentDialogService.ShowAsync(this, Resources.Attendance, "EditAttendanceTemplate", string.Empty, null, Resources.Close, null);
             // Raised after the dialog closes so the row outside the dialog picks up a status
             // changed inside it.
             OnPropertyChanged(nameof(SelectedAttendanceIcon));
