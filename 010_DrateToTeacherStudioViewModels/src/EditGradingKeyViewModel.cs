@@ -52,17 +52,18 @@ public class EditGradingKeyViewModel : AddGradingKeyViewModel
     public override bool CanChangePoints => UsePercent;
     public override bool CanChangeLimits => UsePercent;
 
-    protected override void SavePointsKeyCommandExecute()
+    protected override async void SavePointsKeyCommandExecute()
     {
         // Writes the limits in the same format Init reads, so saving and reloading keeps the
         // thresholds.
-        CommandService.UpdateGradingKey(
+        await CommandService.UpdateGradingKey(
             _gradingKey.id,
             Name,
             PointGrades.Select(pointGrade => pointGrade.Minimum.ToString(CultureInfo.InvariantCulture))
                 .Aggregate((current, next) => current + ";" + next),
             MaximumPoints!.Value,
-            UsePercent
+            UsePercent,
+            (GradingKeyType)_gradingKey.type
         );
 
         Messenger.Send(new GradingKeysChangedMessage());

@@ -99,7 +99,7 @@ public class GradingKeyViewModel : ObservableRecipient
 		await _contentDialogService.ShowAsync(editGradingKeyViewModel, Resources.EditGradingKey,
 		                                      "AddGradingKeyTemplate",
 		                                      editGradingKeyViewModel.ConfirmDialogLabel,
-		                                      editGradingKeyViewModel.SavePointsKeyCommand, Resources.Cancel);
+		                                      editGradingKeyViewModel.SavePointsKeyCommand, Resources.Cancel, null);
 	}
 
 	public RelayCommand DeleteGradingKeyCommand => _deleteGradingKeyCommand ??= new RelayCommand(DeleteGradingKeyCommandExecute);

@@ -84,7 +84,7 @@ public class GradingKeysViewModel : ObservableObject
         AddGradingKeyViewModel viewModel = _requestScopeFactory.CreateAddGradingKey(_course, _dataService.GetGradingSystem(_course));
         // The template key must match a data template the dialog service can resolve; the key view
         // model's save command serves as the confirm action.
-        await _contentDialogService.ShowAsync(viewModel, Resources.AddGradingKey, "AddGradingKeyTemplate", viewModel.ConfirmDialogLabel, viewModel.SavePointsKeyCommand, Resources.Cancel);
+        await _contentDialogService.ShowAsync(viewModel, Resources.AddGradingKey, "AddGradingKeyTemplate", viewModel.ConfirmDialogLabel, viewModel.SavePointsKeyCommand, Resources.Cancel, null);
     }
     #endregion
 }
