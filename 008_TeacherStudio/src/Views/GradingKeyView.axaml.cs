@@ -4,7 +4,7 @@ using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using TeacherStudio.Controls;
-using ViewModels;
+using DrateTo.TeacherStudio.ViewModels;
 using TeacherStudio.Core;
 
 namespace TeacherStudio.Views;
