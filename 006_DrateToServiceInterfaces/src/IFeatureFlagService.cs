@@ -2,6 +2,7 @@ namespace DrateTo.ServiceInterfaces
 {
     public interface IFeatureFlagService
     {
+        void ActivateFeatures(params string[] features);
         bool HasFeature(string feature);
     }
 }

@@ -110,7 +110,7 @@ public class App : Application
             IoC.GetService<IAutoSyncService>().Resume();
         }
         
-        if (e.Kind == ActivationKind.Protocol)
+        if (e.Kind == ActivationKind.OpenUri)
         {
             if (e is ProtocolActivatedEventArgs protocolArgs)
             {

@@ -42,17 +42,12 @@ public partial class SplashView : UserControl
         if (initializationService != null) 
             initializationService.Initialized +=dataService_Initialized;
         
-        var settingsService = IoC.GetService< ITeacherStudioSettingsService>(); 
-        await  settingsService.MigrateLegacySettingsAsync();
-        
-        var backupService = IoC.GetService<ITeacherStudioAvaloniaService>().BackupService;
-        if (settingsService.AutoBackup)
-        {
-            var messagingResult = await backupService.CreateBackupScheduledAsync(false, true);
-        }
+        // The daily or after-update backup of the database file runs before the file is opened;
+        // opening it (or creating it from the schema) fires Initialized.
+        var backupService = IoC.GetService<IBackupService>();
+        await backupService.PerformDbBackupsOnInit();
 
-        var requiresUpdate = await backupService.CheckDatabaseRecoveryAsync();
-        if (requiresUpdate) await backupService.UpdateDatabaseAsync();
+        await initializationService.InitConnection(backupService.BackupDbFile);
     }
 
     private async void dataService_Initialized(object? sender, EventArgs e)
