@@ -19,12 +19,12 @@ public class DemoDataService : IDemoDataService
 
     private CourseColor[] _courseColors = new[]
     {
-        CourseColor.cyan,
-        CourseColor.orange,
-        CourseColor.teal,
-        CourseColor.lightBlue,
-        CourseColor.blue,
-        CourseColor.purple,
+        CourseColor.FF59B3B1,
+        CourseColor.FFFF8800,
+        CourseColor.FF247E7C,
+        CourseColor.FF33B5E5,
+        CourseColor.FF0099CC,
+        CourseColor.FFAA66CC,
     };
 
     private string[] _maleFirstNames = new[]
@@ -72,7 +72,7 @@ public class DemoDataService : IDemoDataService
             var course = await _commandService.AddCourse(
                 _courseTitles[i],
                 _courseColors[i].ColorString(),
-                GradingSystemEnum.decimales15
+                GradingSystemEnum.GermanyDecimal
             );
             createdCourses.Add(course);
                 
@@ -196,8 +196,8 @@ public class DemoDataService : IDemoDataService
                     semesterEnd,
                     selectedSlot.Start,
                     selectedSlot.End,
-                    repetition: AppointmentRuleRepetitionEnum.EveryWeek,
-                    doAddWeekend: false
+                    frequency: AppointmentRuleRepetitionEnum.EveryWeek,
+                    isDouble: false
                 );
                     
                 var dataService = IoC.GetService<IDataService>();
@@ -261,8 +261,8 @@ public class DemoDataService : IDemoDataService
                 endDateTime,
                 startDateTime.TimeOfDay,
                 endDateTime.TimeOfDay,
-                repetition: AppointmentRuleRepetitionEnum.Once,
-                doAddWeekend: false,
+                frequency: AppointmentRuleRepetitionEnum.Once,
+                cancelsLessons: false,
                 ev.IsAllDay
             );
         }
