@@ -1,7 +1,5 @@
 namespace DrateTo.TeacherStudio.Licensing
 {
-    using DrateTo.CrossPlatform.Models;
-
     public static class LicensingConstants
     {
         public const string ValidationSuffix = "VALIDATION_SUFFIX_PLACEHOLDER";

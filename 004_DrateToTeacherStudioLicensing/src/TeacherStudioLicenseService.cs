@@ -280,7 +280,7 @@ namespace DrateTo.TeacherStudio.Licensing
             }
             else
             {
-                return LicenseCheckResponse.FromError(license.Error);
+                return LicenseCheckResponse.FromError(license.Error ?? LicenseError.Unknown);
             }
         }
 
