@@ -1,4 +1,4 @@
-namespace DrateTo.TeacherStudio.ViewModels;
+namespace DrateTo.Common;
 
 /// <summary>
 /// How many days the schedule shows. The number is kept in ITeacherStudioSettingsService.CalendarMode
