@@ -49,7 +49,7 @@ public class GradeCalculationService : IGradeCalculationService
         InitGrading();
         if (gradingRecord == null) return string.Empty;
         if (!gradingRecord.grade.HasValue) return Resources.NotGradedYet;
-        return GetDisplayGrade(gradingSystem, Convert.ToDouble(gradingRecord.grade));
+        return GetDisplayGrade(gradingSystem, gradingSystem.GetCalculatableValue(gradingRecord.grade.Value));
     }
 
     public string GetDisplayGrade(GradingSystemEnum gradingSystem, double exactGrade)
