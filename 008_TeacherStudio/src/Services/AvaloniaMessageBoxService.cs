@@ -54,7 +54,7 @@ public class AvaloniaMessageBoxService : IMessageBoxService
     /// </summary>
     public async Task<MessagingResult> ShowAsync(string message, string title)
     {
-        await _contentDialogService.ShowInformationDialog(title, message);
+        await _contentDialogService.ShowInformationDialog(title, message, "OK");
         return MessagingResult.OK;
     }
 
@@ -68,10 +68,10 @@ public class AvaloniaMessageBoxService : IMessageBoxService
             case MessagingButtons.OK:
                 return await ShowAsync(message, title);
             case MessagingButtons.OKCancel:
-                result = await _contentDialogService.ShowConfirmationDialog(title, message, primaryText: "OK", secondaryText: Resources.Cancel);
+                result = await _contentDialogService.ShowConfirmationDialog(title, message, "OK", Resources.Cancel);
                 break;
             case MessagingButtons.YesNo:
-                result = await _contentDialogService.ShowConfirmationDialog(title, message, primaryText: Resources.Yes, secondaryText: Resources.No);
+                result = await _contentDialogService.ShowConfirmationDialog(title, message, Resources.Yes, Resources.No);
                 break;
         }
 

@@ -41,6 +41,14 @@ public partial class MobileStorageFileWrapper : AvaloniaStorageFileWrapper
     {
     }
 
+    /// <summary>
+    /// Wraps a copy of this file; a platform subclass returns its own wrapper.
+    /// </summary>
+    protected virtual IStorageFileWrapper CreateFileWrapper(string path)
+    {
+        return new MobileStorageFileWrapper(path);
+    }
+
     private string RemoveFilePrefix()
     {
         if (_path.StartsWith("file://"))

@@ -29,6 +29,19 @@ public partial class MobileStorageFolderWrapper : AvaloniaStorageFolderWrapper
     {
     }
 
+    /// <summary>
+    /// Children are wrapped by these two; a platform subclass returns its own wrappers.
+    /// </summary>
+    protected virtual IStorageFolderWrapper CreateFolderWrapper(string path)
+    {
+        return new MobileStorageFolderWrapper(path);
+    }
+
+    protected virtual IStorageFileWrapper CreateFileWrapper(string path)
+    {
+        return new MobileStorageFileWrapper(path);
+    }
+
     public override Task<bool> FileExists(string name)
     {
         var file = System.IO.Path.Combine(_path, name);

@@ -53,7 +53,7 @@ namespace DrateTo.TeacherStudio
                     if (topLevel == null)
                         return;
 
-                    double fontSize = GetFontSize(_settingsService.UiScaling);
+                    double fontSize = GetFontSize((UiScaling)_settingsService.UiScaling);
 
                     // Leaves early when the window already has this size, so the resources are not
                     // rewritten on every call.
@@ -83,7 +83,7 @@ namespace DrateTo.TeacherStudio
                     if (TopLevel.GetTopLevel(ctrl) == null)
                         return;
 
-                    double size = GetAvatarSize(_settingsService.AvatarScaling);
+                    double size = GetAvatarSize((UiScaling)_settingsService.AvatarScaling);
 
                     Application.Current.Resources["AvatarControlSize"] = size;
                 }

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using Avalonia.Controls;
+using TeacherStudio.Controls;
+
+namespace TeacherStudio.Services;
+
+/// <summary>
+/// Creates a new content control for a dialog template name (e.g. "AddStudentTemplate") each time
+/// it is asked; the dialog sets the data context. An unknown name throws.
+/// </summary>
+public class DialogControlFactory : IDialogControlFactory
+{
+    static readonly Dictionary<string, Func<Control>> ControlFactories = new()
+    {
+        { "AddStudentTemplate", () => new AddStudentControl() },
+        { "CancelAppointmentTemplate", () => new CancelAppointmentControl() },
+    };
+
+    public Control CreateControl(string template)
+    {
+        if (ControlFactories.TryGetValue(template, out var factory))
+        {
+            return factory();
+        }
+
+        throw new ArgumentException($"No dialog control for template {template}.", nameof(template));
+    }
+}
