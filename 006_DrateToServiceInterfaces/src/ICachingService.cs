@@ -12,5 +12,6 @@ namespace DrateTo.ServiceInterfaces
         Task InsertObject(string key, string serializedValue);
         Task Invalidate(string key);
         Task InvalidateAllStartingWith(string key);
+        Task Clear();
     }
 }

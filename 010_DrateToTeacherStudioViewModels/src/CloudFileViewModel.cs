@@ -64,7 +64,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         {
             new MenuItemViewModel(
                 Resources.DownloadAndRestore,
-                DownloadAndRestoreCloudFileCommand
+                new RelayCommand(DownloadAndRestoreCloudFileCommand)
             )
         });
 

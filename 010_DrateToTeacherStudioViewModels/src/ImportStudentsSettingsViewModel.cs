@@ -346,7 +346,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                     // or the user cancels, so students can be split across several courses.
                     while (Students.Count > 0)
                     {
-                        var dialogResult = await _contentDialogService.ShowAsync(this, Resources.ImportStudents, "ImportStudentsTemplate", Resources.Import, null, Resources.Cancel);
+                        var dialogResult = await _contentDialogService.ShowAsync(this, Resources.ImportStudents, "ImportStudentsTemplate", Resources.Import, null, Resources.Cancel, null);
                         if (dialogResult == DialogResult.Primary)
                         {
                             int addedStudents = 0;

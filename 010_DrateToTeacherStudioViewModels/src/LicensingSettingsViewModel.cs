@@ -805,7 +805,7 @@ public class LicensingSettingsViewModel : ObservableObject
                 _licenseForCustomerTextColor = "#FF8B0000"; // RED
 
                 _plusLicenseIsActive = false;
-                _lastLicenseError = response.Error;
+                _lastLicenseError = (LicenseError)response.Error;
                 _settingsService.LastLicenseError = (int)response.Error;
 
                 _nextBillDate = "-";

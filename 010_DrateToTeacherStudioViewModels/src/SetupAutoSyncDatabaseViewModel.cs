@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using DrateTo.TeacherStudio.Entities;
 using DrateTo.TeacherStudio.Localization;
 
 namespace DrateTo.TeacherStudio.ViewModels

@@ -58,7 +58,7 @@ public class AutoSyncService : IAutoSyncService
 
         if (wasAutoSyncActive)
         {
-            _toastService.Show(Resources.AutomaticSyncDisabled);
+            _toastService.Show(Resources.AutomaticSyncDisabled, ToastDuration.Short);
         }
 
         PublishAutoSyncChange();
@@ -79,7 +79,7 @@ public class AutoSyncService : IAutoSyncService
             }
 
             // Without a restored sign-in no timer is started, but listeners are still notified.
-            if (await _syncService.LoadSignInState(_syncService.GetSelectedCloudProvider() as ICloudDriveService))
+            if (await _syncService.LoadSignInState(_syncService.GetSelectedCloudProvider() as ICloudDriveService, OAuthLoginCause.Sync))
             {
                 // Runs one sync immediately instead of waiting for the first interval.
                 AutoSyncTimer_Tick(this, EventArgs.Empty);

@@ -27,6 +27,7 @@ namespace ServiceInterfaces.Cloud
         /// True when signing in goes through OAuth rather than a user name and password.
         /// </summary>
         bool IsOAuth { get; }
+        string AccountDisplayName { get; }
         /// <summary>
         /// Returns the id of the uploaded file. A null cancellation source means the upload cannot
         /// be cancelled.

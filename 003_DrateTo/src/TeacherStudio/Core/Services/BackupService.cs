@@ -162,7 +162,7 @@ namespace TeacherStudio.Core.Services
                     await BackupDbFileToDownloadsFolder(dbFile, backupFileName);
                 }
                 if(showFeedback)
-                    _toastService.Show(Resources.BackupSuccessfull);
+                    _toastService.Show(Resources.BackupSuccessfull, ToastDuration.Short);
             }
             catch (Exception e)
             {
@@ -606,7 +606,7 @@ namespace TeacherStudio.Core.Services
 
                 if (showFeedback && await CheckValidFileSize(syncDestFile))
                 {
-                    _toastService.Show(Resources.BackupSuccessfull);
+                    _toastService.Show(Resources.BackupSuccessfull, ToastDuration.Short);
                     _logger.LogInformation("Backup successful");
                 }
             }

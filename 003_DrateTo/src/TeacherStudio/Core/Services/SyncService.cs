@@ -97,7 +97,7 @@ public class SyncService : ISyncService
         var decryptedPassword = _encryptionService.Decrypt(_settingsService.Id, webDavPassword);
         var loginResult = await _webDavService.PerformWebDavLogin(webDavServerUrl, webDavUsername, decryptedPassword, _settingsService.IgnoreWebDavCertificateErrors);
         if(loginResult.IsSuccessfull)
-            _syncState.SignInSuccessful();
+            _syncState.SignInSuccessful(OAuthLoginCause.Sync);
 
         return loginResult;
     }
@@ -115,7 +115,7 @@ public class SyncService : ISyncService
             // codes appear in it.
             if (loginResult.ErrorMessage.Contains("404")) // if not found
             {
-                    _syncState.SignInSuccessful();
+                    _syncState.SignInSuccessful(OAuthLoginCause.Sync);
                     return;
             }
             if (loginResult.ErrorMessage.Contains("401")) // if not authorized
@@ -134,7 +134,7 @@ public class SyncService : ISyncService
         }
         if (loginResult.IsSuccessfull)
         {
-            _syncState.SignInSuccessful();
+            _syncState.SignInSuccessful(OAuthLoginCause.Sync);
         }
     }
 
@@ -162,7 +162,7 @@ public class SyncService : ISyncService
         webDavLogin.ServerUrl = _settingsService.WebDavServerUrl;
         webDavLogin.Username = _settingsService.DontSaveCredentials ? _settingsService.WebDavInMemoryUsername : _settingsService.WebDavUsername;
 
-        var dialogResult = await _contentDialogService.ShowAsync(webDavLogin, Resources.WebDavAccount, "WebDavLoginTemplate", Resources.Login, webDavLogin.ConfirmWebDavLoginCommand, Resources.Cancel);
+        var dialogResult = await _contentDialogService.ShowAsync(webDavLogin, Resources.WebDavAccount, "WebDavLoginTemplate", Resources.Login, webDavLogin.ConfirmWebDavLoginCommand, Resources.Cancel, null);
 
         // Settings are written only when the dialog is confirmed. The login itself has already run
         // in ConfirmWebDavLoginCommand, and its result is evaluated afterwards.
@@ -201,7 +201,7 @@ public class SyncService : ISyncService
             }
             else if (!string.IsNullOrEmpty(_settingsService.RefreshToken))
             {
-                await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService);
+                await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService, cause);
             }
             if (!_syncState.IsSignedIn)
             {
@@ -226,7 +226,7 @@ public class SyncService : ISyncService
         _settingsService.CloudUserName = string.Empty;
         _settingsService.WebDavPassword = string.Empty;
         _settingsService.WebDavInMemoryPassword = string.Empty;
-        _syncState.SignOutSuccessful();
+        _syncState.SignOutSuccessful(OAuthLoginCause.Sync);
     }
 
     private void HideSyncInProgressDialog()
@@ -335,7 +335,7 @@ public class SyncService : ISyncService
 
             // The access token is refreshed right before the folder lookup, because the token from
             // sign-in may have expired while the dialogs were open.
-            await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService);
+            await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService, OAuthLoginCause.Sync);
 
             var folder = await cloudService.GetFolder(SyncPath);
 
@@ -553,7 +553,7 @@ public class SyncService : ISyncService
 
     private async Task CheckForNewerOnlineBackupViaCloudApi(ICloudDriveService cloudService)
     {
-        await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService);
+        await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService, OAuthLoginCause.Sync);
 
         // Find folder
         var folderId = await GetSyncFolderId(cloudService);
@@ -578,7 +578,7 @@ public class SyncService : ISyncService
         // message.
         var loginResult = await PerformSilentWebDavLogin();
         if(loginResult.IsSuccessfull)
-            _syncState.SignInSuccessful();
+            _syncState.SignInSuccessful(OAuthLoginCause.Sync);
         else
             return;
             
@@ -661,7 +661,7 @@ public class SyncService : ISyncService
 
             // The sync file is disposed of at the end of the method and also deleted explicitly
             // after the upload. A failed delete is only logged.
-            using var syncFile = await _backupService.CreateSyncFile();
+            using var syncFile = await _backupService.CreateSyncFile(false, false);
             if (syncFile == null)
             {
                 await _messageBoxService.ShowAsync(Resources.SyncErrorNoSyncFileCreated, Resources.SyncUploadFailedCaption);
@@ -677,7 +677,7 @@ public class SyncService : ISyncService
                 return false;
             }
 
-            await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService);
+            await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService, OAuthLoginCause.Sync);
 
             _syncState.SetSyncStep(Resources.SyncStepCheckAvailableSpace);
             var spaceLeft = await cloudService.GetQuotaBytesLeft();
@@ -747,7 +747,7 @@ public class SyncService : ISyncService
             // The success toast is shown even when the upload result is empty.
             if (showProgressDialog)
             {
-                _toastService.Show(Resources.SyncUploadSuccessfulCaption, Resources.SyncUploadSuccessfulMessage);
+                _toastService.Show(Resources.SyncUploadSuccessfulCaption, Resources.SyncUploadSuccessfulMessage, ToastDuration.Long);
             }
 
             try
@@ -805,7 +805,7 @@ public class SyncService : ISyncService
 
             // Opens a sync file that is disposed of when this block ends. The braces that follow
             // only group the statements.
-            using var syncFile = await _backupService.CreateSyncFile();
+            using var syncFile = await _backupService.CreateSyncFile(false, false);
             {
                 if (syncFile == null)
                 {
@@ -865,7 +865,7 @@ public class SyncService : ISyncService
                         _settingsService.LastSyncDate = DateTime.UtcNow;
                         if (showProgressDialog)
                         {
-                            _toastService.Show(Resources.SyncUploadSuccessfulCaption, Resources.SyncUploadSuccessfulMessage);
+                            _toastService.Show(Resources.SyncUploadSuccessfulCaption, Resources.SyncUploadSuccessfulMessage, ToastDuration.Long);
                         }
                     }
                 }
@@ -940,7 +940,7 @@ public class SyncService : ISyncService
             await _messageBoxService.ShowAsync(Resources.NoInternetConnectionDescription, Resources.NoInternetConnection);
         }
 
-        await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService);
+        await _oauthLoginService.RefreshAccessToken(cloudService as IOAuthService, OAuthLoginCause.Sync);
 
         // Find folder
         var folderId = await GetSyncFolderId(cloudService);
