@@ -118,7 +118,7 @@ public abstract class AddCoreChecklistViewModel : ObservableObject
 
                 // Built once and cached; the list shows only current courses, sorted naturally by
                 // title, so "Class 2" comes before "Class 10".
-                foreach (var course in _dataService.GetCourses(showPastCourses: false, showFutureCourses: false).OrderBy(course => course.title, new NaturalSortComparer<string>(true)))
+                foreach (var course in _dataService.GetCourses(false, false).OrderBy(course => course.title, new NaturalSortComparer<string>(true)))
 				{
 					_courses.Add(_requestScopeFactory.CreateCourse(course));
 				}
@@ -146,7 +146,7 @@ public abstract class AddCoreChecklistViewModel : ObservableObject
 
         await Task.Run(() =>
         {
-            courses = _dataService.GetCourses(showPastCourses: false, showFutureCourses: false).ToList();
+            courses = _dataService.GetCourses(false, false).ToList();
         });
 
         return new ObservableCollection<CourseViewModel>(

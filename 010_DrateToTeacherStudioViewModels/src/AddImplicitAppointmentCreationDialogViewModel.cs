@@ -98,7 +98,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                 if (_courses == null)
                 {
                     _courses = new ObservableCollection<CourseViewModel>();
-                    foreach (var course in _dataService.GetCourses().OrderBy(course => course.title, new NaturalSortComparer<string>()))
+                    foreach (var course in _dataService.GetCourses(false, false).OrderBy(course => course.title, new NaturalSortComparer<string>()))
                     {
                         _courses.Add(_requestScopeFactory.CreateCourse(course));
                     }

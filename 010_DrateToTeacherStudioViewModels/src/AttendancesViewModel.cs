@@ -126,7 +126,8 @@ namespace DrateTo.TeacherStudio.ViewModels
                             _course,
                             studentAttendance.Item1,
                             _appointment,
-                            studentAttendance.Item2
+                            studentAttendance.Item2,
+                            _dataService.GetCourseMembership(_course, studentAttendance.Item1)
                         )
                     )
                 );

@@ -58,6 +58,13 @@ public partial class FacetteListViewModel(
         InitialTab = initialTab;
     }
 
+    /// <summary>
+    /// Takes the navigation parameter the list was created for; subclasses read their item from it.
+    /// </summary>
+    public virtual void Init(string navigationParams)
+    {
+    }
+
     #region TabsLessonDetails
 
     /// <summary>
@@ -239,6 +246,22 @@ public partial class FacetteListViewModel(
             IsLoadingItems = false;
             _mutex.Release();
         }
+    }
+
+    /// <summary>
+    /// Called after SelectedItem changed, before the facets are told.
+    /// </summary>
+    protected virtual void UpdateSelectedItem(Model? selectedItem)
+    {
+    }
+
+    protected virtual Task<List<Model>> GetItems()
+    {
+        return Task.FromResult(new List<Model>());
+    }
+
+    protected virtual void SetInitialSelectedItem()
+    {
     }
 
     public void UpdateHeader()

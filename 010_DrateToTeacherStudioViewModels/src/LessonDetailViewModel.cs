@@ -108,8 +108,8 @@ public class LessonDetailViewModel : DetailViewModel
                 viewModel.PreventNavigation = true;
 
                 if (await _contentDialogService.ShowAsync(viewModel,
-                        LL.Resources.GradeNow, "AddGradeDialogTemplate", primaryText: LL.Resources.GradeNow, primaryCommand: (viewModel as AddGradeDialogViewModel)?.SaveCommand,
-                        closeText: LL.Resources.Cancel, closeCommand: (viewModel as AddGradeDialogViewModel)?.CancelSaveCommand) == DialogResult.OK)
+                        LL.Resources.GradeNow, "AddGradeDialogTemplate", primaryButtonText: LL.Resources.GradeNow, primaryButtonCommand: (viewModel as AddGradeDialogViewModel)?.SaveCommand,
+                        secondaryButtonText: LL.Resources.Cancel, secondaryButtonCommand: (viewModel as AddGradeDialogViewModel)?.CancelSaveCommand) == DialogResult.OK)
                 {
                     // Waits briefly before the table is rebuilt, so the reload runs after the
                     // dialog has finished saving.

@@ -47,7 +47,7 @@ public class LessonsMasterDetailViewModel : MasterDetailViewModel<AppointmentAgg
         // becomes selectable.
         Filters.Clear();
 
-        var courses = _dataService.GetCourses();
+        var courses = _dataService.GetCourses(false, false);
         foreach (var course in courses)
         {
             Filters.Add(_requestScopeFactory.CreateItemFilterCourse(course));
@@ -133,7 +133,7 @@ public class LessonsMasterDetailViewModel : MasterDetailViewModel<AppointmentAgg
         }
 
         var viewModel = _requestScopeFactory.CreateAddLesson(selectedCourse, selectedDateTime);
-        if (await _contentDialogService.ShowAsync(viewModel, LL.Resources.AddLesson, "AddLessonTemplate", LL.Resources.Add, viewModel.SaveCommand, LL.Resources.Cancel) == DialogResult.OK)
+        if (await _contentDialogService.ShowAsync(viewModel, LL.Resources.AddLesson, "AddLessonTemplate", LL.Resources.Add, viewModel.SaveCommand, LL.Resources.Cancel, null) == DialogResult.OK)
         {
             await LoadItems();
         }

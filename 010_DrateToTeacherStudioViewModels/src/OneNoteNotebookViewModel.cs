@@ -24,10 +24,10 @@ public class OneNoteNotebookViewModel : ObservableObject
 
         var allSections = new List<OneNoteSectionViewModel>();
         // adds normal sections first
-        allSections.AddRange(notebook.Sections.Select(section => _requestScopeFactory.CreateSection(this, section)));
+        allSections.AddRange(notebook.Sections.Select(section => _requestScopeFactory.CreateSection(this, section, 0)));
 
         // adds section groups slightly differently
-        allSections.AddRange(notebook.SectionGroups.Select(sectionGroup => _requestScopeFactory.CreateSection(this, sectionGroup)));
+        allSections.AddRange(notebook.SectionGroups.Select(sectionGroup => _requestScopeFactory.CreateSection(this, sectionGroup, 0)));
 
         // Replacing the field does not raise a change notification, so Init has to run before the
         // view binds to Sections.

@@ -89,7 +89,7 @@ public class StudentInCourseRemarkViewModel : ObservableObject
 
             for (var i = 0; i < iconlessStatus.Count; i++)
             {
-                displayString += iconlessStatus[i].Title;
+                displayString += iconlessStatus[i].Name;
 
                 if (i < iconlessStatus.Count - 1)
                     displayString += " | ";
