@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using Course = DrateTo.TeacherStudio.Models.Course;
@@ -83,9 +84,12 @@ public class CourseAppointmentAttendancesViewModel : FacetteItemViewModel
 
             _settingsService.ShowSeatingPlan = value;
             OnPropertyChanged();
+            OnPropertyChanged(nameof(SeatingPlanToggleText));
             Messenger.Send(new ToggleShowSeatingPlanMessage());
         }
     }
+
+    public string SeatingPlanToggleText => ShowSeatingPlan ? Resources.DisableSeatingPlan : Resources.EnableSeatingPlan;
 
     public double Zoom => _settingsService.SeatingPlanAttendanceZoomFactor;
 
@@ -136,6 +140,7 @@ public class CourseAppointmentAttendancesViewModel : FacetteItemViewModel
     public void UpdateSeatingPlanState()
     {
         OnPropertyChanged(nameof(ShowSeatingPlan));
+        OnPropertyChanged(nameof(SeatingPlanToggleText));
     }
 
     public RelayCommand EditSeatingPlanCommand => _editSeatingPlanCommand ??= new RelayCommand(() =>

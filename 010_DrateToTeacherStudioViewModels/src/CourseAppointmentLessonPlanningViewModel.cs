@@ -221,7 +221,7 @@ public class CourseAppointmentLessonPlanningViewModel : FacetteItemViewModel
     public AsyncRelayCommand LinkOneNotePageCommand => _linkOneNotePageCommand ??= new AsyncRelayCommand(async () =>
     {
         var selectOneNotePage = _requestScopeFactory.CreateSelectOneNotePage(this, _appointment);
-        var result = await _contentDialogService.ShowAsync(selectOneNotePage, Resources.Choose,
+        var result = await _contentDialogService.ShowAsync(selectOneNotePage, Resources.ChooseOneNotePage,
             "ChooseOneNotePageTemplate", Resources.Choose, selectOneNotePage.ConfirmOneNoteSelectionCommand,
             Resources.Cancel, null);
         if (result != DialogResult.Primary || selectOneNotePage.SelectedPage == null) return;

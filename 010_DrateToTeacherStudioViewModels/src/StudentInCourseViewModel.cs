@@ -128,6 +128,17 @@ namespace DrateTo.TeacherStudio.ViewModels
             get { return _seat; }
             set { SetProperty(ref _seat, value); }
         }
+
+        private bool _isSelected;
+
+        /// <summary>
+        /// Marks the student chosen on the seating plan editor.
+        /// </summary>
+        public bool IsSelected
+        {
+            get { return _isSelected; }
+            set { SetProperty(ref _isSelected, value); }
+        }
         
         public bool IsAttendancesLoading
         {
