@@ -82,7 +82,7 @@ public class AddGradeViewModel : ObservableRecipient {
 				Title, Description, Weight);
 
 		EditGradingCategoryViewModel gradingCategory =
-			_requestScopeFactory.CreateGradingCategoryEdit(gradingCriteria, _gradingCategory.Course, _tree, _gradingCategory, _appointment);
+			_requestScopeFactory.CreateGradingCategoryEdit(gradingCriteria, _gradingCategory.Course, _tree, _gradingCategory, _appointment, null);
 		// The new category is announced before the flyout closes, so listeners receive it while
 		// the form is still open.
 		Messenger.Send(gradingCategory, "ChildGradingCategoryAdded");

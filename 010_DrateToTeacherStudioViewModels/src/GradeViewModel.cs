@@ -343,7 +343,7 @@ public class GradeViewModel : ObservableRecipient, IGradeChooser
     // instead.
     if (_overwriteGrade != null)
     {
-      await _commandService.OverwriteGrade(_gradingCriteria.id, _courseMembership.id, _overwriteGrade);
+      await _commandService.OverwriteGrade(_gradingCriteria.id, _courseMembership.id, _overwriteGrade, null);
     }
     else
     if (_gradingRecord != null)

@@ -192,7 +192,8 @@ public class StudentPerformanceHeaderViewModel : ObservableRecipient
             "AddGradeAtDateDialogTemplate",
             Resources.GradeNow,
             addGradeAtDateDialogViewModel.SaveNewGradeCommand,
-            Resources.Cancel);
+            Resources.Cancel,
+            null);
     }
 
     RelayCommand _batchGradeStudentsCommand;
@@ -226,6 +227,7 @@ public class StudentPerformanceHeaderViewModel : ObservableRecipient
             "EditGradingCriteriaWeightTemplate",
             Resources.Change,
             editWeightViewModel.ConfirmChangesCommand,
-            Resources.Cancel);
+            Resources.Cancel,
+            null);
     }
 }

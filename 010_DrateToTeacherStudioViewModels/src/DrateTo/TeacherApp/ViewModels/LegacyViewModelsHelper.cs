@@ -31,12 +31,12 @@ namespace DrateTo.TeacherApp.ViewModels
         ) GetLegacyViewModels(Course course, GradingCriteria gradingCriteria)
         {
             // The tree is built first because both edit view models are created against it.
-            var gradingTree = _requestScopeFactory.CreateGradingTreeEdit(course);
+            var gradingTree = _requestScopeFactory.CreateGradingTreeEdit(course, false, GradingMode.Tree, null, null);
             // Final-score criteria have no category to look up in the tree, so the returned
             // category is null and callers must check it.
             if (gradingCriteria.IsFinalScore())
             {
-                var edit = _requestScopeFactory.CreateFinalScoreEdit(gradingCriteria, course, gradingTree);
+                var edit = _requestScopeFactory.CreateFinalScoreEdit(gradingCriteria, course, gradingTree, null, null);
                 return (gradingTree, null, edit);
             }
             else
@@ -48,7 +48,7 @@ namespace DrateTo.TeacherApp.ViewModels
                     .Where(g => g.GradingCriteria.id == gradingCriteria.gradingcriteriaFK)
                     .Single();
 
-                var edit = _requestScopeFactory.CreateGradingCategoryEdit(gradingCriteria, course, gradingTree, gradingCategory);
+                var edit = _requestScopeFactory.CreateGradingCategoryEdit(gradingCriteria, course, gradingTree, gradingCategory, null, null);
                 return (gradingTree, gradingCategory, edit);
             }
         }

@@ -1,0 +1,86 @@
+namespace DrateTo.TeacherStudio.ViewModels;
+
+using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio.Localization;
+using DrateTo.TeacherStudio.Models;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+
+/// <summary>
+/// A grading-tree node whose title, description and weight can be edited (grading tree, weight
+/// dialog "EditGradingCriteriaWeightTemplate"). Edits stay in the view model until
+/// ConfirmChangesCommand stores them.
+/// </summary>
+public class EditGradingCategoryViewModel : GradingCategoryViewModel
+{
+    string _title;
+    string _description;
+    int? _weight;
+
+    public EditGradingCategoryViewModel(
+        IDataService dataService,
+        ITeacherStudioSettingsService settingsService,
+        IContentDialogService contentDialogService,
+        IRequestScopeFactory requestScopeFactory,
+        ICommandService commandService)
+        : base(dataService, settingsService, contentDialogService, requestScopeFactory, commandService)
+    {
+    }
+
+    public override void Init(GradingCriteria gradingCriteria, Course course, GradingTreeViewModel tree, GradingCategoryViewModel parent, Appointment appointment, Student student)
+    {
+        base.Init(gradingCriteria, course, tree, parent, appointment, student);
+        _title = gradingCriteria.title;
+        _description = gradingCriteria.description;
+        _weight = gradingCriteria.weight;
+    }
+
+    public override string Title
+    {
+        get => _title;
+        set => SetProperty(ref _title, value);
+    }
+
+    public override string Description
+    {
+        get => IsFinalScore ? base.Description : _description;
+        set => SetProperty(ref _description, value);
+    }
+
+    public override int? Weight
+    {
+        get => _weight;
+        set => SetProperty(ref _weight, value);
+    }
+
+    RelayCommand _confirmChangesCommand;
+    public RelayCommand ConfirmChangesCommand => _confirmChangesCommand ??= new RelayCommand(ConfirmChangesCommandExecute);
+
+    protected virtual async void ConfirmChangesCommandExecute()
+    {
+        int parentId = Parent?.GradingCriteria.id ?? GradingCriteria.gradingcriteriaFK.GetValueOrDefault();
+        var gradingCriteria = await CommandService.EditGradingCategory(GradingCriteria.id, Title, Description, parentId, GradingSystem, Weight.GetValueOrDefault());
+        if (gradingCriteria != null)
+        {
+            Messenger.Send(new GradingCriteriaChangedMessage(gradingCriteria));
+        }
+    }
+
+    RelayCommand _deleteCommand;
+    public RelayCommand DeleteCommand => _deleteCommand ??= new RelayCommand(DeleteCommandExecute, () => !IsFinalScore);
+
+    async void DeleteCommandExecute()
+    {
+        var dialogResult = await ContentDialogService.ShowConfirmationDialog(
+            Resources.RemoveGradeHeader,
+            string.Format(Resources.RemoveGradingCriteriaMessage, Title),
+            Resources.Delete,
+            Resources.Cancel);
+        if (dialogResult == DialogResult.Primary)
+        {
+            await CommandService.DeleteGrading(GradingCriteria.id);
+            Messenger.Send(this, "DeleteGradingCategory");
+        }
+    }
+}
