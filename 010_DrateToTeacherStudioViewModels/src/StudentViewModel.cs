@@ -3,8 +3,6 @@ using CommunityToolkit.Mvvm.DependencyInjection;
 using CommunityToolkit.Mvvm.Input;
 using DrateTo.Common;
 using DrateTo.ServiceInterfaces;
-using DrateTo.TeacherStudio.Controls;
-using DrateTo.TeacherStudio.Extensions;
 using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;

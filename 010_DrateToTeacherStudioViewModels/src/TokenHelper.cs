@@ -13,7 +13,6 @@ using System.Security.Cryptography;
 using System.Text.Json;
 
 using Thread = System.Threading.Thread;
-using Calendar = Itenso.TimePeriod.Calendar;
 using System.Net.Http;
 
 namespace DrateTo.TeacherStudio.ViewModels

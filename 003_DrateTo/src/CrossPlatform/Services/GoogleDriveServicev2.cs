@@ -6,7 +6,6 @@ using DrateTo.Common;
 using DrateTo.ServiceInterfaces;
 using Microsoft.Extensions.Logging;
 using TeacherStudio.Core.Services;
-using TeacherStudio.CrossPlatform.Services;
 using System.Runtime.Versioning;
 
 namespace DrateTo.CrossPlatform.Services

@@ -418,6 +418,24 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
         return file!;
     }
 
+    public Task<string> GetUserName()
+    {
+        // Like v2: Drive does not give a user name here, so it is always empty.
+        return Task.FromResult(string.Empty);
+    }
+
+    #region Not Supported
+    public Task DeleteFile(string fileId)
+    {
+        throw new NotSupportedException();
+    }
+
+    public Task RenameFile(string id, string name)
+    {
+        throw new NotSupportedException();
+    }
+    #endregion Not Supported
+
     #region ICloudDriveService
     /// <summary>
     /// Explicit interface events forward to the base events, so handlers added through

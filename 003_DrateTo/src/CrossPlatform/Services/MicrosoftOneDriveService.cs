@@ -1,4 +1,3 @@
-using CrossPlatform.Services;
 using DrateTo.Common;
 using DrateTo.ServiceInterfaces;
 using Microsoft.Extensions.Logging;
