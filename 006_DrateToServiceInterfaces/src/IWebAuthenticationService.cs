@@ -15,7 +15,7 @@ namespace DrateTo.ServiceInterfaces
         /// <summary>
         /// Returns a success flag followed by two strings.
         /// </summary>
-        Task<(bool, string, string)> LaunchBrowserLogin(string authorizeUrl, string clientId, string clientSecret, string redirectUri,
+        Task<(bool result, string state, string codeVerifier)> LaunchBrowserLogin(string authorizeUrl, string clientId, string clientSecret, string redirectUri,
             string callbackUri, string accessTokenUrl, string scope);
 
         /// <summary>

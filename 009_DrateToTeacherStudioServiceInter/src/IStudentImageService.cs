@@ -14,7 +14,7 @@ namespace DrateTo.TeacherStudio.ServiceInterfaces
         /// <summary>
         /// The bool reports success, together with a string result.
         /// </summary>
-        Task<(bool, string)> CapturePhoto();
-        Task<(bool, string)> ChoosePhoto(bool tryCrop);
+        Task<(bool CanChangeImage, string filename)> CapturePhoto();
+        Task<(bool CanChangeImage, string filename)> ChoosePhoto(bool tryCrop);
     }
 }

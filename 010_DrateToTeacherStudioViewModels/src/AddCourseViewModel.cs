@@ -197,7 +197,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                     // Built once per dialog, naturally sorted by title (so "Class 2" comes before
                     // "Class 10"); later changes to the stored classes are not picked up.
                     _courses = new ObservableCollection<CourseViewModel>(
-                        _dataService.GetCourses()
+                        _dataService.GetCourses(false, true)
                             .OrderBy(course => course.title, new NaturalSortComparer<string>())
                             .Select(course => _requestScopeFactory.CreateCourse(course))
                             .ToList());
@@ -210,7 +210,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         /// <summary>
         /// Counts only non-archived classes, while Courses lists all of them.
         /// </summary>
-        public bool IsImportPossible => _dataService.GetCourses(includeOnlyNotArchived: true).Count > 0;
+        public bool IsImportPossible => _dataService.GetCourses(includeTerms: false, includeHidden: false).Count > 0;
 
         private RelayCommand _saveCommand;
 

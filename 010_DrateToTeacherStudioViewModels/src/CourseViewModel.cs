@@ -51,7 +51,7 @@ public class CourseViewModel : CourseViewModelBase
     /// This is not cached, so each read creates a new view model. The flag is true when the course
     /// has no grade tree yet.
     /// </summary>
-    public GradingTreeViewModel EditGradingTree => RequestScopeFactory.CreateGradingTreeEdit(Course, !HasGradeTree);
+    public GradingTreeViewModel EditGradingTree => RequestScopeFactory.CreateGradingTreeEdit(Course, !HasGradeTree, GradingMode.Tree, null, null);
 
     private StudentsPerformanceViewModel _studentsPerformance;
     public StudentsPerformanceViewModel StudentsPerformance => _studentsPerformance ??= RequestScopeFactory.CreateStudentsPerformance(Course);
@@ -131,7 +131,8 @@ public class CourseViewModel : CourseViewModelBase
             "EditCourseTemplate",
             Resources.Save,
             viewModel.SaveCommand,
-            closeButtonText: Resources.Cancel);
+            Resources.Cancel,
+            null);
     }
 
     /// <summary>

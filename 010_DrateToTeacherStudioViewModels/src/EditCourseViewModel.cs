@@ -20,7 +20,7 @@ namespace DrateTo.TeacherStudio.ViewModels;
 public class EditCourseViewModel : ObservableRecipient
 {
 	private Course? _course;
-	private GradingSystemEnum _gradingSystem = GradingSystemEnum.Grade;
+	private GradingSystemEnum _gradingSystem = GradingSystemEnum.Unknown;
 
 	private readonly IDataService _dataService;
 	private readonly INavigationService _navigationService;

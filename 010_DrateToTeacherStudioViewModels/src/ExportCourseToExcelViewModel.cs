@@ -514,7 +514,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                         {
                             missingStudents.Append( " ");
                         }
-                        missingStudents.Append(attendance.Item1.GetDisplayName(_settingsService!));
+                        missingStudents.Append(StudentViewModelHelper.GetDisplayName(attendance.Item1, _settingsService!));
                         if (AttendanceStatusExtensions.GetAttendanceStatus(attendance.Item2.attendancestatusFK) == AttendanceStatusEnum.Excused)
                         {
                             missingStudents.Append(" (e)");

@@ -90,7 +90,7 @@ public class SearchViewModel : ObservableObject
 				Students.Add(_requestScopeFactory.CreateStudent(student));
 
 			Courses.Clear();
-			foreach (var course in _dataService.GetCourses(showPastCourses: false, showFutureCourses: false))
+			foreach (var course in _dataService.GetCourses(false, false))
 				Courses.Add(_requestScopeFactory.CreateCourse(course));
 
 			Appointments.Clear();
