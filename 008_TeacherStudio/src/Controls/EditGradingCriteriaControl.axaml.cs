@@ -2,7 +2,6 @@ using System;
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
 using Avalonia.Markup.Xaml.MarkupExtensions;
-using ViewModels.ObjectsOfPower;
 
 namespace TeacherStudio.Controls;
 
