@@ -4,8 +4,9 @@ using DrateTo.ServiceInterfaces;
 namespace TeacherStudio.Views.Controls;
 
 /// <summary>
-/// One open dialog on the dialog service's stack: Show waits until Finish or Cancel ends it.
-/// A dialog opened with preventClosingOnBackPressed ignores Cancel unless it is forced.
+/// One open content dialog on the dialog service's stack: Show waits until Finish or Cancel gives
+/// its result. Cancel gives DialogResult.Cancel; a dialog opened with
+/// preventClosingOnBackPressed is only cancelled when forced.
 /// </summary>
 public class Dialog
 {
@@ -17,6 +18,9 @@ public class Dialog
         _preventClosingOnBackPressed = preventClosingOnBackPressed;
     }
 
+    /// <summary>
+    /// The template key of the dialog's content, e.g. "EditCourseTemplate".
+    /// </summary>
     public string Template { get; set; } = string.Empty;
 
     public Task<DialogResult> Show()
@@ -25,21 +29,20 @@ public class Dialog
     }
 
     /// <summary>
-    /// Only the first call ends the dialog; later calls change nothing.
+    /// The first result counts; later calls do nothing.
     /// </summary>
-    public void Finish(DialogResult dialogResult)
+    public void Finish(DialogResult result)
     {
-        _result.TrySetResult(dialogResult);
+        _result.TrySetResult(result);
     }
 
-    /// <summary>
-    /// Ends the dialog with no button's result (DialogResult.None).
-    /// </summary>
     public void Cancel(bool force)
     {
         if (_preventClosingOnBackPressed && !force)
+        {
             return;
+        }
 
-        Finish(DialogResult.None);
+        Finish(DialogResult.Cancel);
     }
 }
