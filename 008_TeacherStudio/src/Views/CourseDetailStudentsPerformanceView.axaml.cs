@@ -252,7 +252,7 @@ namespace TeacherStudio.Views
                 {
                     var header = StudentsPerformance.HeaderItems[i];
 
-                    if (header.Type == StudentPerformanceCellType.Operation)
+                    if (header.Type == StudentPerformanceCellType.Grade)
                     {
                         var dataGridTemplateColumn = new DataGridCellTemplateColumn()
                         {
