@@ -245,7 +245,7 @@ public class CourseAppointmentGradingViewModel : FacetteItemViewModel
     /// </summary>
     public Task UpdateGradeStatistics()
     {
-        var gradingSystem = _course.gradingsystemFK.GetGradingSystem();
+        var gradingSystem = _selectedGradingCriteria?.GradingCriteria.gradingsystemFK.GetGradingSystem() ?? default;
         var values = _grades.Where(grade => grade.GradingRecord?.grade != null)
             .Select(grade => gradingSystem.GetCalculatableValue(grade.GradingRecord!.grade!.Value)).ToList();
 

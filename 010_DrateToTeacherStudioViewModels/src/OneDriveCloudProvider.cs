@@ -1,5 +1,3 @@
-using Common;
-
 namespace DrateTo.TeacherStudio.ViewModels;
 
 /// <summary>
