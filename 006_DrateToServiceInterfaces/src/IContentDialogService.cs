@@ -19,12 +19,15 @@ namespace DrateTo.ServiceInterfaces
         void Cancel(bool force = false);
         bool IsDialogOpen();
         Task<DialogResult> ShowAsync(object dataContext, string title, string template, string primaryButtonText = "", ICommand primaryButtonCommand = null, bool preventClosingOnBackPressed = false);
-        Task<DialogResult> ShowAsync(object dataContext, string title, string template, string primaryButtonText, ICommand primaryButtonCommand, string secondaryButtonText, ICommand secondaryButtonCommand, object? primaryButtonCommandParameter = null, ICommand? tertiaryButtonCommand = null, string tertiaryButtonText = "", bool stayOpenOnPrimaryCommand = false, bool preventClosingOnBackPressed = false, double? maxWidth = null);
+        Task<DialogResult> ShowAsync(object dataContext, string title, string template, string primaryButtonText, ICommand primaryButtonCommand, string secondaryButtonText, ICommand secondaryButtonCommand = null, object? primaryButtonCommandParameter = null, ICommand? tertiaryButtonCommand = null, string tertiaryButtonText = "", bool stayOpenOnPrimaryCommand = false, bool preventClosingOnBackPressed = false, double? maxWidth = null);
         Task<DialogResult> ShowAsync(IContentDialogViewModel contentDialogViewModel);
         /// <summary>
         /// Returns the entered text together with the result.
         /// </summary>
         Task<(DialogResult, string)> ShowInputTextDialog(string title, string watermark, string submitText, string cancelText, bool multiline, string initialText = "");
+        Task<(DialogResult, DateTime)> ShowDateDialog(string title, string description, string submitText, string cancelText, DateTime initialDate);
+        Task<(DialogResult, TimeSpan, TimeSpan)> ShowTimeDialog(string title, string submitText, string cancelText, TimeSpan initialFromTime, TimeSpan initialUntilTime);
+        Task<(DialogResult, DayOfWeek)> ShowDayOfWeekDialog(string title, string description, string submitText, string cancelText, DayOfWeek initialDayOfWeek);
         Task<DialogResult> ShowConfirmationDialog(string title, string text, string submitText, string cancelText);
         Task ShowInformationDialog(string title, string text, string submitText);
         /// <summary>

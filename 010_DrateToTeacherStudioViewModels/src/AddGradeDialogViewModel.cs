@@ -173,7 +173,7 @@ public partial class AddGradeDialogViewModel : AddImplicitAppointmentCreationDia
 		}
 	}
 
-	public GradingTreeViewModel Tree => _tree ?? (_tree = RequestScopeFactory.CreateGradingTreeEdit(SelectedCourse.Course));
+	public GradingTreeViewModel Tree => _tree ?? (_tree = RequestScopeFactory.CreateGradingTreeEdit(SelectedCourse.Course, false, GradingMode.Tree, null, null));
 
 	public ObservableCollection<GradingCategoryViewModel> Categories {
 		get {
@@ -306,7 +306,7 @@ public partial class AddGradeDialogViewModel : AddImplicitAppointmentCreationDia
 		return new ObservableCollection<StudentViewModel>(SelectedGradeToContinue.ContinueGradeAggregate.NotYetGradedStudents.Select(student =>
 				RequestScopeFactory.CreateStudent(student))
 			.OrderBy(student => student, new StudentViewModelComparer(_settingsService.SortByFirstName, _settingsService.SortByIdFirst,
-				_settingsService.GenderSortingStrategy)).ToList());
+				(GenderSortingStrategy)_settingsService.GenderSortingStrategy)).ToList());
 	}
 
 
@@ -329,7 +329,7 @@ public partial class AddGradeDialogViewModel : AddImplicitAppointmentCreationDia
 							RequestScopeFactory.CreateStudent(student))
 						.OrderBy(student => student,
 							new StudentViewModelComparer(_settingsService.SortByFirstName, _settingsService.SortByIdFirst,
-								_settingsService.GenderSortingStrategy)).ToList());
+								(GenderSortingStrategy)_settingsService.GenderSortingStrategy)).ToList());
 		}
 
 		return _students;
@@ -341,7 +341,7 @@ public partial class AddGradeDialogViewModel : AddImplicitAppointmentCreationDia
 			.Select(gradingKey => RequestScopeFactory.CreateGradingKeySelection(gradingKey)).ToList());
 		// Index 0 holds the keyless selection entry and is selected by default, so a new grade
 		// starts without a grading key.
-		list.Insert(0, RequestScopeFactory.CreateGradingKeySelection());
+		list.Insert(0, RequestScopeFactory.CreateGradingKeySelection(null));
 		GradingKeys = list;
 		SelectedGradingKey = GradingKeys.First();
 	}
@@ -407,7 +407,7 @@ public partial class AddGradeDialogViewModel : AddImplicitAppointmentCreationDia
 
 	public override void SendUpdates() {
 		// Relies on the fields set by PerformSave, so it only makes sense after a save.
-		EditGradingCategoryViewModel gradingCategory = RequestScopeFactory.CreateGradingCategoryEdit(_addedGradingCriteria, _course, _tree, SelectedCategory, _appointment);
+		EditGradingCategoryViewModel gradingCategory = RequestScopeFactory.CreateGradingCategoryEdit(_addedGradingCriteria, _course, _tree, SelectedCategory, _appointment, null);
 		
 		Messenger.Send(gradingCategory, "ChildGradingCategoryAdded");
 		Messenger.Send(new GradeChangedMessage(SelectedCourse.Course, _addedGradingCriteria, _appointment, GradeChange.Added));

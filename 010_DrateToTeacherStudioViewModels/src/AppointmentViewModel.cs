@@ -103,7 +103,7 @@ public partial class AppointmentViewModel : ObservableRecipient
 
     public int DurationInMinutes => (int)(Appointment.endTime - Appointment.startTime).TotalMinutes;
 
-    public bool IsDouble => Appointment.isDouble;
+    public bool IsDouble => Appointment.isDouble == true;
 
     public bool IsCanceled => Appointment.isCancelled;
 
@@ -163,6 +163,22 @@ public partial class AppointmentViewModel : ObservableRecipient
         }
 
         _navigationService.Navigate("Views.CourseDetailView", $"{Course!.id}___{Appointment.id}");
+    }
+
+    private AsyncRelayCommand? _showCreateOrEditCertificateViewCommand;
+
+    /// <summary>
+    /// Grades the lesson: opens the add-grade dialog for its course and date.
+    /// </summary>
+    public AsyncRelayCommand ShowCreateOrEditCertificateViewCommand => _showCreateOrEditCertificateViewCommand ??=
+        new AsyncRelayCommand(ShowCreateOrEditCertificateView, () => IsLesson && !IsCloudAppointment);
+
+    private async Task ShowCreateOrEditCertificateView()
+    {
+        var viewModel = _requestScopeFactory.CreateAddGradeDialog(Course!, Appointment);
+        await _contentDialogService.ShowAsync(viewModel, Resources.GradeNow, "AddGradeDialogTemplate",
+            primaryButtonText: Resources.GradeNow, primaryButtonCommand: viewModel.SaveCommand,
+            secondaryButtonText: Resources.Cancel, secondaryButtonCommand: viewModel.CancelSaveCommand);
     }
 
     /// <summary>

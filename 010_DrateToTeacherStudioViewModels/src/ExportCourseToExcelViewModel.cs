@@ -686,7 +686,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                 row = students.FindIndex(student_ => student_.id == student.id) + 4;
                 var courseMembership = _dataService.GetCourseMembership(_course.Course, student); 
                 var roundingBehavior = this._settingsService.GetRoundingBehavior();
-                double effectiveGrade = gradingSystem.GetEffectiveGrade(courseMembership, finalScoreCriteria, _dataService, (Models.GradeCalculationBehavior)_settingsService.GradeCalculationBehavior, roundingBehavior, null);
+                double effectiveGrade = gradingSystem.GetCumulativeGrade(courseMembership, finalScoreCriteria, true, _dataService, (Models.GradeCalculationBehavior)_settingsService.GradeCalculationBehavior, roundingBehavior, null);
                 // MinValue is the marker for "no grade", which is shown as "-".
                 if (effectiveGrade == Double.MinValue)
                 {
@@ -698,7 +698,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                 }
             }
 
-            gradesOverviewSheet.Merge();
+            gradesOverviewSheet.Merge(1);
             gradesOverviewSheet.AutoFitRow(0);
             gradesOverviewSheet.IncreaseRowHeight(0, 20);
             gradesOverviewSheet.AutoFitColumns();
@@ -777,7 +777,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                     var courseMembership = _dataService.GetCourseMembership(_course.Course, student); 
                     var roundingBehavior = _settingsService.GetRoundingBehavior();
                     var gradingKey = _dataService.GetGradingKey(gradingCriteria);
-                    double effectiveGrade = gradingSystem.GetEffectiveGrade(courseMembership, gradingCriteria, _dataService, (Models.GradeCalculationBehavior)_settingsService.GradeCalculationBehavior, roundingBehavior, gradingKey);
+                    double effectiveGrade = gradingSystem.GetCumulativeGrade(courseMembership, gradingCriteria, true, _dataService, (Models.GradeCalculationBehavior)_settingsService.GradeCalculationBehavior, roundingBehavior, gradingKey);
                     if (effectiveGrade == Double.MinValue)
                     {
                         gradesOverviewSheet.SetText(row2, column, "-");
@@ -854,7 +854,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                 column++;
             }
 
-            gradesOverviewSheet.Merge();
+            gradesOverviewSheet.Merge(1);
             gradesOverviewSheet.IncreaseRowHeight(1, 20);
             gradesOverviewSheet.AutoFitColumns();
         }

@@ -28,7 +28,7 @@ public partial class RescheduleAppointmentViewModel : ObservableRecipient
         StartTime = appointment.startTime;
         EndTime = appointment.endTime;
         Room = appointment.room;
-        IsDouble = appointment.isDouble;
+        IsDouble = appointment.isDouble == true;
     }
 
     public bool IsCourseAppointment => _appointment?.courseFK != null;

@@ -378,7 +378,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
         catch (Exception ex)
         {
             _toastService.Show(Resources.GetCloudAppointmentsFailedCaption,
-                ex.GetType() + ": " + ex.Message);
+                ex.GetType() + ": " + ex.Message, ToastDuration.Long);
         }
 
         return result;
@@ -876,7 +876,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
     private bool CanAddLessonCommand(CourseViewModel course)
     {
         return !_isAddingLesson &&
-               _dataService.GetCourses(false).Any();
+               _dataService.GetCourses(false, false).Any();
     }
 
     private RelayCommand<AppointmentViewModel> _extendAppointmentRuleCommand;

@@ -77,8 +77,21 @@ public static class DateTimeExtensions
     /// </summary>
     public static string DayOfWeekToString(this DateTime date, bool longName = false)
     {
+        return date.DayOfWeek.DayOfWeekToString(longName);
+    }
+
+    public static string DayOfWeekToString(this DayOfWeek dayOfWeek, bool longName = false)
+    {
         var dateTimeFormat = CultureInfo.CurrentCulture.DateTimeFormat;
-        return longName ? dateTimeFormat.GetDayName(date.DayOfWeek) : dateTimeFormat.GetAbbreviatedDayName(date.DayOfWeek);
+        return longName ? dateTimeFormat.GetDayName(dayOfWeek) : dateTimeFormat.GetAbbreviatedDayName(dayOfWeek);
+    }
+
+    /// <summary>
+    /// The day with the given weekday in the same Monday-to-Sunday week, at the same time of day.
+    /// </summary>
+    public static DateTime EquivalentWeekDay(this DateTime date, DayOfWeek dayOfWeek)
+    {
+        return date.AddDays(((int)dayOfWeek + 6) % 7 - ((int)date.DayOfWeek + 6) % 7);
     }
 
     /// <summary>

@@ -187,7 +187,7 @@ namespace TeacherStudio.Services
         /// Logs the exception message to the console and rethrows it, so callers still see the
         /// failure. maxWidth is accepted here but not passed on.
         /// </summary>
-        public async Task<DialogResult> ShowAsync(object dataContext, string title, string template, string primaryButtonText, ICommand primaryButtonCommand, string secondaryButtonText, ICommand secondaryButtonCommand, object? primaryButtonCommandParameter = null, ICommand? tertiaryButtonCommand = null, string tertiaryButtonText = "", bool stayOpenOnPrimaryCommand = false, bool preventClosingOnBackPressed = false, double? maxWidth = null)
+        public async Task<DialogResult> ShowAsync(object dataContext, string title, string template, string primaryButtonText, ICommand primaryButtonCommand, string secondaryButtonText, ICommand secondaryButtonCommand = null, object? primaryButtonCommandParameter = null, ICommand? tertiaryButtonCommand = null, string tertiaryButtonText = "", bool stayOpenOnPrimaryCommand = false, bool preventClosingOnBackPressed = false, double? maxWidth = null)
         {
             try
             {
