@@ -66,7 +66,7 @@ public partial class SplashView : UserControl
         if (IoC.GetService<ITeacherStudioSettingsService>().ProtectStartup)
         {
             var checkLoginPassword = IoC.GetService<IRequestScopeFactory>().CreateCheckLoginPassword();
-            var getPassword = await checkLoginPassword.CheckPassword();
+            await checkLoginPassword.CheckPassword();
         }
 
         IoC.GetService<MainViewModel>().CheckForUpdateHistory();
