@@ -120,6 +120,13 @@ public class CourseViewModel : CourseViewModelBase
     private RelayCommand<object> _editCourseCommand;
     public RelayCommand<object> EditCourseCommand => _editCourseCommand ??= new RelayCommand<object>(EditCourseCommandExecute);
 
+    private AsyncRelayCommand _addLessonCommand;
+    /// <summary>
+    /// Opens the add-lesson dialog for this course, starting at today's date.
+    /// </summary>
+    public AsyncRelayCommand AddLessonCommand => _addLessonCommand ??= new AsyncRelayCommand(() =>
+        Commands.AddLessonCommand(RequestScopeFactory, ContentDialogService, DateTime.Today, Course));
+
     public GradingKeysViewModel GradingKeys => RequestScopeFactory.CreateGradingKeys(Course);
     private EditReusableRemarksViewModel EditReusableRemarks => RequestScopeFactory.CreateEditReusableRemarks();
     

@@ -98,6 +98,19 @@ public class EditCourseViewModel : ObservableRecipient
 		}
 	}
 
+	/// <summary>
+	/// The position of CourseColor in CourseColors, for the colour list of the edit dialog.
+	/// </summary>
+	public int SelectedColorIndex
+	{
+		get => CourseColors.IndexOf(CourseColor);
+		set
+		{
+			if (value >= 0)
+				CourseColor = CourseColors[value];
+		}
+	}
+
 	public bool IsImportPossible => _dataService.GetCourses(true, false).Count > 0;
 
 	public string? Color

@@ -10,7 +10,6 @@ using DrateTo.TeacherStudio.ViewModels;
 using ServiceInterfaces;
 using TeacherStudio.Controls;
 using TeacherStudio.Services;
-using GradingKeysView = TeacherStudio.Views.GradingKeys.GradingKeysView;
 
 namespace TeacherStudio.Views
 {
@@ -36,7 +35,7 @@ namespace TeacherStudio.Views
 
         public async Task Reinit()
         {
-            await StudentsInCourseView.ReloadDataContext(refreshOnlyCurrentTab: true);
+            await StudentsInCourseView.ReloadDataContext(true);
         }
         protected override void OnLoaded(RoutedEventArgs e)
         {

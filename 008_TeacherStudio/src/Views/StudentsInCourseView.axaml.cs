@@ -2,7 +2,7 @@ using Avalonia.Controls;
 using Avalonia.Controls.Presenters;
 using Avalonia.Interactivity;
 using DrateTo.TeacherStudio.ViewModels;
-using Models;
+using DrateTo.TeacherStudio.Models;
 using System;
 using System.Threading.Tasks;
 using Avalonia.Layout;
