@@ -63,6 +63,10 @@ public class StudentInCourseAppointmentGradeViewModel : ObservableRecipient, IGr
     public GradingRecord? GradingRecord => _gradingRecord;
     public CourseMembership CourseMembership => _courseMembership;
 
+    public string Initials => _student.Initials();
+
+    public string DisplayName => _student.FullName();
+
     public bool UseGradingKey => _gradingKey != null;
 
     public bool AllowNavigation { get; set; }
