@@ -5,8 +5,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Maui.Devices;
 
 using TeacherStudio.Controls;
-using TeacherStudio.MauiAbstractions;
-using TeacherStudio.Messages;
 using TeacherStudio.Services;
 using TeacherStudio.ViewModels;
 

@@ -15,6 +15,18 @@ public class StudentDetailLessonsView : UserControl
         this.InitializeComponent();
     }
 
+    /// <summary>
+    /// The lessons are loaded when the view is first given its view model.
+    /// </summary>
+    protected override void OnDataContextChanged(EventArgs e)
+    {
+        base.OnDataContextChanged(e);
+        if (DataContext is StudentDetailLessonsViewModel vm && vm.Lessons == null)
+        {
+            vm.LoadLessons();
+        }
+    }
+
     private void LessonGrid_Tapped(object? sender, TappedEventArgs e)
     {
         if (sender is Control ctrl && ctrl.DataContext is StudentDetailLessonViewModel vm)
