@@ -59,6 +59,13 @@ public abstract class BaseChecklistViewModel : ObservableRecipient
     public int Count => Items.Count;
 
     /// <summary>
+    /// The actions offered in the list's header; none unless the list can be edited.
+    /// </summary>
+    public virtual List<MenuItemViewModel> MenuItems => new();
+
+    public bool HasMenuItems => MenuItems.Count > 0;
+
+    /// <summary>
     /// Creates the items off the UI thread and sets them on it.
     /// </summary>
     public async Task DispatchLoadItems()

@@ -45,6 +45,12 @@ public class ChecklistViewModel : BaseChecklistViewModel
             .ToList();
     }
 
+    public override List<MenuItemViewModel> MenuItems => new()
+    {
+        new(Localization.Resources.Edit, EditCommand),
+        new(Localization.Resources.Delete, DeleteCommand)
+    };
+
     /// <summary>
     /// Changes title and due date in "EditChecklistTemplate".
     /// </summary>

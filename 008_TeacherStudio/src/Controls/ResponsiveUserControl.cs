@@ -45,6 +45,22 @@ public class ResponsiveUserControl : UserControl
         }
     }
 
+    /// <summary>
+    /// True with a new T in newContent when content is not already a T; false with content
+    /// itself otherwise. The new view takes its DataContext from where it is placed.
+    /// </summary>
+    protected bool TrySwitchToView<T>(object content, out object newContent) where T : Control, new()
+    {
+        if (content is T)
+        {
+            newContent = content;
+            return false;
+        }
+
+        newContent = new T();
+        return true;
+    }
+
     protected virtual void SizeChangedToPortrait()
     {
     }

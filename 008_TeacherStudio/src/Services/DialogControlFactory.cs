@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Avalonia.Controls;
 using TeacherStudio.Controls;
+using TeacherStudio.Views;
 
 namespace TeacherStudio.Services;
 
@@ -15,6 +16,16 @@ public class DialogControlFactory : IDialogControlFactory
     {
         { "AddStudentTemplate", () => new AddStudentControl() },
         { "CancelAppointmentTemplate", () => new CancelAppointmentControl() },
+        { "AddChecklistDialogTemplate", () => new AddChecklistDialogView() },
+        { "AddTodoListDialogTemplate", () => new AddChecklistDialogView() },
+        { "EditChecklistTemplate", () => new EditChecklistView() },
+        { "AddAppointmentTemplate", () => new AddAppointmentControl() },
+        { "AddLessonTemplate", () => new AddLessonControl() },
+        { "EditAppointmentTitleNotesTemplate", () => new EditAppointmentTitleNotesControl() },
+        { "EditAppointmentRuleTitleNotesTemplate", () => new EditAppointmentRuleTitleNotesControl() },
+        { "EditAppointmentsTitleNotesTemplate", () => new EditAppointmentsTitleNotesControl() },
+        { "ScheduleOptionsTemplate", () => new ScheduleOptionsView() },
+        { "ConnectToCalendarTemplate", () => new ConnectToCalendarView() },
     };
 
     public Control CreateControl(string template)
