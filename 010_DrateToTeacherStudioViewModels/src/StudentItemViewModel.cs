@@ -58,6 +58,11 @@ public class StudentItemViewModel : ObservableRecipient
     public string DisplayName => StudentViewModelHelper.GetDisplayName(Student!, _settingsService);
 
     public string Initials => Student.Initials();
+
+    /// <summary>
+    /// The titles of the running courses the student joined.
+    /// </summary>
+    public string ClassName => string.Join(", ", _studentCourse!.JoinedCourses?.RunningCourses.Select(course => course.Title) ?? []);
     
     public StudentAvatarViewModel StudentAvatar
     {
