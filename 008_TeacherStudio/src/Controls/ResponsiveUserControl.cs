@@ -72,20 +72,4 @@ public class ResponsiveUserControl : UserControl
     protected virtual void SizeChangedToWidescreen()
     {
     }
-
-    /// <summary>
-    /// Gives a new T in newView when current is not a T yet; when it already is one, newView is
-    /// current and the answer is false, so the caller keeps its content.
-    /// </summary>
-    protected bool TrySwitchToView<T>(object current, out object newView) where T : Control, new()
-    {
-        if (current is T)
-        {
-            newView = current;
-            return false;
-        }
-
-        newView = new T();
-        return true;
-    }
 }
