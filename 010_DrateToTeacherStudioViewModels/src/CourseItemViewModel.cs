@@ -35,6 +35,16 @@ public class CourseItemViewModel : ObservableRecipient
 
     public Course Course => _course;
 
+    internal void UpdateUi(Course course)
+    {
+        _course = course;
+
+        OnPropertyChanged(nameof(Title));
+        OnPropertyChanged(nameof(Subtitle));
+        OnPropertyChanged(nameof(Color));
+        OnPropertyChanged(nameof(Opacity));
+    }
+
     public string Title => _course.title;
 
     /// <summary>

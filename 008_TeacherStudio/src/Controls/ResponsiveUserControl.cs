@@ -45,6 +45,22 @@ public class ResponsiveUserControl : UserControl
         }
     }
 
+    /// <summary>
+    /// Gives a new T in newContent and true, unless the current content already is a T: then
+    /// newContent is the current content and the result false, so the caller keeps it.
+    /// </summary>
+    protected bool TrySwitchToView<T>(object? currentContent, out object newContent) where T : Control, new()
+    {
+        if (currentContent is T current)
+        {
+            newContent = current;
+            return false;
+        }
+
+        newContent = new T();
+        return true;
+    }
+
     protected virtual void SizeChangedToPortrait()
     {
     }

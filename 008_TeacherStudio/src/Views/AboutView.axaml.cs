@@ -1,8 +1,5 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
-using DrateTo.Core;
-using DrateTo.Localization;
-using DrateTo.Serilog;
 using DrateTo.ServiceInterfaces;
 
 using DrateTo.TeacherStudio;

@@ -52,8 +52,8 @@ public partial class CourseDetailStudentsView : UserControl
 
     private async void StudentGradeChangedMessageReceived(StudentGradeChangedMessage msg)
     {
-        // Only an added cut reloads the student list; other grade changes are ignored here.
-        if (msg.Change == GradeChange.CutAdded)
+        // Only an added grade reloads the student list; other grade changes are ignored here.
+        if (msg.Change == GradeChange.Added)
         {
             await CourseDetail!.UpdateStudents();
         }

@@ -1,5 +1,4 @@
 using Avalonia.Controls;
-using ViewModels.Items;
 
 namespace TeacherStudio.Views
 {
