@@ -1,4 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
 
 namespace DrateTo.TeacherStudio.ViewModels;
 
@@ -21,6 +22,19 @@ public abstract class DetailViewModel : ObservableRecipient, IDetail
         _masterDetail = masterDetail;
         IsActive = true;
     }
+
+    private RelayCommand _backButton;
+    private RelayCommand _nextButton;
+
+    /// <summary>
+    /// Selects the previous item of the master list.
+    /// </summary>
+    public RelayCommand BackButton => _backButton ??= new RelayCommand(() => _masterDetail?.SelectPreviousItem());
+
+    /// <summary>
+    /// Selects the next item of the master list.
+    /// </summary>
+    public RelayCommand NextButton => _nextButton ??= new RelayCommand(() => _masterDetail?.SelectNextItem());
 
     /// <summary>
     /// Raises a change for every property, so the pane reads its values again.
