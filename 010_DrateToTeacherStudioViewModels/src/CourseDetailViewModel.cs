@@ -20,6 +20,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         private ObservableCollection<CourseDetailTermViewModel> _terms;
         private CourseDetailHeaderViewModel _header;
         private RelayCommand _showAllTermsCommand;
+        private CourseDetailTermViewModel _selectedTerm;
 
         public CourseDetailViewModel(IDataService dataService, IRequestScopeFactory requestScopeFactory)
         {
@@ -61,7 +62,14 @@ namespace DrateTo.TeacherStudio.ViewModels
             }
         }
 
-        public CourseDetailTermViewModel SelectedTerm => Terms.FirstOrDefault();
+        /// <summary>
+        /// The term shown; the course's own term until another is chosen.
+        /// </summary>
+        public CourseDetailTermViewModel SelectedTerm
+        {
+            get => _selectedTerm ?? Terms.FirstOrDefault();
+            set => SetProperty(ref _selectedTerm, value);
+        }
 
         public bool IsShowAllTermsVisible => Terms.Count == 1 && _dataService.HasTerms(_course);
 

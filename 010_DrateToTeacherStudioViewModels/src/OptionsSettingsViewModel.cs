@@ -3,6 +3,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 
 namespace DrateTo.TeacherStudio.ViewModels;
@@ -184,6 +185,19 @@ public partial class OptionsSettingsViewModel : ObservableRecipient
         {
             _settingsService.NavigateToCurrentLesson = value;
             OnPropertyChanged();
+        }
+    }
+
+    public GradeCalculationBehavior[] GradeCalculationBehaviors { get; } = Enum.GetValues<GradeCalculationBehavior>();
+
+    public GradeCalculationBehavior SelectedGradeCalculationBehavior
+    {
+        get => (GradeCalculationBehavior)_settingsService.GradeCalculationBehavior;
+        set
+        {
+            _settingsService.GradeCalculationBehavior = (int)value;
+            OnPropertyChanged();
+            Messenger.Send(new RecalculateGradesMessage());
         }
     }
 
