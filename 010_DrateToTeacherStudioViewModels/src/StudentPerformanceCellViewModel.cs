@@ -99,6 +99,11 @@ public class StudentPerformanceCellViewModel : ObservableRecipient
     bool _isVisible = true;
     public virtual bool IsVisible => _isVisible;
 
+    /// <summary>
+    /// True for cells that can be edited by clicking them; the view then shows them as a button.
+    /// </summary>
+    public virtual bool IsEditMode => false;
+
     public StudentPerformanceCellType Type => _type;
     
     public StudentPerformanceViewModel Student { get => _student; set => SetProperty(ref _student, value); }

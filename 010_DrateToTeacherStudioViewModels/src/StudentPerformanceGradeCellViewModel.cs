@@ -90,6 +90,11 @@ public class StudentPerformanceGradeCellViewModel : StudentPerformanceCellViewMo
     public StudentPerformanceGradeViewModel Grade => _grade;
 
     /// <summary>
+    /// A grade cell opens its grade dialogs when clicked.
+    /// </summary>
+    public override bool IsEditMode => true;
+
+    /// <summary>
     /// Throws if neither Init was called, since _gradingCriteria would be null.
     /// </summary>
     private bool IsCategory => _gradingCriteria.isCategory;
