@@ -3,6 +3,8 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio.Localization;
+using DrateTo.Common;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 
@@ -24,17 +26,22 @@ public partial class OptionsSettingsViewModel : ObservableRecipient
     private readonly ICommandService _commandService;
     private readonly IRequestScopeFactory _requestScopeFactory;
     private readonly ICachingService _cachingService;
+    private readonly IEncryptionService _encryptionService;
+    private readonly IContentDialogService _contentDialogService;
 
     private bool _isSettingInitialHoliday;
 
     public OptionsSettingsViewModel(ITeacherStudioSettingsService settingsService, IDataService dataService,
-        ICommandService commandService, IRequestScopeFactory requestScopeFactory, ICachingService cachingService)
+        ICommandService commandService, IRequestScopeFactory requestScopeFactory, ICachingService cachingService,
+        IEncryptionService encryptionService, IContentDialogService contentDialogService)
     {
         _settingsService = settingsService;
         _dataService = dataService;
         _commandService = commandService;
         _requestScopeFactory = requestScopeFactory;
         _cachingService = cachingService;
+        _encryptionService = encryptionService;
+        _contentDialogService = contentDialogService;
     }
 
     #region Holidays
@@ -186,6 +193,143 @@ public partial class OptionsSettingsViewModel : ObservableRecipient
             _settingsService.NavigateToCurrentLesson = value;
             OnPropertyChanged();
         }
+    }
+
+    public List<LanguageViewModel> Languages { get; } = [new LanguageViewModel("de"), new LanguageViewModel("en")];
+
+    /// <summary>
+    /// The new language takes effect at the next start, so choosing one sets RequiresRestart.
+    /// </summary>
+    public LanguageViewModel? SelectedLanguage
+    {
+        get => Languages.FirstOrDefault(language => language.TwoLetterLanguageIsoString == _settingsService.Language);
+        set
+        {
+            if (value == null || value.TwoLetterLanguageIsoString == _settingsService.Language)
+            {
+                return;
+            }
+
+            _settingsService.Language = value.TwoLetterLanguageIsoString;
+            OnPropertyChanged();
+            RequiresRestart = true;
+        }
+    }
+
+    [ObservableProperty] private bool _requiresRestart;
+
+    public List<UiScalingViewModel> FontSizes { get; } =
+    [
+        new(UiScaling.Small, Resources.OptionsSettingsFontSizeTiny),
+        new(UiScaling.Medium, Resources.OptionsSettingsFontSizeSmall),
+        new(UiScaling.Large, Resources.OptionsSettingsFontSizeNormal),
+        new(UiScaling.XLarge, Resources.OptionsSettingsFontSizeLarge),
+        new(UiScaling.XXLarge, Resources.OptionsSettingsFontSizeHuge)
+    ];
+
+    public UiScalingViewModel? SelectedFontSize
+    {
+        get => FontSizes.FirstOrDefault(size => (int)size.Scaling == _settingsService.UiScaling);
+        set
+        {
+            if (value == null)
+            {
+                return;
+            }
+
+            _settingsService.UiScaling = (int)value.Scaling;
+            OnPropertyChanged();
+        }
+    }
+
+    public List<UiScalingViewModel> AvatarSizes { get; } =
+    [
+        new(UiScaling.Medium, Resources.OptionsSettingsAvatarSizeSmall),
+        new(UiScaling.Large, Resources.OptionsSettingsAvatarSizeNormal),
+        new(UiScaling.XLarge, Resources.OptionsSettingsAvatarSizeLarge)
+    ];
+
+    public UiScalingViewModel? SelectedAvatarSize
+    {
+        get => AvatarSizes.FirstOrDefault(size => (int)size.Scaling == _settingsService.AvatarScaling);
+        set
+        {
+            if (value == null)
+            {
+                return;
+            }
+
+            _settingsService.AvatarScaling = (int)value.Scaling;
+            OnPropertyChanged();
+        }
+    }
+
+    public GenderSortingStrategy[] GenderSortingStrategies { get; } = Enum.GetValues<GenderSortingStrategy>();
+
+    public GenderSortingStrategy SelectedGenderSortingStrategy
+    {
+        get => (GenderSortingStrategy)_settingsService.GenderSortingStrategy;
+        set
+        {
+            _settingsService.GenderSortingStrategy = (int)value;
+            OnPropertyChanged();
+            Messenger.Send(new StudentNameSortingChangedMessage());
+        }
+    }
+
+    public bool ProtectStartup
+    {
+        get => _settingsService.ProtectStartup;
+        set
+        {
+            _settingsService.ProtectStartup = value;
+            OnPropertyChanged();
+        }
+    }
+
+    public RelayCommand ChangePasswordCommand => _changePasswordCommand ??= new RelayCommand(ChangePasswordCommandExecute);
+
+    private RelayCommand? _changePasswordCommand;
+
+    /// <summary>
+    /// Stores the hash of the new startup password, which CheckLoginPasswordViewModel verifies.
+    /// </summary>
+    private async void ChangePasswordCommandExecute()
+    {
+        var vm = _requestScopeFactory.CreateChangePassword(string.Empty);
+        var result = await _contentDialogService.ShowAsync(vm, Resources.ChangePassword, "ChangePasswordTemplate", Resources.Change, vm.ConfirmChangesCommand, Resources.Cancel, null);
+        if (result == DialogResult.Primary)
+        {
+            _settingsService.LoginPassword2 = _encryptionService.GetHash(vm.NewPassword);
+        }
+    }
+
+    public bool IsDbEncrypted
+    {
+        get => _dataService.IsEncrypted();
+        set
+        {
+            if (value == _dataService.IsEncrypted())
+            {
+                return;
+            }
+
+            SetDbEncryption(value);
+        }
+    }
+
+    private async void SetDbEncryption(bool encrypt)
+    {
+        if (encrypt)
+        {
+            await _dataService.EncryptDatabase();
+        }
+        else
+        {
+            await _dataService.DecryptDatabase();
+        }
+
+        OnPropertyChanged(nameof(IsDbEncrypted));
     }
 
     public GradeCalculationBehavior[] GradeCalculationBehaviors { get; } = Enum.GetValues<GradeCalculationBehavior>();
