@@ -23,6 +23,6 @@ namespace DrateTo.ServiceInterfaces
         /// be matched to it.
         /// </summary>
         WebAuthenticationResponse ParseResponse(Uri uri, string state, string codeVerifier);
-        (string, string, string, string) CreatePkceVerifiers();
+        (string state, string codeVerifier, string codeChallenge, string codeChallengeMethod) CreatePkceVerifiers();
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net.Http;
 using Core.Services;
 using DrateTo.CrossPlatform.Services;
 using DrateTo.ServiceInterfaces;
@@ -8,6 +9,7 @@ using DrateTo.TeacherStudio.Licensing;
 using DrateTo.TeacherStudio.Models.Factories;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.Services;
+using DrateTo.TeacherApp.ViewModels;
 using DrateTo.TeacherStudio.ViewModels;
 using DrateTo.TeacherStudio.XamarinForms.Services;
 using Microsoft.Extensions.DependencyInjection;
@@ -50,6 +52,8 @@ public static partial class Program
         services.AddSingleton<IPackageService, AvaloniaPackageService>();
         services.AddSingleton<ITileService, AvaloniaTileService>();
         services.AddSingleton<IMapService, AvaloniaMapService>();
+        services.AddSingleton<IWebAuthenticationService, AvaloniaWebAuthenticationService>();
+        services.AddSingleton<HttpClient>();
         services.AddSingleton<IAutoUpdater, NoAutoUpdater>();
 
         services.AddSingleton<IModelFactory, ModelFactory>();
@@ -74,6 +78,7 @@ public static partial class Program
         services.AddSingleton<IAutoSyncService, AutoSyncService>();
         services.AddSingleton<IOauthLoginService, OAuthLoginService>();
         services.AddSingleton<TokenHelper>();
+        services.AddSingleton<LegacyViewModelsHelper>();
         services.AddSingleton<IMicrosoftLiveService, MicrosoftOneDriveService>();
         services.AddSingleton<IGoogleDriveService, GoogleDriveServicev2>();
         services.AddSingleton<IGoogleDriveServicev3, GoogleDriveServicev3>();

@@ -26,6 +26,18 @@ public class DialogControlFactory : IDialogControlFactory
         { "EditAppointmentsTitleNotesTemplate", () => new EditAppointmentsTitleNotesControl() },
         { "ScheduleOptionsTemplate", () => new ScheduleOptionsView() },
         { "ConnectToCalendarTemplate", () => new ConnectToCalendarView() },
+        { "UpdateHistoryTemplate", () => new UpdateHistoryDialogControl() },
+        { "FeedbackTemplate", () => new FeedbackControl() },
+        { "EditCourseTemplate", () => new EditCourseControl() },
+        { "DeleteCourseTemplate", () => new DeleteCourseControl() },
+        { "AddGradingKeyTemplate", () => new AddGradingKeyControl() },
+        { "EditAttendanceTemplate", () => new AttendanceView() },
+        { "EditAttendanceRemarkTemplate", () => new EditAttendanceRemarkView() },
+        { "CheckLoginPasswordTemplate", () => new CheckLoginPasswordView() },
+        { "ChangePasswordTemplate", () => new ChangePasswordControl() },
+        { "ImportStudentsTemplate", () => new ImportStudentsView() },
+        { "ActivatePlusLicenseTemplate", () => new ActivatePlusLicenseView() },
+        { "SelectStudentsToGradeTemplate", () => new SelectStudentsToGradeControl() },
     };
 
     public Control CreateControl(string template)

@@ -77,6 +77,26 @@ public class AvaloniaWebAuthenticationService : IWebAuthenticationService
     }
 
     /// <summary>
+    /// Opens the authorize page with a fresh state and PKCE challenge in the system browser; the
+    /// redirect comes back to the program as a link, whose handler redeems the code with the state
+    /// and verifier returned here.
+    /// </summary>
+    public async Task<(bool result, string state, string codeVerifier)> LaunchBrowserLogin(string authorizeUrl, string clientId, string clientSecret,
+        string redirectUri, string callbackUri, string accessTokenUrl, string scope)
+    {
+        var (state, codeVerifier, codeChallenge, codeChallengeMethod) = CreatePkceVerifiers();
+        var url = $"{authorizeUrl}?response_type=code"
+            + $"&scope={Uri.EscapeDataString(scope)}"
+            + $"&client_id={clientId}"
+            + $"&redirect_uri={Uri.EscapeDataString(redirectUri)}"
+            + $"&state={state}"
+            + $"&code_challenge={codeChallenge}"
+            + $"&code_challenge_method={codeChallengeMethod}";
+        var result = await _avaloniaTopLevelService.TopLevel.Launcher.LaunchUriAsync(new Uri(url));
+        return (result, state, codeVerifier);
+    }
+
+    /// <summary>
     /// Returns a fresh state and PKCE verifier per call; the caller must keep state and verifier to
     /// check the reply and redeem the code.
     /// </summary>
@@ -129,6 +149,7 @@ public class AvaloniaWebAuthenticationService : IWebAuthenticationService
                 c => c.Split('=')[0],
                 c => Uri.UnescapeDataString(c.Split('=')[1]));
 
+        string code = null;
         if (nameValueCollection.TryGetValue("error", out string error))
         {
             var result = new WebAuthenticationResponse
@@ -143,7 +164,7 @@ public class AvaloniaWebAuthenticationService : IWebAuthenticationService
 
             return result;
         }
-        else if (!nameValueCollection.TryGetValue("code", out string code))
+        else if (!nameValueCollection.TryGetValue("code", out code))
         {
             return new WebAuthenticationResponse
             {
