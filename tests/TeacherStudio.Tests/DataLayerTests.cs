@@ -4,7 +4,9 @@ using System.Threading.Tasks;
 using Avalonia.Headless.XUnit;
 using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.Models;
+using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.ServiceInterfaces;
+using SQLite;
 using Xunit;
 
 namespace TeacherStudio.Tests;
@@ -23,5 +25,40 @@ public class DataLayerTests
         await dataService.InitConnection((_, _) => Task.CompletedTask);
 
         Assert.Contains(dataService.GetCourses(false, false), course => course.title == "Physics 7b");
+    }
+
+    [AvaloniaFact]
+    public async Task RepairingTheDatabaseGivesAStudentWithoutFirstNameThePlaceholder()
+    {
+        await TestApp.StartAsync();
+        var commands = IoC.GetService<ICommandService>();
+        var course = await commands.AddCourse("Repair 5a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await commands.AddNewStudentToCourse("", "Curie", course);
+
+        await commands.FixDatabase();
+
+        Assert.Equal(Resources.FirstNameWatermark, IoC.GetService<IDataService>().GetStudent(student.id).firstName);
+    }
+
+    [AvaloniaFact]
+    public async Task EncryptingTheDatabaseHidesTheFieldsInTheFileAndDecryptingRestoresThem()
+    {
+        await TestApp.StartAsync();
+        var dataService = IoC.GetService<IDataService>();
+        var commands = IoC.GetService<ICommandService>();
+        var course = await commands.AddCourse("Secret 9c", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await commands.AddNewStudentToCourse("Ada", "Lovelace", course);
+        string StoredFirstName()
+        {
+            using var file = new SQLiteConnection(dataService.DBPath);
+            return file.ExecuteScalar<string>("SELECT firstName FROM Student WHERE id = ?", student.id);
+        }
+
+        await dataService.EncryptDatabase();
+        Assert.NotEqual("Ada", StoredFirstName());
+        Assert.Equal("Ada", dataService.GetStudent(student.id).firstName);
+
+        await dataService.DecryptDatabase();
+        Assert.Equal("Ada", StoredFirstName());
     }
 }

@@ -41,6 +41,11 @@ public partial class SplashView : UserControl
         var initializationService = IoC.GetService<IDataService>();
         if (initializationService != null) 
             initializationService.Initialized +=dataService_Initialized;
+
+        // The settings Id is the key the stored passwords are encrypted with; the first start makes it.
+        var settingsService = IoC.GetService<ITeacherStudioSettingsService>();
+        if (string.IsNullOrEmpty(settingsService.Id))
+            settingsService.Id = Guid.NewGuid().ToString();
         
         // The daily or after-update backup of the database file runs before the file is opened;
         // opening it (or creating it from the schema) fires Initialized.
