@@ -21,7 +21,7 @@ namespace DrateTo.TeacherStudio.Licensing
         private readonly ITeacherStudioSettingsService _settingsService;
         private readonly IFeatureFlagService _featureFlagService;
         private string _licenseFilename = "l";
-        private string _baseAddress = "https://license-api.example";
+        private string _baseAddress = ServiceEndpoints.Map("https://license-api.example");
 
         public TeacherStudioLicenseService(IStorageService storageService, IDeviceService deviceService, INetworkService networkService, IPlatformService platformService, ITeacherStudioSettingsService settingsService, IFeatureFlagService featureFlagService, IAnalyticsService analyticsService)
         {

@@ -19,7 +19,7 @@ namespace DrateTo.CrossPlatform.Services
         private readonly IWebAuthenticationService _webAuthenticationService;
         private readonly IPlatformService _platformService;
 
-        private string _baseUri = "https://www.googleapis.com/calendar/v3/";
+        private string _baseUri = ServiceEndpoints.Map("https://www.googleapis.com/calendar/v3/");
 
         public GoogleCalendarServicev2(IWebAuthenticationService webAuthenticationService,
             ICachingService cachingService, IPlatformService platformService, ILogger<CloudService> logger) : base(

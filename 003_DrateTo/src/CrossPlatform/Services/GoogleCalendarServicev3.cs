@@ -19,7 +19,7 @@ namespace DrateTo.CrossPlatform.Services
         private IWebAuthenticationService _webAuthenticationService;
         private IPlatformService _platformService;
 
-        private string _baseUri = "https://www.googleapis.com/calendar/v3/";
+        private string _baseUri = ServiceEndpoints.Map("https://www.googleapis.com/calendar/v3/");
 
         public GoogleCalendarServicev3(IWebAuthenticationService webAuthenticationService,
             ICachingService cachingService, IPlatformService platformService, ILogger<CloudService> logger) : base(

@@ -13,9 +13,9 @@ namespace DrateTo.CrossPlatform.Services
     public class GoogleDriveServicev2 : GoogleCloudServicev2, IGoogleDriveService
     {
         #region Constants
-        const string GoogleDriveAboutUri = "https://www.googleapis.com/drive/v2/about/";
-        const string GoogleDriveUri = "https://www.googleapis.com/drive/v2/files/";
-        const string GoogleUploadUri = "https://www.googleapis.com/upload/drive/v2/files/";
+        static readonly string GoogleDriveAboutUri = ServiceEndpoints.Map("https://www.googleapis.com/drive/v2/about/");
+        static readonly string GoogleDriveUri = ServiceEndpoints.Map("https://www.googleapis.com/drive/v2/files/");
+        static readonly string GoogleUploadUri = ServiceEndpoints.Map("https://www.googleapis.com/upload/drive/v2/files/");
         #endregion Constants
 
         #region Fields

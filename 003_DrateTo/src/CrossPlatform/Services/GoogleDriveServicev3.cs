@@ -28,9 +28,9 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
     public string DefaultParentFolder => "appDataFolder";
     public override string DisplayName => Resources.NewGoogleAccount;
     public override CloudProvider CloudProvider => CloudProvider.GoogleDrive;
-    private const string _googleDriveAboutUri = @"https://www.googleapis.com/drive/v3/about/";
-    private const string _googleDriveUri = @"https://www.googleapis.com/drive/v3/files/";
-    private const string _googleUploadUri = @"https://www.googleapis.com/upload/drive/v3/files/";
+    private static readonly string _googleDriveAboutUri = ServiceEndpoints.Map(@"https://www.googleapis.com/drive/v3/about/");
+    private static readonly string _googleDriveUri = ServiceEndpoints.Map(@"https://www.googleapis.com/drive/v3/files/");
+    private static readonly string _googleUploadUri = ServiceEndpoints.Map(@"https://www.googleapis.com/upload/drive/v3/files/");
     private readonly IStorageService _storageService;
     private readonly IWebAuthenticationService _webAuthenticationService;
     private readonly IPlatformService _platformService;
@@ -276,7 +276,7 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
     /// </summary>
     public async Task<ulong> GetQuotaBytesLeft()
     {
-        const string storageRequestUri = "https://www.googleapis.com/drive/v3/about/?fields=storageQuota";
+        var storageRequestUri = ServiceEndpoints.Map("https://www.googleapis.com/drive/v3/about/?fields=storageQuota");
 
         // Perform the request for storage quota information
         var storageResponse = await Get(storageRequestUri);

@@ -27,10 +27,10 @@ public class MicrosoftCloudService : CloudService, IOAuthService
     public IPlatformService PlatformService => _platformService;
     public CloudProvider CloudProvider => CloudProvider.OneDrive;
     public string ClientId => "YOUR_MICROSOFT_CLIENT_ID";
-    public string AuthorizeUri => "https://login.microsoftonline.com/common/oauth2/v2.0/authorize";
-    public string TokenUri => "https://login.microsoftonline.com/common/oauth2/v2.0/token";
+    public string AuthorizeUri => ServiceEndpoints.Map("https://login.microsoftonline.com/common/oauth2/v2.0/authorize");
+    public string TokenUri => ServiceEndpoints.Map("https://login.microsoftonline.com/common/oauth2/v2.0/token");
     public string RedirectUri => "teacherstudioplus://msftlogin";
-    public string RevokeUri => $"https://login.microsoftonline.com/common/oauth2/v2.0/logout?post_logout_redirect_uri={RedirectUri}";
+    public string RevokeUri => ServiceEndpoints.Map($"https://login.microsoftonline.com/common/oauth2/v2.0/logout?post_logout_redirect_uri={RedirectUri}");
     public string AuthDataScheme => $"teacherstudio";
     public bool IsOAuth => true;
 

@@ -11,7 +11,7 @@ namespace DrateTo.CrossPlatform.Services
 {
     public class MicrosoftOneDriveService : MicrosoftCloudService, IMicrosoftLiveService, ICloudDriveService, ICloudProvider
     {
-        private const string _oneDriveUri = "https://graph.microsoft.com/v1.0/me/";
+        private static readonly string _oneDriveUri = ServiceEndpoints.Map("https://graph.microsoft.com/v1.0/me/");
         /// <summary>
         /// This is the size of each upload session chunk and also the copy buffer size; every chunk
         /// except the last has exactly this many bytes.
@@ -88,7 +88,7 @@ namespace DrateTo.CrossPlatform.Services
         }
         public async Task<List<JsonElement>?> GetFolders(string parentFolder)
         {
-            var url = $"https://graph.microsoft.com/v1.0/me/drive/items/{parentFolder}/children";
+            var url = ServiceEndpoints.Map($"https://graph.microsoft.com/v1.0/me/drive/items/{parentFolder}/children");
             List<JsonElement> allFolders = new List<JsonElement>();
 
             HttpResponseMessage response = await Get(url);
@@ -289,7 +289,7 @@ namespace DrateTo.CrossPlatform.Services
         }
         public async Task RenameFile(string id, string name)
         {
-            string apiUrl = $"https://graph.microsoft.com/v1.0/me/drive/items/{id}";
+            string apiUrl = ServiceEndpoints.Map($"https://graph.microsoft.com/v1.0/me/drive/items/{id}");
             var json = new Dictionary<string, object>
             {
                 { "name", name }
@@ -307,7 +307,7 @@ namespace DrateTo.CrossPlatform.Services
             // The local file is created, replacing any existing one, before the request is sent,
             // so a failed download leaves an empty file behind.
             var outputFile = await folderWrapper.CreateFileAsync(name, CreationCollisionOption.ReplaceExisting);
-            string url = $"https://graph.microsoft.com/v1.0/me/drive/items/{id}/content";
+            string url = ServiceEndpoints.Map($"https://graph.microsoft.com/v1.0/me/drive/items/{id}/content");
 
             
             HttpResponseMessage response = await Get(url);
@@ -333,7 +333,7 @@ namespace DrateTo.CrossPlatform.Services
 
         public async Task DeleteFile(string fileId)
         {
-            string url = $"https://graph.microsoft.com/v1.0/me/drive/items/{fileId}";
+            string url = ServiceEndpoints.Map($"https://graph.microsoft.com/v1.0/me/drive/items/{fileId}");
 
             // Erstelle eine HTTP-DELETE-Anfrage
             var request = new HttpRequestMessage(HttpMethod.Delete, url);
@@ -349,7 +349,7 @@ namespace DrateTo.CrossPlatform.Services
         }
         public async Task<ulong> GetQuotaBytesLeft()
         {
-            var url = "https://graph.microsoft.com/v1.0/me/drive";
+            var url = ServiceEndpoints.Map("https://graph.microsoft.com/v1.0/me/drive");
 
             HttpResponseMessage response = await Get(url);
             response.EnsureSuccessStatusCode();
@@ -365,7 +365,7 @@ namespace DrateTo.CrossPlatform.Services
 
         public override async Task<List<CloudFile>> GetFiles(string parentFolder, string fileExtension, string filePrefix = "")
         {
-            var url = "https://graph.microsoft.com/v1.0/me/drive/items/" + parentFolder + "/children";
+            var url = ServiceEndpoints.Map("https://graph.microsoft.com/v1.0/me/drive/items/" + parentFolder + "/children");
             HttpResponseMessage response = await Get(url);
             response.EnsureSuccessStatusCode();
             var content = await response.Content.ReadAsStringAsync();

@@ -22,9 +22,9 @@ namespace DrateTo.CrossPlatform.Services
         private const string PersonalNotebooksCacheId = "onenotenotebooks";
         private const string SharePointNotebooksCacheId = "sharepointnotebooks";
 
-        private readonly string _oneNoteBaseUri = "https://graph.microsoft.com/v1.0/";
-        private readonly string _oneNoteBetaBaseUri = "https://graph.microsoft.com/beta/";
-        private readonly string _legacyOneNoteBaseUri = "https://www.onenote.com/api/v1.0/";
+        private readonly string _oneNoteBaseUri = ServiceEndpoints.Map("https://graph.microsoft.com/v1.0/");
+        private readonly string _oneNoteBetaBaseUri = ServiceEndpoints.Map("https://graph.microsoft.com/beta/");
+        private readonly string _legacyOneNoteBaseUri = ServiceEndpoints.Map("https://www.onenote.com/api/v1.0/");
 
         public string AccessToken { get; set; }
 
@@ -144,8 +144,8 @@ namespace DrateTo.CrossPlatform.Services
         {
             var httpClient = new HttpClient();
 
-            var url = "https://login.live.com/oauth20_logout.srf?client_id=" + clientId + "&redirect_uri=" +
-                      redirectUri;
+            var url = ServiceEndpoints.Map("https://login.live.com/oauth20_logout.srf?client_id=" + clientId + "&redirect_uri=" +
+                      redirectUri);
             HttpResponseMessage msg = await httpClient.PostAsync(url, new StringContent(string.Empty));
 
             return msg.IsSuccessStatusCode;

@@ -12,8 +12,8 @@ namespace DrateTo.CrossPlatform.Services;
 public class OutlookService:MicrosoftCloudService, IOutlookService
 {
     private ICachingService _cachingService;
-    private string _outlookBaseUri = "https://graph.microsoft.com/v1.0/";
-    private string _outlookBetaBaseUri = "https://graph.microsoft.com/beta/";
+    private string _outlookBaseUri = ServiceEndpoints.Map("https://graph.microsoft.com/v1.0/");
+    private string _outlookBetaBaseUri = ServiceEndpoints.Map("https://graph.microsoft.com/beta/");
     private IWebAuthenticationService _webAuthenticationService;
 
     public OutlookService(IWebAuthenticationService webAuthenticationService,

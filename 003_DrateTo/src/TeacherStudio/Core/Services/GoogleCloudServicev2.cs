@@ -39,9 +39,9 @@ public class GoogleCloudServicev2 : CloudService, IOAuthService
     /// </summary>
     public virtual string ClientId => "YOUR_GOOGLE_CLIENT_ID_V2.apps.googleusercontent.com";
 
-    public string AuthorizeUri => "https://accounts.google.com/o/oauth2/v2/auth"; // https://developers.google.com/identity/protocols/OAuth2WebServer
+    public string AuthorizeUri => ServiceEndpoints.Map("https://accounts.google.com/o/oauth2/v2/auth"); // https://developers.google.com/identity/protocols/OAuth2WebServer
 
-    public string TokenUri => "https://www.googleapis.com/oauth2/v4/token";
+    public string TokenUri => ServiceEndpoints.Map("https://www.googleapis.com/oauth2/v4/token");
 
     /// <summary>
     /// Must match the redirect registered for this client id; the authorization code comes back on
@@ -49,7 +49,7 @@ public class GoogleCloudServicev2 : CloudService, IOAuthService
     /// </summary>
     public string RedirectUri => "teacherstudioplus.ggllogin:/oauth2redirect";
 
-    public string RevokeUri => "https://accounts.google.com/o/oauth2/revoke";
+    public string RevokeUri => ServiceEndpoints.Map("https://accounts.google.com/o/oauth2/revoke");
 
     public bool IsOAuth => true;
 
