@@ -1,4 +1,6 @@
 using Avalonia.Controls;
+using Avalonia.Controls.ApplicationLifetimes;
+using Avalonia.Threading;
 using Avalonia.Platform.Storage;
 using DrateTo.ServiceInterfaces;
 using System.Net;
@@ -77,9 +79,9 @@ public class AvaloniaWebAuthenticationService : IWebAuthenticationService
     }
 
     /// <summary>
-    /// Opens the authorize page with a fresh state and PKCE challenge in the system browser; the
-    /// redirect comes back to the program as a link, whose handler redeems the code with the state
-    /// and verifier returned here.
+    /// Sends the authorize request with a fresh state and PKCE challenge through the sign-in broker;
+    /// its redirect comes back to the program the way a browser's return link does (the App's link
+    /// activation), whose handler redeems the code with the state and verifier returned here.
     /// </summary>
     public async Task<(bool result, string state, string codeVerifier)> LaunchBrowserLogin(string authorizeUrl, string clientId, string clientSecret,
         string redirectUri, string callbackUri, string accessTokenUrl, string scope)
@@ -92,8 +94,11 @@ public class AvaloniaWebAuthenticationService : IWebAuthenticationService
             + $"&state={state}"
             + $"&code_challenge={codeChallenge}"
             + $"&code_challenge_method={codeChallengeMethod}";
-        var result = await _avaloniaTopLevelService.TopLevel.Launcher.LaunchUriAsync(new Uri(url));
-        return (result, state, codeVerifier);
+        var broker = WebAuthenticationBroker.AuthenticateAsync(_avaloniaTopLevelService.TopLevel, new(new Uri(url), new Uri(redirectUri)));
+        _ = broker.ContinueWith(task => Dispatcher.UIThread.Post(() =>
+                App.ActivatableApplicationLifetimeOnActivated(null, new ProtocolActivatedEventArgs(task.Result.CallbackUri))),
+            TaskContinuationOptions.OnlyOnRanToCompletion);
+        return (true, state, codeVerifier);
     }
 
     /// <summary>
