@@ -7,7 +7,7 @@ namespace DrateTo.ServiceInterfaces
     /// <summary>
     /// Google calendars through the older sign-in.
     /// </summary>
-    public interface IGoogleCalendarServicev2 : ICloudProvider, ICloudCalendarService
+    public interface IGoogleCalendarServicev2 : ICloudProvider, IOAuthService, ICloudCalendarService
     {
         Task<List<GoogleCalendarList>> GetCalendars();
         Task<List<GoogleCalendarEvent>> GetEvents(DateTime start, DateTime end);

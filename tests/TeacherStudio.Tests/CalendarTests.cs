@@ -36,20 +36,31 @@ public class CalendarTests
         WriteCalendar("microsoft", "a-" + tag, "Staff " + tag, dates[0].AddHours(10));
         WriteCalendar("microsoft", "b-" + tag, "Parents evening " + tag, dates[0].AddHours(15));
 
-        schedule.ConnectToCalendarCommand.Execute(null);
-        var connect = await WaitForDialog("ConnectToCalendarTemplate");
-        schedule.SelectedProvider = schedule.CloudProviders.First(provider => provider.CloudProvider == CloudProvider.Microsoft);
-        PressPrimary(connect);
-
-        var choose = await WaitForDialog("ChooseCalendarsTemplate");
-        var calendars = (ChooseCalendarsViewModel)choose.DataContext;
-        await WaitUntil(() => calendars.Calendars?.Count(calendar => calendar.Id.EndsWith(tag)) == 2);
-        foreach (var calendar in calendars.Calendars.Where(calendar => calendar.Id.EndsWith(tag)))
-            calendar.IsSelected = true;
-        PressPrimary(choose);
+        await ConnectAndChooseCalendars(schedule, CloudProvider.Microsoft, tag, 2);
 
         await WaitUntil(() => CloudTitles(schedule).Contains("Staff " + tag) && CloudTitles(schedule).Contains("Parents evening " + tag));
         Assert.True(schedule.IsSignedIn);
+
+        schedule.DisconnectFromCalendarCommand.Execute(null);
+        await WaitUntil(() => !schedule.IsSignedIn && !CloudTitles(schedule).Any());
+    }
+
+    [AvaloniaFact]
+    public async Task AGoogleAllDayEventOverTwoDaysShowsOnEachDay()
+    {
+        await TestApp.StartAsync();
+        var schedule = IoC.GetService<ScheduleViewModel>();
+        var dates = Enumerable.Range(0, schedule.WeekDayCount).Select(i => schedule.StartDate.Date.AddDays(i)).ToList();
+        await schedule.LoadSchedule(dates);
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        WriteCalendar("google", "c-" + tag, "Project days " + tag, dates[0], dates[0].AddDays(2));
+
+        await ConnectAndChooseCalendars(schedule, CloudProvider.Google, tag, 1);
+
+        await WaitUntil(() => CloudTitles(schedule).Count(title => title == "Project days " + tag) == 2);
+        var days = schedule.VisibleAppointments.Where(appointment => appointment.AppointmentRule.title == "Project days " + tag).Select(appointment => appointment.Appointment).ToList();
+        Assert.All(days, day => Assert.True(day.isAllDay));
+        Assert.Equal(new[] { dates[0], dates[1] }, days.Select(day => day.firstDay).OrderBy(day => day));
 
         schedule.DisconnectFromCalendarCommand.Execute(null);
         await WaitUntil(() => !schedule.IsSignedIn && !CloudTitles(schedule).Any());
@@ -94,13 +105,38 @@ public class CalendarTests
         Assert.False(reopened.HasOneNotePage);
     }
 
-    /// <summary>A calendar file of the stand-in's data folder with one event of an hour.</summary>
-    private static void WriteCalendar(string provider, string id, string subject, DateTime start)
+    /// <summary>
+    /// Connects the provider through the schedule's connect dialog and ticks the tagged calendars in
+    /// the choose-calendars dialog that follows the sign-in.
+    /// </summary>
+    private static async Task ConnectAndChooseCalendars(ScheduleViewModel schedule, CloudProvider provider, string tag, int count)
+    {
+        schedule.ConnectToCalendarCommand.Execute(null);
+        var connect = await WaitForDialog("ConnectToCalendarTemplate");
+        schedule.SelectedProvider = schedule.CloudProviders.First(cloudProvider => cloudProvider.CloudProvider == provider);
+        PressPrimary(connect);
+
+        var choose = await WaitForDialog("ChooseCalendarsTemplate");
+        var calendars = (ChooseCalendarsViewModel)choose.DataContext;
+        await WaitUntil(() => calendars.Calendars?.Count(calendar => calendar.Id.EndsWith(tag)) == count);
+        foreach (var calendar in calendars.Calendars.Where(calendar => calendar.Id.EndsWith(tag)))
+            calendar.IsSelected = true;
+        PressPrimary(choose);
+    }
+
+    /// <summary>
+    /// A calendar file of the stand-in's data folder with one event: an hour from start, or all
+    /// days from start to the (exclusive) end date.
+    /// </summary>
+    private static void WriteCalendar(string provider, string id, string subject, DateTime start, DateTime? endDate = null)
     {
         var folder = Path.Combine(StandInServerForTests.Server.DataFolder, "calendars", provider);
         Directory.CreateDirectory(folder);
+        var times = endDate == null
+            ? $"\"start\": \"{start:yyyy-MM-ddTHH:mm:ss}Z\", \"end\": \"{start.AddHours(1):yyyy-MM-ddTHH:mm:ss}Z\""
+            : $"\"start\": \"{start:yyyy-MM-dd}\", \"end\": \"{endDate:yyyy-MM-dd}\", \"allDay\": true";
         File.WriteAllText(Path.Combine(folder, id + ".json"),
-            $$"""{ "name": "{{id}}", "events": [ { "subject": "{{subject}}", "start": "{{start:yyyy-MM-ddTHH:mm:ss}}Z", "end": "{{start.AddHours(1):yyyy-MM-ddTHH:mm:ss}}Z" } ] }""");
+            $$"""{ "name": "{{id}}", "events": [ { "subject": "{{subject}}", {{times}} } ] }""");
     }
 
     private static string[] CloudTitles(ScheduleViewModel schedule) =>

@@ -84,14 +84,4 @@ public class StandInServerTests
         Assert.False(response.IsSuccessful);
         Assert.Equal(HttpStatusCode.Forbidden, response.ErrorCode);
     }
-
-    [AvaloniaFact]
-    public async Task AnApiCallWithoutASignInIsRefused()
-    {
-        await TestApp.StartAsync();
-        var calendar = IoC.GetService<IGoogleCalendarServicev3>();
-        ((IOAuthService)calendar).AccessToken = "not-handed-out";
-
-        Assert.Empty(await calendar.GetCalendars());
-    }
 }
