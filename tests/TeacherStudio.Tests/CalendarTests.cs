@@ -9,6 +9,7 @@ using Avalonia.Headless.XUnit;
 using Avalonia.LogicalTree;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
+using DrateTo.CrossPlatform.Services;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.Models;
@@ -64,6 +65,28 @@ public class CalendarTests
 
         schedule.DisconnectFromCalendarCommand.Execute(null);
         await WaitUntil(() => !schedule.IsSignedIn && !CloudTitles(schedule).Any());
+    }
+
+    [AvaloniaFact]
+    public async Task TheBrowserReturnLinkOfAnOutlookSignInSignsTheScheduleIn()
+    {
+        await TestApp.StartAsync();
+        var schedule = IoC.GetService<ScheduleViewModel>();
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        var outlook = (OutlookService)IoC.GetService<IOutlookService>();
+        schedule.SelectedProvider = outlook;
+
+        var (_, state, codeVerifier) = await outlook.PerformLogin(outlook.AuthorizeUri, outlook.ClientId, null, outlook.RedirectUri,
+            outlook.RedirectUri, outlook.TokenUri, outlook.GetScopes(OAuthLoginCause.Schedule));
+        settings.OAuthLoginCause = (int)OAuthLoginCause.Schedule;
+        settings.OAuthLoginState = state;
+        settings.OAuthLoginCodeVerifier = codeVerifier;
+
+        await WaitUntil(() => schedule.IsSignedIn);
+        Assert.False(string.IsNullOrEmpty(settings.CalendarRefreshToken));
+
+        schedule.DisconnectFromCalendarCommand.Execute(null);
+        await WaitUntil(() => !schedule.IsSignedIn);
     }
 
     [AvaloniaFact]

@@ -12,7 +12,6 @@ public class StartTests
     public void MainWindowShowsTheAppNameAndTheSplashView()
     {
         var window = new MainWindow();
-        window.Show();
 
         Assert.Equal(IoC.GetService<IApplicationInfoService>().GetAppName(), window.Title);
         Assert.IsType<SplashView>(window.Content);
