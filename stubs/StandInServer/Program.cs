@@ -12,5 +12,5 @@ for (var i = 0; i + 1 < args.Length; i++)
 
 var server = await StandIn.StartAsync(data, port);
 Console.WriteLine($"TEACHERSTUDIO_ENDPOINT_BASE={server.BaseAddress}");
-Console.WriteLine($"WebDAV: {server.BaseAddress}/webdav/   data folder: {data}");
+Console.WriteLine($"data folder: {data}");
 await server.App.WaitForShutdownAsync();

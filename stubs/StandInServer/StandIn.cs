@@ -1,7 +1,7 @@
 // Stand-in for the outside servers the program calls. The program's endpoint setting turns an address
 // https://HOST/PATH into BASE/HOST/PATH, so each outside host is a path prefix here:
 // accounts.google.com, www.googleapis.com, login.microsoftonline.com, login.live.com, graph.microsoft.com,
-// license-api.example; /webdav/ is a WebDAV share. Everything lives in the data folder given at start.
+// license-api.example. (WebDAV is served by rclone, see README.) Everything lives in the data folder given at start.
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.Server;
@@ -45,7 +45,6 @@ public sealed class StandIn : IAsyncDisposable
             new CalendarFolder(Path.Combine(dataFolder, "calendars", "microsoft")),
             new OneNoteFolder(Path.Combine(dataFolder, "onenote")));
         LicenceEndpoints.Map(app);
-        WebDavEndpoints.Map(app, Path.Combine(dataFolder, "webdav"));
 
         await app.StartAsync();
         var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()!.Addresses.First();
