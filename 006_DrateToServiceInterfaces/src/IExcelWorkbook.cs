@@ -11,6 +11,10 @@ namespace DrateTo.ServiceInterfaces
         object GetPaletteColor(int index);
         void SetPaletteColor(int index, byte alpha, byte red, byte green, byte blue);
         Task Save(IStorageFileWrapper storageFile);
+        /// <summary>
+        /// Writes the first sheet as comma-separated text.
+        /// </summary>
+        Task SaveAsCsv(IStorageFileWrapper storageFile);
         void Close();
     }
 }

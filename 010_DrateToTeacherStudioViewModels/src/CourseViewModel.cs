@@ -5,10 +5,11 @@ using DrateTo.Common;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.ServiceInterfaces;
+using ViewModels;
 
 namespace DrateTo.TeacherStudio.ViewModels;
 
-public class CourseViewModel : CourseViewModelBase
+public class CourseViewModel : CourseViewModelBase, IHasMenuItems
 {
     public CourseViewModel(IDataService dataService, INavigationService navigationService, IDispatcherService dispatcherService,
         ITeacherStudioSettingsService settingsService, ILauncherService launcherService, IStorageService storageService, 
@@ -46,6 +47,32 @@ public class CourseViewModel : CourseViewModelBase
         new MenuItemSeparatorViewModel(),
         new MenuItemViewModel(Resources.Delete, ShowDeleteFlyoutCommand),
     };
+
+    /// <summary>
+    /// The menu of the course page: the tile's entries and the course's export, mail and term
+    /// entries; switching and deleting terms need a second term.
+    /// </summary>
+    public List<MenuItemViewModel> GetMenuItems()
+    {
+        var menuItems = new List<MenuItemViewModel>()
+        {
+            new MenuItemViewModel(Resources.Edit, EditCourseCommand),
+            new MenuItemViewModel(ShowHideText, ShowHideCommand),
+            new MenuItemSeparatorViewModel(),
+            new MenuItemViewModel(Resources.ExportToExcel, ExportToExcelCommand),
+            new MenuItemViewModel(Resources.SendMailToCourse, SendMailCommand),
+            new MenuItemSeparatorViewModel(),
+            new MenuItemViewModel(Resources.ContinueCourse, ContinueCourseCommand),
+        };
+        if (ChooseTermCommand.CanExecute(null))
+        {
+            menuItems.Add(new MenuItemViewModel(Resources.ChooseTerm, ChooseTermCommand));
+            menuItems.Add(new MenuItemViewModel(Resources.DeleteTerm, DeleteTermCommand));
+        }
+        menuItems.Add(new MenuItemSeparatorViewModel());
+        menuItems.Add(new MenuItemViewModel(Resources.Delete, ShowDeleteFlyoutCommand));
+        return menuItems;
+    }
 
     /// <summary>
     /// This is not cached, so each read creates a new view model. The flag is true when the course

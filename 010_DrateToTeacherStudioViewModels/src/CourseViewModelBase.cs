@@ -13,7 +13,7 @@ namespace DrateTo.TeacherStudio.ViewModels;
 /// One course as shown in tiles, lists and pickers, with the commands of its menu (show, archive,
 /// delete, add students) and its lessons and students, loaded on first read.
 /// </summary>
-public abstract class CourseViewModelBase : ObservableRecipient
+public abstract class CourseViewModelBase : ObservableRecipient, INavigationViewModel
 {
     private Course _course;
     private List<StudentInCourseViewModel> _students;
@@ -89,6 +89,12 @@ public abstract class CourseViewModelBase : ObservableRecipient
     public string Description => _course?.courseId;
 
     public string Color => _course?.courseColor;
+
+    public string Subtitle => Description;
+
+    public string Initials => null;
+
+    public object ImageSource => null;
 
     /// <summary>
     /// The number of students, e.g. "24"; empty for a placeholder without a course.
@@ -266,6 +272,74 @@ public abstract class CourseViewModelBase : ObservableRecipient
         var viewModel = RequestScopeFactory.CreateChooseTerm(_course);
         await ContentDialogService.ShowAsync(viewModel, Resources.ChooseTerm, "ChooseTermTemplate", Resources.Choose,
             viewModel.ConfirmCommand, Resources.Cancel, null);
+    }
+
+    private RelayCommand _continueCourseCommand;
+    public RelayCommand ContinueCourseCommand => _continueCourseCommand ??= new RelayCommand(ContinueCourseCommandExecute);
+
+    private async void ContinueCourseCommandExecute()
+    {
+        var viewModel = RequestScopeFactory.CreateContinueCourse(_course);
+        await ContentDialogService.ShowAsync(viewModel, Resources.ContinueCourse, "ContinueCourseTemplate",
+            Resources.ContinueCourseButtonCommand, viewModel.ConfirmCommand, Resources.Cancel, null);
+    }
+
+    private RelayCommand _deleteTermCommand;
+    public RelayCommand DeleteTermCommand => _deleteTermCommand ??= new RelayCommand(DeleteTermCommandExecute, () => CanChooseTermCommand(null));
+
+    /// <summary>
+    /// After the term is deleted the course shows the term before it (or else the one after it).
+    /// </summary>
+    private async void DeleteTermCommandExecute()
+    {
+        var terms = DataService.GetTerms(_course);
+        var index = terms.ToList().FindIndex(term => term.id == _course.id);
+        var otherTerm = index > 0 ? terms[index - 1] : terms[index + 1];
+
+        if (await ContentDialogService.ShowAsync(RequestScopeFactory.CreateDeleteTerm(_course)) == DialogResult.Primary)
+        {
+            Messenger.Send(new SelectCourseTermMessage(_course, otherTerm));
+            Messenger.Send(new CourseChangedMessage(otherTerm));
+        }
+    }
+
+    private RelayCommand _exportToExcelCommand;
+    public RelayCommand ExportToExcelCommand => _exportToExcelCommand ??= new RelayCommand(ExportToExcelCommandExecute);
+
+    /// <summary>
+    /// The export reads the lessons of the course, so they are loaded first. The dialog stays open
+    /// while the export runs and closes itself when it is done.
+    /// </summary>
+    private async void ExportToExcelCommandExecute()
+    {
+        await LoadAgendaAppointments();
+        var viewModel = RequestScopeFactory.CreateExportToExcel(this);
+        await ContentDialogService.ShowAsync(viewModel, Resources.ExportToExcel, "ExportCourseToExcelTemplate",
+            Resources.Export, viewModel.ConfirmExportToExcelCommand, Resources.Cancel, viewModel.CancelCommand,
+            stayOpenOnPrimaryCommand: true);
+    }
+
+    private AsyncRelayCommand _sendMailCommand;
+    public AsyncRelayCommand SendMailCommand => _sendMailCommand ??= new AsyncRelayCommand(SendMailCommandExecute);
+
+    /// <summary>
+    /// Opens the mail program with every e-mail address of the course's students in bcc.
+    /// </summary>
+    private async Task SendMailCommandExecute()
+    {
+        var addresses = Students
+            .SelectMany(student => DataService.GetEmailContacts(student.Student))
+            .Select(contact => contact.contactContent)
+            .Where(address => !string.IsNullOrWhiteSpace(address))
+            .ToArray();
+
+        if (addresses.Length == 0)
+        {
+            await MessageBoxService.ShowAsync(Resources.NoStudentsWithEmailAddresses, Resources.SendMailToCourse);
+            return;
+        }
+
+        await EmailService.Send(addresses);
     }
     #endregion
 

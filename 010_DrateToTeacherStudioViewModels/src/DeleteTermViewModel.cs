@@ -27,7 +27,7 @@ public class DeleteTermViewModel : ContentDialogViewModelBase
 
     public override string Title => Resources.DeleteTerm;
 
-    public string Description => Resources.DeleteTermDescription;
+    public string Description => string.Format(Resources.DeleteTermDescription, _course.title);
 
     public override string PrimaryButtonText => Resources.Delete;
 

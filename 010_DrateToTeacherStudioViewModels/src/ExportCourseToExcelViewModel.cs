@@ -80,7 +80,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
     /// Setting this refreshes both commands. Confirm is disabled while running, and Cancel changes
     /// its meaning from closing the dialog to cancelling the token.
     /// </summary>
-    public bool IsProgressRunning
+    public bool IsExporting
     {
         get => _isProgressRunning;
         set
@@ -212,7 +212,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
     /// </summary>
     private void CancelCommandExecute()
     {
-        if (IsProgressRunning)
+        if (IsExporting)
             _cancellationTokenSource.Cancel();
         else
             _contentDialogService.Cancel(false);
@@ -258,9 +258,9 @@ public class ExportCourseToExcelViewModel : ObservableObject
     /// </summary>
     private async void ConfirmExportToExcelCommandExecute()
     {
-        if (IsProgressRunning) return;
+        if (IsExporting) return;
         
-        IsProgressRunning = true;
+        IsExporting = true;
         try
         {
             IExcelWorkbook? workbook = null;
@@ -289,7 +289,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                 {
                     var savePicker = _fileSavePickerService.CreateFileSavePicker();
                     const string fileExt = "";
-                    savePicker.DefaultFileExtension = "xlsx";
+                    savePicker.DefaultFileExtension = UseCsvExport ? "csv" : "xlsx";
                     savePicker.SuggestedFileName = StringExtensions.CleanFileName(_course.Course.title) + fileExt;
                     storageFile = await savePicker.PickSaveFileAsync();    
                 }
@@ -299,7 +299,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                 // so the finally block sees a null source and leaves the dialog open.
                 if (storageFile == null || !storageFile.IsValid())
                 {
-                    IsProgressRunning = false;
+                    IsExporting = false;
                     UpdateExportStatus("Cancelled");
                     return;
                 }
@@ -348,7 +348,10 @@ public class ExportCourseToExcelViewModel : ObservableObject
                     // ExportSeparateStudents with no students also leaves it null.
                     if (workbook != null)
                     {
-                        await workbook.Save(storageFile);
+                        if (UseCsvExport)
+                            await workbook.SaveAsCsv(storageFile);
+                        else
+                            await workbook.Save(storageFile);
                         workbook.Close();
 
                         // The short delays let the saved file settle before the share sheet or
@@ -397,10 +400,10 @@ public class ExportCourseToExcelViewModel : ObservableObject
         }
         finally
         {
-            IsProgressRunning = false;
+            IsExporting = false;
             // The dialog stays open after a cancel and closes on success or error. Once the
             // progress has stopped, the Cancel button closes it by calling CancelCommandExecute
-            // with IsProgressRunning false.
+            // with IsExporting false.
             if (_cancellationTokenSource != null!)
             {
                 if (!_cancellationTokenSource.IsCancellationRequested)

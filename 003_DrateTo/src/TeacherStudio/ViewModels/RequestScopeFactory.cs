@@ -139,7 +139,9 @@ namespace DrateTo.TeacherStudio.ViewModels
 
         public ContinueCourseViewModel CreateContinueCourse(Course course)
         {
-            return IoC.GetService<ContinueCourseViewModel>();
+            var vm = IoC.GetService<ContinueCourseViewModel>();
+            vm.Init(course);
+            return vm;
         }
 
         public ChangePasswordViewModel CreateChangePassword(string oldPasswordToCheck)
