@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Avalonia.Headless.XUnit;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio;
@@ -9,12 +10,13 @@ namespace TeacherStudio.Tests;
 public class StartTests
 {
     [AvaloniaFact]
-    public void MainWindowShowsTheAppNameAndTheSplashView()
+    public async Task MainWindowShowsTheAppNameAndTheSplashViewThatTurnsIntoTheMainView()
     {
-        var window = new MainWindow();
-        window.Show();
+        var window = await TestApp.StartAsync();
 
         Assert.Equal(IoC.GetService<IApplicationInfoService>().GetAppName(), window.Title);
-        Assert.IsType<SplashView>(window.Content);
+        var splash = Assert.IsType<SplashView>(window.Content);
+        await TestApp.WaitUntil(() => splash.Content is MainView);
+        Assert.IsType<MainView>(splash.Content);
     }
 }

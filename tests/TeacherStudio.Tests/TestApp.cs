@@ -30,12 +30,18 @@ public static class TestApp
     /// <summary>Pumps the UI thread until the task ends (at most 20 seconds).</summary>
     public static async Task WaitFor(Task task)
     {
+        await WaitUntil(() => task.IsCompleted);
+        await task;
+    }
+
+    /// <summary>Pumps the UI thread until the condition holds (at most 20 seconds).</summary>
+    public static async Task WaitUntil(Func<bool> condition)
+    {
         var timeout = DateTime.Now.AddSeconds(20);
-        while (!task.IsCompleted && DateTime.Now < timeout)
+        while (!condition() && DateTime.Now < timeout)
         {
             Dispatcher.UIThread.RunJobs();
             await Task.Delay(20);
         }
-        await task;
     }
 }

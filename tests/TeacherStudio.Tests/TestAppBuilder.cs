@@ -5,6 +5,7 @@ using Xunit;
 
 [assembly: AvaloniaTestApplication(typeof(TeacherStudio.Tests.TestAppBuilder))]
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: AvaloniaTestIsolation(AvaloniaTestIsolationLevel.PerAssembly)]
 
 namespace TeacherStudio.Tests;
 
