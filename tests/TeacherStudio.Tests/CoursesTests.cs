@@ -1,0 +1,458 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Avalonia;
+using Avalonia.Automation.Peers;
+using Avalonia.Automation.Provider;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Platform.Storage;
+using Avalonia.VisualTree;
+using ClosedXML.Excel;
+using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio;
+using DrateTo.TeacherStudio.Models;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+using DrateTo.TeacherStudio.Services;
+using DrateTo.TeacherStudio.ViewModels;
+using Plugin.InAppBilling;
+using TeacherStudio.Controls;
+using TeacherStudio.Views;
+using TeacherStudio.Views.Controls;
+using Xunit;
+
+namespace TeacherStudio.Tests;
+
+/// <summary>
+/// Courses (jobs 15-23): each job starts where the user starts it (home, the course tile, the
+/// course page's menu) and ends in the database.
+/// </summary>
+public class CoursesTests
+{
+    private static IDataService Data => IoC.GetService<IDataService>();
+    private static ICommandService Commands => IoC.GetService<ICommandService>();
+    private static INavigationService Navigation => IoC.GetService<INavigationService>();
+
+    [AvaloniaFact]
+    public async Task AddCourseFromHomeWithTheLicenceImportsStudentsOfAnotherCourse()
+    {
+        var window = await Start();
+        var source = await NewCourse("Add source");
+        await Commands.AddNewStudentToCourse("Ada", "Source", source);
+        CrossInAppBilling.TestOverride = new PurchasedBilling();
+        try
+        {
+            await LicenceCheck();
+            var main = IoC.GetService<MainViewModel>();
+            Assert.False(main.IsBuyUnlimitedCoursesVisible);
+
+            main.AddCourseCommand.Execute(null);
+            var dialog = await OpenDialog(window);
+            Assert.IsType<AddCourseControl>(dialog.ContentGrid.Children.Single());
+            var addCourse = Assert.IsType<AddCourseViewModel>(dialog.DataContext);
+            // An empty title is refused: the add button stays disabled.
+            Assert.False(PrimaryButton(dialog).IsEffectivelyEnabled);
+
+            addCourse.Title = "Added 6c";
+            addCourse.ImportFromCourseCommand.Execute(null);
+            addCourse.SelectedImportCourse = addCourse.Courses.Single(course => course.Course.id == source.id);
+            await Press(PrimaryButton(dialog));
+
+            var added = Data.GetCourses(false, true).Single(course => course.title == "Added 6c");
+            Assert.Equal(new[] { "Ada" }, Data.GetStudents(added).Select(student => student.firstName));
+            Assert.Contains(main.Courses, course => course.Course.id == added.id);
+        }
+        finally
+        {
+            await NoLicence();
+        }
+    }
+
+    [AvaloniaFact]
+    public async Task OpenACourseFromItsTileShowsItsTabsAndMenu()
+    {
+        var window = await Start();
+        var course = await NewCourse("Open 7a");
+        var tile = await HomeTile(course);
+
+        tile.ShowCommand.Execute(null);
+        await Pump();
+
+        var page = Assert.IsType<CourseView>(CurrentPage(window));
+        Assert.Equal(course.id, Assert.IsType<CourseViewModel>(page.DataContext).Course.id);
+        Assert.Equal(4, page.GetVisualDescendants().OfType<TabControl>().First().ItemCount);
+        Assert.Equal("Open 7a", IoC.GetService<MainViewModel>().Title);
+        var shown = (CourseViewModel)page.DataContext;
+        Assert.Contains(IoC.GetService<MainViewModel>().MenuItems, item => item.Command == shown.ExportToExcelCommand);
+    }
+
+    [AvaloniaFact]
+    public async Task EditACourseFromItsMenu()
+    {
+        var window = await Start();
+        var course = await CoursePage(window, "Edit 8b");
+
+        course.EditCourseCommand.Execute(null);
+        var dialog = await OpenDialog(window);
+        var edit = Assert.IsType<EditCourseViewModel>(dialog.DataContext);
+        edit.Title = "";
+        Assert.False(PrimaryButton(dialog).IsEffectivelyEnabled);
+        edit.Title = "Edited 8b";
+        edit.Id = "8B-1";
+        await Press(PrimaryButton(dialog));
+
+        var stored = Data.GetCourse(course.Course.id);
+        Assert.Equal(("Edited 8b", "8B-1"), (stored.title, stored.courseId));
+    }
+
+    [AvaloniaFact]
+    public async Task ArchiveAndUnarchiveACourseFromItsTile()
+    {
+        await Start();
+        var tile = await HomeTile(await NewCourse("Archive 9c"));
+
+        tile.ShowHideCommand.Execute(null);
+        await Pump();
+        Assert.True(Data.GetCourse(tile.Course.id).isHidden);
+        Assert.DoesNotContain(Data.GetCourses(false, false), course => course.id == tile.Course.id);
+
+        tile.ShowHideCommand.Execute(null);
+        await Pump();
+        Assert.False(Data.GetCourse(tile.Course.id).isHidden);
+    }
+
+    [AvaloniaFact]
+    public async Task DeleteACourseWithItsStudentsFromItsTile()
+    {
+        var window = await Start();
+        var course = await NewCourse("Delete 10d");
+        var student = await Commands.AddNewStudentToCourse("Del", "Only", course);
+        var tile = await HomeTile(course);
+
+        tile.ShowDeleteFlyoutCommand.Execute(null);
+        var dialog = await OpenDialog(window);
+        Assert.IsType<DeleteCourseControl>(dialog.ContentGrid.Children.Single());
+        tile.DeleteStudents = true;
+        await Press(PrimaryButton(dialog));
+
+        Assert.Null(Data.GetCourse(course.id));
+        Assert.DoesNotContain(Data.GetStudents(), s => s.id == student.id);
+    }
+
+    [AvaloniaFact]
+    public async Task NewTermThenSwitchBackAndDeleteIt()
+    {
+        var window = await Start();
+        var course = await CoursePage(window, "Term 11e");
+        await Commands.AddNewStudentToCourse("Tom", "Term", course.Course);
+
+        course.ContinueCourseCommand.Execute(null);
+        await Press(PrimaryButton(await OpenDialog(window)));
+        var terms = Data.GetTerms(course.Course);
+        Assert.Equal(2, terms.Count);
+        var newTerm = CurrentCourse(window);
+        Assert.Equal(terms[1].id, newTerm.Course.id);
+        Assert.Equal(new[] { "Tom" }, Data.GetStudents(terms[1]).Select(student => student.firstName));
+
+        newTerm.ChooseTermCommand.Execute(null);
+        var dialog = await OpenDialog(window);
+        var choose = Assert.IsType<ChooseTermViewModel>(dialog.DataContext);
+        choose.SelectedTerm = choose.Terms.Single(term => term.Course.id == course.Course.id);
+        await Press(PrimaryButton(dialog));
+        Assert.Equal(course.Course.id, CurrentCourse(window).Course.id);
+
+        CurrentCourse(window).DeleteTermCommand.Execute(null);
+        dialog = await OpenDialog(window);
+        Assert.IsType<DeleteTermControl>(dialog.ContentGrid.Children.Single());
+        await Press(PrimaryButton(dialog));
+        Assert.Equal(new[] { terms[1].id }, Data.GetTerms(terms[1]).Select(term => term.id));
+        Assert.Equal(terms[1].id, CurrentCourse(window).Course.id);
+    }
+
+    [AvaloniaFact]
+    public async Task ExportACourseToExcelAndToCsv()
+    {
+        var window = await Start();
+        var course = await CoursePage(window, "Export 12f");
+        await Commands.AddNewStudentToCourse("Eve", "Export", course.Course);
+        await Commands.AddNewStudentToCourse("Emil", "Export", course.Course);
+        var folder = Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", Guid.NewGuid().ToString("N"));
+        var launched = UseDesktopOpener(folder);
+        var picker = (AvaloniaFileSavePickerService)IoC.GetService<IFileSavePickerService>();
+        var programTopLevel = picker.TopLevel;
+        try
+        {
+            var xlsx = await Export(window, picker, course, folder, "export.xlsx", csv: false);
+            using (var workbook = new XLWorkbook(xlsx))
+            {
+                var contacts = workbook.Worksheet(DrateTo.TeacherStudio.Localization.Resources.ContactInfo);
+                Assert.Equal(new[] { "Eve", "Emil" }.OrderBy(n => n), new[] { contacts.Cell(3, 1).GetString(), contacts.Cell(4, 1).GetString() }.OrderBy(n => n));
+                Assert.True(workbook.Worksheets.Count >= 3);
+            }
+            Assert.Contains(xlsx, File.ReadAllText(launched));
+
+            var csv = await Export(window, picker, course, folder, "export.csv", csv: true);
+            var rows = File.ReadAllLines(csv);
+            Assert.Contains(rows, row => row.StartsWith("Eve,Export"));
+            Assert.Contains(rows, row => row.StartsWith("Emil,Export"));
+        }
+        finally
+        {
+            picker.TopLevel = programTopLevel;
+            IoC.GetService<ITeacherStudioSettingsService>().UseCsvExport = false;
+        }
+    }
+
+    [AvaloniaFact]
+    public async Task MailToACourseOpensOneMailToItsStudentsInBcc()
+    {
+        var window = await Start();
+        var course = await CoursePage(window, "Mail 13g");
+        var ann = await Commands.AddNewStudentToCourse("Ann", "Mail", course.Course);
+        var ben = await Commands.AddNewStudentToCourse("Ben", "Mail", course.Course);
+        await Commands.AddEmail(ann.id, "home", "ann@example.org");
+        await Commands.AddEmail(ben.id, "home", "ben@example.org");
+        var launched = UseDesktopOpener(Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", Guid.NewGuid().ToString("N")));
+
+        await TestApp.WaitFor(CurrentCourse(window).SendMailCommand.ExecuteAsync(null));
+
+        Assert.Equal("mailto:?bcc=ann@example.org;ben@example.org", File.ReadAllText(launched).Trim());
+    }
+
+    [AvaloniaFact]
+    public async Task AdvancedCoursesPageStaysBehindItsLicenceAndListsTheCourses()
+    {
+        var window = await Start();
+        var course = await NewCourse("Advanced 15i");
+        var main = IoC.GetService<MainViewModel>();
+        Assert.False(main.IsCoursesVisible);
+
+        // Behind the gate: what the pane's hidden "Courses" button runs.
+        main.CoursesCommand.Execute(null);
+        await Pump();
+
+        Assert.True(Navigation.IsCurrentPage("Views.NewCoursesPage"));
+        var masterDetail = IoC.GetService<CoursesMasterDetailViewModel>();
+        await masterDetail.LoadItems();
+        Assert.Contains(masterDetail.Items, item => item.Course.id == course.id);
+    }
+
+    // --- rules the jobs rest on ---
+
+    [AvaloniaFact]
+    public async Task WithoutTheLicenceAThirdCourseIsRefusedWithTheLicensingPage()
+    {
+        var window = await Start();
+        await NewCourse("Limit 1");
+        await NewCourse("Limit 2");
+        var count = Data.GetCourses(false, true).Count;
+
+        await TestApp.WaitFor(IoC.GetService<MainViewModel>().AddCourseCommand.ExecuteAsync(null));
+        await Pump();
+
+        Assert.Empty(window.GetVisualDescendants().OfType<AddCourseControl>());
+        Assert.True(Navigation.IsCurrentPage("Views.SettingsView"));
+        Assert.Equal(count, Data.GetCourses(false, true).Count);
+    }
+
+    [AvaloniaFact]
+    public async Task MailToACourseWithoutAddressesSaysSo()
+    {
+        var window = await Start();
+        var course = await CoursePage(window, "No mail 14h");
+        await Commands.AddNewStudentToCourse("Nia", "NoMail", course.Course);
+
+        var sent = CurrentCourse(window).SendMailCommand.ExecuteAsync(null);
+        await Pump();
+
+        var box = window.GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == DrateTo.TeacherStudio.Localization.Resources.NoStudentsWithEmailAddresses);
+        Assert.True(box);
+        IoC.GetService<IMessageBoxService>().Cancel();
+        await TestApp.WaitFor(sent);
+    }
+
+    [AvaloniaFact]
+    public async Task DeleteSeveralCoursesOnTheAdvancedPage()
+    {
+        await Start();
+        var first = await NewCourse("Several 1");
+        var second = await NewCourse("Several 2");
+        var masterDetail = IoC.GetService<CoursesMasterDetailViewModel>();
+        await masterDetail.LoadItems();
+
+        masterDetail.ToggleSelectionCommand.Execute(null);
+        masterDetail.AddItemsToMultiSelection(masterDetail.Items.Where(item => item.Course.id == first.id || item.Course.id == second.id).Cast<object>().ToList());
+        masterDetail.DeleteSelectedItemsCommand.Execute(null);
+        await Pump();
+
+        Assert.Null(Data.GetCourse(first.id));
+        Assert.Null(Data.GetCourse(second.id));
+    }
+
+    // --- helpers ---
+
+    /// <summary>The program's window, once the main view (home, page host, dialog host) is shown.</summary>
+    private static async Task<Window> Start()
+    {
+        var window = await TestApp.StartAsync();
+        await TestApp.WaitUntil(() => window.GetVisualDescendants().OfType<MainView>().Any());
+        return window;
+    }
+
+    private static async Task<Course> NewCourse(string title)
+    {
+        return await Commands.AddCourse(title, "#FF33B5E5", GradingSystemEnum.Germany1To6);
+    }
+
+    /// <summary>The course's tile on the home page, after the home list heard of the new course.</summary>
+    private static async Task<CourseViewModel> HomeTile(Course course)
+    {
+        var main = IoC.GetService<MainViewModel>();
+        // Made through the command service, so the home list is told as the add dialog tells it.
+        CommunityToolkit.Mvvm.Messaging.IMessengerExtensions.Send(CommunityToolkit.Mvvm.Messaging.WeakReferenceMessenger.Default, new CourseAddedMessage(course));
+        await Pump();
+        return main.Courses.Single(tile => tile.Course.id == course.id);
+    }
+
+    /// <summary>A new course, opened from its home tile.</summary>
+    private static async Task<CourseViewModel> CoursePage(Window window, string title)
+    {
+        var tile = await HomeTile(await NewCourse(title));
+        tile.ShowCommand.Execute(null);
+        await Pump();
+        return CurrentCourse(window);
+    }
+
+    private static CourseViewModel CurrentCourse(Window window) =>
+        Assert.IsType<CourseViewModel>(Assert.IsType<CourseView>(CurrentPage(window)).DataContext);
+
+    private static Control CurrentPage(Window window) =>
+        window.GetVisualDescendants().OfType<Panel>().First(panel => panel.Children.OfType<TeacherStudio.Services.IPage>().Any()).Children.Last();
+
+    private static async Task<string> Export(Window window, AvaloniaFileSavePickerService picker, CourseViewModel course, string folder, string name, bool csv)
+    {
+        var path = Path.Combine(folder, name);
+        File.WriteAllBytes(path, []);
+        var file = await window.StorageProvider.TryGetFileFromPathAsync(new Uri(path));
+        picker.TopLevel = WindowWithSaveDialog(window.StorageProvider, file!);
+
+        CurrentCourse(window).ExportToExcelCommand.Execute(null);
+        var dialog = await OpenDialog(window);
+        var export = Assert.IsType<ExportCourseToExcelViewModel>(dialog.DataContext);
+        Assert.IsType<ExportCourseToExcelView>(dialog.ContentGrid.Children.Single());
+        export.IncludeCourseBook = true;
+        export.IncludeContactList = true;
+        export.IncludeSeparateStudents = true;
+        export.IncludeAttendance = false;
+        export.IncludeLessonPlan = false;
+        export.IncludeGradesOverview = false;
+        export.IncludeGradesAndCategoriesOverview = false;
+        export.UseCsvExport = csv;
+        if (csv)
+        {
+            export.IncludeCourseBook = false;
+            export.IncludeSeparateStudents = false;
+        }
+        await Press(PrimaryButton(dialog));
+
+        var until = DateTime.Now.AddSeconds(20);
+        while ((ExportDialogOpen(window) || new FileInfo(path).Length == 0) && DateTime.Now < until)
+        {
+            await Pump();
+        }
+        // The program opens the file half a second after saving it.
+        await TestApp.WaitFor(Task.Delay(800));
+        Assert.False(ExportDialogOpen(window));
+        return path;
+    }
+
+    private static bool ExportDialogOpen(Window window) => window.GetVisualDescendants().OfType<ExportCourseToExcelView>().Any();
+
+    /// <summary>
+    /// Puts a stand-in for the desktop's opener (xdg-open) first on the PATH; it writes what it was
+    /// asked to open into the returned file.
+    /// </summary>
+    private static string UseDesktopOpener(string folder)
+    {
+        Directory.CreateDirectory(folder);
+        var log = Path.Combine(folder, "opened.txt");
+        var script = Path.Combine(folder, "xdg-open");
+        File.WriteAllText(script, $"#!/bin/sh\necho \"$1\" >> '{log}'\n");
+        File.SetUnixFileMode(script, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+        Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        return log;
+    }
+
+    private static async Task<AvaloniaContentDialog> OpenDialog(Window window)
+    {
+        await Pump();
+        return window.GetVisualDescendants().OfType<AvaloniaContentDialog>().Last();
+    }
+
+    private static Button PrimaryButton(AvaloniaContentDialog dialog) =>
+        dialog.GetVisualDescendants().OfType<Button>().First(button => Equals(button.Content, dialog.PrimaryButtonCommandText));
+
+    /// <summary>Clicks the button as the user does: its command runs, then the dialog hears the click.</summary>
+    private static async Task Press(Button button)
+    {
+        Assert.True(button.IsEffectivelyEnabled);
+        ((IInvokeProvider)ControlAutomationPeer.CreatePeerForElement(button)).Invoke();
+        await Pump();
+    }
+
+    private static async Task Pump() => await TestApp.WaitFor(Task.Delay(300));
+
+    private static async Task LicenceCheck()
+    {
+        await IoC.GetService<LicensingSettingsViewModel>().SilentLicenseCheck();
+        await Pump();
+    }
+
+    /// <summary>Back to the desktop's unpaid billing, and the program checks again.</summary>
+    private static async Task NoLicence()
+    {
+        CrossInAppBilling.TestOverride = null;
+        IoC.GetService<ITeacherStudioSettingsService>().LicenseUnlimitedCoursesActive = false;
+        await LicenceCheck();
+        Assert.True(IoC.GetService<MainViewModel>().IsBuyUnlimitedCoursesVisible);
+    }
+
+    /// <summary>A store in which the unlimited-courses licence was bought.</summary>
+    private sealed class PurchasedBilling : IInAppBilling
+    {
+        public Task<bool> ConnectAsync() => Task.FromResult(true);
+        public Task DisconnectAsync() => Task.CompletedTask;
+        public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType) =>
+            Task.FromResult<IEnumerable<InAppBillingPurchase>>(new[] { new InAppBillingPurchase { ProductId = "UnlimitedCourses", State = PurchaseState.Purchased } });
+        public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType) => throw new NotSupportedException();
+        public Task<IEnumerable<(string Id, bool Success)>> FinalizePurchaseAsync(string transactionIdentifier) => throw new NotSupportedException();
+    }
+
+    /// <summary>A window whose save dialog picks the given file.</summary>
+    private static Window WindowWithSaveDialog(IStorageProvider desktop, IStorageFile file)
+    {
+        var provider = DispatchProxy.Create<IStorageProvider, SaveDialog>();
+        ((SaveDialog)(object)provider).Init(desktop, file);
+        var window = new Window();
+        var field = typeof(TopLevel).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Single(f => f.FieldType == typeof(IStorageProvider));
+        field.SetValue(window, provider);
+        return window;
+    }
+
+    /// <summary>Answers the save dialog with the file; everything else goes to the desktop's provider.</summary>
+    public class SaveDialog : DispatchProxy
+    {
+        private IStorageProvider _desktop;
+        private IStorageFile _file;
+
+        public void Init(IStorageProvider desktop, IStorageFile file) => (_desktop, _file) = (desktop, file);
+
+        protected override object? Invoke(MethodInfo? method, object?[]? args) =>
+            method!.Name == nameof(IStorageProvider.SaveFilePickerAsync)
+                ? Task.FromResult<IStorageFile?>(_file)
+                : method.Invoke(_desktop, args);
+    }
+}
