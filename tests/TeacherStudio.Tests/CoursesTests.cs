@@ -180,7 +180,7 @@ public class CoursesTests
         await Commands.AddNewStudentToCourse("Eve", "Export", course.Course);
         await Commands.AddNewStudentToCourse("Emil", "Export", course.Course);
         var folder = Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", Guid.NewGuid().ToString("N"));
-        var launched = UseDesktopOpener(folder);
+        using var opener = new DesktopOpener(folder);
         var picker = (AvaloniaFileSavePickerService)IoC.GetService<IFileSavePickerService>();
         var programTopLevel = picker.TopLevel;
         try
@@ -192,7 +192,7 @@ public class CoursesTests
                 Assert.Equal(new[] { "Eve", "Emil" }.OrderBy(n => n), new[] { contacts.Cell(3, 1).GetString(), contacts.Cell(4, 1).GetString() }.OrderBy(n => n));
                 Assert.True(workbook.Worksheets.Count >= 3);
             }
-            Assert.Contains(xlsx, File.ReadAllText(launched));
+            Assert.Contains(xlsx, File.ReadAllText(opener.Log));
 
             var csv = await Export(window, picker, course, folder, "export.csv", csv: true);
             var rows = File.ReadAllLines(csv);
@@ -215,11 +215,11 @@ public class CoursesTests
         var ben = await Commands.AddNewStudentToCourse("Ben", "Mail", course.Course);
         await Commands.AddEmail(ann.id, "home", "ann@example.org");
         await Commands.AddEmail(ben.id, "home", "ben@example.org");
-        var launched = UseDesktopOpener(Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", Guid.NewGuid().ToString("N")));
+        using var opener = new DesktopOpener(Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", Guid.NewGuid().ToString("N")));
 
         await TestApp.WaitFor(CurrentCourse(window).SendMailCommand.ExecuteAsync(null));
 
-        Assert.Equal("mailto:?bcc=ann@example.org;ben@example.org", File.ReadAllText(launched).Trim());
+        Assert.Equal("mailto:?bcc=ann@example.org;ben@example.org", File.ReadAllText(opener.Log).Trim());
     }
 
     [AvaloniaFact]
@@ -372,18 +372,26 @@ public class CoursesTests
     private static bool ExportDialogOpen(Window window) => window.GetVisualDescendants().OfType<ExportCourseToExcelView>().Any();
 
     /// <summary>
-    /// Puts a stand-in for the desktop's opener (xdg-open) first on the PATH; it writes what it was
-    /// asked to open into the returned file.
+    /// A stand-in for the desktop's opener (xdg-open), first on the PATH while it lives; it writes
+    /// what it was asked to open into Log.
     /// </summary>
-    private static string UseDesktopOpener(string folder)
+    private sealed class DesktopOpener : IDisposable
     {
-        Directory.CreateDirectory(folder);
-        var log = Path.Combine(folder, "opened.txt");
-        var script = Path.Combine(folder, "xdg-open");
-        File.WriteAllText(script, $"#!/bin/sh\necho \"$1\" >> '{log}'\n");
-        File.SetUnixFileMode(script, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-        Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
-        return log;
+        private readonly string _path = Environment.GetEnvironmentVariable("PATH");
+
+        public DesktopOpener(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            Log = Path.Combine(folder, "opened.txt");
+            var script = Path.Combine(folder, "xdg-open");
+            File.WriteAllText(script, $"#!/bin/sh\necho \"$1\" >> '{Log}'\n");
+            File.SetUnixFileMode(script, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+            Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + _path);
+        }
+
+        public string Log { get; }
+
+        public void Dispose() => Environment.SetEnvironmentVariable("PATH", _path);
     }
 
     private static async Task<AvaloniaContentDialog> OpenDialog(Window window)
