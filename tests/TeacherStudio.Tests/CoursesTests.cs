@@ -190,7 +190,9 @@ public class CoursesTests
             {
                 var contacts = workbook.Worksheet(DrateTo.TeacherStudio.Localization.Resources.ContactInfo);
                 Assert.Equal(new[] { "Eve", "Emil" }.OrderBy(n => n), new[] { contacts.Cell(3, 1).GetString(), contacts.Cell(4, 1).GetString() }.OrderBy(n => n));
-                Assert.True(workbook.Worksheets.Count >= 3);
+                // Course book, attendance, lesson plan, contacts, one per student, grades, grades with categories.
+                Assert.Equal(8, workbook.Worksheets.Count);
+                Assert.Contains(workbook.Worksheets, sheet => sheet.Name == "Eve Export");
             }
             Assert.Contains(xlsx, File.ReadAllText(opener.Log));
 
@@ -343,19 +345,11 @@ public class CoursesTests
         var dialog = await OpenDialog(window);
         var export = Assert.IsType<ExportCourseToExcelViewModel>(dialog.DataContext);
         Assert.IsType<ExportCourseToExcelView>(dialog.ContentGrid.Children.Single());
-        export.IncludeCourseBook = true;
+        // Every sheet for the workbook; the contact list alone for the CSV file.
+        export.IncludeCourseBook = export.IncludeAttendance = export.IncludeLessonPlan = export.IncludeSeparateStudents =
+            export.IncludeGradesOverview = export.IncludeGradesAndCategoriesOverview = !csv;
         export.IncludeContactList = true;
-        export.IncludeSeparateStudents = true;
-        export.IncludeAttendance = false;
-        export.IncludeLessonPlan = false;
-        export.IncludeGradesOverview = false;
-        export.IncludeGradesAndCategoriesOverview = false;
         export.UseCsvExport = csv;
-        if (csv)
-        {
-            export.IncludeCourseBook = false;
-            export.IncludeSeparateStudents = false;
-        }
         await Press(PrimaryButton(dialog));
 
         var until = DateTime.Now.AddSeconds(20);
