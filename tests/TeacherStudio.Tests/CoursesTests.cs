@@ -194,9 +194,10 @@ public class CoursesTests
                 Assert.Equal(8, workbook.Worksheets.Count);
                 Assert.Contains(workbook.Worksheets, sheet => sheet.Name == "Eve Export");
             }
-            Assert.Contains(xlsx, File.ReadAllText(opener.Log));
+            Assert.Contains(xlsx, await opener.Opened(xlsx));
 
             var csv = await Export(window, picker, course, folder, "export.csv", csv: true);
+            Assert.Contains(csv, await opener.Opened(csv));
             var rows = File.ReadAllLines(csv);
             Assert.Contains(rows, row => row.StartsWith("Eve,Export"));
             Assert.Contains(rows, row => row.StartsWith("Emil,Export"));
@@ -221,7 +222,7 @@ public class CoursesTests
 
         await TestApp.WaitFor(CurrentCourse(window).SendMailCommand.ExecuteAsync(null));
 
-        Assert.Equal("mailto:?bcc=ann@example.org;ben@example.org", File.ReadAllText(opener.Log).Trim());
+        Assert.Equal("mailto:?bcc=ann@example.org;ben@example.org", (await opener.Opened("mailto:")).Trim());
     }
 
     [AvaloniaFact]
@@ -384,6 +385,13 @@ public class CoursesTests
         }
 
         public string Log { get; }
+
+        /// <summary>What the opener was asked to open, once it has written the expected text.</summary>
+        public async Task<string> Opened(string expected)
+        {
+            await TestApp.WaitUntil(() => File.Exists(Log) && File.ReadAllText(Log).Contains(expected));
+            return File.ReadAllText(Log);
+        }
 
         public void Dispose() => Environment.SetEnvironmentVariable("PATH", _path);
     }
