@@ -50,8 +50,7 @@ public class CoursesTests
             Assert.False(main.IsBuyUnlimitedCoursesVisible);
 
             main.AddCourseCommand.Execute(null);
-            var dialog = await OpenDialog(window);
-            Assert.IsType<AddCourseControl>(dialog.ContentGrid.Children.Single());
+            var dialog = await OpenDialog<AddCourseControl>(window);
             var addCourse = Assert.IsType<AddCourseViewModel>(dialog.DataContext);
             // An empty title is refused: the add button stays disabled.
             Assert.False(PrimaryButton(dialog).IsEffectivelyEnabled);
@@ -61,6 +60,7 @@ public class CoursesTests
             addCourse.SelectedImportCourse = addCourse.Courses.Single(course => course.Course.id == source.id);
             await Press(PrimaryButton(dialog));
 
+            await TestApp.WaitUntil(() => main.Courses.Any(course => course.Title == "Added 6c"));
             var added = Data.GetCourses(false, true).Single(course => course.title == "Added 6c");
             Assert.Equal(new[] { "Ada" }, Data.GetStudents(added).Select(student => student.firstName));
             Assert.Contains(main.Courses, course => course.Course.id == added.id);
@@ -79,6 +79,7 @@ public class CoursesTests
         var tile = await HomeTile(course);
 
         tile.ShowCommand.Execute(null);
+        await TestApp.WaitUntil(() => ShownCourseId(window) == course.id);
         await Pump();
 
         var page = Assert.IsType<CourseView>(CurrentPage(window));
@@ -96,7 +97,7 @@ public class CoursesTests
         var course = await CoursePage(window, "Edit 8b");
 
         course.EditCourseCommand.Execute(null);
-        var dialog = await OpenDialog(window);
+        var dialog = await OpenDialog<EditCourseControl>(window);
         var edit = Assert.IsType<EditCourseViewModel>(dialog.DataContext);
         edit.Title = "";
         Assert.False(PrimaryButton(dialog).IsEffectivelyEnabled);
@@ -104,6 +105,7 @@ public class CoursesTests
         edit.Id = "8B-1";
         await Press(PrimaryButton(dialog));
 
+        await TestApp.WaitUntil(() => Data.GetCourse(course.Course.id).title == "Edited 8b");
         var stored = Data.GetCourse(course.Course.id);
         Assert.Equal(("Edited 8b", "8B-1"), (stored.title, stored.courseId));
     }
@@ -115,12 +117,12 @@ public class CoursesTests
         var tile = await HomeTile(await NewCourse("Archive 9c"));
 
         tile.ShowHideCommand.Execute(null);
-        await Pump();
+        await TestApp.WaitUntil(() => Data.GetCourse(tile.Course.id).isHidden);
         Assert.True(Data.GetCourse(tile.Course.id).isHidden);
         Assert.DoesNotContain(Data.GetCourses(false, false), course => course.id == tile.Course.id);
 
         tile.ShowHideCommand.Execute(null);
-        await Pump();
+        await TestApp.WaitUntil(() => !Data.GetCourse(tile.Course.id).isHidden);
         Assert.False(Data.GetCourse(tile.Course.id).isHidden);
     }
 
@@ -133,10 +135,10 @@ public class CoursesTests
         var tile = await HomeTile(course);
 
         tile.ShowDeleteFlyoutCommand.Execute(null);
-        var dialog = await OpenDialog(window);
-        Assert.IsType<DeleteCourseControl>(dialog.ContentGrid.Children.Single());
+        var dialog = await OpenDialog<DeleteCourseControl>(window);
         tile.DeleteStudents = true;
         await Press(PrimaryButton(dialog));
+        await TestApp.WaitUntil(() => Data.GetCourse(course.id) == null);
 
         Assert.Null(Data.GetCourse(course.id));
         Assert.DoesNotContain(Data.GetStudents(), s => s.id == student.id);
@@ -150,7 +152,8 @@ public class CoursesTests
         await Commands.AddNewStudentToCourse("Tom", "Term", course.Course);
 
         course.ContinueCourseCommand.Execute(null);
-        await Press(PrimaryButton(await OpenDialog(window)));
+        await Press(PrimaryButton(await OpenDialog<ContinueCourseControl>(window)));
+        await TestApp.WaitUntil(() => ShownCourseId(window) is { } id && id != course.Course.id);
         var terms = Data.GetTerms(course.Course);
         Assert.Equal(2, terms.Count);
         var newTerm = CurrentCourse(window);
@@ -158,16 +161,16 @@ public class CoursesTests
         Assert.Equal(new[] { "Tom" }, Data.GetStudents(terms[1]).Select(student => student.firstName));
 
         newTerm.ChooseTermCommand.Execute(null);
-        var dialog = await OpenDialog(window);
+        var dialog = await OpenDialog<ChooseTermControl>(window);
         var choose = Assert.IsType<ChooseTermViewModel>(dialog.DataContext);
         choose.SelectedTerm = choose.Terms.Single(term => term.Course.id == course.Course.id);
         await Press(PrimaryButton(dialog));
+        await TestApp.WaitUntil(() => ShownCourseId(window) == course.Course.id);
         Assert.Equal(course.Course.id, CurrentCourse(window).Course.id);
 
         CurrentCourse(window).DeleteTermCommand.Execute(null);
-        dialog = await OpenDialog(window);
-        Assert.IsType<DeleteTermControl>(dialog.ContentGrid.Children.Single());
-        await Press(PrimaryButton(dialog));
+        await Press(PrimaryButton(await OpenDialog<DeleteTermControl>(window)));
+        await TestApp.WaitUntil(() => ShownCourseId(window) == terms[1].id && Data.GetTerms(terms[1]).Count == 1);
         Assert.Equal(new[] { terms[1].id }, Data.GetTerms(terms[1]).Select(term => term.id));
         Assert.Equal(terms[1].id, CurrentCourse(window).Course.id);
     }
@@ -289,7 +292,7 @@ public class CoursesTests
         masterDetail.ToggleSelectionCommand.Execute(null);
         masterDetail.AddItemsToMultiSelection(masterDetail.Items.Where(item => item.Course.id == first.id || item.Course.id == second.id).Cast<object>().ToList());
         masterDetail.DeleteSelectedItemsCommand.Execute(null);
-        await Pump();
+        await TestApp.WaitUntil(() => Data.GetCourse(first.id) == null && Data.GetCourse(second.id) == null);
 
         Assert.Null(Data.GetCourse(first.id));
         Assert.Null(Data.GetCourse(second.id));
@@ -316,7 +319,7 @@ public class CoursesTests
         var main = IoC.GetService<MainViewModel>();
         // Made through the command service, so the home list is told as the add dialog tells it.
         CommunityToolkit.Mvvm.Messaging.IMessengerExtensions.Send(CommunityToolkit.Mvvm.Messaging.WeakReferenceMessenger.Default, new CourseAddedMessage(course));
-        await Pump();
+        await TestApp.WaitUntil(() => main.Courses.Any(tile => tile.Course.id == course.id));
         return main.Courses.Single(tile => tile.Course.id == course.id);
     }
 
@@ -325,15 +328,20 @@ public class CoursesTests
     {
         var tile = await HomeTile(await NewCourse(title));
         tile.ShowCommand.Execute(null);
+        await TestApp.WaitUntil(() => ShownCourseId(window) == tile.Course.id);
         await Pump();
         return CurrentCourse(window);
     }
 
+    private static int? ShownCourseId(Window window) =>
+        (CurrentPage(window) as CourseView)?.DataContext is CourseViewModel course ? course.Course.id : null;
+
     private static CourseViewModel CurrentCourse(Window window) =>
         Assert.IsType<CourseViewModel>(Assert.IsType<CourseView>(CurrentPage(window)).DataContext);
 
+    /// <summary>The page on top of the main view's page host.</summary>
     private static Control CurrentPage(Window window) =>
-        window.GetVisualDescendants().OfType<Panel>().First(panel => panel.Children.OfType<TeacherStudio.Services.IPage>().Any()).Children.Last();
+        window.GetVisualDescendants().OfType<Panel>().FirstOrDefault(panel => panel.Children.OfType<TeacherStudio.Services.IPage>().Any())?.Children.Last();
 
     private static async Task<string> Export(Window window, AvaloniaFileSavePickerService picker, CourseViewModel course, string folder, string name, bool csv)
     {
@@ -343,9 +351,8 @@ public class CoursesTests
         picker.TopLevel = WindowWithSaveDialog(window.StorageProvider, file!);
 
         CurrentCourse(window).ExportToExcelCommand.Execute(null);
-        var dialog = await OpenDialog(window);
+        var dialog = await OpenDialog<ExportCourseToExcelView>(window);
         var export = Assert.IsType<ExportCourseToExcelViewModel>(dialog.DataContext);
-        Assert.IsType<ExportCourseToExcelView>(dialog.ContentGrid.Children.Single());
         // Every sheet for the workbook; the contact list alone for the CSV file.
         export.IncludeCourseBook = export.IncludeAttendance = export.IncludeLessonPlan = export.IncludeSeparateStudents =
             export.IncludeGradesOverview = export.IncludeGradesAndCategoriesOverview = !csv;
@@ -396,10 +403,14 @@ public class CoursesTests
         public void Dispose() => Environment.SetEnvironmentVariable("PATH", _path);
     }
 
-    private static async Task<AvaloniaContentDialog> OpenDialog(Window window)
+    /// <summary>The open dialog that shows a TControl.</summary>
+    private static async Task<AvaloniaContentDialog> OpenDialog<TControl>(Window window)
     {
+        AvaloniaContentDialog Find() => window.GetVisualDescendants().OfType<AvaloniaContentDialog>()
+            .LastOrDefault(dialog => dialog.ContentGrid.Children.OfType<TControl>().Any());
+        await TestApp.WaitUntil(() => Find() != null);
         await Pump();
-        return window.GetVisualDescendants().OfType<AvaloniaContentDialog>().Last();
+        return Find();
     }
 
     private static Button PrimaryButton(AvaloniaContentDialog dialog) =>
