@@ -364,12 +364,6 @@ public partial class MainViewModel : ObservableRecipient
     private AsyncRelayCommand _addCourseCommand;
     public AsyncRelayCommand AddCourseCommand => _addCourseCommand ??= new AsyncRelayCommand(async () =>
     {
-        // More than two courses need the licence: without it the licensing page explains that.
-        if (IsBuyUnlimitedCoursesVisible && _dataService.GetCourses(false, true).Count >= 2)
-        {
-            BuyUnlimitedCoursesCommand.Execute(null);
-            return;
-        }
         var addCourse = _requestScopeFactory.CreateAddCourse();
         await _contentDialogService.ShowAsync(addCourse, Resources.AddCourse, "AddCourseTemplate", Resources.Add,
             addCourse.SaveCommand, Resources.Cancel, null);

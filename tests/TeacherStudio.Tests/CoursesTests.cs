@@ -249,22 +249,6 @@ public class CoursesTests
     // --- rules the jobs rest on ---
 
     [AvaloniaFact]
-    public async Task WithoutTheLicenceAThirdCourseIsRefusedWithTheLicensingPage()
-    {
-        var window = await Start();
-        await NewCourse("Limit 1");
-        await NewCourse("Limit 2");
-        var count = Data.GetCourses(false, true).Count;
-
-        await TestApp.WaitFor(IoC.GetService<MainViewModel>().AddCourseCommand.ExecuteAsync(null));
-        await Pump();
-
-        Assert.Empty(window.GetVisualDescendants().OfType<AddCourseControl>());
-        Assert.True(Navigation.IsCurrentPage("Views.SettingsView"));
-        Assert.Equal(count, Data.GetCourses(false, true).Count);
-    }
-
-    [AvaloniaFact]
     public async Task MailToACourseWithoutAddressesSaysSo()
     {
         var window = await Start();
