@@ -27,14 +27,19 @@ namespace DrateTo.CrossPlatform.Services
         {
             await _launcherService.LaunchUriAsync(new Uri("mailto:" + mailAddress));
         }
-        public Task Send(string subject, string content, string to, IStorageFileWrapper[] files)
+        /// <summary>
+        /// A mailto link with subject, body and one attach parameter per file (the local path);
+        /// mail clients that read attach add the files to the new mail.
+        /// </summary>
+        public async Task Send(string subject, string content, string to, IStorageFileWrapper[] files)
         {
-            throw new NotImplementedException();
+            var attachments = string.Concat(files.Select(file => "&attach=" + Uri.EscapeDataString(file.Path)));
+            await _launcherService.LaunchUriAsync(new Uri("mailto:" + to + "?subject=" + Uri.EscapeDataString(subject) + "&body=" + Uri.EscapeDataString(content) + attachments));
         }
 
-        public Task Send(string subject, string content, IStorageFileWrapper[] files)
+        public async Task Send(string subject, string content, IStorageFileWrapper[] files)
         {
-            throw new NotImplementedException();
+            await Send(subject, content, string.Empty, files);
         }
 
         /// <summary>

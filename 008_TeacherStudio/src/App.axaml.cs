@@ -115,9 +115,9 @@ public class App : Application
             if (e is ProtocolActivatedEventArgs protocolArgs)
             {
                 string uriString = protocolArgs.Uri.ToString();
-                if (OperatingSystem.IsWindows() && uriString.StartsWith("file:///"))
+                if ((OperatingSystem.IsWindows() || OperatingSystem.IsLinux()) && uriString.StartsWith("file:///"))
                 {
-                    var filePath = uriString.Replace("file:///", "");
+                    var filePath = protocolArgs.Uri.LocalPath;
                     var storageFileWrapper = await IoC.GetService<IStorageService>().GetFileFromPathAsync(filePath);
                     var dispatcher = IoC.GetService<IDispatcherService>();
 

@@ -20,6 +20,7 @@ public class TestAppBuilder
         TestFolders.Use();
         Program.RegisterServices();
         XFIoC.Init();
-        return AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+        return AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions())
+            .AfterSetup(_ => TestStorageProvider.Register());
     }
 }

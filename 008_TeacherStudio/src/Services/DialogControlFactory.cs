@@ -35,6 +35,8 @@ public class DialogControlFactory : IDialogControlFactory
         { "EditAttendanceRemarkTemplate", () => new EditAttendanceRemarkView() },
         { "CheckLoginPasswordTemplate", () => new CheckLoginPasswordView() },
         { "ChangePasswordTemplate", () => new ChangePasswordControl() },
+        { "SyncInProgressDialogTemplate", () => new SyncInProgressDialogControl() },
+        { "ManageOnlineBackupsTemplate", () => new ManageOnlineBackupsControl() },
         { "ImportStudentsTemplate", () => new ImportStudentsView() },
         { "ActivatePlusLicenseTemplate", () => new ActivatePlusLicenseView() },
         { "SelectStudentsToGradeTemplate", () => new SelectStudentsToGradeControl() },

@@ -108,7 +108,7 @@ public partial class MainView : ResponsiveUserControl
             PinStateChangedMessageReceived(m);
         });
 
-        if (OperatingSystem.IsWindows())
+        if (OperatingSystem.IsWindows() || OperatingSystem.IsLinux())
         {
             App.HandleInitialArgs();
         }

@@ -309,7 +309,7 @@ namespace DrateTo.TeacherStudio.Services
             {
                 return "full_unlimited_license";
             }
-            if (_platformService.IsUWP)
+            if (_platformService.IsUWP || _platformService.IsDesktop)
             {
                 return "UnlimitedCourses";
             }

@@ -1,0 +1,299 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio;
+using DrateTo.TeacherStudio.Localization;
+using DrateTo.TeacherStudio.Models;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+using DrateTo.TeacherStudio.ViewModels;
+using Plugin.InAppBilling;
+using TeacherStudio.Controls;
+using TeacherStudio.Views;
+using TeacherStudio.Views.Controls;
+using Xunit;
+
+namespace TeacherStudio.Tests;
+
+/// <summary>
+/// Backups as files and the sync password, through the Sync tab (SyncSettingsViewModel), the pane's
+/// Sync menu (ShellSyncSettingsViewModel) and the program's dialogs; pickers answer through
+/// TestStorageProvider, the desktop launcher is a recording xdg-open on PATH.
+/// </summary>
+public class BackupTests
+{
+    private const string Password = "backup-password";
+    private static Window? _window;
+    private static bool _whatsNewSeen;
+
+    [AvaloniaFact]
+    public async Task SyncPasswordIsSetFromTheSyncTab()
+    {
+        var window = await Start();
+        IoC.GetService<INavigationService>().Navigate("Views.SettingsView", "Views.SyncView");
+        var syncView = await Until(() => window.GetVisualDescendants().OfType<SyncView>().FirstOrDefault());
+        var sync = (SyncSettingsViewModel)syncView.DataContext!;
+        var button = syncView.GetVisualDescendants().OfType<Button>().First(b => b.Command == sync.ChangeSyncPasswordCommand);
+
+        button.Command!.Execute(null);
+        var dialog = await Until(() => TopDialog(window)?.DataContext as ChangePasswordViewModel);
+        dialog.NewPassword = Password;
+        dialog.ConfirmNewPassword = Password;
+        Assert.True(dialog.ConfirmChangesCommand.CanExecute(null));
+        IoC.GetService<IContentDialogService>().Confirm();
+        await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen());
+
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        Assert.Equal(Password, IoC.GetService<IEncryptionService>().Decrypt(settings.Id, settings.SyncPassword));
+        Assert.True(sync.IsPasswordEntered);
+    }
+
+    [AvaloniaFact]
+    public async Task BackupSavedToAFileIsRestoredFromThatFile()
+    {
+        var window = await StartWithPassword();
+        var (course, student) = await AddCourseWithStudent("Backup");
+        var backup = await SaveBackupAs(IoC.GetService<ShellSyncSettingsViewModel>().SaveBackupAsCommand);
+        await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
+        Assert.DoesNotContain(Courses(), c => c.title == course.title);
+
+        await WithStoreLicence(async () =>
+        {
+            TestStorageProvider.PickedPaths.Enqueue(backup);
+            IoC.GetService<SyncSettingsViewModel>().LoadBackupFromCommand.Execute(null);
+            await Until(() => window.GetVisualDescendants().OfType<SyncInProgressDialogControl>().Any());
+            await ConfirmDialog(window, Resources.SyncFileConfirmationMessage.Split('{')[0]);
+            await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen() && !IoC.GetService<ISyncState>().IsSyncInProgress);
+        });
+
+        var restored = Courses().Single(c => c.title == course.title);
+        Assert.Contains(IoC.GetService<IDataService>().GetStudents(restored), s => s.lastName == student.lastName);
+    }
+
+    [AvaloniaFact]
+    public async Task DailyBackupGoesToTheChosenFolderAndAFileHandedOverAtStartIsRestored()
+    {
+        var window = await StartWithPassword();
+        var sync = IoC.GetService<SyncSettingsViewModel>();
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        var folder = Directory.CreateTempSubdirectory("backups").FullName;
+        try
+        {
+            sync.IsAutomaticDailyBackupActive = true;
+            TestStorageProvider.PickedPaths.Enqueue(folder);
+            sync.ChangeAutomaticBackupFolderCommand.Execute(null);
+            await Until(() => !string.IsNullOrEmpty(settings.AutomaticDailyBackupFolderToken));
+            Assert.Contains(folder, sync.AutomaticBackupDailySwitchToolTipText);
+            var (course, _) = await AddCourseWithStudent("Daily");
+
+            sync.SaveBackupCommand.Execute(null);
+            var backup = await Until(() => Directory.GetFiles(folder, "*_manual.teacherstudio").FirstOrDefault());
+            // The backup reopens the database once the copy is written; opening it here is the same call.
+            await TestApp.WaitFor(IoC.GetService<IDataService>().OpenConnection());
+            await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
+
+            App.InitialArgs = backup;
+            App.HandleInitialArgs();
+            await ConfirmDialog(window, Resources.ImportExportSettingsRestoreTitle);
+            await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen() && Courses().Any(c => c.title == course.title));
+            Assert.Single(Directory.GetFiles(folder, "*_restore.teacherstudio"));
+        }
+        finally
+        {
+            settings.AutomaticDailyBackupFolderToken = settings.AutomaticDailyBackupFolderName = settings.AutomaticDailyBackupFolderPath = string.Empty;
+        }
+    }
+
+    [AvaloniaFact]
+    public async Task AnonymisedBackupIsSentByMailAndABackupIsSharedThroughTheLauncher()
+    {
+        await StartWithPassword();
+        var launched = RecordLaunches();
+        var sync = IoC.GetService<SyncSettingsViewModel>();
+
+        sync.SendBackupCommand.Execute(true);
+        var mail = await Until(() => File.Exists(launched) ? File.ReadAllLines(launched).FirstOrDefault() : null);
+        var attached = Uri.UnescapeDataString(mail.Split("&attach=")[1]);
+        Assert.StartsWith("mailto:?subject=TeacherStudio_Backup", mail);
+        Assert.EndsWith(Resources.Anonymized + ".tssync", attached);
+        Assert.True(new FileInfo(attached).Length > 0);
+
+        await Until(() => !IoC.GetService<ISyncState>().IsSyncInProgress);
+        IoC.GetService<ShellSyncSettingsViewModel>().ShareBackupCommand.Execute(null);
+        var shared = await Until(() => File.ReadAllLines(launched).Skip(1).FirstOrDefault());
+        Assert.Single(Directory.GetFiles(shared, "*.tssync"));
+    }
+
+    [AvaloniaFact]
+    public async Task DeleteBackupsRemovesOnlyBackupFilesFromDownloads()
+    {
+        var window = await Start();
+        var downloads = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads");
+        Directory.CreateDirectory(downloads);
+        var files = new[] { "a.tssync", "b.TeacherStudio", "c.txt" }.Select(name => Path.Combine(downloads, name)).ToArray();
+        foreach (var file in files)
+        {
+            File.WriteAllText(file, "x");
+        }
+
+        IoC.GetService<SyncSettingsViewModel>().DeleteBackupsCommand.Execute(null);
+        await ConfirmDialog(window, Resources.DeleteBackupsDescription);
+        await Until(() => !File.Exists(files[0]) && !File.Exists(files[1]));
+        Assert.True(File.Exists(files[2]));
+    }
+
+    [AvaloniaFact]
+    public async Task RestoreIsRefusedWithAWrongPasswordAndBeyondFourCoursesWithoutLicence()
+    {
+        var window = await StartWithPassword();
+        for (var i = 0; i < 5; i++)
+        {
+            await AddCourseWithStudent("Gate");
+        }
+        var (course, _) = await AddCourseWithStudent("Gate");
+        var backup = await SaveBackupAs(IoC.GetService<SyncSettingsViewModel>().SaveBackupAsCommand);
+        await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
+        var backupService = IoC.GetService<IBackupService>();
+
+        await ChangePassword(window, "another-password");
+        var restore = backupService.LoadBackupFromFile(new DrateTo.TeacherStudio.Services.AvaloniaStorageFileWrapper(TestStorageProvider.File(backup)));
+        await ConfirmDialog(window, Resources.RestoreSyncDecryptionNotPossibleMessage);
+        await TestApp.WaitFor(restore);
+        Assert.DoesNotContain(Courses(), c => c.title == course.title);
+
+        await ChangePassword(window, Password);
+        restore = backupService.LoadBackupFromFile(new DrateTo.TeacherStudio.Services.AvaloniaStorageFileWrapper(TestStorageProvider.File(backup)));
+        await ConfirmDialog(window, Resources.SyncFileConfirmationMessage.Split('{')[0]);
+        await ConfirmDialog(window, Resources.SyncErrorNoLicense);
+        await TestApp.WaitFor(restore);
+        Assert.DoesNotContain(Courses(), c => c.title == course.title);
+        Assert.True(IoC.GetService<INavigationService>().IsCurrentPage("Views.SettingsView"));
+    }
+
+    /// <summary>The started window once the main view shows, with the first start's "What's new" dialog closed.</summary>
+    private static async Task<Window> Start()
+    {
+        var window = _window = await TestApp.StartAsync();
+        await Until(() => window.GetVisualDescendants().OfType<MainView>().Any());
+        var shown = DateTime.Now.AddSeconds(_whatsNewSeen ? 0 : 10);
+        while (TopDialog(window)?.Template != "UpdateHistoryTemplate" && DateTime.Now < shown)
+        {
+            Dispatcher.UIThread.RunJobs();
+            await Task.Delay(20);
+        }
+        _whatsNewSeen = true;
+        if (TopDialog(window)?.Template == "UpdateHistoryTemplate")
+        {
+            IoC.GetService<IContentDialogService>().Cancel();
+        }
+        await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen());
+        return window;
+    }
+
+    private static async Task<Window> StartWithPassword()
+    {
+        var window = await Start();
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        if (string.IsNullOrEmpty(settings.SyncPassword) || IoC.GetService<IEncryptionService>().Decrypt(settings.Id, settings.SyncPassword) != Password)
+        {
+            await ChangePassword(window, Password);
+        }
+        return window;
+    }
+
+    private static async Task ChangePassword(Window window, string password)
+    {
+        IoC.GetService<SyncSettingsViewModel>().ChangeSyncPasswordCommand.Execute(null);
+        var dialog = await Until(() => TopDialog(window)?.DataContext as ChangePasswordViewModel);
+        dialog.NewPassword = password;
+        dialog.ConfirmNewPassword = password;
+        IoC.GetService<IContentDialogService>().Confirm();
+        await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen());
+    }
+
+    private static async Task<(Course, Student)> AddCourseWithStudent(string name)
+    {
+        var commands = IoC.GetService<ICommandService>();
+        var course = await commands.AddCourse(name + " " + Guid.NewGuid().ToString("N")[..8], "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await commands.AddNewStudentToCourse("Ada", "Backup" + Guid.NewGuid().ToString("N")[..8], course);
+        return (course, student);
+    }
+
+    private static async Task<string> SaveBackupAs(CommunityToolkit.Mvvm.Input.IRelayCommand command)
+    {
+        var backup = Path.Combine(Directory.CreateTempSubdirectory("backup").FullName, "backup.tssync");
+        TestStorageProvider.PickedPaths.Enqueue(backup);
+        command.Execute(null);
+        await Until(() => File.Exists(backup) && !IoC.GetService<ISyncState>().IsSyncInProgress);
+        return backup;
+    }
+
+    private static System.Collections.Generic.IList<Course> Courses() => IoC.GetService<IDataService>().GetCourses(false, true);
+
+    /// <summary>Runs with the store's unlimited-courses licence bought, then puts the unpaid store back.</summary>
+    private static async Task WithStoreLicence(Func<Task> action)
+    {
+        CrossInAppBilling.TestOverride = new BoughtBilling();
+        try
+        {
+            await action();
+        }
+        finally
+        {
+            CrossInAppBilling.TestOverride = null;
+        }
+    }
+
+    /// <summary>Puts a recording xdg-open first on PATH; returns the file it writes each launch to.</summary>
+    private static string RecordLaunches()
+    {
+        var bin = Directory.CreateTempSubdirectory("launcher").FullName;
+        var log = Path.Combine(bin, "launched");
+        var script = Path.Combine(bin, "xdg-open");
+        File.WriteAllText(script, "#!/bin/sh\necho \"$1\" >> '" + log + "'\n");
+        File.SetUnixFileMode(script, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+        Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+        return log;
+    }
+
+    private static AvaloniaContentDialog? TopDialog(Window window)
+        => window.GetVisualDescendants().OfType<AvaloniaContentDialog>().LastOrDefault();
+
+    /// <summary>Waits for the topmost dialog to show the text (title or message), then presses its first button.</summary>
+    private static async Task ConfirmDialog(Window window, string text)
+    {
+        await Until(() => TopDialog(window) is { } dialog && ((dialog.Description ?? "").Contains(text) || (dialog.DisplayTitle ?? "").Contains(text)));
+        IoC.GetService<IContentDialogService>().Confirm();
+    }
+
+    private static async Task<T> Until<T>(Func<T?> value) where T : class
+    {
+        var timeout = DateTime.Now.AddSeconds(20);
+        T? result;
+        while ((result = value()) == null)
+        {
+            Assert.True(DateTime.Now < timeout, "timed out waiting; dialogs: " + string.Join(" | ",
+                (_window?.GetVisualDescendants().OfType<AvaloniaContentDialog>() ?? []).Select(d => d.Template + ": " + d.DisplayTitle + ": " + d.Description)));
+            Dispatcher.UIThread.RunJobs();
+            await Task.Delay(20);
+        }
+        return result;
+    }
+
+    private static Task Until(Func<bool> condition) => Until(() => condition() ? "" : null);
+
+    private sealed class BoughtBilling : IInAppBilling
+    {
+        public Task<bool> ConnectAsync() => Task.FromResult(true);
+        public Task DisconnectAsync() => Task.CompletedTask;
+        public Task<System.Collections.Generic.IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType)
+            => Task.FromResult<System.Collections.Generic.IEnumerable<InAppBillingPurchase>>(new[] { new InAppBillingPurchase { ProductId = "UnlimitedCourses", State = PurchaseState.Purchased } });
+        public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType) => throw new NotSupportedException();
+        public Task<System.Collections.Generic.IEnumerable<(string Id, bool Success)>> FinalizePurchaseAsync(string transactionIdentifier) => throw new NotSupportedException();
+    }
+}
