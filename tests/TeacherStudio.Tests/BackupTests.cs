@@ -175,6 +175,71 @@ public class BackupTests
         Assert.True(IoC.GetService<INavigationService>().IsCurrentPage("Views.SettingsView"));
     }
 
+    [AvaloniaFact]
+    public async Task WebDavUploadThenDownloadBringsBackTheData()
+    {
+        var window = await StartWithPassword();
+        var sync = IoC.GetService<SyncSettingsViewModel>();
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        var webDavFolder = Directory.CreateTempSubdirectory("webdav").FullName;
+        var webDav = StartWebDavServer(webDavFolder, out var url);
+        try
+        {
+            sync.SelectedCloudProvider = sync.CloudProviders.Single(provider => provider is IWebDavService);
+            // What the WebDAV login dialog stores; the sync signs in with it silently.
+            settings.WebDavServerUrl = url;
+            settings.WebDavUsername = "teacher";
+            settings.WebDavPassword = IoC.GetService<IEncryptionService>().Encrypt(settings.Id, "webdav-secret");
+            var (course, student) = await AddCourseWithStudent("WebDav");
+
+            sync.UploadCommand.Execute(null);
+            await Until(() => Directory.Exists(Path.Combine(webDavFolder, "TeacherStudio", "Sync")) && !IoC.GetService<ISyncState>().IsSyncInProgress);
+            Assert.Single(Directory.GetFiles(Path.Combine(webDavFolder, "TeacherStudio", "Sync"), "teacherstudio-sync-*.tssync"));
+            Assert.True(sync.IsSignedIn);
+            await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
+
+            await WithStoreLicence(async () =>
+            {
+                sync.DownloadCommand.Execute(null);
+                await ConfirmDialog(window, Resources.SyncFileConfirmationMessage.Split('{')[0]);
+                await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen() && !IoC.GetService<ISyncState>().IsSyncInProgress);
+            });
+            var restored = Courses().Single(c => c.title == course.title);
+            Assert.Contains(IoC.GetService<IDataService>().GetStudents(restored), s => s.lastName == student.lastName);
+        }
+        finally
+        {
+            sync.SignOutCommand.Execute(null);
+            settings.WebDavServerUrl = settings.WebDavUsername = string.Empty;
+            webDav.Kill();
+            webDav.Dispose();
+        }
+    }
+
+    /// <summary>rclone's WebDAV server on a free local port, with user teacher / webdav-secret.</summary>
+    private static System.Diagnostics.Process StartWebDavServer(string folder, out string url)
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        url = $"http://localhost:{port}/";
+        var server = System.Diagnostics.Process.Start("rclone", $"serve webdav --addr localhost:{port} --user teacher --pass webdav-secret {folder}")!;
+        for (var i = 0; i < 100; i++)
+        {
+            try
+            {
+                using var probe = new System.Net.Sockets.TcpClient("localhost", port);
+                break;
+            }
+            catch (System.Net.Sockets.SocketException)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+        }
+        return server;
+    }
+
     /// <summary>The started window once the main view shows, with the first start's "What's new" dialog closed.</summary>
     private static async Task<Window> Start()
     {
