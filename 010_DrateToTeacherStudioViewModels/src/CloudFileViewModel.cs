@@ -63,13 +63,22 @@ namespace DrateTo.TeacherStudio.ViewModels
         public List<MenuItemViewModel> MenuItems => _menuItems ?? (_menuItems = new List<MenuItemViewModel>
         {
             new MenuItemViewModel(
+                Resources.Download,
+                new RelayCommand(DownloadCloudFileBackupCommand)
+            ),
+            new MenuItemViewModel(
                 Resources.DownloadAndRestore,
                 new RelayCommand(DownloadAndRestoreCloudFileCommand)
+            ),
+            new MenuItemViewModel(
+                Resources.Delete,
+                new RelayCommand(DeleteCloudFileBackupCommand)
             )
         });
 
-        private void DeleteCloudFileBackupCommand()
+        private async void DeleteCloudFileBackupCommand()
         {
+            await _cloudservice.DeleteFile(_cloudFile.Id);
         }
 
         /// <summary>
@@ -89,9 +98,14 @@ namespace DrateTo.TeacherStudio.ViewModels
             picker.DefaultFileExtension = ".tssync";
             picker.SuggestedFileName = _cloudFile.Name;
             picker.SettingsIdentifier = "DownloadCloudFileSavePicker";
+            var destinationFile = await picker.PickSaveFileAsync();
+            if (destinationFile == null)
+            {
+                return;
+            }
 
             var file = await _cloudservice.DownloadFile(StorageFolderType.Temporary, _cloudFile.Id, _cloudFile.Name);
-            await _backupService.LoadBackupFromFile(file);
+            await file.CopyAndReplaceAsync(destinationFile);
         }
     }
 }

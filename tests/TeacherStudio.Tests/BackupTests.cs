@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
+using Avalonia.Controls.Notifications;
 using Avalonia.Headless.XUnit;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
@@ -198,6 +199,12 @@ public class BackupTests
             Assert.True(sync.IsSignedIn);
             await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
 
+            // The check at start (MainView) finds the online backup newer than the last sync and says so.
+            settings.CheckForNewerOnlineBackup = true;
+            settings.LastSyncDate = DateTime.UtcNow.AddDays(-1);
+            await TestApp.WaitFor(IoC.GetService<ISyncService>().CheckForNewerOnlineBackup());
+            await Until(() => window.GetVisualDescendants().OfType<NotificationCard>().Any(card => (card.Content as INotification)?.Title == Resources.SyncNewerFilesOnlineCaption));
+
             await WithStoreLicence(async () =>
             {
                 sync.DownloadCommand.Execute(null);
@@ -211,9 +218,34 @@ public class BackupTests
         {
             sync.SignOutCommand.Execute(null);
             settings.WebDavServerUrl = settings.WebDavUsername = string.Empty;
+            settings.CheckForNewerOnlineBackup = false;
             webDav.Kill();
             webDav.Dispose();
         }
+    }
+
+    [AvaloniaFact]
+    public async Task AutomaticSyncStaysOffWithoutThePlusLicence()
+    {
+        await Start();
+        var sync = IoC.GetService<SyncSettingsViewModel>();
+
+        sync.IsAutoSyncActive = true;
+
+        Assert.False(IoC.GetService<ITeacherStudioSettingsService>().IsAutoSyncActive);
+        Assert.False(sync.IsAutoSyncEnabled);
+    }
+
+    [AvaloniaFact]
+    public async Task RepairingTheDatabaseFromTheSyncTabShowsItsSummary()
+    {
+        var window = await Start();
+        var sync = IoC.GetService<SyncSettingsViewModel>();
+
+        sync.FixDatabaseCommand.Execute(null);
+        await ConfirmDialog(window, Resources.FixDatabase);
+
+        await Until(() => !sync.IsFixingDatabase);
     }
 
     /// <summary>rclone's WebDAV server on a free local port, with user teacher / webdav-secret.</summary>
