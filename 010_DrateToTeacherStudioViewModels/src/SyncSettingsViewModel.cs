@@ -388,9 +388,10 @@ public class SyncSettingsViewModel : ObservableRecipient
     }
 
     /// <summary>
-    /// Only macOS and UWP let the user choose a different folder for automatic daily backups.
+    /// The desktop (macOS among it) and UWP let the user choose a different folder for automatic
+    /// daily backups.
     /// </summary>
-    public bool SupportsBackupFolderChange => _platformService.IsMacOs || _platformService.IsUWP;
+    public bool SupportsBackupFolderChange => _platformService.IsMacOs || _platformService.IsUWP || _platformService.IsDesktop;
 
     public bool IgnoreWebDavCertificateErrors
     {

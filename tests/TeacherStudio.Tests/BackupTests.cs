@@ -90,6 +90,9 @@ public class BackupTests
             sync.ChangeAutomaticBackupFolderCommand.Execute(null);
             await Until(() => !string.IsNullOrEmpty(settings.AutomaticDailyBackupFolderToken));
             Assert.Contains(folder, sync.AutomaticBackupDailySwitchToolTipText);
+            var launched = RecordLaunches();
+            sync.OpenAutomaticBackupFolderCommand.Execute(null);
+            Assert.StartsWith(folder, await Until(() => File.Exists(launched) ? File.ReadAllLines(launched).FirstOrDefault() : null));
             var (course, _) = await AddCourseWithStudent("Daily");
 
             sync.SaveBackupCommand.Execute(null);
@@ -213,6 +216,10 @@ public class BackupTests
             });
             var restored = Courses().Single(c => c.title == course.title);
             Assert.Contains(IoC.GetService<IDataService>().GetStudents(restored), s => s.lastName == student.lastName);
+
+            sync.SignOutCommand.Execute(null);
+            Assert.False(sync.IsSignedIn);
+            Assert.Empty(settings.WebDavPassword);
         }
         finally
         {
