@@ -424,9 +424,10 @@ namespace DrateTo.CrossPlatform.Services
             throw new NotSupportedException();
         }
 
-        public Task DeleteFile(string fileId)
+        public async Task DeleteFile(string fileId)
         {
-            throw new NotSupportedException();
+            var response = await Delete(GoogleDriveUri + fileId);
+            response.EnsureSuccessStatusCode();
         }
 
         public Task<Tuple<bool, JsonElement>> GetNewestEventFile(string parentFolder, string fileExtension)

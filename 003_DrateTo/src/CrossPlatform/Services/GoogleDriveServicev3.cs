@@ -425,9 +425,10 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
     }
 
     #region Not Supported
-    public Task DeleteFile(string fileId)
+    public async Task DeleteFile(string fileId)
     {
-        throw new NotSupportedException();
+        var response = await Delete(_googleDriveUri + fileId);
+        response.EnsureSuccessStatusCode();
     }
 
     public Task RenameFile(string id, string name)
