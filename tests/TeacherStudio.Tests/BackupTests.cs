@@ -195,6 +195,9 @@ public class BackupTests
             settings.WebDavUsername = "teacher";
             settings.WebDavPassword = IoC.GetService<IEncryptionService>().Encrypt(settings.Id, "webdav-secret");
             var (course, student) = await AddCourseWithStudent("WebDav");
+            // Credentials kept in memory only: the stored ones are blanked, the upload signs in with these.
+            sync.DontSaveCredentials = true;
+            Assert.Empty(settings.WebDavPassword);
 
             sync.UploadCommand.Execute(null);
             await Until(() => Directory.Exists(Path.Combine(webDavFolder, "TeacherStudio", "Sync")) && !IoC.GetService<ISyncState>().IsSyncInProgress);
@@ -202,6 +205,8 @@ public class BackupTests
             Assert.True(sync.IsSignedIn);
             await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
 
+            sync.DontSaveCredentials = false;
+            Assert.NotEmpty(settings.WebDavPassword);
             // The check at start (MainView) finds the online backup newer than the last sync and says so.
             settings.CheckForNewerOnlineBackup = true;
             settings.LastSyncDate = DateTime.UtcNow.AddDays(-1);
