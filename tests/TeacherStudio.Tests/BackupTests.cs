@@ -95,10 +95,11 @@ public class BackupTests
             Assert.StartsWith(folder, await Until(() => File.Exists(launched) ? File.ReadAllLines(launched).FirstOrDefault() : null));
             var (course, _) = await AddCourseWithStudent("Daily");
 
-            sync.SaveBackupCommand.Execute(null);
-            var backup = await Until(() => Directory.GetFiles(folder, "*_manual.teacherstudio").FirstOrDefault());
-            // The backup reopens the database once the copy is written; opening it here is the same call.
-            await TestApp.WaitFor(IoC.GetService<IDataService>().OpenConnection());
+            // The start's daily backup (SplashView) when the last one is from yesterday.
+            settings.SeenUpdateHistoryVersion = IoC.GetService<IApplicationInfoService>().GetApplicationVersion();
+            settings.LastAutomaticBackup = DateTime.Today.AddDays(-1);
+            await TestApp.WaitFor(IoC.GetService<IBackupService>().PerformDbBackupsOnInit());
+            var backup = Directory.GetFiles(folder, "*_daily.teacherstudio").Single();
             await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
 
             App.InitialArgs = backup;
@@ -284,7 +285,7 @@ public class BackupTests
         return server;
     }
 
-    /// <summary>The started window once the main view shows, with the first start's "What's new" dialog closed.</summary>
+    /// <summary>The started window once the main view shows, with no dialog open.</summary>
     private static async Task<Window> Start()
     {
         var window = _window = await TestApp.StartAsync();
@@ -296,11 +297,14 @@ public class BackupTests
             await Task.Delay(20);
         }
         _whatsNewSeen = true;
-        if (TopDialog(window)?.Template == "UpdateHistoryTemplate")
+        // Closes "What's new" and whatever else an earlier test left open.
+        var dialogs = IoC.GetService<IContentDialogService>();
+        await Until(() =>
         {
-            IoC.GetService<IContentDialogService>().Cancel();
-        }
-        await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen());
+            dialogs.Cancel(true);
+            Dispatcher.UIThread.RunJobs();
+            return !dialogs.IsDialogOpen();
+        });
         return window;
     }
 
