@@ -48,6 +48,7 @@ public static partial class Program
         services.AddSingleton<ILauncherService, AvaloniaLauncherService>();
         services.AddSingleton<IShareFileService, AvaloniaShareFileService>();
         services.AddTransient<ICSVParserService, AvaloniaCSVParserService>();
+        services.AddSingleton<IStudentImageService, AvaloniaStudentImageService>();
         services.AddSingleton<IStoreAppService, AvaloniaStoreAppService>();
         services.AddSingleton<IPackageService, AvaloniaPackageService>();
         services.AddSingleton<ITileService, AvaloniaTileService>();

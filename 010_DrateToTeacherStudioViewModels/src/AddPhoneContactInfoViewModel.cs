@@ -20,7 +20,7 @@ public class AddPhoneContactInfoViewModel : AddContactInfoViewModel
 
     public override string ContentPlaceHolder => Resources.PhoneWatermark;
 
-    public override string Image => "\\xe717";
+    public override string Image => "\xe717";
 
     /// <summary>
     /// Saving is left to SaveChanges, which the caller awaits.

@@ -244,7 +244,7 @@ public abstract class CourseViewModelBase : ObservableRecipient
     private async void ShowImportStudentDialogCommandExecute()
     {
         var studentsPicker = RequestScopeFactory.CreateStudentsPicker();
-        studentsPicker.SelectedCourse = this as CourseViewModel;
+        studentsPicker.TargetCourse = _course;
         await ContentDialogService.ShowAsync(studentsPicker, Resources.AddExistingStudent, "StudentsPickerTemplate",
             Resources.Add, studentsPicker.SaveCommand, Resources.Cancel, null);
         Reload();

@@ -21,7 +21,7 @@ public class EditEmailContactInfoViewModel : EditContactInfoViewModel
 
     public override string ContentPlaceHolder => Resources.EmailWatermark;
 
-    public override string Image => "\\xe715";
+    public override string Image => "\xe715";
 
     /// <summary>
     /// Saving is left to SaveChanges, which the caller awaits.

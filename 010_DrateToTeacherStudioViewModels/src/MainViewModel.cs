@@ -463,7 +463,7 @@ public partial class MainViewModel : ObservableRecipient
     });
 
     private RelayCommand _importCommand;
-    public RelayCommand ImportCommand => _importCommand ??= new RelayCommand(() => _navigationService.Navigate("Views.ImportStudentsView"));
+    public RelayCommand ImportCommand => _importCommand ??= new RelayCommand(() => _requestScopeFactory.CreateImportStudentsSettings().ImportCommand.Execute(null));
 
     private AsyncRelayCommand _deleteSelectedStudentsCommand;
     public AsyncRelayCommand DeleteSelectedStudentsCommand => _deleteSelectedStudentsCommand ??=

@@ -36,6 +36,10 @@ public class DialogControlFactory : IDialogControlFactory
         { "CheckLoginPasswordTemplate", () => new CheckLoginPasswordView() },
         { "ChangePasswordTemplate", () => new ChangePasswordControl() },
         { "ImportStudentsTemplate", () => new ImportStudentsView() },
+        { "StudentsPickerTemplate", () => new StudentsPickerControl() },
+        { "EditStudentNameTemplate", () => new EditStudentNameView() },
+        { "AddContactInfoTemplate", () => new AddContactInfoView() },
+        { "EditContactInfoTemplate", () => new EditContactInfoView() },
         { "ActivatePlusLicenseTemplate", () => new ActivatePlusLicenseView() },
         { "SelectStudentsToGradeTemplate", () => new SelectStudentsToGradeControl() },
     };

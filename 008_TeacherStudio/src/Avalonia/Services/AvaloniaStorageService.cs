@@ -34,7 +34,8 @@ public partial class AvaloniaStorageService : IStorageService, IDownloadFolder
 
     public async Task<IStorageFileWrapper?> GetFileFromPathAsync(string path)
     {
-        var path2 = new Uri(path);
+        // A relative path (e.g. "Data/csv-import_en.csv") names a file shipped in the program folder.
+        var path2 = new Uri(Path.Combine(AppContext.BaseDirectory, path));
         // The result of TryGetFileFromPathAsync is wrapped even when it is null, so callers always
         // receive a wrapper.
         return new AvaloniaStorageFileWrapper(await _avaloniaTopLevelService.TopLevel.StorageProvider.TryGetFileFromPathAsync(path2));
