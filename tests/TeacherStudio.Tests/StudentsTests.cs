@@ -1,0 +1,505 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Avalonia;
+using Avalonia.Automation.Peers;
+using Avalonia.Automation.Provider;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Platform.Storage;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio;
+using DrateTo.TeacherStudio.Localization;
+using DrateTo.TeacherStudio.Models;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+using DrateTo.TeacherStudio.Services;
+using DrateTo.TeacherStudio.ViewModels;
+using SkiaSharp;
+using TeacherStudio.Controls;
+using TeacherStudio.Services;
+using TeacherStudio.Views;
+using TeacherStudio.Views.Controls;
+using Xunit;
+
+namespace TeacherStudio.Tests;
+
+/// <summary>
+/// Students: import, add, view, edit, photo, rename, contacts, remarks, remove, delete, search —
+/// each through the view models and dialogs the program joins, checked in the database.
+/// </summary>
+public class StudentsTests
+{
+    private static IDataService Data => IoC.GetService<IDataService>();
+    private static ICommandService Commands => IoC.GetService<ICommandService>();
+    private static IRequestScopeFactory Factory => IoC.GetService<IRequestScopeFactory>();
+    private static MainViewModel Main => IoC.GetService<MainViewModel>();
+
+    [AvaloniaFact]
+    public async Task ImportFromTheStudentsListAddsTheGoodRowsOfACsvToTheChosenCourse()
+    {
+        var window = await Start();
+        var course = await Commands.AddCourse("Import 9a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var tag = Unique();
+        var csv = WriteFile("students.csv",
+            $"firstname;lastname;id;birthday;gender;address;email;phone\r\n" +
+            $"Ida;{tag}A;I-1;2012-03-14;f;Road 1;ida@example.com;0123\r\n" +
+            $"Jon;{tag}B;I-2;;m;;;\r\n" +
+            $"Broken row without the other fields\r\n" +
+            $"Kim;{tag}C;I-3;;;;;\r\n");
+
+        using (new PickerWindow(csv))
+        {
+            Main.ImportCommand.Execute(null);
+            var dialog = await OpenDialog<ImportStudentsSettingsViewModel>(window);
+            var import = (ImportStudentsSettingsViewModel)dialog.DataContext!;
+            Assert.IsType<ImportStudentsView>(dialog.ContentGrid.Children.Single());
+            Assert.Equal(3, import.Students.Count);
+
+            import.SelectedCourse = import.Courses.Single(c => c.Course.id == course.id);
+            import.IsAllSelected = true;
+            Press(dialog, 0);
+            await Until(() => Data.GetStudents(course).Count == 3);
+        }
+
+        var ida = Data.GetStudents(course).Single(s => s.firstName == "Ida");
+        Assert.Equal("I-1", ida.studentId);
+        Assert.Equal((int)Gender.Female, ida.gender);
+        Assert.Equal(new DateTime(2012, 3, 14), ida.GetBirthday());
+        Assert.Contains(Data.GetContacts(ida), c => c.contactType == "mail" && c.contactContent == "ida@example.com");
+    }
+
+    [AvaloniaFact]
+    public async Task ImportOfAFileWhoseStudentsAllExistSaysSoAndAddsNothing()
+    {
+        var window = await Start();
+        var course = await Commands.AddCourse("Import 9b", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var tag = Unique();
+        await Commands.AddNewStudentToCourse("Lea", tag, course);
+        var csv = WriteFile("again.csv", $"firstname,lastname\r\nLea,{tag}\r\n");
+
+        using (new PickerWindow(csv))
+        {
+            Main.ImportCommand.Execute(null);
+            var message = await OpenDialog<object>(window, d => d.DataContext == null);
+            Assert.Contains(Resources.CSVImportStudentErrorNoNewStudentsFound, TextsOf(message));
+            Press(message, 0);
+        }
+
+        Assert.Single(Data.GetStudents(course));
+    }
+
+    [AvaloniaFact]
+    public async Task AddStudentDialogAddsToTheCourseAndEditAfterAddOpensTheNewStudent()
+    {
+        var window = await Start();
+        var course = await Commands.AddCourse("Add 5c", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var tag = Unique();
+
+        Main.AddStudentCommand.Execute(null);
+        var dialog = await OpenDialog<AddStudentToCourseViewModel>(window);
+        var add = (AddStudentToCourseViewModel)dialog.DataContext!;
+        add.SelectedCourse = add.Courses.Single(c => c.Course.id == course.id);
+        add.FirstName = "Mia";
+        add.LastName = tag;
+        Press(dialog, 0);
+        await Until(() => Data.GetStudents(course).Any(s => s.lastName == tag));
+
+        add.FirstName = "Noah";
+        add.LastName = tag;
+        add.EditCommand.Execute(null);
+        await Until(() => TopPage()?.DataContext is EditStudentViewModel { FirstName: "Noah" });
+        Assert.Contains(Data.GetStudents(course), s => s.firstName == "Noah" && s.lastName == tag);
+        Press(dialog, 1);
+        await Until(() => !dialog.IsAttachedToVisualTree());
+    }
+
+    [AvaloniaFact]
+    public async Task StudentsPickerAddsTheChosenExistingStudentsToTheCourse()
+    {
+        var window = await Start();
+        var from = await Commands.AddCourse("Picker from", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var to = await Commands.AddCourse("Picker to", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var tag = Unique();
+        var olga = await Commands.AddNewStudentToCourse("Olga", tag, from);
+        await Commands.AddNewStudentToCourse("Paul", tag, from);
+
+        Factory.CreateCourse(to).ShowImportStudentDialogCommand.Execute(null);
+        var dialog = await OpenDialog<StudentsPickerViewModel>(window);
+        Assert.IsType<StudentsPickerControl>(dialog.ContentGrid.Children.Single());
+        var picker = (StudentsPickerViewModel)dialog.DataContext!;
+        picker.QueryText = "olga " + tag;
+        picker.SelectedStudents!.Add(picker.Students.Single(s => s.Student.id == olga.id));
+        Press(dialog, 0);
+
+        await Until(() => Data.GetStudents(to).Any());
+        Assert.Equal(new[] { olga.id }, Data.GetStudents(to).Select(s => s.id));
+    }
+
+    [AvaloniaFact]
+    public async Task TappingAStudentInTheListOpensTheStudentPageInItsCourse()
+    {
+        await Start();
+        var course = await Commands.AddCourse("View 6a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Quinn", Unique(), course);
+
+        await Main.LoadStudents(true);
+        await Until(() => Main.Students.Any(s => s.Student.id == student.id));
+        Main.Students.Single(s => s.Student.id == student.id).ShowCommand.Execute(null);
+
+        await Until(() => TopPage() is StudentView { DataContext: StudentInCourseViewModel });
+        var shown = (StudentInCourseViewModel)TopPage()!.DataContext!;
+        Assert.Equal(student.id, shown.Student.id);
+        Assert.Equal(course.id, shown.Course.Course.id);
+    }
+
+    [AvaloniaFact]
+    public async Task EditStudentPageSavesNameGenderBirthdayAddressAndANewEmail()
+    {
+        await Start();
+        var course = await Commands.AddCourse("Edit 7a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Rita", Unique(), course);
+
+        var edit = await OpenEditPage(student);
+        edit.FirstName = "Rosa";
+        edit.Id = "E-7";
+        edit.SetFemaleCommand.Execute(null);
+        edit.Birthday = new DateTime(2011, 5, 6);
+        edit.Address = "Lane 5";
+        edit.AddEmailInlineCommand.Execute(null);
+        edit.Contacts.Last().ContactContent = "rosa@example.com";
+        edit.SaveCommand.Execute(null);
+
+        await Until(() => Data.GetContacts(Data.GetStudent(student.id)).Any());
+        var saved = Data.GetStudent(student.id);
+        Assert.Equal(("Rosa", "E-7", (int)Gender.Female, "Lane 5"), (saved.firstName, saved.studentId, saved.gender, saved.address));
+        Assert.Equal(new DateTime(2011, 5, 6), saved.GetBirthday());
+        Assert.Equal("rosa@example.com", Data.GetContacts(saved).Single(c => c.contactType == "mail").contactContent);
+    }
+
+    [AvaloniaFact]
+    public async Task PhotoChosenOnTheEditPageIsStoredAsA140PixelThumbnailAndCanBeDeleted()
+    {
+        await Start();
+        var course = await Commands.AddCourse("Photo 8a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Sam", Unique(), course);
+        var png = WritePng(600, 400);
+
+        var edit = await OpenEditPage(student);
+        using (new PickerWindow(png))
+        {
+            edit.ChoosePhoto.Execute(null);
+            await Until(() => edit.HasImage && !edit.IsLoadingImage);
+        }
+        edit.SaveCommand.Execute(null);
+        await Until(() => !string.IsNullOrEmpty(Data.GetStudentsFromDb().Single(s => s.id == student.id).picture));
+
+        using (var stored = SKBitmap.Decode(Convert.FromBase64String(Data.GetStudentsFromDb().Single(s => s.id == student.id).picture)))
+        {
+            Assert.Equal((210, 140), (stored.Width, stored.Height));
+        }
+
+        edit.DeletePhotoCommand.Execute(null);
+        edit.SaveCommand.Execute(null);
+        await Until(() => string.IsNullOrEmpty(Data.GetStudentsFromDb().Single(s => s.id == student.id).picture));
+    }
+
+    [AvaloniaFact]
+    public async Task ChoosingNoPhotoLeavesThePictureAsItWas()
+    {
+        await Start();
+        var course = await Commands.AddCourse("Photo 8b", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Tom", Unique(), course);
+
+        var edit = await OpenEditPage(student);
+        using (new PickerWindow())
+        {
+            edit.ChoosePhoto.Execute(null);
+            await Until(() => edit.ChoosePhoto.CanExecute(null));
+        }
+        Assert.False(edit.HasImage);
+    }
+
+    [AvaloniaFact]
+    public async Task RenameDialogOfTheAvatarRenamesTheStudent()
+    {
+        var window = await Start();
+        var course = await Commands.AddCourse("Rename 4a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Uma", Unique(), course);
+
+        Factory.CreateStudentAvatar(student).ChangeNameCommand.Execute(null);
+        var dialog = await OpenDialog<EditStudentNameViewModel>(window);
+        Assert.IsType<EditStudentNameView>(dialog.ContentGrid.Children.Single());
+        ((EditStudentNameViewModel)dialog.DataContext!).FirstName = "Ulla";
+        Press(dialog, 0);
+
+        await Until(() => Data.GetStudentsFromDb().Single(s => s.id == student.id).firstName == "Ulla");
+    }
+
+    [AvaloniaFact]
+    public async Task ContactDialogsAddChangeAndDeleteAnEmail()
+    {
+        var window = await Start();
+        var course = await Commands.AddCourse("Contacts 3a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Vera", Unique(), course);
+        var contactInfo = Factory.StudentDetailContactInfo(student);
+
+        contactInfo.AddEmailCommand.Execute(null);
+        var add = await OpenDialog<AddEmailContactInfoViewModel>(window);
+        Assert.IsType<AddContactInfoView>(add.ContentGrid.Children.Single());
+        var addEmail = (AddEmailContactInfoViewModel)add.DataContext!;
+        addEmail.Name = IoC.GetService<ContactPresetsViewModel>().Items[0];
+        addEmail.Content = "vera@example.com";
+        Press(add, 0);
+        await Until(() => contactInfo.Contacts.OfType<EmailContactInfoViewModel>().Any());
+
+        contactInfo.Contacts.OfType<EmailContactInfoViewModel>().Single().EditContactInfoCommand.Execute(null);
+        var edit = await OpenDialog<EditEmailContactInfoViewModel>(window);
+        Assert.IsType<EditContactInfoView>(edit.ContentGrid.Children.Single());
+        ((EditEmailContactInfoViewModel)edit.DataContext!).Content = "vera@school.example";
+        Press(edit, 0);
+        await Until(() => Data.GetContacts(student).Any(c => c.contactContent == "vera@school.example"));
+
+        contactInfo.Contacts.OfType<EmailContactInfoViewModel>().Single().EditContactInfoCommand.Execute(null);
+        Press(await OpenDialog<EditEmailContactInfoViewModel>(window), 1);
+        await Until(() => !Data.GetContacts(student).Any());
+    }
+
+    [AvaloniaFact]
+    public async Task RemarksOnTheStudentPageAreStoredForTheStudentAndForTheCourse()
+    {
+        await Start();
+        var course = await Commands.AddCourse("Remarks 2a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Walt", Unique(), course);
+
+        var page = Factory.CreateStudentInCourse(student.id, course.id);
+        page.Remark = "Reads a lot";
+        page.CourseRemark = "Sits in front";
+
+        await Until(() => Data.GetCourseMembership(course, Data.GetStudent(student.id))?.remark == "Sits in front");
+        await Until(() => Data.GetStudentsFromDb().Single(s => s.id == student.id).remark == "Reads a lot");
+    }
+
+    [AvaloniaFact]
+    public async Task RemoveFromCourseEndsTheMembershipButKeepsTheStudent()
+    {
+        await Start();
+        var course = await Commands.AddCourse("Remove 1a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Xena", Unique(), course);
+
+        Factory.CreateStudentInCourse(student.id, course.id).RemoveStudentCommand.Execute(null);
+
+        await Until(() => !Data.GetStudents(course).Any());
+        Assert.NotNull(Data.GetStudent(student.id));
+    }
+
+    [AvaloniaFact]
+    public async Task DeleteSelectedStudentsAsksAndDeletesOnlyTheChosenOnes()
+    {
+        var window = await Start();
+        var course = await Commands.AddCourse("Delete 1b", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var tag = Unique();
+        var yara = await Commands.AddNewStudentToCourse("Yara", tag, course);
+        var zoe = await Commands.AddNewStudentToCourse("Zoe", tag, course);
+
+        await Main.LoadStudents(true);
+        await Until(() => Main.Students.Any(s => s.Student.id == yara.id));
+        foreach (var student in Main.Students)
+            student.IsSelected = student.Student.id == yara.id;
+        Main.DeleteSelectedStudentsCommand.Execute(null);
+        var confirm = await OpenDialog<object>(window, d => d.DataContext == null);
+        Press(confirm, 0);
+
+        await Until(() => Data.GetStudents(course).Count == 1);
+        Assert.Equal(zoe.id, Data.GetStudents(course).Single().id);
+        Assert.DoesNotContain(Data.GetStudents(""), s => s.id == yara.id);
+    }
+
+    [AvaloniaFact]
+    public async Task StudentsListFiltersByNameOrIdAndByMembershipOfAnActiveCourse()
+    {
+        await Start();
+        var course = await Commands.AddCourse("Search 10a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var tag = Unique();
+        var inCourse = await Commands.AddNewStudentToCourse("Abe", tag, course);
+        var left = await Commands.AddNewStudentToCourse("Bea", tag, course);
+        await Commands.LeaveCourse(course.id, left.id);
+
+        await Main.LoadStudents(true);
+        await Until(() => Main.Students.Any(s => s.Student.id == left.id));
+        Main.StudentQueryTextBox = tag.ToLowerInvariant();
+        Assert.Equal(new[] { inCourse.id, left.id }.OrderBy(i => i), Main.VisibleStudents.Select(s => s.Student.id).OrderBy(i => i));
+
+        Main.SearchFilterForActiveStudents = true;
+        Assert.Equal(new[] { inCourse.id }, Main.VisibleStudents.Select(s => s.Student.id));
+        Main.SearchFilterForActiveStudents = false;
+        Main.StudentQueryTextBox = string.Empty;
+    }
+
+    #region Helpers
+
+    private static bool _updateHistorySeen;
+
+    /// <summary>
+    /// Starts the program once; the update history the first start shows is closed, as a user
+    /// does, so that it doesn't cover the dialogs of the jobs.
+    /// </summary>
+    private static async Task<Window> Start()
+    {
+        var window = await TestApp.StartAsync();
+        if (!_updateHistorySeen)
+        {
+            _updateHistorySeen = true;
+            AvaloniaContentDialog? UpdateHistory() => Dialogs(window).FirstOrDefault(d => d.Template == "UpdateHistoryTemplate");
+            for (var i = 0; i < 250 && UpdateHistory() == null; i++)
+            {
+                Dispatcher.UIThread.RunJobs();
+                await Task.Delay(20);
+            }
+            if (UpdateHistory() is { } dialog)
+            {
+                Press(dialog, 0);
+                await Until(() => UpdateHistory() == null);
+            }
+        }
+        return window;
+    }
+
+    private static string Unique() => "T" + Guid.NewGuid().ToString("N")[..8];
+
+    private static string WriteFile(string name, string text)
+    {
+        var path = Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", Unique() + "-" + name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path)!);
+        File.WriteAllText(path, text);
+        return path;
+    }
+
+    private static string WritePng(int width, int height)
+    {
+        using var bitmap = new SKBitmap(width, height);
+        bitmap.Erase(SKColors.CornflowerBlue);
+        using var data = SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Png, 100);
+        var path = WriteFile("photo.png", string.Empty);
+        File.WriteAllBytes(path, data.ToArray());
+        return path;
+    }
+
+    private static Control? TopPage() =>
+        (IoC.GetService<INavigationService>() as AvaloniaNavigationService)?.NavigationHost?.Children.LastOrDefault();
+
+    /// <summary>Opens the student's edit page the way StudentViewModel.EditCommand does.</summary>
+    private static async Task<EditStudentViewModel> OpenEditPage(Student student)
+    {
+        Factory.CreateStudent(student.id).EditCommand.Execute(null);
+        await Until(() => TopPage() is EditStudentView { DataContext: EditStudentViewModel edit } && edit.Student.id == student.id);
+        var edit = (EditStudentViewModel)TopPage()!.DataContext!;
+        await Until(() => !edit.IsLoadingImage);
+        return edit;
+    }
+
+    private static async Task<AvaloniaContentDialog> OpenDialog<T>(Window window, Func<AvaloniaContentDialog, bool>? match = null)
+    {
+        match ??= dialog => dialog.DataContext is T;
+        AvaloniaContentDialog? Find() => Dialogs(window).LastOrDefault(match);
+        await Until(() => Find() != null);
+        return Find()!;
+    }
+
+    /// <summary>
+    /// Dialogs show in the window whose MainView was loaded last, the one that also hosts the pages.
+    /// </summary>
+    private static IEnumerable<AvaloniaContentDialog> Dialogs(Window window) =>
+        (TopLevel.GetTopLevel(TopPage()) ?? window).GetVisualDescendants().OfType<AvaloniaContentDialog>();
+
+    private static IEnumerable<string> TextsOf(Control control) =>
+        control.GetVisualDescendants().OfType<TextBlock>().Select(t => t.Text ?? string.Empty);
+
+    /// <summary>Clicks the dialog's primary (0), secondary (1) or third (2) button as a user does.</summary>
+    private static void Press(AvaloniaContentDialog dialog, int button)
+    {
+        var buttons = ((Panel)((Grid)dialog.Child!).Children[3]).Children.OfType<Button>().ToList();
+        Dispatcher.UIThread.RunJobs();
+        ((IInvokeProvider)ControlAutomationPeer.CreatePeerForElement(buttons[button])).Invoke();
+    }
+
+    private static async Task Until(Func<bool> condition)
+    {
+        var timeout = DateTime.Now.AddSeconds(20);
+        while (!condition() && DateTime.Now < timeout)
+        {
+            Dispatcher.UIThread.RunJobs();
+            await Task.Delay(20);
+        }
+        Assert.True(condition());
+    }
+
+    /// <summary>
+    /// A window whose file picker hands over the given files one by one (none: the user cancels);
+    /// while it lives it is the program's top level for pickers and paths. Avalonia's storage
+    /// interfaces can't be implemented in code, so the picker is a runtime proxy.
+    /// </summary>
+    private sealed class PickerWindow : IDisposable
+    {
+        private readonly Window _window = new();
+        private readonly TopLevel _topLevel;
+        private readonly TopLevel _pickerTopLevel;
+
+        public PickerWindow(params string[] files)
+        {
+            var picked = new Queue<string>(files);
+            var provider = StorageProxy.Create<IStorageProvider>((method, args) => method.Name switch
+            {
+                "get_CanOpen" => true,
+                "OpenFilePickerAsync" => Task.FromResult<IReadOnlyList<IStorageFile>>(picked.Count > 0 ? new[] { FileAt(picked.Dequeue()) } : Array.Empty<IStorageFile>()),
+                "TryGetFileFromPathAsync" => Task.FromResult<IStorageFile?>(File.Exists(((Uri)args![0]!).LocalPath) ? FileAt(((Uri)args[0]!).LocalPath) : null),
+                _ => throw new NotSupportedException(method.Name),
+            });
+            typeof(TopLevel).GetField("_storageProvider", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(_window, provider);
+            _window.Show();
+
+            var topLevelService = (AvaloniaTopLevelService)IoC.GetService<IAvaloniaTopLevelService>();
+            var openPicker = (AvaloniaFileOpenPickerService)IoC.GetService<IFileOpenPickerService>();
+            _topLevel = topLevelService.TopLevel;
+            _pickerTopLevel = openPicker.TopLevel;
+            topLevelService.TopLevel = _window;
+            openPicker.TopLevel = _window;
+        }
+
+        private static IStorageFile FileAt(string path) => StorageProxy.Create<IStorageFile>((method, _) => method.Name switch
+        {
+            "get_Name" => Path.GetFileName(path),
+            "get_Path" => new Uri(path),
+            "OpenReadAsync" => Task.FromResult<Stream>(File.OpenRead(path)),
+            "Dispose" => null,
+            _ => throw new NotSupportedException(method.Name),
+        });
+
+        public void Dispose()
+        {
+            ((AvaloniaTopLevelService)IoC.GetService<IAvaloniaTopLevelService>()).TopLevel = _topLevel;
+            ((AvaloniaFileOpenPickerService)IoC.GetService<IFileOpenPickerService>()).TopLevel = _pickerTopLevel;
+            _window.Close();
+        }
+    }
+
+    public class StorageProxy : DispatchProxy
+    {
+        private Func<MethodInfo, object?[]?, object?> _handler = null!;
+
+        public static T Create<T>(Func<MethodInfo, object?[]?, object?> handler) where T : class
+        {
+            var proxy = Create<T, StorageProxy>();
+            ((StorageProxy)(object)proxy)._handler = handler;
+            return proxy;
+        }
+
+        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => _handler(targetMethod!, args);
+    }
+
+    #endregion
+}
