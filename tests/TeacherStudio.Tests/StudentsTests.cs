@@ -141,11 +141,13 @@ public class StudentsTests
     }
 
     [AvaloniaFact]
-    public async Task TappingAStudentInTheListOpensTheStudentPageInItsCourse()
+    public async Task TappingAStudentInTheListOpensTheStudentPageInItsCourseAndNextShowsTheNextOne()
     {
         await Start();
         var course = await Commands.AddCourse("View 6a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
-        var student = await Commands.AddNewStudentToCourse("Quinn", Unique(), course);
+        var tag = Unique();
+        var student = await Commands.AddNewStudentToCourse("Aaron", "Aa" + tag, course);
+        var next = await Commands.AddNewStudentToCourse("Zed", "Zz" + tag, course);
 
         await Main.LoadStudents(true);
         await Until(() => Main.Students.Any(s => s.Student.id == student.id));
@@ -155,6 +157,10 @@ public class StudentsTests
         var shown = (StudentInCourseViewModel)TopPage()!.DataContext!;
         Assert.Equal(student.id, shown.Student.id);
         Assert.Equal(course.id, shown.Course.Course.id);
+
+        await Until(() => TopPage()!.IsLoaded);
+        shown.ShowNextStudentCommand.Execute(null);
+        await Until(() => TopPage()!.DataContext is StudentInCourseViewModel shownNext && shownNext.Student.id == next.id);
     }
 
     [AvaloniaFact]
