@@ -16,5 +16,7 @@ public class StartTests
 
         Assert.Equal(IoC.GetService<IApplicationInfoService>().GetAppName(), window.Title);
         Assert.IsType<SplashView>(window.Content);
+        // The splash leaves before it is loaded, so it doesn't open the database alongside the shared start (TestApp).
+        window.Content = null;
     }
 }

@@ -61,7 +61,9 @@ public class StudentsTests
             Assert.Equal(3, import.Students.Count);
 
             import.SelectedCourse = import.Courses.Single(c => c.Course.id == course.id);
-            import.IsAllSelected = true;
+            CheckBox? SelectAll() => dialog.GetVisualDescendants().OfType<CheckBox>().SingleOrDefault(c => c.Name == "SelectAllButton");
+            await Until(() => SelectAll() != null);
+            SelectAll()!.IsChecked = true;
             Press(dialog, 0);
             await Until(() => Data.GetStudents(course).Count == 3);
         }
@@ -133,7 +135,9 @@ public class StudentsTests
         Assert.IsType<StudentsPickerControl>(dialog.ContentGrid.Children.Single());
         var picker = (StudentsPickerViewModel)dialog.DataContext!;
         picker.QueryText = "olga " + tag;
-        picker.SelectedStudents!.Add(picker.Students.Single(s => s.Student.id == olga.id));
+        CheckBox? Tick() => dialog.GetVisualDescendants().OfType<CheckBox>().SingleOrDefault(c => c.DataContext is StudentViewModel s && s.Student.id == olga.id);
+        await Until(() => Tick() != null);
+        Tick()!.IsChecked = true;
         Press(dialog, 0);
 
         await Until(() => Data.GetStudents(to).Any());
