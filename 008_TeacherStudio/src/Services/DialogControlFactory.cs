@@ -46,6 +46,10 @@ public class DialogControlFactory : IDialogControlFactory
         { "SyncInProgressDialogTemplate", () => new SyncInProgressDialogControl() },
         { "ManageOnlineBackupsTemplate", () => new ManageOnlineBackupsControl() },
         { "ImportStudentsTemplate", () => new ImportStudentsView() },
+        { "StudentsPickerTemplate", () => new StudentsPickerControl() },
+        { "EditStudentNameTemplate", () => new EditStudentNameView() },
+        { "AddContactInfoTemplate", () => new AddContactInfoView() },
+        { "EditContactInfoTemplate", () => new EditContactInfoView() },
         { "ActivatePlusLicenseTemplate", () => new ActivatePlusLicenseView() },
         { "SelectStudentsToGradeTemplate", () => new SelectStudentsToGradeControl() },
     };
