@@ -7,7 +7,8 @@ namespace TeacherStudio.Services;
 
 /// <summary>
 /// Hands links (mailto:, tel:, http ...), files and folders to the desktop: xdg-open on Linux,
-/// open on macOS, the shell on Windows. The launch is not awaited.
+/// open on macOS, the shell on Windows. The launch is not awaited. When the desktop has no such
+/// opener, LauncherServiceNotInstalledException tells the caller (e.g. "no mail client installed").
 /// </summary>
 public class AvaloniaLauncherService : ILauncherService
 {
@@ -43,6 +44,13 @@ public class AvaloniaLauncherService : ILauncherService
             startInfo.ArgumentList.Add(target);
         }
 
-        using var process = Process.Start(startInfo);
+        try
+        {
+            using var process = Process.Start(startInfo);
+        }
+        catch (System.ComponentModel.Win32Exception e)
+        {
+            throw new LauncherServiceNotInstalledException(e.Message, e);
+        }
     }
 }
