@@ -108,7 +108,6 @@ public static partial class Program
         services.AddSingleton<SyncSettingsViewModel>();
         services.AddSingleton<ShellSyncSettingsViewModel>();
         services.AddSingleton<LicensingSettingsViewModel>();
-        services.AddSingleton<ChecklistsSettingsViewModel>();
         services.AddSingleton<ContactPresetsViewModel>();
         services.AddSingleton<EditReusableRemarksViewModel>();
         // Every other view model is made anew on each request; the request-scope factory calls Init.

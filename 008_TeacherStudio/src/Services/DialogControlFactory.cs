@@ -17,7 +17,7 @@ public class DialogControlFactory : IDialogControlFactory
         { "AddStudentTemplate", () => new AddStudentControl() },
         { "CancelAppointmentTemplate", () => new CancelAppointmentControl() },
         { "AddChecklistDialogTemplate", () => new AddChecklistDialogView() },
-        { "AddTodoListDialogTemplate", () => new AddChecklistDialogView() },
+        { "AddTodoListDialogTemplate", () => new AddTodoListDialogView() },
         { "EditChecklistTemplate", () => new EditChecklistView() },
         { "AddAppointmentTemplate", () => new AddAppointmentControl() },
         { "AddLessonTemplate", () => new AddLessonControl() },

@@ -513,14 +513,22 @@ public partial class DataService : IDataService
         return Task.CompletedTask;
     }
 
+    /// <summary>
+    /// A student checklist starts with one entry per student of the course.
+    /// </summary>
     private void AddChecklist(int courseId, string title, DateTime dueDate)
     {
-        InsertObject(new Checklist { courseFK = courseId, title = title, dueDate = dueDate, checklisttypeFK = "checklist" });
+        var checklist = new Checklist { courseFK = courseId, title = title, dueDate = dueDate, checklisttypeFK = "checklist" };
+        InsertObject(checklist);
+        AddStudentsToChecklist(checklist.id, _connection.Table<CourseMembership>().Where(membership => membership.courseFK == courseId).Select(membership => membership.studentFK).ToList());
     }
 
+    /// <summary>
+    /// Course and appointment id -1 stand for none (a to-do list of no course, or not of a lesson).
+    /// </summary>
     private void AddTodoList(int courseId, int appointmentId, string title, DateTime dueDate, string todos)
     {
-        var checklist = new Checklist { courseFK = courseId, appointmentFK = appointmentId, title = title, dueDate = dueDate, checklisttypeFK = "todo" };
+        var checklist = new Checklist { courseFK = courseId == -1 ? null : courseId, appointmentFK = appointmentId == -1 ? null : appointmentId, title = title, dueDate = dueDate, checklisttypeFK = "todo" };
         InsertObject(checklist);
         SetTodos(checklist.id, todos);
     }

@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia;
+using Avalonia.Automation.Peers;
+using Avalonia.Automation.Provider;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using DrateTo.TeacherStudio;
+using DrateTo.TeacherStudio.Models;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+using DrateTo.TeacherStudio.ViewModels;
+using TeacherStudio.Controls;
+using TeacherStudio.Views;
+using TeacherStudio.Views.Controls;
+using Xunit;
+
+namespace TeacherStudio.Tests;
+
+/// <summary>
+/// Steps in the window the checklist and settings tests share: open a pane page, find a control,
+/// press a dialog's primary button.
+/// </summary>
+internal static class UiSteps
+{
+    public static async Task<T> OpenFromPane<T>(Func<MainViewModel, System.Windows.Input.ICommand> command) where T : Control
+    {
+        var window = await TestApp.StartAsync();
+        var before = window.GetVisualDescendants().OfType<T>().ToList();
+        command(IoC.GetService<MainViewModel>()).Execute(null);
+        T page = null;
+        await WaitUntil(() => (page = window.GetVisualDescendants().OfType<T>().LastOrDefault(item => !before.Contains(item))) != null);
+        return page;
+    }
+
+    public static T Find<T>(Visual root) where T : class
+    {
+        return root.GetVisualDescendants().OfType<T>().LastOrDefault();
+    }
+
+    /// <summary>The topmost open dialog of the window, once it shows the given content.</summary>
+    public static async Task<AvaloniaContentDialog> Dialog<TContent>() where TContent : Control
+    {
+        var window = await TestApp.StartAsync();
+        AvaloniaContentDialog dialog = null;
+        await WaitUntil(() =>
+        {
+            window.UpdateLayout();
+            dialog = Find<AvaloniaContentDialog>(window);
+            return dialog != null && Find<TContent>(dialog)?.GetVisualDescendants().OfType<Panel>().Any() == true;
+        });
+        return dialog;
+    }
+
+    /// <summary>The text boxes a view declares, without those inside other controls' templates.</summary>
+    public static List<TextBox> TextBoxes(Visual root)
+    {
+        return root.GetVisualDescendants().OfType<TextBox>().Where(box => box.TemplatedParent == null).ToList();
+    }
+
+    public static void Click(Button button)
+    {
+        ControlAutomationPeer.CreatePeerForElement(button).GetProvider<IInvokeProvider>().Invoke();
+    }
+
+    public static async Task ClickPrimary(AvaloniaContentDialog dialog)
+    {
+        var button = dialog.GetVisualDescendants().OfType<Button>().First(item => item.Classes.Contains("accent"));
+        await WaitUntil(() => button.IsEffectivelyEnabled);
+        Click(button);
+    }
+
+    public static async Task WaitUntil(Func<bool> condition)
+    {
+        var timeout = DateTime.Now.AddSeconds(20);
+        while (!condition())
+        {
+            Assert.True(DateTime.Now < timeout, "timed out");
+            Dispatcher.UIThread.RunJobs();
+            await Task.Delay(20);
+        }
+    }
+}
+
+public class ChecklistsTests
+{
+    private static async Task<Course> CourseWithStudents(string title)
+    {
+        await TestApp.StartAsync();
+        var commands = IoC.GetService<ICommandService>();
+        var course = await commands.AddCourse(title, "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        await commands.AddNewStudentToCourse("Ada", "Lovelace", course);
+        await commands.AddNewStudentToCourse("Alan", "Turing", course);
+        return course;
+    }
+
+    private static ChecklistItemGroup Group(ChecklistsSettingsViewModel checklists, string title)
+    {
+        return checklists.Checklists?.FirstOrDefault(group => group.List.Title == title);
+    }
+
+    [AvaloniaFact]
+    public async Task StudentChecklistIsAddedTickedEditedAndRemovedOnTheChecklistsPage()
+    {
+        var course = await CourseWithStudents("Checklist course " + Guid.NewGuid().ToString("N")[..6]);
+        var dataService = IoC.GetService<IDataService>();
+        var view = await UiSteps.OpenFromPane<ChecklistsView>(main => main.ChecklistsCommand);
+        var checklists = view.Checklists;
+
+        checklists.AddChecklistCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<AddChecklistDialogView>();
+        var courseBox = UiSteps.Find<ComboBox>(dialog);
+        courseBox.SelectedItem = courseBox.Items.OfType<CourseViewModelBase>().Single(item => item.Title == course.title);
+        UiSteps.TextBoxes(dialog)[0].Text = "Signed test";
+        await UiSteps.ClickPrimary(dialog);
+
+        ChecklistItemGroup group = null;
+        await UiSteps.WaitUntil(() => (group = Group(view.Checklists, "Signed test")) != null);
+        Assert.Equal(new[] { "Ada", "Alan" }, group.Cast<ChecklistItemViewModel>().Select(item => item.Student.Student.firstName).OrderBy(name => name));
+
+        // Tick and annotate Ada's entry; both survive reopening the database.
+        var ada = group.Cast<ChecklistItemViewModel>().Single(item => item.Student.Student.firstName == "Ada");
+        ada.CheckCommand.Execute(null);
+        ada.Remark = "brought it on Monday";
+        await UiSteps.WaitUntil(() => group.List.CompleteCount == 1);
+        await dataService.CloseConnection();
+        await dataService.InitConnection((_, _) => Task.CompletedTask);
+        var stored = dataService.GetChecklists(course, "checklist").Single();
+        var entry = dataService.GetChecklistEntries(stored).Single(entry_ => entry_.id == ada.ChecklistEntry.id);
+        Assert.True(entry.completed);
+        Assert.Equal("brought it on Monday", entry.remark);
+
+        // Edit the title through the list's menu.
+        var list = (ChecklistViewModel)group.List;
+        list.EditCommand.Execute(null);
+        var editDialog = await UiSteps.Dialog<EditChecklistView>();
+        UiSteps.TextBoxes(editDialog)[0].Text = "Signed test (edited)";
+        await UiSteps.ClickPrimary(editDialog);
+        await UiSteps.WaitUntil(() => dataService.GetChecklists(course, "checklist").Single().title == "Signed test (edited)");
+
+        // Remove it.
+        await list.DeleteCommand.ExecuteAsync(null);
+        Assert.Empty(dataService.GetChecklists(course, "checklist"));
+    }
+
+    [AvaloniaFact]
+    public async Task TodoListOfNoCourseIsAddedAndShownWithTheTodoTemplate()
+    {
+        var view = await UiSteps.OpenFromPane<ChecklistsView>(main => main.ChecklistsCommand);
+        var title = "Todos " + Guid.NewGuid().ToString("N")[..6];
+
+        view.Checklists.AddTodoListCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<AddTodoListDialogView>();
+        var boxes = UiSteps.TextBoxes(dialog);
+        boxes.First().Text = title;
+        boxes.Last().Text = "copy worksheets\nbook the room";
+        UiSteps.Find<ComboBox>(dialog).SelectedIndex = 0; // "no course"
+        await UiSteps.ClickPrimary(dialog);
+
+        ChecklistItemGroup group = null;
+        await UiSteps.WaitUntil(() => (group = Group(view.Checklists, title)) != null);
+        Assert.Null(((TodoListViewModel)group.List).Checklist.courseFK);
+        Assert.Equal(new[] { "copy worksheets", "book the room" }, group.Cast<TodoListItemViewModel>().Select(item => item.Text));
+
+        // The to-do shows in its own template, not in the student entry's.
+        var expander = view.GetVisualDescendants().OfType<Expander>().Single(item => item.DataContext == group);
+        expander.IsExpanded = true;
+        Border todoBorder = null;
+        await UiSteps.WaitUntil(() => (todoBorder = expander.GetVisualDescendants().OfType<Border>().FirstOrDefault(border => border.DataContext == group[0] && border.Child is Grid)) != null);
+        Assert.Contains(todoBorder.GetVisualDescendants().OfType<TextBlock>(), text => text.Text == "copy worksheets");
+    }
+
+    [AvaloniaFact]
+    public async Task TimeFilterAndHideDoneDecideWhatTheListShows()
+    {
+        var course = await CourseWithStudents("Filter course " + Guid.NewGuid().ToString("N")[..6]);
+        var commands = IoC.GetService<ICommandService>();
+        await commands.AddChecklist(course.id, "Old list", DateTime.Today.AddDays(-30));
+        var view = await UiSteps.OpenFromPane<ChecklistsView>(main => main.ChecklistsCommand);
+        var checklists = view.Checklists;
+        await UiSteps.WaitUntil(() => checklists.Checklists != null);
+
+        checklists.SelectedCourse = checklists.Courses.Single(item => item.Title == course.title);
+        checklists.SelectedTimeFilter = checklists.TimeFilters.Single(filter => filter.TimeSpan == TimeSpan.FromDays(7));
+        await UiSteps.WaitUntil(() => !checklists.IsLoading);
+        Assert.Null(Group(checklists, "Old list"));
+
+        checklists.SelectedTimeFilter = checklists.TimeFilters.Single(filter => filter.TimeSpan == TimeSpan.FromDays(90));
+        ChecklistItemGroup group = null;
+        await UiSteps.WaitUntil(() => (group = Group(checklists, "Old list")) != null);
+
+        var item = (ChecklistItemViewModel)group[0];
+        item.CheckCommand.Execute(null);
+        checklists.HideDoneEntries = true;
+        try
+        {
+            Assert.False(item.Visible);
+            Assert.True(((ChecklistItemViewModel)group[1]).Visible);
+        }
+        finally
+        {
+            checklists.HideDoneEntries = false;
+        }
+    }
+}
