@@ -28,12 +28,13 @@ public partial class OptionsSettingsViewModel : ObservableRecipient
     private readonly ICachingService _cachingService;
     private readonly IEncryptionService _encryptionService;
     private readonly IContentDialogService _contentDialogService;
+    private readonly ICultureService _cultureService;
 
     private bool _isSettingInitialHoliday;
 
     public OptionsSettingsViewModel(ITeacherStudioSettingsService settingsService, IDataService dataService,
         ICommandService commandService, IRequestScopeFactory requestScopeFactory, ICachingService cachingService,
-        IEncryptionService encryptionService, IContentDialogService contentDialogService)
+        IEncryptionService encryptionService, IContentDialogService contentDialogService, ICultureService cultureService)
     {
         _settingsService = settingsService;
         _dataService = dataService;
@@ -42,6 +43,7 @@ public partial class OptionsSettingsViewModel : ObservableRecipient
         _cachingService = cachingService;
         _encryptionService = encryptionService;
         _contentDialogService = contentDialogService;
+        _cultureService = cultureService;
     }
 
     #region Holidays
@@ -198,7 +200,8 @@ public partial class OptionsSettingsViewModel : ObservableRecipient
     public List<LanguageViewModel> Languages { get; } = [new LanguageViewModel("de"), new LanguageViewModel("en")];
 
     /// <summary>
-    /// The new language takes effect at the next start, so choosing one sets RequiresRestart.
+    /// Texts made from now on use the new language; the pages already shown change at the next
+    /// start, so choosing one sets RequiresRestart.
     /// </summary>
     public LanguageViewModel? SelectedLanguage
     {
@@ -211,6 +214,7 @@ public partial class OptionsSettingsViewModel : ObservableRecipient
             }
 
             _settingsService.Language = value.TwoLetterLanguageIsoString;
+            _cultureService.SetLanguage(value.TwoLetterLanguageIsoString);
             OnPropertyChanged();
             RequiresRestart = true;
         }

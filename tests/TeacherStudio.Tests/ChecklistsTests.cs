@@ -7,6 +7,7 @@ using Avalonia.Automation.Peers;
 using Avalonia.Automation.Provider;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.LogicalTree;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using DrateTo.TeacherStudio;
@@ -14,6 +15,7 @@ using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.ViewModels;
 using TeacherStudio.Controls;
+using TeacherStudio.Services;
 using TeacherStudio.Views;
 using TeacherStudio.Views.Controls;
 using Xunit;
@@ -26,9 +28,37 @@ namespace TeacherStudio.Tests;
 /// </summary>
 internal static class UiSteps
 {
+    /// <summary>
+    /// The window the program works in now: the last one whose splash view loaded (another test
+    /// may show a second MainWindow), once its database is open and its MainView shows.
+    /// </summary>
+    public static async Task<TopLevel> Window()
+    {
+        await TestApp.StartAsync();
+        TopLevel window = null;
+        await WaitUntil(() => (window = ((AvaloniaTopLevelService)IoC.GetService<IAvaloniaTopLevelService>()).TopLevel)
+            .GetVisualDescendants().OfType<MainView>().Any());
+        if (!startDialogClosed)
+        {
+            // The first start shows the update history once (and notes the version first); close
+            // it as a user would.
+            await WaitUntil(() => IoC.GetService<ITeacherStudioSettingsService>().SeenUpdateHistoryVersion
+                                  == IoC.GetService<DrateTo.ServiceInterfaces.IApplicationInfoService>().GetApplicationVersion());
+            startDialogClosed = true;
+            var updateHistory = window.GetVisualDescendants().OfType<AvaloniaContentDialog>().FirstOrDefault(dialog => dialog.Template == "UpdateHistoryTemplate");
+            if (updateHistory != null)
+            {
+                await ClickPrimary(updateHistory);
+            }
+        }
+        return window;
+    }
+
+    private static bool startDialogClosed;
+
     public static async Task<T> OpenFromPane<T>(Func<MainViewModel, System.Windows.Input.ICommand> command) where T : Control
     {
-        var window = await TestApp.StartAsync();
+        var window = await Window();
         var before = window.GetVisualDescendants().OfType<T>().ToList();
         command(IoC.GetService<MainViewModel>()).Execute(null);
         T page = null;
@@ -41,18 +71,43 @@ internal static class UiSteps
         return root.GetVisualDescendants().OfType<T>().LastOrDefault();
     }
 
-    /// <summary>The topmost open dialog of the window, once it shows the given content.</summary>
-    public static async Task<AvaloniaContentDialog> Dialog<TContent>() where TContent : Control
+    /// <summary>
+    /// Opens "Preferences" from the pane and shows the tab that holds the given view.
+    /// </summary>
+    public static async Task<T> OpenSettingsTab<T>() where T : Control
     {
-        var window = await TestApp.StartAsync();
+        var settings = await OpenFromPane<SettingsView>(main => main.PreferencesCommand);
+        var tabs = settings.GetLogicalDescendants().OfType<TabControl>().First();
+        var tab = tabs.Items.OfType<TabItem>().Single(item => item.Content is T);
+        tabs.SelectedItem = tab;
+        await WaitUntil(() => ((T)tab.Content).IsLoaded);
+        return (T)tab.Content;
+    }
+
+    /// <summary>
+    /// The topmost open dialog of the window, once it shows the given content (and is not the
+    /// ones shown before).
+    /// </summary>
+    public static async Task<AvaloniaContentDialog> Dialog<TContent>(params AvaloniaContentDialog[] shownBefore) where TContent : Control
+    {
+        var window = await Window();
         AvaloniaContentDialog dialog = null;
         await WaitUntil(() =>
         {
             window.UpdateLayout();
             dialog = Find<AvaloniaContentDialog>(window);
-            return dialog != null && Find<TContent>(dialog)?.GetVisualDescendants().OfType<Panel>().Any() == true;
+            if (shownBefore.Contains(dialog)) return false;
+            var content = dialog == null ? null : Find<TContent>(dialog);
+            return content != null && (content is not UserControl || content.GetVisualDescendants().OfType<Panel>().Any());
         });
         return dialog;
+    }
+
+    /// <summary>The dialogs open now, bottom first.</summary>
+    public static AvaloniaContentDialog[] OpenDialogs()
+    {
+        return ((AvaloniaTopLevelService)IoC.GetService<IAvaloniaTopLevelService>()).TopLevel
+            .GetVisualDescendants().OfType<AvaloniaContentDialog>().ToArray();
     }
 
     /// <summary>The text boxes a view declares, without those inside other controls' templates.</summary>
@@ -89,7 +144,7 @@ public class ChecklistsTests
 {
     private static async Task<Course> CourseWithStudents(string title)
     {
-        await TestApp.StartAsync();
+        await UiSteps.Window();
         var commands = IoC.GetService<ICommandService>();
         var course = await commands.AddCourse(title, "#FF1E90FF", GradingSystemEnum.Germany1To6);
         await commands.AddNewStudentToCourse("Ada", "Lovelace", course);
@@ -166,10 +221,16 @@ public class ChecklistsTests
         Assert.Equal(new[] { "copy worksheets", "book the room" }, group.Cast<TodoListItemViewModel>().Select(item => item.Text));
 
         // The to-do shows in its own template, not in the student entry's.
-        var expander = view.GetVisualDescendants().OfType<Expander>().Single(item => item.DataContext == group);
-        expander.IsExpanded = true;
         Border todoBorder = null;
-        await UiSteps.WaitUntil(() => (todoBorder = expander.GetVisualDescendants().OfType<Border>().FirstOrDefault(border => border.DataContext == group[0] && border.Child is Grid)) != null);
+        await UiSteps.WaitUntil(() =>
+        {
+            // The page reloads its lists after the dialog; open the list as it shows now.
+            var expander = view.GetVisualDescendants().OfType<Expander>().LastOrDefault(item => (item.DataContext as ChecklistItemGroup)?.List.Title == title);
+            if (expander == null) return false;
+            expander.IsExpanded = true;
+            todoBorder = expander.GetVisualDescendants().OfType<Border>().FirstOrDefault(border => border.DataContext is TodoListItemViewModel && border.Child is Grid);
+            return todoBorder != null;
+        });
         Assert.Contains(todoBorder.GetVisualDescendants().OfType<TextBlock>(), text => text.Text == "copy worksheets");
     }
 
@@ -204,5 +265,47 @@ public class ChecklistsTests
         {
             checklists.HideDoneEntries = false;
         }
+    }
+}
+
+public class ReusableRemarksTests
+{
+    [AvaloniaFact]
+    public async Task RemarkIsAddedRenamedGivenAnIconHiddenAndDeletedInTheRemarksTab()
+    {
+        var remarks = (EditReusableRemarksViewModel)(await UiSteps.OpenSettingsTab<ReusableRemarksView>()).DataContext;
+        var dataService = IoC.GetService<IDataService>();
+        var attendances = IoC.GetService<IAttendancesDataService>();
+        var title = "Forgot homework " + Guid.NewGuid().ToString("N")[..6];
+
+        remarks.AddRemarkCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TextBox>();
+        UiSteps.TextBoxes(dialog)[0].Text = title;
+        await UiSteps.ClickPrimary(dialog);
+        StudentDetailRemarkStatusViewModel remark = null;
+        await UiSteps.WaitUntil(() => (remark = remarks.Remarks.FirstOrDefault(item => item.Title == title)) != null);
+        // A lesson's attendance (LessonDetailTableViewModel reloads the list) offers it.
+        attendances.InvalidateVisibleRemarkStatuus();
+        Assert.Contains(attendances.GetVisibleRemarkStatuus(), status => status.id == remark.RemarkStatus.id);
+
+        remark.RenameRemarkCommand.Execute(null);
+        dialog = await UiSteps.Dialog<TextBox>(dialog);
+        UiSteps.TextBoxes(dialog)[0].Text = title + " (renamed)";
+        await UiSteps.ClickPrimary(dialog);
+        await UiSteps.WaitUntil(() => remark.Title == title + " (renamed)");
+
+        var icon = remark.Icons.First(item => item.Id != remark.RemarkStatus.icon);
+        remark.SelectedIcon = icon;
+        remark.ShowInAttendance = false;
+        await UiSteps.WaitUntil(() => dataService.GetRemarkStatuus().Any(status => status.id == remark.RemarkStatus.id && status.icon == icon.Id && !status.showInAttendance));
+        Assert.Equal(title + " (renamed)", dataService.GetRemarkStatuus().Single(status => status.id == remark.RemarkStatus.id).title);
+        attendances.InvalidateVisibleRemarkStatuus();
+        Assert.DoesNotContain(attendances.GetVisibleRemarkStatuus(), status => status.id == remark.RemarkStatus.id);
+
+        remark.DeleteRemarkCommand.Execute(null);
+        dialog = await UiSteps.Dialog<TextBlock>(dialog);
+        await UiSteps.ClickPrimary(dialog);
+        await UiSteps.WaitUntil(() => !remarks.Remarks.Contains(remark));
+        Assert.DoesNotContain(dataService.GetRemarkStatuus(), status => status.id == remark.RemarkStatus.id);
     }
 }

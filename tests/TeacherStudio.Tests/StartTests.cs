@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Avalonia.Headless.XUnit;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio;
@@ -9,10 +10,9 @@ namespace TeacherStudio.Tests;
 public class StartTests
 {
     [AvaloniaFact]
-    public void MainWindowShowsTheAppNameAndTheSplashView()
+    public async Task MainWindowShowsTheAppNameAndTheSplashView()
     {
-        var window = new MainWindow();
-        window.Show();
+        var window = await TestApp.StartAsync();
 
         Assert.Equal(IoC.GetService<IApplicationInfoService>().GetAppName(), window.Title);
         Assert.IsType<SplashView>(window.Content);

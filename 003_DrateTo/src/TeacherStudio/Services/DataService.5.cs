@@ -309,7 +309,8 @@ namespace DrateTo.TeacherStudio.Services
             {
                 return "full_unlimited_license";
             }
-            if (_platformService.IsUWP)
+            // The desktop sells the licence under the Windows store's id (LicensingSettingsViewModel.UnlimitedCoursesLicense).
+            if (_platformService.IsUWP || _platformService.IsDesktop)
             {
                 return "UnlimitedCourses";
             }

@@ -1,0 +1,168 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Input;
+using Avalonia.LogicalTree;
+using Avalonia.VisualTree;
+using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio;
+using DrateTo.TeacherStudio.Licensing;
+using DrateTo.TeacherStudio.Localization;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+using DrateTo.TeacherStudio.Services;
+using DrateTo.TeacherStudio.ViewModels;
+using TeacherStudio.Controls;
+using TeacherStudio.Services;
+using TeacherStudio.Views;
+using Xunit;
+
+namespace TeacherStudio.Tests;
+
+public class SettingsPageTests
+{
+    [AvaloniaFact]
+    public async Task OptionsAreStoredAndTheLanguageSwitchesTheTexts()
+    {
+        var options = (OptionsSettingsViewModel)(await UiSteps.OpenSettingsTab<OptionsView>()).DataContext;
+        var lastNameFirst = options.ShowStudentsLastNameFirst;
+
+        options.ShowStudentsLastNameFirst = !lastNameFirst;
+        options.SelectedLanguage = options.Languages.Single(language => language.TwoLetterLanguageIsoString == "de");
+        try
+        {
+            Assert.Equal("Checklisten", Resources.ChecklistsSettings);
+            Assert.True(options.RequiresRestart);
+            // The next start reads the settings file again.
+            var reread = new TeacherStudioSettingsService(new AvaloniaSettingsService());
+            Assert.Equal(!lastNameFirst, reread.ShowStudentsLastNameFirst);
+            Assert.Equal("de", reread.Language);
+        }
+        finally
+        {
+            options.SelectedLanguage = options.Languages.Single(language => language.TwoLetterLanguageIsoString == "en");
+            options.ShowStudentsLastNameFirst = lastNameFirst;
+        }
+        Assert.Equal("Checklists", Resources.ChecklistsSettings);
+    }
+
+    [AvaloniaFact]
+    public async Task StartupPasswordSetInOptionsIsAskedAndOnlyTheRightOneUnlocks()
+    {
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        var options = (OptionsSettingsViewModel)(await UiSteps.OpenSettingsTab<OptionsView>()).DataContext;
+        options.ProtectStartup = true;
+        try
+        {
+            options.ChangePasswordCommand.Execute(null);
+            var dialog = await UiSteps.Dialog<ChangePasswordControl>();
+            var boxes = UiSteps.TextBoxes(dialog).Where(box => box.IsVisible).ToList();
+            boxes[0].Text = "s3cret";
+            boxes[1].Text = "s3cret";
+            await UiSteps.ClickPrimary(dialog);
+            await UiSteps.WaitUntil(() => !string.IsNullOrEmpty(settings.LoginPassword2));
+
+            // The start (SplashView) asks for it when the start is protected.
+            Assert.True(settings.ProtectStartup);
+            var check = IoC.GetService<IRequestScopeFactory>().CreateCheckLoginPassword();
+            var unlocked = check.CheckPassword();
+            dialog = await UiSteps.Dialog<CheckLoginPasswordView>(dialog);
+            var box = UiSteps.TextBoxes(dialog)[0];
+            box.Text = "wrong";
+            await UiSteps.ClickPrimary(dialog);
+            Assert.True(check.DidEnterWrongPassword);
+            Assert.False(unlocked.IsCompleted);
+
+            box.Text = "s3cret";
+            await UiSteps.ClickPrimary(dialog);
+            await TestApp.WaitFor(unlocked);
+        }
+        finally
+        {
+            options.ProtectStartup = false;
+        }
+    }
+
+    [AvaloniaFact]
+    public async Task BuyingUnlimitedCoursesAnswersUnpaidAndTheLimitStays()
+    {
+        var settings = await UiSteps.OpenFromPane<SettingsView>(main => main.BuyUnlimitedCoursesCommand);
+        LicensingView view = null;
+        await UiSteps.WaitUntil(() => (view = UiSteps.Find<LicensingView>(settings)) != null);
+        var licensing = (LicensingSettingsViewModel)view.DataContext;
+
+        licensing.BuyCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TextBlock>();
+        Assert.Contains(dialog.GetVisualDescendants().OfType<TextBlock>(), text => text.Text?.StartsWith(Resources.PurchaseNotPossible) == true);
+        await UiSteps.ClickPrimary(dialog);
+
+        Assert.False(IoC.GetService<ITeacherStudioSettingsService>().LicenseUnlimitedCoursesActive);
+        Assert.True(IoC.GetService<MainViewModel>().IsBuyUnlimitedCoursesVisible);
+    }
+
+    [AvaloniaFact]
+    public async Task ActivatingThePlusLicenseShowsTheRefusalAndThePlusFeaturesStayOff()
+    {
+        var licensing = (LicensingSettingsViewModel)(await UiSteps.OpenSettingsTab<LicensingView>()).DataContext;
+
+        licensing.ActivateMachineCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<ActivatePlusLicenseView>();
+        var boxes = UiSteps.TextBoxes(dialog);
+        boxes[0].Text = "teacher@school.example";
+        boxes[1].Text = "KEY-1234";
+        var shown = UiSteps.OpenDialogs();
+        await UiSteps.ClickPrimary(dialog);
+        var refusal = await UiSteps.Dialog<TextBlock>(shown);
+        await UiSteps.ClickPrimary(refusal);
+        await UiSteps.WaitUntil(() => !licensing.LicenseCallIsRunning);
+
+        var plus = IoC.GetService<ITeacherStudioLicenseService>();
+        Assert.False(licensing.MachineIsActivated);
+        Assert.False(licensing.CanChangePlusFeatures);
+        Assert.False(plus.IsStudentsPlusFeatureAvailable);
+        Assert.False(plus.IsCoursesPlusFeatureAvailable);
+        Assert.False(IoC.GetService<MainViewModel>().IsCoursesVisible);
+    }
+
+    [AvaloniaFact]
+    public async Task AboutShowsItsTextAndSixTapsOnTheTitleShowThePaths()
+    {
+        var about = await UiSteps.OpenSettingsTab<AboutView>();
+        var markdown = about.GetVisualDescendants().OfType<Markdown.Avalonia.MarkdownScrollViewer>().Single();
+        await UiSteps.WaitUntil(() => markdown.Markdown?.Contains("TeacherStudio is a program for teachers") == true
+                                      && markdown.Markdown.Contains("Markdig"));
+
+        var title = about.GetVisualDescendants().OfType<TextBlock>().First(text => text.Classes.Contains("PageTitle"));
+        for (var tap = 0; tap < 6; tap++)
+        {
+            title.RaiseEvent(new TappedEventArgs(Gestures.TappedEvent, null));
+        }
+        var info = await UiSteps.Dialog<TextBlock>();
+        Assert.Contains(info.GetVisualDescendants().OfType<TextBlock>(), text => text.Text?.Contains(IoC.GetService<IDataService>().DBPath) == true);
+        await UiSteps.ClickPrimary(info);
+    }
+
+    [AvaloniaFact]
+    public async Task UpdateHistoryAndFeedbackOpenFromThePane()
+    {
+        await UiSteps.Window();
+        var main = IoC.GetService<MainViewModel>();
+        // The start showed it once for this version.
+        Assert.Equal(IoC.GetService<IApplicationInfoService>().GetApplicationVersion(), IoC.GetService<ITeacherStudioSettingsService>().SeenUpdateHistoryVersion);
+
+        main.UpdateHistoryCommand.Execute(null);
+        var history = await UiSteps.Dialog<UpdateHistoryDialogControl>();
+        var updateHistory = (UpdateHistoryViewModel)history.DataContext;
+        await UiSteps.WaitUntil(() => updateHistory.UpdateText?.Contains("No changes are recorded") == true);
+        await UiSteps.ClickPrimary(history);
+
+        main.FeedbackCommand.Execute(null);
+        var feedback = await UiSteps.Dialog<FeedbackControl>(history);
+        var buttons = feedback.GetVisualDescendants().OfType<Button>().Where(button => button.Command != null).Select(button => button.Command).ToList();
+        var feedbackViewModel = (FeedbackViewModel)feedback.DataContext;
+        Assert.Contains(feedbackViewModel.SendMailCommand, buttons);
+        Assert.Contains(feedbackViewModel.VisitStoreCommand, buttons);
+        await UiSteps.ClickPrimary(feedback);
+    }
+}
