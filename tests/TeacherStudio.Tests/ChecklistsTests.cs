@@ -235,6 +235,28 @@ public class ChecklistsTests
     }
 
     [AvaloniaFact]
+    public async Task MissingStudentTickedInTheAttendanceListIsExcusedWhenThePageCloses()
+    {
+        var course = await CourseWithStudents("Attendance course " + Guid.NewGuid().ToString("N")[..6]);
+        var commands = IoC.GetService<ICommandService>();
+        var dataService = IoC.GetService<IDataService>();
+        await commands.AddLessons(course.id, "R1", DateTime.Today, DateTime.Today, TimeSpan.FromHours(8), TimeSpan.FromHours(9), AppointmentRuleRepetitionEnum.Once, false);
+        var lesson = dataService.GetAppointments(course).Single();
+        var membership = dataService.GetCourseMemberships(course).First();
+        var attendance = await commands.UpdateAttendance(membership.id, lesson.id, 0, AttendanceStatusEnum.Missing);
+
+        var view = await UiSteps.OpenFromPane<ChecklistsView>(main => main.ChecklistsCommand);
+        ChecklistItemGroup group = null;
+        await UiSteps.WaitUntil(() => (group = view.Checklists.Checklists?.FirstOrDefault(item => item.List is AttendanceListViewModel list && list.Appointment.id == lesson.id)) != null);
+        var entry = (AttendanceListItemViewModel)group.Single();
+        Assert.Equal(AttendanceStatusEnum.Missing.GetTitle(), entry.DisplaySubTitle);
+
+        entry.CheckCommand.Execute(null);
+        IoC.GetService<MainViewModel>().HomeCommand.Execute(null);
+        await UiSteps.WaitUntil(() => dataService.GetAttendance(attendance.id).attendancestatusFK.GetAttendanceStatus() == AttendanceStatusEnum.Excused);
+    }
+
+    [AvaloniaFact]
     public async Task TimeFilterAndHideDoneDecideWhatTheListShows()
     {
         var course = await CourseWithStudents("Filter course " + Guid.NewGuid().ToString("N")[..6]);
