@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
@@ -13,6 +14,7 @@ using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.Services;
 using DrateTo.TeacherStudio.ViewModels;
+using Plugin.InAppBilling;
 using TeacherStudio.Controls;
 using TeacherStudio.Services;
 using TeacherStudio.Views;
@@ -99,6 +101,52 @@ public class SettingsPageTests
 
         Assert.False(IoC.GetService<ITeacherStudioSettingsService>().LicenseUnlimitedCoursesActive);
         Assert.True(IoC.GetService<MainViewModel>().IsBuyUnlimitedCoursesVisible);
+    }
+
+    /// <summary>A store in which the unlimited-courses licence is bought and owned.</summary>
+    private class PaidStore : IInAppBilling
+    {
+        private readonly InAppBillingPurchase _purchase = new() { ProductId = "UnlimitedCourses", TransactionIdentifier = "t1", State = PurchaseState.Purchased };
+
+        public Task<bool> ConnectAsync() => Task.FromResult(true);
+
+        public Task DisconnectAsync() => Task.CompletedTask;
+
+        public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType) => Task.FromResult<IEnumerable<InAppBillingPurchase>>(new[] { _purchase });
+
+        public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType) => Task.FromResult(_purchase);
+
+        public Task<IEnumerable<(string Id, bool Success)>> FinalizePurchaseAsync(string transactionIdentifier) => Task.FromResult<IEnumerable<(string Id, bool Success)>>(new[] { (transactionIdentifier, true) });
+    }
+
+    [AvaloniaFact]
+    public async Task StartChecksTheStoreLicenceSilentlyAndOnlyAPaidPurchaseLiftsTheLimit()
+    {
+        await UiSteps.Window();
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        var main = IoC.GetService<MainViewModel>();
+        var licensing = IoC.GetService<SettingsViewModel>().LicensingSettings;
+        // The start (MainView) asked the store without a word.
+        await UiSteps.WaitUntil(() => settings.LastLicenseCheck.Date == DateTime.Today && !licensing.LicenseCallIsRunning);
+        Assert.True(main.IsBuyUnlimitedCoursesVisible);
+
+        CrossInAppBilling.TestOverride = new PaidStore();
+        try
+        {
+            licensing.BuyCommand.Execute(null);
+            await UiSteps.WaitUntil(() => settings.LicenseUnlimitedCoursesActive && !licensing.LicenseCallIsRunning);
+            await licensing.SilentLicenseCheck();
+            await UiSteps.WaitUntil(() => !main.IsBuyUnlimitedCoursesVisible);
+        }
+        finally
+        {
+            CrossInAppBilling.TestOverride = null;
+        }
+
+        // Back on the unpaid desktop store the next check takes the licence back.
+        await licensing.SilentLicenseCheck();
+        await UiSteps.WaitUntil(() => main.IsBuyUnlimitedCoursesVisible);
+        Assert.False(settings.LicenseUnlimitedCoursesActive);
     }
 
     [AvaloniaFact]
