@@ -50,6 +50,45 @@ public class SettingsPageTests
     }
 
     [AvaloniaFact]
+    public async Task EncryptingTheDatabaseInOptionsHidesStudentNamesInTheFileOnly()
+    {
+        var options = (OptionsSettingsViewModel)(await UiSteps.OpenSettingsTab<OptionsView>()).DataContext;
+        var dataService = IoC.GetService<IDataService>();
+        var course = await IoC.GetService<ICommandService>().AddCourse("Encrypted course " + Guid.NewGuid().ToString("N")[..6], "#FF1E90FF", DrateTo.TeacherStudio.Models.GradingSystemEnum.Germany1To6);
+        var student = await IoC.GetService<ICommandService>().AddNewStudentToCourse("Grace", "Hopper", course);
+        string StoredFirstName()
+        {
+            using var file = new SQLite.SQLiteConnection(dataService.DBPath);
+            return file.ExecuteScalar<string>("select firstName from Student where id = ?", student.id);
+        }
+
+        // The switch reports back once the whole database is rewritten.
+        Task Switched()
+        {
+            var switched = new TaskCompletionSource();
+            options.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(options.IsDbEncrypted)) switched.TrySetResult(); };
+            return switched.Task;
+        }
+
+        var encrypted = Switched();
+        options.IsDbEncrypted = true;
+        try
+        {
+            await TestApp.WaitFor(encrypted);
+            Assert.True(dataService.IsEncrypted());
+            Assert.NotEqual("Grace", StoredFirstName());
+            Assert.Contains(dataService.GetStudents(course), item => item.firstName == "Grace");
+        }
+        finally
+        {
+            var decrypted = Switched();
+            options.IsDbEncrypted = false;
+            await TestApp.WaitFor(decrypted);
+        }
+        Assert.Equal("Grace", StoredFirstName());
+    }
+
+    [AvaloniaFact]
     public async Task StartupPasswordSetInOptionsIsAskedAndOnlyTheRightOneUnlocks()
     {
         var settings = IoC.GetService<ITeacherStudioSettingsService>();
