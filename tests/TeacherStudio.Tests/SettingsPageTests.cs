@@ -241,7 +241,9 @@ public class SettingsPageTests
         main.UpdateHistoryCommand.Execute(null);
         var history = await UiSteps.Dialog<UpdateHistoryDialogControl>();
         var updateHistory = (UpdateHistoryViewModel)history.DataContext;
-        await UiSteps.WaitUntil(() => updateHistory.UpdateText?.Contains("No changes are recorded") == true);
+        var markdown = history.GetVisualDescendants().OfType<Markdown.Avalonia.MarkdownScrollViewer>().Single();
+        await UiSteps.WaitUntil(() => markdown.Markdown?.Contains("No changes are recorded") == true);
+        Assert.Contains(history.GetVisualDescendants().OfType<IconTextButton>(), button => button.Command == updateHistory.VisitStoreCommand);
         await UiSteps.ClickPrimary(history);
 
         main.FeedbackCommand.Execute(null);
