@@ -238,6 +238,49 @@ public class BackupTests
     }
 
     [AvaloniaFact]
+    public async Task EachDriveUploadsThenDownloadsAndItsOnlineBackupListShowsAndDeletesTheUpload()
+    {
+        var window = await StartWithPassword();
+        var sync = IoC.GetService<SyncSettingsViewModel>();
+        var shell = IoC.GetService<ShellSyncSettingsViewModel>();
+        foreach (var provider in sync.CloudProviders.Where(provider => provider is not IWebDavService))
+        {
+            sync.SelectedCloudProvider = provider;
+            sync.SignInCommand.Execute(null);
+            await Until(() => sync.IsSignedIn && !IoC.GetService<ISyncState>().IsSignInProgress);
+            var (course, student) = await AddCourseWithStudent(provider.CloudProvider.ToString());
+
+            shell.UploadCommand.Execute(null);
+            await Until(() => !IoC.GetService<ISyncState>().IsSyncInProgress && !IoC.GetService<IContentDialogService>().IsDialogOpen());
+            await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
+            await WithStoreLicence(async () =>
+            {
+                sync.DownloadCommand.Execute(null);
+                await ConfirmDialog(window, Resources.SyncFileConfirmationMessage.Split('{')[0]);
+                await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen() && !IoC.GetService<ISyncState>().IsSyncInProgress);
+            });
+            var restored = Courses().Single(c => c.title == course.title);
+            Assert.Contains(IoC.GetService<IDataService>().GetStudents(restored), s => s.lastName == student.lastName);
+
+            sync.ManageOnlineBackupsCommand.Execute(null);
+            var manage = await Until(() => window.GetVisualDescendants().OfType<ManageOnlineBackupsControl>().FirstOrDefault()?.DataContext as ManageOnlineBackupsViewModel);
+            var today = DateTime.Today.ToString("yyyyMMdd");
+            var uploaded = await Until(() => manage.Files?.SingleOrDefault(file => file.FileName.StartsWith(today)));
+            uploaded.MenuItems.Single(item => item.Text == Resources.Delete).Command.Execute(null);
+            // The list is read again as when the dialog opens anew.
+            for (var tries = 0; manage.Files.Any(file => file.FileName.StartsWith(today)); tries++)
+            {
+                Assert.True(tries < 20, "the deleted backup is still listed");
+                await TestApp.WaitFor(manage.LoadBackups());
+            }
+            IoC.GetService<IContentDialogService>().Cancel();
+
+            sync.SignOutCommand.Execute(null);
+            Assert.False(sync.IsSignedIn);
+        }
+    }
+
+    [AvaloniaFact]
     public async Task AutomaticSyncStaysOffWithoutThePlusLicence()
     {
         await Start();
