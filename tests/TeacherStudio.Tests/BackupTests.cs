@@ -90,9 +90,9 @@ public class BackupTests
             sync.ChangeAutomaticBackupFolderCommand.Execute(null);
             await Until(() => !string.IsNullOrEmpty(settings.AutomaticDailyBackupFolderToken));
             Assert.Contains(folder, sync.AutomaticBackupDailySwitchToolTipText);
-            var launched = RecordLaunches();
+            using var opener = new DesktopOpener(Directory.CreateTempSubdirectory("launcher").FullName);
             sync.OpenAutomaticBackupFolderCommand.Execute(null);
-            Assert.StartsWith(folder, await Until(() => File.Exists(launched) ? File.ReadAllLines(launched).FirstOrDefault() : null));
+            Assert.StartsWith(folder, await opener.Opened(folder));
             var (course, _) = await AddCourseWithStudent("Daily");
 
             // The start's daily backup (SplashView) when the last one is from yesterday.
@@ -118,11 +118,11 @@ public class BackupTests
     public async Task AnonymisedBackupIsSentByMailAndABackupIsSharedThroughTheLauncher()
     {
         await StartWithPassword();
-        var launched = RecordLaunches();
+        using var opener = new DesktopOpener(Directory.CreateTempSubdirectory("launcher").FullName);
         var sync = IoC.GetService<SyncSettingsViewModel>();
 
         sync.SendBackupCommand.Execute(true);
-        var mail = await Until(() => File.Exists(launched) ? File.ReadAllLines(launched).FirstOrDefault() : null);
+        var mail = (await opener.Opened("mailto:")).Split('\n')[0];
         var attached = Uri.UnescapeDataString(mail.Split("&attach=")[1]);
         Assert.StartsWith("mailto:?subject=TeacherStudio_Backup", mail);
         Assert.EndsWith(Resources.Anonymized + ".tssync", attached);
@@ -130,7 +130,7 @@ public class BackupTests
 
         await Until(() => !IoC.GetService<ISyncState>().IsSyncInProgress);
         IoC.GetService<ShellSyncSettingsViewModel>().ShareBackupCommand.Execute(null);
-        var shared = await Until(() => File.ReadAllLines(launched).Skip(1).FirstOrDefault());
+        var shared = await Until(() => File.ReadAllLines(opener.Log).Skip(1).FirstOrDefault());
         Assert.Single(Directory.GetFiles(shared, "*.tssync"));
     }
 
@@ -186,23 +186,27 @@ public class BackupTests
         var window = await StartWithPassword();
         var sync = IoC.GetService<SyncSettingsViewModel>();
         var settings = IoC.GetService<ITeacherStudioSettingsService>();
-        var webDavFolder = Directory.CreateTempSubdirectory("webdav").FullName;
-        var webDav = StartWebDavServer(webDavFolder, out var url);
+        var syncFolder = Path.Combine(WebDavShareForTests.Folder, "TeacherStudio", "Sync");
         try
         {
             sync.SelectedCloudProvider = sync.CloudProviders.Single(provider => provider is IWebDavService);
-            // What the WebDAV login dialog stores; the sync signs in with it silently.
-            settings.WebDavServerUrl = url;
-            settings.WebDavUsername = "teacher";
-            settings.WebDavPassword = IoC.GetService<IEncryptionService>().Encrypt(settings.Id, "webdav-secret");
+            // The WebDAV login dialog stores the address, the user and the encrypted password; the sync signs in with them silently.
+            sync.SignInCommand.Execute(null);
+            var login = await Until(() => TopDialog(window)?.DataContext as WebDavLoginViewModel);
+            (login.ServerUrl, login.Username, login.Password) = (WebDavShareForTests.Url, WebDavShareForTests.User, WebDavShareForTests.Password);
+            login.ConfirmWebDavLoginCommand.Execute(null);
+            await Until(() => sync.IsSignedIn && !IoC.GetService<IContentDialogService>().IsDialogOpen());
+            Assert.Equal(WebDavShareForTests.Password, IoC.GetService<IEncryptionService>().Decrypt(settings.Id, settings.WebDavPassword));
+            // Online backups are managed for the OAuth drives only.
+            Assert.False(sync.ManageOnlineBackupsCommand.CanExecute(null));
             var (course, student) = await AddCourseWithStudent("WebDav");
             // Credentials kept in memory only: the stored ones are blanked, the upload signs in with these.
             sync.DontSaveCredentials = true;
             Assert.Empty(settings.WebDavPassword);
 
             sync.UploadCommand.Execute(null);
-            await Until(() => Directory.Exists(Path.Combine(webDavFolder, "TeacherStudio", "Sync")) && !IoC.GetService<ISyncState>().IsSyncInProgress);
-            Assert.Single(Directory.GetFiles(Path.Combine(webDavFolder, "TeacherStudio", "Sync"), "teacherstudio-sync-*.tssync"));
+            await Until(() => Directory.Exists(syncFolder) && !IoC.GetService<ISyncState>().IsSyncInProgress);
+            Assert.Single(Directory.GetFiles(syncFolder, "teacherstudio-sync-*.tssync"));
             Assert.True(sync.IsSignedIn);
             await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
 
@@ -232,8 +236,6 @@ public class BackupTests
             sync.SignOutCommand.Execute(null);
             settings.WebDavServerUrl = settings.WebDavUsername = string.Empty;
             settings.CheckForNewerOnlineBackup = false;
-            webDav.Kill();
-            webDav.Dispose();
         }
     }
 
@@ -302,30 +304,6 @@ public class BackupTests
         await ConfirmDialog(window, Resources.FixDatabase);
 
         await Until(() => !sync.IsFixingDatabase);
-    }
-
-    /// <summary>rclone's WebDAV server on a free local port, with user teacher / webdav-secret.</summary>
-    private static System.Diagnostics.Process StartWebDavServer(string folder, out string url)
-    {
-        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        url = $"http://localhost:{port}/";
-        var server = System.Diagnostics.Process.Start("rclone", $"serve webdav --addr localhost:{port} --user teacher --pass webdav-secret {folder}")!;
-        for (var i = 0; i < 100; i++)
-        {
-            try
-            {
-                using var probe = new System.Net.Sockets.TcpClient("localhost", port);
-                break;
-            }
-            catch (System.Net.Sockets.SocketException)
-            {
-                System.Threading.Thread.Sleep(100);
-            }
-        }
-        return server;
     }
 
     /// <summary>The started window once the main view shows, with no dialog open.</summary>
@@ -403,18 +381,6 @@ public class BackupTests
         {
             CrossInAppBilling.TestOverride = null;
         }
-    }
-
-    /// <summary>Puts a recording xdg-open first on PATH; returns the file it writes each launch to.</summary>
-    private static string RecordLaunches()
-    {
-        var bin = Directory.CreateTempSubdirectory("launcher").FullName;
-        var log = Path.Combine(bin, "launched");
-        var script = Path.Combine(bin, "xdg-open");
-        File.WriteAllText(script, "#!/bin/sh\necho \"$1\" >> '" + log + "'\n");
-        File.SetUnixFileMode(script, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-        Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
-        return log;
     }
 
     private static AvaloniaContentDialog? TopDialog(Window window)

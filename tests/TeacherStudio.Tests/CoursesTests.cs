@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Automation.Peers;
 using Avalonia.Automation.Provider;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
-using Avalonia.Platform.Storage;
 using Avalonia.VisualTree;
 using ClosedXML.Excel;
 using DrateTo.ServiceInterfaces;
@@ -184,11 +182,9 @@ public class CoursesTests
         await Commands.AddNewStudentToCourse("Emil", "Export", course.Course);
         var folder = Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", Guid.NewGuid().ToString("N"));
         using var opener = new DesktopOpener(folder);
-        var picker = (AvaloniaFileSavePickerService)IoC.GetService<IFileSavePickerService>();
-        var programTopLevel = picker.TopLevel;
         try
         {
-            var xlsx = await Export(window, picker, course, folder, "export.xlsx", csv: false);
+            var xlsx = await Export(window, course, folder, "export.xlsx", csv: false);
             using (var workbook = new XLWorkbook(xlsx))
             {
                 var contacts = workbook.Worksheet(DrateTo.TeacherStudio.Localization.Resources.ContactInfo);
@@ -199,7 +195,7 @@ public class CoursesTests
             }
             Assert.Contains(xlsx, await opener.Opened(xlsx));
 
-            var csv = await Export(window, picker, course, folder, "export.csv", csv: true);
+            var csv = await Export(window, course, folder, "export.csv", csv: true);
             Assert.Contains(csv, await opener.Opened(csv));
             var rows = File.ReadAllLines(csv);
             Assert.Contains(rows, row => row.StartsWith("Eve,Export"));
@@ -207,7 +203,6 @@ public class CoursesTests
         }
         finally
         {
-            picker.TopLevel = programTopLevel;
             IoC.GetService<ITeacherStudioSettingsService>().UseCsvExport = false;
         }
     }
@@ -327,12 +322,12 @@ public class CoursesTests
     private static Control CurrentPage(Window window) =>
         window.GetVisualDescendants().OfType<Panel>().FirstOrDefault(panel => panel.Children.OfType<TeacherStudio.Services.IPage>().Any())?.Children.Last();
 
-    private static async Task<string> Export(Window window, AvaloniaFileSavePickerService picker, CourseViewModel course, string folder, string name, bool csv)
+    private static async Task<string> Export(Window window, CourseViewModel course, string folder, string name, bool csv)
     {
         var path = Path.Combine(folder, name);
         File.WriteAllBytes(path, []);
-        var file = await window.StorageProvider.TryGetFileFromPathAsync(new Uri(path));
-        picker.TopLevel = WindowWithSaveDialog(window.StorageProvider, file!);
+        // The save dialog picks the file.
+        TestStorageProvider.PickedPaths.Enqueue(path);
 
         CurrentCourse(window).ExportToExcelCommand.Execute(null);
         var dialog = await OpenDialog<ExportCourseToExcelView>(window);
@@ -356,36 +351,6 @@ public class CoursesTests
     }
 
     private static bool ExportDialogOpen(Window window) => window.GetVisualDescendants().OfType<ExportCourseToExcelView>().Any();
-
-    /// <summary>
-    /// A stand-in for the desktop's opener (xdg-open), first on the PATH while it lives; it writes
-    /// what it was asked to open into Log.
-    /// </summary>
-    private sealed class DesktopOpener : IDisposable
-    {
-        private readonly string _path = Environment.GetEnvironmentVariable("PATH");
-
-        public DesktopOpener(string folder)
-        {
-            Directory.CreateDirectory(folder);
-            Log = Path.Combine(folder, "opened.txt");
-            var script = Path.Combine(folder, "xdg-open");
-            File.WriteAllText(script, $"#!/bin/sh\necho \"$1\" >> '{Log}'\n");
-            File.SetUnixFileMode(script, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-            Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + _path);
-        }
-
-        public string Log { get; }
-
-        /// <summary>What the opener was asked to open, once it has written the expected text.</summary>
-        public async Task<string> Opened(string expected)
-        {
-            await TestApp.WaitUntil(() => File.Exists(Log) && File.ReadAllText(Log).Contains(expected));
-            return File.ReadAllText(Log);
-        }
-
-        public void Dispose() => Environment.SetEnvironmentVariable("PATH", _path);
-    }
 
     /// <summary>The open dialog that shows a TControl.</summary>
     private static async Task<AvaloniaContentDialog> OpenDialog<TControl>(Window window)
@@ -434,30 +399,5 @@ public class CoursesTests
             Task.FromResult<IEnumerable<InAppBillingPurchase>>(new[] { new InAppBillingPurchase { ProductId = "UnlimitedCourses", State = PurchaseState.Purchased } });
         public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType) => throw new NotSupportedException();
         public Task<IEnumerable<(string Id, bool Success)>> FinalizePurchaseAsync(string transactionIdentifier) => throw new NotSupportedException();
-    }
-
-    /// <summary>A window whose save dialog picks the given file.</summary>
-    private static Window WindowWithSaveDialog(IStorageProvider desktop, IStorageFile file)
-    {
-        var provider = DispatchProxy.Create<IStorageProvider, SaveDialog>();
-        ((SaveDialog)(object)provider).Init(desktop, file);
-        var window = new Window();
-        var field = typeof(TopLevel).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Single(f => f.FieldType == typeof(IStorageProvider));
-        field.SetValue(window, provider);
-        return window;
-    }
-
-    /// <summary>Answers the save dialog with the file; everything else goes to the desktop's provider.</summary>
-    public class SaveDialog : DispatchProxy
-    {
-        private IStorageProvider _desktop;
-        private IStorageFile _file;
-
-        public void Init(IStorageProvider desktop, IStorageFile file) => (_desktop, _file) = (desktop, file);
-
-        protected override object? Invoke(MethodInfo? method, object?[]? args) =>
-            method!.Name == nameof(IStorageProvider.SaveFilePickerAsync)
-                ? Task.FromResult<IStorageFile?>(_file)
-                : method.Invoke(_desktop, args);
     }
 }

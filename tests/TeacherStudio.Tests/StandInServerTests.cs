@@ -1,10 +1,7 @@
 using System;
 using System.IO;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Avalonia.Headless.XUnit;
@@ -32,39 +29,6 @@ public static class StandInServerForTests
         var data = Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", "standin-" + Guid.NewGuid().ToString("N"));
         Server = StandIn.StartAsync(data).GetAwaiter().GetResult();
         Environment.SetEnvironmentVariable(ServiceEndpoints.VariableName, Server.BaseAddress);
-    }
-}
-
-/// <summary>
-/// Debian's rclone serves a real WebDAV share on a free loopback port over a fresh folder.
-/// </summary>
-public static class WebDavShareForTests
-{
-    public static string Folder { get; } = Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", "webdav-" + Guid.NewGuid().ToString("N"));
-    public static string Url { get; } = Start();
-
-    private static string Start()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        Directory.CreateDirectory(Folder);
-        var rclone = Process.Start(new ProcessStartInfo("rclone", $"serve webdav --addr 127.0.0.1:{port} \"{Folder}\"") { RedirectStandardError = true });
-        AppDomain.CurrentDomain.ProcessExit += (_, _) => rclone.Kill();
-        for (var attempt = 0; attempt < 100; attempt++)
-        {
-            try
-            {
-                using var client = new TcpClient("127.0.0.1", port);
-                break;
-            }
-            catch (SocketException)
-            {
-                Thread.Sleep(100);
-            }
-        }
-        return $"http://127.0.0.1:{port}/";
     }
 }
 
@@ -102,7 +66,7 @@ public class StandInServerTests
         await TestApp.StartAsync();
         var webDav = IoC.GetService<IWebDavService>();
 
-        var login = await webDav.PerformWebDavLogin(WebDavShareForTests.Url, "teacher", "secret", false);
+        var login = await webDav.PerformWebDavLogin(WebDavShareForTests.Url, WebDavShareForTests.User, WebDavShareForTests.Password, false);
         await webDav.CreateFolder("StandInTest/Sync");
 
         Assert.True(login.IsSuccessfull, login.ErrorMessage);
