@@ -268,6 +268,7 @@ public class BackupTests
             var manage = await Until(() => window.GetVisualDescendants().OfType<ManageOnlineBackupsControl>().FirstOrDefault()?.DataContext as ManageOnlineBackupsViewModel);
             var today = DateTime.Today.ToString("yyyyMMdd");
             var uploaded = await Until(() => manage.Files?.SingleOrDefault(file => file.FileName.StartsWith(today)));
+            await Until(() => window.GetVisualDescendants().OfType<ManageOnlineBackupsControl>().Single().GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == uploaded.FileName));
             uploaded.MenuItems.Single(item => item.Text == Resources.Delete).Command.Execute(null);
             // The list is read again as when the dialog opens anew.
             for (var tries = 0; manage.Files.Any(file => file.FileName.StartsWith(today)); tries++)
