@@ -280,6 +280,35 @@ public class StudentsTests
     }
 
     [AvaloniaFact]
+    public async Task EmailContactOpensTheMailProgramOrSaysThatThereIsNone()
+    {
+        var window = await Start();
+        var course = await Commands.AddCourse("Mail 4b", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Omar", Unique(), course);
+        await Commands.AddEmail(student.id, "Home", "omar@example.com");
+        var email = Factory.StudentDetailContactInfo(student).Contacts.OfType<EmailContactInfoViewModel>().Single();
+
+        using (var opener = new DesktopOpener(Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", Unique())))
+        {
+            email.ExecuteContactInfoCommand.Execute(null);
+            Assert.Contains("mailto:omar@example.com", await opener.Opened("mailto:"));
+        }
+
+        var path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", Path.GetTempPath());
+        try
+        {
+            email.ExecuteContactInfoCommand.Execute(null);
+            await Until(() => window.GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == Resources.NoEmailClientInstalled));
+            IoC.GetService<IMessageBoxService>().Cancel();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+        }
+    }
+
+    [AvaloniaFact]
     public async Task RemarksOnTheStudentPageAreStoredForTheStudentAndForTheCourse()
     {
         await Start();
