@@ -477,67 +477,17 @@ public class StudentsTests
         Assert.True(condition());
     }
 
-    /// <summary>
-    /// A window whose file picker hands over the given files one by one (none: the user cancels);
-    /// while it lives it is the program's top level for pickers and paths. Avalonia's storage
-    /// interfaces can't be implemented in code, so the picker is a runtime proxy.
-    /// </summary>
+    /// <summary>The file picker hands over the given files one by one (none: the user cancels).</summary>
     private sealed class PickerWindow : IDisposable
     {
-        private readonly Window _window = new();
-        private readonly TopLevel _topLevel;
-        private readonly TopLevel _pickerTopLevel;
-
         public PickerWindow(params string[] files)
         {
-            var picked = new Queue<string>(files);
-            var provider = StorageProxy.Create<IStorageProvider>((method, args) => method.Name switch
-            {
-                "get_CanOpen" => true,
-                "OpenFilePickerAsync" => Task.FromResult<IReadOnlyList<IStorageFile>>(picked.Count > 0 ? new[] { FileAt(picked.Dequeue()) } : Array.Empty<IStorageFile>()),
-                "TryGetFileFromPathAsync" => Task.FromResult<IStorageFile?>(File.Exists(((Uri)args![0]!).LocalPath) ? FileAt(((Uri)args[0]!).LocalPath) : null),
-                _ => throw new NotSupportedException(method.Name),
-            });
-            typeof(TopLevel).GetField("_storageProvider", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(_window, provider);
-            _window.Show();
-
-            var topLevelService = (AvaloniaTopLevelService)IoC.GetService<IAvaloniaTopLevelService>();
-            var openPicker = (AvaloniaFileOpenPickerService)IoC.GetService<IFileOpenPickerService>();
-            _topLevel = topLevelService.TopLevel;
-            _pickerTopLevel = openPicker.TopLevel;
-            topLevelService.TopLevel = _window;
-            openPicker.TopLevel = _window;
+            TestStorageProvider.PickedPaths.Clear();
+            foreach (var file in files)
+                TestStorageProvider.PickedPaths.Enqueue(file);
         }
 
-        private static IStorageFile FileAt(string path) => StorageProxy.Create<IStorageFile>((method, _) => method.Name switch
-        {
-            "get_Name" => Path.GetFileName(path),
-            "get_Path" => new Uri(path),
-            "OpenReadAsync" => Task.FromResult<Stream>(File.OpenRead(path)),
-            "Dispose" => null,
-            _ => throw new NotSupportedException(method.Name),
-        });
-
-        public void Dispose()
-        {
-            ((AvaloniaTopLevelService)IoC.GetService<IAvaloniaTopLevelService>()).TopLevel = _topLevel;
-            ((AvaloniaFileOpenPickerService)IoC.GetService<IFileOpenPickerService>()).TopLevel = _pickerTopLevel;
-            _window.Close();
-        }
-    }
-
-    public class StorageProxy : DispatchProxy
-    {
-        private Func<MethodInfo, object?[]?, object?> _handler = null!;
-
-        public static T Create<T>(Func<MethodInfo, object?[]?, object?> handler) where T : class
-        {
-            var proxy = Create<T, StorageProxy>();
-            ((StorageProxy)(object)proxy)._handler = handler;
-            return proxy;
-        }
-
-        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => _handler(targetMethod!, args);
+        public void Dispose() => TestStorageProvider.PickedPaths.Clear();
     }
 
     #endregion
