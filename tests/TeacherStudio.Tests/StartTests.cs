@@ -9,10 +9,9 @@ namespace TeacherStudio.Tests;
 public class StartTests
 {
     [AvaloniaFact]
-    public void MainWindowShowsTheAppNameAndTheSplashView()
+    public async System.Threading.Tasks.Task MainWindowShowsTheAppNameAndTheSplashView()
     {
-        var window = new MainWindow();
-        window.Show();
+        var window = await TestApp.StartAsync();
 
         Assert.Equal(IoC.GetService<IApplicationInfoService>().GetAppName(), window.Title);
         Assert.IsType<SplashView>(window.Content);

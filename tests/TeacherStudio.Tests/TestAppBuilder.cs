@@ -4,6 +4,7 @@ using DrateTo.TeacherStudio.XamarinForms;
 using Xunit;
 
 [assembly: AvaloniaTestApplication(typeof(TeacherStudio.Tests.TestAppBuilder))]
+[assembly: AvaloniaTestIsolation(AvaloniaTestIsolationLevel.PerAssembly)]
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TeacherStudio.Tests;
@@ -19,6 +20,7 @@ public class TestAppBuilder
         TestFolders.Use();
         Program.RegisterServices();
         XFIoC.Init();
-        return AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+        // Skia draws with the real fonts, the embedded icon font included (the headless stub knows none).
+        return AppBuilder.Configure<App>().UseSkia().UseHeadless(new AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = false });
     }
 }

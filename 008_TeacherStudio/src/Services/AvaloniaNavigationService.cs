@@ -47,9 +47,10 @@ public class AvaloniaNavigationService : INavigationService
         {
             sourcePageTypeName
         });
-        // Course details are served by LessonView; the original page name is prefixed to the
+        // Course details (and the lessons page, which takes the same "course___appointment"
+        // parameter) are served by LessonView; the course detail page name is prefixed to the
         // parameter with "___", e.g. parameter 7 becomes "Views.CourseDetailView___7".
-        if (sourcePageTypeName == "Views.CourseDetailView")
+        if (sourcePageTypeName == "Views.CourseDetailView" || sourcePageTypeName == "Views.NewLessonsView")
         {
             sourcePageTypeName = "Views.LessonView";
             parameter = $"Views.CourseDetailView___{parameter?.ToString()}";

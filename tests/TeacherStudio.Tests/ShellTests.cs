@@ -1,0 +1,214 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Controls.Notifications;
+using Avalonia.Headless.XUnit;
+using Avalonia.Interactivity;
+using Avalonia.Platform;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio;
+using DrateTo.TeacherStudio.Models;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+using DrateTo.TeacherStudio.ViewModels;
+using Markdown.Avalonia;
+using TeacherStudio.Controls;
+using TeacherStudio.Services;
+using TeacherStudio.Views;
+using Xunit;
+
+namespace TeacherStudio.Tests;
+
+public class ShellTests
+{
+    /// <summary>The main view the splash view swaps in once the database is open.</summary>
+    private static async Task<MainView> ShellAsync()
+    {
+        var window = await TestApp.StartAsync();
+        await Until(() => (window.Content as SplashView)?.Content is MainView);
+        return (MainView)((SplashView)window.Content).Content;
+    }
+
+    /// <summary>Pumps the UI thread until the condition holds (at most 20 seconds).</summary>
+    private static async Task Until(Func<bool> condition)
+    {
+        var timeout = DateTime.Now.AddSeconds(20);
+        while (!condition() && DateTime.Now < timeout)
+        {
+            Dispatcher.UIThread.RunJobs();
+            await Task.Delay(20);
+        }
+        Assert.True(condition());
+    }
+
+    private static Panel Pages(MainView shell) => shell.FindControl<Panel>("NavigationHost");
+
+    /// <summary>The last opened dialog that shows a control of type T (the start may have opened one before).</summary>
+    private static Control Dialog<T>(MainView shell, Control openedBefore = null) => shell.FindControl<Grid>("DialogHost").Children
+        .LastOrDefault(dialog => dialog != openedBefore && dialog.GetVisualDescendants().OfType<T>().Any());
+
+    /// <summary>Clicks the dialog's primary (accent) button, as a user closes it.</summary>
+    private static void ClickPrimary(Control dialog) => dialog.GetVisualDescendants().OfType<Button>()
+        .First(button => button.IsVisible && button.Classes.Contains("accent")).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+
+    [AvaloniaFact]
+    public async Task StartShowsHomeWithTheAgendaAndTheIconFont()
+    {
+        var shell = await ShellAsync();
+
+        Assert.IsType<MainViewModel>(shell.DataContext);
+        await Until(() => Pages(shell).Children.FirstOrDefault() is HomeView);
+        await Until(() => Pages(shell).Children[0].GetVisualDescendants().OfType<AgendaView>().Any());
+        Assert.True(AssetLoader.Exists(new Uri("avares://FluentIcons.Resources.Avalonia/Assets/SeagullFluentIcons.otf")));
+    }
+
+    [AvaloniaFact]
+    public async Task EachPaneButtonOpensItsPageAndBackReturnsHome()
+    {
+        var shell = await ShellAsync();
+        var main = IoC.GetService<MainViewModel>();
+        main.HomeCommand.Execute(null);
+        await Until(() => Pages(shell).Children.Count == 1 && Pages(shell).Children[0] is HomeView);
+
+        foreach (var (command, page) in new (System.Windows.Input.ICommand, Type)[]
+                 {
+                     (main.ScheduleCommand, typeof(ScheduleView)), (main.ChecklistsCommand, typeof(ChecklistsView)),
+                     (main.CoursesCommand, typeof(NewCoursesPage)), (main.StudentsCommand, typeof(NewStudentsPage)),
+                     (main.PreferencesCommand, typeof(SettingsView)), (main.BuyUnlimitedCoursesCommand, typeof(SettingsView)),
+                 })
+        {
+            command.Execute(null);
+            await Until(() => Pages(shell).Children.Last().GetType() == page);
+            Assert.True(main.CanGoBack);
+
+            main.GoBackCommand.Execute(null);
+            await Until(() => Pages(shell).Children.Count == 1 && Pages(shell).Children[0] is HomeView);
+        }
+    }
+
+    [AvaloniaFact]
+    public async Task BuyUnlimitedCoursesOpensTheLicenceTabOfTheSettings()
+    {
+        var shell = await ShellAsync();
+        var main = IoC.GetService<MainViewModel>();
+
+        main.BuyUnlimitedCoursesCommand.Execute(null);
+        await Until(() => Pages(shell).Children.Last() is SettingsView);
+
+        await Until(() => Pages(shell).Children.Last().GetVisualDescendants().OfType<TabControl>().Any());
+        var tabs = Pages(shell).Children.Last().GetVisualDescendants().OfType<TabControl>().First();
+        Assert.IsType<LicensingView>(((TabItem)tabs.SelectedItem).Content);
+        main.HomeCommand.Execute(null);
+        await Until(() => Pages(shell).Children.Count == 1);
+    }
+
+    [AvaloniaFact]
+    public async Task NextInTheBarMovesTheScheduleOnAWeek()
+    {
+        var shell = await ShellAsync();
+        var main = IoC.GetService<MainViewModel>();
+        main.ScheduleCommand.Execute(null);
+        await Until(() => Pages(shell).Children.Last() is ScheduleView { IsLoaded: true });
+        var schedule = (ScheduleViewModel)Pages(shell).Children.Last().DataContext;
+        var before = schedule.CurrentDate;
+
+        Assert.True(main.IsPreviousNextVisible);
+        main.NextCommand.Execute(null);
+        await Until(() => schedule.CurrentDate > before);
+        main.PreviousCommand.Execute(null);
+        await Until(() => schedule.CurrentDate == before);
+
+        main.HomeCommand.Execute(null);
+        await Until(() => Pages(shell).Children.Count == 1);
+    }
+
+    [AvaloniaFact]
+    public async Task PinningPutsThePaneBesideThePageAndIsStored()
+    {
+        var shell = await ShellAsync();
+        var main = IoC.GetService<MainViewModel>();
+        var navigation = shell.FindControl<Grid>("NavigationGrid");
+
+        main.IsNavigationPanePinned = true;
+        await Until(() => Grid.GetColumn(navigation) == 1);
+        Assert.True(main.IsPaneOpen);
+        Assert.True(IoC.GetService<ITeacherStudioSettingsService>().IsNavigationPanePinned);
+
+        main.IsNavigationPanePinned = false;
+        await Until(() => Grid.GetColumn(navigation) == 0);
+        Assert.False(main.IsPaneOpen);
+    }
+
+    [AvaloniaFact]
+    public async Task UpdateHistoryShowsTheTextOfThePlatformFileAndCloses()
+    {
+        var shell = await ShellAsync();
+        var expected = await IoC.GetService<IAssetsService>().ReadTextFromFileAsync("Data/UpdateHistory/update_win_"
+            + IoC.GetService<ICultureService>().TwoLetterISOLanguageName() + ".md");
+        Assert.False(string.IsNullOrWhiteSpace(expected));
+
+        var atStart = Dialog<UpdateHistoryDialogControl>(shell);
+        var shown = IoC.GetService<MainViewModel>().UpdateHistoryCommand.ExecuteAsync(null);
+        await Until(() => Dialog<UpdateHistoryDialogControl>(shell, atStart) != null);
+        var dialog = Dialog<UpdateHistoryDialogControl>(shell, atStart);
+        var viewer = dialog.GetVisualDescendants().OfType<MarkdownScrollViewer>().Single();
+        await Until(() => viewer.Markdown == expected);
+
+        ClickPrimary(dialog);
+        await Until(() => shown.IsCompleted);
+        Assert.DoesNotContain(dialog, shell.FindControl<Grid>("DialogHost").Children);
+    }
+
+    [AvaloniaFact]
+    public async Task FeedbackOpensItsDialogControlAndItsButtonClosesIt()
+    {
+        var shell = await ShellAsync();
+
+        var shown = IoC.GetService<MainViewModel>().FeedbackCommand.ExecuteAsync(null);
+        await Until(() => Dialog<FeedbackControl>(shell) != null);
+        Assert.True(IoC.GetService<IContentDialogService>().IsDialogOpen());
+
+        ClickPrimary(Dialog<FeedbackControl>(shell));
+        await Until(() => shown.IsCompleted);
+        Assert.Null(Dialog<FeedbackControl>(shell));
+    }
+
+    [AvaloniaFact]
+    public async Task EveryDialogNameTheCodeOpensHasItsControlAndAnUnknownNameThrows()
+    {
+        await ShellAsync();
+        var factory = IoC.GetService<IDialogControlFactory>();
+        var names = new[]
+        {
+            "AddStudentTemplate", "CancelAppointmentTemplate", "AddChecklistDialogTemplate", "AddTodoListDialogTemplate",
+            "EditChecklistTemplate", "AddAppointmentTemplate", "AddLessonTemplate", "EditAppointmentTitleNotesTemplate",
+            "EditAppointmentRuleTitleNotesTemplate", "EditAppointmentsTitleNotesTemplate", "ScheduleOptionsTemplate",
+            "ConnectToCalendarTemplate", "UpdateHistoryTemplate", "FeedbackTemplate", "EditCourseTemplate",
+            "DeleteCourseTemplate", "AddGradingKeyTemplate", "EditAttendanceTemplate", "EditAttendanceRemarkTemplate",
+            "CheckLoginPasswordTemplate", "ChangePasswordTemplate", "ImportStudentsTemplate", "ActivatePlusLicenseTemplate",
+            "SelectStudentsToGradeTemplate",
+        };
+
+        Assert.All(names, name => Assert.NotNull(factory.CreateControl(name)));
+        Assert.Throws<ArgumentException>(() => factory.CreateControl("NoSuchTemplate"));
+    }
+
+    [AvaloniaFact]
+    public async Task StartUpNotificationsShowAStudentWhoseBirthdayIsToday()
+    {
+        var shell = await ShellAsync();
+        var commands = IoC.GetService<ICommandService>();
+        var course = await commands.AddCourse("Shell birthday course", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await commands.AddNewStudentToCourse("Bea", "Shellbirthday", course);
+        await commands.ChangeBirthday(student.id, DateTime.Today.AddYears(-12));
+        IoC.GetService<ITeacherStudioSettingsService>().ShowBirthdayNotifications = true;
+
+        IoC.GetService<MainViewModel>().CheckForStartupNotifications();
+
+        var window = TopLevel.GetTopLevel(shell);
+        await Until(() => window.GetVisualDescendants().OfType<NotificationCard>()
+            .Any(card => card.Content is INotification notification && notification.Message.Contains("Shellbirthday")));
+    }
+}
