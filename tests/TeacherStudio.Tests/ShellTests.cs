@@ -176,6 +176,41 @@ public class ShellTests
     }
 
     [AvaloniaFact]
+    public async Task AcceptDaysOfTheScheduleOpensItsDialogAndItsButtonConfirms()
+    {
+        var shell = await ShellAsync();
+
+        IoC.GetService<ScheduleViewModel>().AcceptDaysCommand.Execute(null);
+        await Until(() => Dialog<AcceptCancelDaysControl>(shell) != null);
+
+        ClickPrimary(Dialog<AcceptCancelDaysControl>(shell));
+        await Until(() => Dialog<AcceptCancelDaysControl>(shell) == null);
+    }
+
+    [AvaloniaFact]
+    public async Task TheStartAgendaOpensTheCurrentLessonWhenTheSettingIsOn()
+    {
+        var shell = await ShellAsync();
+        var commands = IoC.GetService<ICommandService>();
+        var course = await commands.AddCourse("Shell current lesson course", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var now = DateTime.Now.TimeOfDay;
+        await commands.AddLessons(course.id, "R1", DateTime.Today, DateTime.Today,
+            now > TimeSpan.FromHours(1) ? now - TimeSpan.FromHours(1) : TimeSpan.Zero,
+            now < TimeSpan.FromHours(22) ? now + TimeSpan.FromHours(1) : new TimeSpan(23, 59, 0),
+            AppointmentRuleRepetitionEnum.Once, false);
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        settings.NavigateToCurrentLesson = true;
+
+        // What MainView's start-up runs once the database is open.
+        await IoC.GetService<ScheduleViewModel>().LoadAgendaDays();
+        await Until(() => Pages(shell).Children.Last() is LessonView);
+
+        settings.NavigateToCurrentLesson = false;
+        IoC.GetService<MainViewModel>().HomeCommand.Execute(null);
+        await Until(() => Pages(shell).Children.Count == 1);
+    }
+
+    [AvaloniaFact]
     public async Task EveryDialogNameTheCodeOpensHasItsControlAndAnUnknownNameThrows()
     {
         await ShellAsync();
@@ -188,7 +223,9 @@ public class ShellTests
             "ConnectToCalendarTemplate", "UpdateHistoryTemplate", "FeedbackTemplate", "EditCourseTemplate",
             "DeleteCourseTemplate", "AddGradingKeyTemplate", "EditAttendanceTemplate", "EditAttendanceRemarkTemplate",
             "CheckLoginPasswordTemplate", "ChangePasswordTemplate", "ImportStudentsTemplate", "ActivatePlusLicenseTemplate",
-            "SelectStudentsToGradeTemplate",
+            "SelectStudentsToGradeTemplate", "AcceptCancelDaysTemplate", "ChooseCalendarsTemplate", "ChooseTermTemplate",
+            "DeleteStudentTemplate", "RemoveStudentTemplate", "DeleteTermTemplate", "EditRemarkTemplate",
+            "RemoveOverwrittenGradeTemplate", "RescheduleAppointmentTemplate",
         };
 
         Assert.All(names, name => Assert.NotNull(factory.CreateControl(name)));

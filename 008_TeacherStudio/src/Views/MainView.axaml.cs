@@ -231,6 +231,9 @@ public partial class MainView : ResponsiveUserControl
 
             Main.CheckForStartupNotifications();
 
+            // The schedule's agenda opens the current lesson when the setting asks for it.
+            await IoC.GetService<ScheduleViewModel>().LoadAgendaDays();
+
             try
             {
                 if (IoC.GetService<IPlatformService>().IsApple)
