@@ -8,6 +8,7 @@ using Avalonia.Interactivity;
 using Avalonia.Platform;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
+using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.Models;
@@ -122,6 +123,38 @@ public class ShellTests
 
         main.HomeCommand.Execute(null);
         await Until(() => Pages(shell).Children.Count == 1);
+    }
+
+    [AvaloniaFact]
+    public async Task TheSyncMenuOfThePaneOpensTheSyncSettings()
+    {
+        var shell = await ShellAsync();
+        var main = IoC.GetService<MainViewModel>();
+        var syncButton = shell.GetVisualDescendants().OfType<IconTextButton>().Single(button => button.MenuItems != null);
+        Assert.Same(main.Sync.MenuItems, syncButton.MenuItems);
+
+        syncButton.MenuItems.Last().Command.Execute(null);
+        await Until(() => Pages(shell).Children.Last() is SettingsView);
+        await Until(() => Pages(shell).Children.Last().GetVisualDescendants().OfType<TabControl>().Any());
+        var tabs = Pages(shell).Children.Last().GetVisualDescendants().OfType<TabControl>().First();
+        Assert.IsType<SyncView>(((TabItem)tabs.SelectedItem).Content);
+
+        main.HomeCommand.Execute(null);
+        await Until(() => Pages(shell).Children.Count == 1);
+    }
+
+    [AvaloniaFact]
+    public async Task WithoutLicencesThePlusPagesAreHiddenAndBuyFollowsTheStoreCheck()
+    {
+        await ShellAsync();
+        var main = IoC.GetService<MainViewModel>();
+        Assert.False(main.IsCoursesVisible);
+        Assert.False(main.IsStudentsVisible);
+
+        WeakReferenceMessenger.Default.Send(new DrateTo.TeacherStudio.ViewModels.Messages.LicenseCheckMessage(true));
+        await Until(() => !main.IsBuyUnlimitedCoursesVisible);
+        WeakReferenceMessenger.Default.Send(new DrateTo.TeacherStudio.ViewModels.Messages.LicenseCheckMessage(false));
+        await Until(() => main.IsBuyUnlimitedCoursesVisible);
     }
 
     [AvaloniaFact]
