@@ -66,7 +66,7 @@ public class ShellTests
     }
 
     [AvaloniaFact]
-    public async Task EachPaneButtonOpensItsPageAndBackReturnsHome()
+    public async Task EachPaneButtonAndTheAgendaHintOpenTheirPageAndBackReturnsHome()
     {
         var shell = await ShellAsync();
         var main = IoC.GetService<MainViewModel>();
@@ -78,6 +78,7 @@ public class ShellTests
                      (main.ScheduleCommand, typeof(ScheduleView)), (main.ChecklistsCommand, typeof(ChecklistsView)),
                      (main.CoursesCommand, typeof(NewCoursesPage)), (main.StudentsCommand, typeof(NewStudentsPage)),
                      (main.PreferencesCommand, typeof(SettingsView)), (main.BuyUnlimitedCoursesCommand, typeof(SettingsView)),
+                     (IoC.GetService<AgendaViewModel>().AddCommand, typeof(ScheduleView)),
                  })
         {
             command.Execute(null);
