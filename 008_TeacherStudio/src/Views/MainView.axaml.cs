@@ -231,8 +231,9 @@ public partial class MainView : ResponsiveUserControl
 
             Main.CheckForStartupNotifications();
 
-            // The schedule's agenda opens the current lesson when the setting asks for it.
-            await IoC.GetService<ScheduleViewModel>().LoadAgendaDays();
+            // The schedule's agenda opens the current lesson when the setting asks for it; it loads
+            // beside the licence check below.
+            IoC.GetService<ScheduleViewModel>().LoadAgendaDays();
 
             try
             {
