@@ -222,6 +222,25 @@ public class ShellTests
     }
 
     [AvaloniaFact]
+    public async Task ADialogViewModelOpensTheControlOfItsTemplateWithItsValues()
+    {
+        var shell = await ShellAsync();
+        var commands = IoC.GetService<ICommandService>();
+        var course = await commands.AddCourse("Shell rename course", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await commands.AddNewStudentToCourse("Cleo", "Shellrename", course);
+
+        // As the avatar's "change name" opens it: the view model names its template (EditStudentNameTemplate).
+        var shown = IoC.GetService<IContentDialogService>().ShowAsync(IoC.GetService<IRequestScopeFactory>().CreateEditStudentName(student));
+        await Until(() => Dialog<EditStudentNameView>(shell) != null);
+        var dialog = Dialog<EditStudentNameView>(shell);
+        await Until(() => dialog.GetVisualDescendants().OfType<TextBox>().Any(box => box.Text == "Shellrename"));
+
+        ClickPrimary(dialog);
+        await Until(() => shown.IsCompleted);
+        Assert.Equal(DialogResult.Primary, shown.Result);
+    }
+
+    [AvaloniaFact]
     public async Task TheStartAgendaOpensTheCurrentLessonWhenTheSettingIsOn()
     {
         var shell = await ShellAsync();
@@ -259,7 +278,7 @@ public class ShellTests
             "CheckLoginPasswordTemplate", "ChangePasswordTemplate", "ImportStudentsTemplate", "ActivatePlusLicenseTemplate",
             "SelectStudentsToGradeTemplate", "AcceptCancelDaysTemplate", "ChooseCalendarsTemplate", "ChooseTermTemplate",
             "DeleteStudentTemplate", "RemoveStudentTemplate", "DeleteTermTemplate", "EditRemarkTemplate",
-            "RemoveOverwrittenGradeTemplate", "RescheduleAppointmentTemplate",
+            "RemoveOverwrittenGradeTemplate", "RescheduleAppointmentTemplate", "EditStudentNameTemplate",
         };
 
         Assert.All(names, name => Assert.NotNull(factory.CreateControl(name)));

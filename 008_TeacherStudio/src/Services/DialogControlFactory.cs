@@ -17,6 +17,7 @@ public class DialogControlFactory : IDialogControlFactory
         { "AddStudentTemplate", () => new AddStudentControl() },
         { "DeleteStudentTemplate", () => new DeleteStudentControl() },
         { "RemoveStudentTemplate", () => new RemoveStudentControl() },
+        { "EditStudentNameTemplate", () => new EditStudentNameView() },
         { "CancelAppointmentTemplate", () => new CancelAppointmentControl() },
         { "AcceptCancelDaysTemplate", () => new AcceptCancelDaysControl() },
         { "AddChecklistDialogTemplate", () => new AddChecklistDialogView() },
