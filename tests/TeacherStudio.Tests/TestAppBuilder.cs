@@ -20,7 +20,8 @@ public class TestAppBuilder
         TestFolders.Use();
         Program.RegisterServices();
         XFIoC.Init();
-        return AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions())
+        // Skia draws with the real fonts, the embedded icon font included (the headless stub knows none).
+        return AppBuilder.Configure<App>().UseSkia().UseHeadless(new AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = false })
             .AfterSetup(_ => TestStorageProvider.Register());
     }
 }
