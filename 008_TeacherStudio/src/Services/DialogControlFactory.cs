@@ -16,6 +16,8 @@ public class DialogControlFactory : IDialogControlFactory
     {
         { "AddStudentTemplate", () => new AddStudentControl() },
         { "CancelAppointmentTemplate", () => new CancelAppointmentControl() },
+        { "RescheduleAppointmentTemplate", () => new RescheduleAppointmentControl() },
+        { "AcceptCancelDaysTemplate", () => new AcceptCancelDaysControl() },
         { "AddChecklistDialogTemplate", () => new AddChecklistDialogView() },
         { "AddTodoListDialogTemplate", () => new AddChecklistDialogView() },
         { "EditChecklistTemplate", () => new EditChecklistView() },
