@@ -15,6 +15,8 @@ using DrateTo.TeacherStudio.ViewModels;
 using TeacherStudio.Controls;
 using TeacherStudio.Views;
 using TeacherStudio.Views.Controls;
+using System.Windows.Input;
+using DrateTo.TeacherStudio.Localization;
 using Xunit;
 using CalendarMode = DrateTo.Common.CalendarMode;
 
@@ -49,12 +51,17 @@ public class ScheduleTests
         return (window, schedule);
     }
 
-    /// <summary>The schedule's week page shows the week of the date; returns the boxes of the course.</summary>
+    /// <summary>
+    /// The schedule's week page loads the week of the date anew; returns the boxes of the course.
+    /// </summary>
     private static async Task<AppointmentInScheduleView[]> ShowWeek(Window window, ScheduleViewModel schedule, DateTime date, Course course, int expected)
     {
+        AppointmentInScheduleView[] Boxes() => window.GetVisualDescendants().OfType<AppointmentInScheduleView>().ToArray();
+        var old = Boxes();
+        schedule.CurrentDate = date.AddDays(-1);
         schedule.CurrentDate = date;
         AppointmentInScheduleView[] boxes = [];
-        await Until(() => (boxes = window.GetVisualDescendants().OfType<AppointmentInScheduleView>()
+        await Until(() => !Boxes().Intersect(old).Any() && (boxes = Boxes()
             .Where(box => box.DataContext is AppointmentViewModel appointment && appointment.Course?.id == course.id)
             .ToArray()).Length == expected ? boxes : null);
         return boxes;
@@ -99,6 +106,40 @@ public class ScheduleTests
 
     private static T InDialog<T>(AvaloniaContentDialog dialog) where T : Control =>
         dialog.ContentGrid.GetVisualDescendants().OfType<T>().First();
+
+    private static async Task<Course> CourseWithWeeklyLessons(string name, DateTime firstDay, int weeks)
+    {
+        var course = await NewCourse(name);
+        await Commands.AddLessons(course.id, "R1", firstDay, firstDay.AddDays(7 * (weeks - 1)), new TimeSpan(8, 0, 0),
+            new TimeSpan(8, 45, 0), AppointmentRuleRepetitionEnum.EveryWeek, false);
+        return course;
+    }
+
+    private static Appointment[] Lessons(Course course) =>
+        Data.GetAppointments(course).OrderBy(lesson => lesson.firstDay).ToArray();
+
+    /// <summary>The lesson of the course as the week view shows it in the week of the date.</summary>
+    private static async Task<AppointmentViewModel> Shown(Window window, ScheduleViewModel schedule, DateTime date, Course course)
+    {
+        return (AppointmentViewModel)(await ShowWeek(window, schedule, date, course, 1)).Single().DataContext!;
+    }
+
+    /// <summary>
+    /// A command of the appointment's menu: group 0 changes this date, 1 the whole series, 2 the
+    /// series from this date on.
+    /// </summary>
+    private static ICommand Menu(AppointmentViewModel appointment, int group, string text)
+    {
+        var current = -1;
+        foreach (var item in appointment.MenuItems)
+        {
+            if (item is MenuItemHeaderViewModel)
+                current++;
+            else if (current == group && item.Text == text)
+                return item.Command;
+        }
+        throw new InvalidOperationException(text);
+    }
 
     // Job 37: the week view shows a weekly series at its times; modes, next/previous, today, zoom,
     // the menu; the Home agenda lists today's lesson.
@@ -176,5 +217,205 @@ public class ScheduleTests
         });
         var box = (await ShowWeek(window, schedule, monday.AddDays(7), course, 1)).Single();
         Assert.Equal(11 * schedule.IntervalHeight, box.Margin.Top);
+    }
+
+    // Job 39: appointments: blocking and over two days, all-day; repeating with a time.
+    [AvaloniaFact]
+    public async Task AddAppointmentDialogAddsABlockingTwoDayAppointmentAndARepeatingOne()
+    {
+        var (window, schedule) = await OpenSchedule();
+        var monday = FutureMonday(40);
+        var course = await CourseWithWeeklyLessons("Schedule 7c", monday.AddDays(1), 2);
+        schedule.CurrentDate = monday;
+        var trip = $"Trip {Guid.NewGuid():N}";
+
+        schedule.AddAppointmentCommand.Execute(null);
+        var add = await DialogOf<AddAppointmentViewModel>(window);
+        add.Title = trip;
+        add.StartDate = monday.AddDays(1);
+        add.SetHasMultipleDaysCommand.Execute(null);
+        add.EndDate = monday.AddDays(2);
+        add.IsBlockingLessons = true;
+        await ConfirmDialogOf<AddAppointmentViewModel>(window);
+
+        // Shown under the day names of both days; the lesson it blocks is gone from that week.
+        await Until(() => window.GetVisualDescendants().OfType<AppointmentInScheduleView>()
+            .Count(box => (box.DataContext as AppointmentViewModel)?.Title == trip && box.Height == 24) == 2);
+        await ShowWeek(window, schedule, monday, course, 0);
+        await ShowWeek(window, schedule, monday.AddDays(7), course, 1);
+
+        schedule.AddAppointmentCommand.Execute(null);
+        add = await DialogOf<AddAppointmentViewModel>(window);
+        add.Title = trip + " meeting";
+        add.StartDate = monday.AddDays(3);
+        add.SetTimeCommand.Execute(null);
+        add.StartsAtTime = new TimeSpan(14, 0, 0);
+        add.EndsAtTime = new TimeSpan(15, 30, 0);
+        add.SelectedFrequency = AppointmentRuleRepetitionEnum.EveryWeek;
+        add.RepetitionEndDate = monday.AddDays(10);
+        await ConfirmDialogOf<AddAppointmentViewModel>(window);
+
+        var meetings = Data.GetAppointments().Where(appointment => appointment.descriptionShort == trip + " meeting").ToList();
+        Assert.Equal([monday.AddDays(3), monday.AddDays(10)], meetings.Select(meeting => meeting.firstDay.Date).Order());
+        Assert.All(meetings, meeting => Assert.Equal(new TimeSpan(15, 30, 0), meeting.endTime));
+    }
+
+    // Job 40: extending a series pre-fills the add dialog with the next date, course and times.
+    [AvaloniaFact]
+    public async Task ExtendAppointmentRuleContinuesTheSeriesAfterItsLastLesson()
+    {
+        var (window, schedule) = await OpenSchedule();
+        var monday = FutureMonday(50);
+        var course = await CourseWithWeeklyLessons("Schedule 8d", monday.AddDays(3), 2);
+        var last = await Shown(window, schedule, monday.AddDays(7 + 3), course);
+
+        schedule.ExtendAppointmentRuleCommand.Execute(last);
+        var addLesson = await DialogOf<AddLessonViewModel>(window);
+        Assert.Equal(course.id, addLesson.SelectedCourse!.Course.id);
+        Assert.Equal(monday.AddDays(14 + 3), addLesson.EventDate);
+        Assert.Equal(new TimeSpan(8, 45, 0), addLesson.EndsAtTime);
+        addLesson.RepetitionEndDate = monday.AddDays(21 + 3);
+        await ConfirmDialogOf<AddLessonViewModel>(window);
+
+        await Until(() => Lessons(course).Length == 4);
+        Assert.Equal(monday.AddDays(21 + 3), Lessons(course)[3].firstDay.Date);
+        Assert.All(Lessons(course), lesson => Assert.Equal(new TimeSpan(8, 0, 0), lesson.startTime));
+    }
+
+    // Job 41: a change of one date, of the whole series and of the series from a date on.
+    [AvaloniaFact]
+    public async Task ChangesOfOneDateTheSeriesAndTheSeriesFromADateShowWhereExpected()
+    {
+        var (window, schedule) = await OpenSchedule();
+        var monday = FutureMonday(60);
+        var course = await CourseWithWeeklyLessons("Schedule 9e", monday.AddDays(1), 4);
+
+        Menu(await Shown(window, schedule, monday.AddDays(8), course), 0, Resources.Location).Execute(null);
+        InDialog<TextBox>(await Dialog(window)).Text = "Lab";
+        await Confirm(window);
+        await Until(() => Lessons(course)[1].room == "Lab");
+        Assert.Equal(["R1", "Lab", "R1", "R1"], Lessons(course).Select(lesson => lesson.room));
+
+        Menu(await Shown(window, schedule, monday.AddDays(1), course), 1, Resources.EventHasTime).Execute(null);
+        var times = (await Dialog(window)).ContentGrid.GetVisualDescendants().OfType<TimePicker>().ToArray();
+        times[0].SelectedTime = new TimeSpan(10, 0, 0);
+        times[1].SelectedTime = new TimeSpan(10, 45, 0);
+        await Confirm(window);
+        await Until(() => Lessons(course).All(lesson => lesson.startTime == new TimeSpan(10, 0, 0)));
+
+        Menu(await Shown(window, schedule, monday.AddDays(15), course), 2, Resources.Title).Execute(null);
+        (await DialogOf<EditAppointmentsTitleNotesViewModel>(window)).Title = "Optics";
+        await ConfirmDialogOf<EditAppointmentsTitleNotesViewModel>(window);
+        await Until(() => Lessons(course)[3].descriptionShort == "Optics");
+        Assert.Equal([false, false, true, true], Lessons(course).Select(lesson => lesson.descriptionShort == "Optics"));
+
+        Menu(await Shown(window, schedule, monday.AddDays(1), course), 0, Resources.EventDate).Execute(null);
+        InDialog<DatePicker>(await Dialog(window)).SelectedDate = monday.AddDays(3);
+        await Confirm(window);
+        await Until(() => Lessons(course)[0].firstDay.Date == monday.AddDays(3));
+
+        var shown = await Shown(window, schedule, monday.AddDays(8), course);
+        Assert.Equal(("Lab", "10:00 - 10:45"), (shown.Location, shown.TimeText));
+    }
+
+    // Job 42: rescheduling moves one lesson to another date, time and room.
+    [AvaloniaFact]
+    public async Task RescheduleMovesOneLesson()
+    {
+        var (window, schedule) = await OpenSchedule();
+        var monday = FutureMonday(70);
+        var course = await CourseWithWeeklyLessons("Schedule 10f", monday.AddDays(1), 2);
+
+        Menu(await Shown(window, schedule, monday.AddDays(8), course), 0, Resources.Reschedule).Execute(null);
+        var reschedule = await DialogOf<RescheduleAppointmentViewModel>(window);
+        reschedule.Date = monday.AddDays(11);
+        reschedule.StartTime = new TimeSpan(13, 0, 0);
+        reschedule.EndTime = new TimeSpan(13, 45, 0);
+        reschedule.Room = "Gym";
+        await ConfirmDialogOf<RescheduleAppointmentViewModel>(window);
+
+        await Until(() => Lessons(course)[1].firstDay.Date == monday.AddDays(11));
+        var moved = Lessons(course)[1];
+        Assert.Equal((new TimeSpan(13, 0, 0), "Gym"), (moved.startTime, moved.room));
+        Assert.Equal(monday.AddDays(1), Lessons(course)[0].firstDay.Date);
+        var shown = (await ShowWeek(window, schedule, monday.AddDays(7), course, 1)).Single();
+        Assert.Equal(13 * schedule.IntervalHeight, shown.Margin.Top);
+    }
+
+    // Job 43: a canceled lesson hands its plan on, shows as canceled, and can be accepted again.
+    [AvaloniaFact]
+    public async Task CancelOneLessonMovesItsPlanAndAcceptUndoesIt()
+    {
+        var (window, schedule) = await OpenSchedule();
+        var monday = FutureMonday(80);
+        var course = await CourseWithWeeklyLessons("Schedule 11g", monday.AddDays(1), 3);
+        await Commands.ChangeAppointmentTitleDescription(Lessons(course)[1].id, "Plan A", "");
+
+        Menu(await Shown(window, schedule, monday.AddDays(8), course), 0, Resources.CancelCourseAppointment).Execute(null);
+        var cancel = await DialogOf<CancelAppointmentViewModel>(window);
+        cancel.CancelReason = "Trip";
+        cancel.MoveLessons = true;
+        await ConfirmDialogOf<CancelAppointmentViewModel>(window);
+
+        await Until(() => Lessons(course)[1].isCancelled);
+        Assert.Equal("Trip", Lessons(course)[1].cancellation);
+        Assert.Equal("Plan A", Lessons(course)[2].descriptionShort);
+        var shown = await Shown(window, schedule, monday.AddDays(8), course);
+        Assert.True(shown.IsCanceled);
+
+        Menu(shown, 0, Resources.AcceptCourseAppointment).Execute(null);
+        await Until(() => !Lessons(course)[1].isCancelled);
+    }
+
+    // Job 44: delete one date, the series from a date on, then the whole series.
+    [AvaloniaFact]
+    public async Task DeleteOneDateTheSeriesFromADateAndTheSeries()
+    {
+        var (window, schedule) = await OpenSchedule();
+        var monday = FutureMonday(90);
+        var course = await CourseWithWeeklyLessons("Schedule 12h", monday.AddDays(2), 4);
+
+        Menu(await Shown(window, schedule, monday.AddDays(2), course), 0, Resources.DeleteLesson).Execute(null);
+        await Confirm(window);
+        await Until(() => Lessons(course).Length == 3);
+        await ShowWeek(window, schedule, monday, course, 0);
+
+        Menu(await Shown(window, schedule, monday.AddDays(16), course), 2, Resources.DeleteLessonRule).Execute(null);
+        await Confirm(window);
+        await Until(() => Lessons(course).Length == 1);
+        Assert.Equal(monday.AddDays(9), Lessons(course)[0].firstDay.Date);
+
+        Menu(await Shown(window, schedule, monday.AddDays(9), course), 1, Resources.DeleteLessonRule).Execute(null);
+        await Confirm(window);
+        await Until(() => Lessons(course).Length == 0);
+    }
+
+    // Job 45: whole days are canceled with a reason and accepted again; a range cannot end before
+    // it starts.
+    [AvaloniaFact]
+    public async Task CancelDaysAndAcceptDaysFromTheScheduleMenu()
+    {
+        var (window, schedule) = await OpenSchedule();
+        var monday = FutureMonday(100);
+        var course = await CourseWithWeeklyLessons("Schedule 13i", monday.AddDays(1), 2);
+
+        schedule.CancelDaysCommand.Execute(null);
+        var days = await DialogOf<AcceptCancelDaysViewModel>(window);
+        days.FirstDate = monday.AddDays(1);
+        days.LastDate = monday;
+        Assert.Equal(monday, days.FirstDate);
+        days.LastDate = monday.AddDays(2);
+        days.CancelReason = "Sports day";
+        await ConfirmDialogOf<AcceptCancelDaysViewModel>(window);
+        await Until(() => Lessons(course)[0].isCancelled);
+        Assert.Equal(("Sports day", false), (Lessons(course)[0].cancellation, Lessons(course)[1].isCancelled));
+        Assert.True((await Shown(window, schedule, monday.AddDays(1), course)).IsCanceled);
+
+        schedule.AcceptDaysCommand.Execute(null);
+        days = await DialogOf<AcceptCancelDaysViewModel>(window);
+        days.FirstDate = monday;
+        days.LastDate = monday.AddDays(6);
+        await ConfirmDialogOf<AcceptCancelDaysViewModel>(window);
+        await Until(() => !Lessons(course)[0].isCancelled);
     }
 }

@@ -262,7 +262,7 @@ public partial class DataService : IDataService
                             break;
                         case DaysCanceled daysCanceled:
                             result = AcceptCancelDays(daysCanceled.FirstDate, daysCanceled.LastDate,
-                                                        daysCanceled.CancelReason);
+                                                        daysCanceled.CancelReason, true);
                             break;
                         case DaysAccepted daysAccepted:
                             // Accepting days uses the same handler as canceling them and differs

@@ -171,7 +171,7 @@ namespace DrateTo.TeacherStudio.Services
         /// Every appointment touching the range gets the reason and is saved. Passing an empty
         /// reason overwrites any reason set earlier.
         /// </summary>
-        private IList<Appointment> AcceptCancelDays(DateTime firstDate, DateTime lastDate, string cancelReason = "")
+        private IList<Appointment> AcceptCancelDays(DateTime firstDate, DateTime lastDate, string cancelReason = "", bool isCancelled = false)
         {
             var appointments_ = GetAppointmentsBetween(firstDate, lastDate);
 
@@ -180,6 +180,7 @@ namespace DrateTo.TeacherStudio.Services
                 // An appointment listed more than once is simply written again with the same
                 // value.
                 appointment_.cancellation = cancelReason;
+                appointment_.isCancelled = isCancelled;
                 UpdateObject(appointment_);
             }
 
