@@ -418,4 +418,37 @@ public class ScheduleTests
         await ConfirmDialogOf<AcceptCancelDaysViewModel>(window);
         await Until(() => !Lessons(course)[0].isCancelled);
     }
+
+    // Job 46: the schedule options list the stored holiday regions; choosing one adds its
+    // holidays, which cancel the lessons they cover; "no holidays" takes them away again.
+    [AvaloniaFact]
+    public async Task ChoosingAHolidayRegionShowsItsHolidaysInTheSchedule()
+    {
+        var (window, schedule) = await OpenSchedule();
+        var monday = FutureMonday(110);
+        var course = await CourseWithWeeklyLessons("Schedule 14j", monday.AddDays(1), 2);
+        var region = $"test_{Guid.NewGuid():N}";
+        using (var connection = new SQLite.SQLiteConnection(Data.DBPath, storeDateTimeAsTicks: false))
+        {
+            connection.Insert(new Holiday
+            {
+                title = "Autumn break", countryCode = "DE", regionCode = region, cancelsLessons = true,
+                startsAt = monday, endsAt = monday.AddDays(5)
+            });
+        }
+
+        schedule.ShowCalendarOptionsCommand.Execute(null);
+        var dialog = await Dialog(window);
+        var options = (OptionsSettingsViewModel)(await Until(() => dialog.ContentGrid.Children.OfType<ScheduleOptionsView>().FirstOrDefault())).DataContext!;
+        var holiday = await Until(() => options.Holidays.FirstOrDefault(item => item.RegionCode == region));
+        options.SelectedHoliday = holiday;
+        await Until(() => Data.GetAppointments().Any(appointment => appointment.holidayFK != null && appointment.firstDay.Date == monday));
+        await ShowWeek(window, schedule, monday, course, 0);
+        await ShowWeek(window, schedule, monday.AddDays(7), course, 1);
+
+        options.SelectedHoliday = options.Holidays[0];
+        await Until(() => !Data.GetAppointments().Any(appointment => appointment.holidayFK != null && appointment.firstDay.Date == monday));
+        await Confirm(window, dialog);
+        await ShowWeek(window, schedule, monday, course, 1);
+    }
 }
