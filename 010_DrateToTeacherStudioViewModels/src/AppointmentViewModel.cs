@@ -208,6 +208,11 @@ public partial class AppointmentViewModel : ObservableRecipient
                 _requestScopeFactory.CreateChangeAppointmentTime(Appointment).ChangeCommand));
             items.Add(new MenuItemViewModel(Resources.Location,
                 _requestScopeFactory.CreateChangeAppointmentLocation(Appointment).ChangeCommand));
+            items.Add(IsLesson
+                ? new MenuItemViewModel(Resources.IsDoubleLesson, new AsyncRelayCommand(() =>
+                    ChangedAsync(_commandService.ChangeAppointmentIsDouble(Appointment.id, !_dataService.IsDoubleLesson(Appointment)))))
+                : new MenuItemViewModel(Resources.IsBlockingLessons, new AsyncRelayCommand(() =>
+                    ChangedAsync(_commandService.ChangeAppointmentIsBlockingLessons(Appointment.id, !_dataService.IsBlockingLessons(Appointment))))));
             items.Add(new MenuItemViewModel(Resources.Reschedule, new AsyncRelayCommand(RescheduleAsync)));
             items.Add(IsCanceled
                 ? new MenuItemViewModel(IsLesson ? Resources.AcceptCourseAppointment : Resources.AcceptAppointment,
@@ -230,6 +235,11 @@ public partial class AppointmentViewModel : ObservableRecipient
                     _requestScopeFactory.CreateChangeAppointmentRuleTime(appointmentRule).ChangeCommand));
                 items.Add(new MenuItemViewModel(Resources.Location,
                     _requestScopeFactory.CreateChangeAppointmentRuleLocation(appointmentRule).ChangeCommand));
+                items.Add(IsLesson
+                    ? new MenuItemViewModel(Resources.IsDoubleLesson, new AsyncRelayCommand(() =>
+                        ChangedAsync(_commandService.ChangeAppointmentRuleIsDouble(appointmentRule.id, !appointmentRule.isDouble))))
+                    : new MenuItemViewModel(Resources.IsBlockingLessons, new AsyncRelayCommand(() =>
+                        ChangedAsync(_commandService.ChangeAppointmentRuleIsBlockingLessons(appointmentRule.id, !appointmentRule.cancelsLessons)))));
                 items.Add(new MenuItemViewModel(IsLesson ? Resources.DeleteLessonRule : Resources.DeleteAppointmentRule,
                     _requestScopeFactory.CreateDeleteAppointmentRule(appointmentRule).DeleteCommand));
 
@@ -293,6 +303,15 @@ public partial class AppointmentViewModel : ObservableRecipient
         await _contentDialogService.ShowAsync(viewModel,
             IsLesson ? Resources.CancelCourseAppointment : Resources.CancelAppointment,
             "CancelAppointmentTemplate", Resources.CancelAppointment, viewModel.CancelCommand, Resources.Cancel);
+    }
+
+    /// <summary>
+    /// Waits for a change without a dialog (double lesson, blocking lessons) and reloads the schedule.
+    /// </summary>
+    private async Task ChangedAsync(Task change)
+    {
+        await change;
+        Messenger.Send(new UpdateScheduleMessage());
     }
 
     private async Task AcceptAsync()

@@ -242,7 +242,14 @@ public class ScheduleTests
         await Until(() => window.GetVisualDescendants().OfType<AppointmentInScheduleView>()
             .Count(box => (box.DataContext as AppointmentViewModel)?.Title == trip && box.Height == 24) == 2);
         await ShowWeek(window, schedule, monday, course, 0);
+        var blocking = window.GetVisualDescendants().OfType<AppointmentInScheduleView>()
+            .Select(box => (AppointmentViewModel)box.DataContext!).First(appointment => appointment.Title == trip);
         await ShowWeek(window, schedule, monday.AddDays(7), course, 1);
+
+        // Once the trip no longer prevents lessons, the lesson is back.
+        Menu(blocking, 0, Resources.IsBlockingLessons).Execute(null);
+        await Until(() => !Data.IsBlockingLessons(Data.GetAppointment(blocking.Appointment.id)));
+        await ShowWeek(window, schedule, monday, course, 1);
 
         schedule.AddAppointmentCommand.Execute(null);
         add = await DialogOf<AddAppointmentViewModel>(window);
@@ -316,6 +323,10 @@ public class ScheduleTests
 
         var shown = await Shown(window, schedule, monday.AddDays(8), course);
         Assert.Equal(("Lab", "10:00 - 10:45"), (shown.Location, shown.TimeText));
+
+        Menu(shown, 0, Resources.IsDoubleLesson).Execute(null);
+        await Until(() => Data.IsDoubleLesson(Lessons(course)[1]));
+        Assert.False(Data.IsDoubleLesson(Lessons(course)[2]));
     }
 
     // Job 42: rescheduling moves one lesson to another date, time and room.
