@@ -39,7 +39,9 @@ public class ScheduleTests
     /// <summary>Opens the schedule from the navigation pane, as the user does, in week mode.</summary>
     private static async Task<(Window, ScheduleViewModel)> OpenSchedule()
     {
-        var window = await TestApp.StartAsync();
+        await TestApp.StartAsync();
+        // The window whose MainView the shell navigates in (other tests may open more windows).
+        var window = await Until(() => IoC.GetService<INavigationService>().Frame is Control frame ? TopLevel.GetTopLevel(frame) as Window : null);
         var main = IoC.GetService<MainViewModel>();
         main.HomeCommand.Execute(null);
         await Until(() => window.GetVisualDescendants().OfType<HomeView>().Any() &&
