@@ -180,6 +180,8 @@ public class ScheduleTests
         Assert.Equal(1, schedule.WeekDayCount);
         schedule.SelectedCalendarMode = schedule.CalendarModes.Single(mode => mode.Mode == CalendarMode.WorkWeek);
         Assert.Equal(5, schedule.WeekDayCount);
+        schedule.SelectedDate = monday.AddDays(16);
+        Assert.Equal(monday.AddDays(14), schedule.StartDate);
         schedule.ShowTodayCommand.Execute(null);
         Assert.Equal(DateTime.Today.StartOfWeek(DayOfWeek.Monday), schedule.StartDate);
         Assert.Contains(schedule.MenuItems, item => item.Command == schedule.CancelDaysCommand);
