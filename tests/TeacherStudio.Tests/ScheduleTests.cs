@@ -186,6 +186,11 @@ public class ScheduleTests
         Assert.Equal(DateTime.Today.StartOfWeek(DayOfWeek.Monday), schedule.StartDate);
         Assert.Contains(schedule.MenuItems, item => item.Command == schedule.CancelDaysCommand);
 
+        // A tap on a lesson opens it.
+        box = (await ShowWeek(window, schedule, monday, course, 1)).Single();
+        ((AppointmentViewModel)box.DataContext!).ShowAppointmentCommand.Execute(null);
+        await Until(() => window.GetVisualDescendants().OfType<LessonView>().Any());
+
         await Commands.AddLessons(course.id, "R1", DateTime.Today, DateTime.Today, new TimeSpan(7, 0, 0),
             new TimeSpan(7, 45, 0), AppointmentRuleRepetitionEnum.Once, false);
         IoC.GetService<MainViewModel>().HomeCommand.Execute(null);
