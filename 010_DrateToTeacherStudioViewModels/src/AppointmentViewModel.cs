@@ -21,18 +21,20 @@ public partial class AppointmentViewModel : ObservableRecipient
     private readonly IRequestScopeFactory _requestScopeFactory;
     private readonly INavigationService _navigationService;
     private readonly IContentDialogService _contentDialogService;
+    private readonly ScheduleViewModel _schedule;
 
     private AppointmentRule? _appointmentRule;
 
     public AppointmentViewModel(IDataService dataService, ICommandService commandService,
         IRequestScopeFactory requestScopeFactory, INavigationService navigationService,
-        IContentDialogService contentDialogService)
+        IContentDialogService contentDialogService, ScheduleViewModel schedule)
     {
         _dataService = dataService;
         _commandService = commandService;
         _requestScopeFactory = requestScopeFactory;
         _navigationService = navigationService;
         _contentDialogService = contentDialogService;
+        _schedule = schedule;
     }
 
     public void Init(Course? course, Appointment appointment, AppointmentRule? appointmentRule, bool isCloudAppointment)
@@ -242,6 +244,9 @@ public partial class AppointmentViewModel : ObservableRecipient
                         ChangedAsync(_commandService.ChangeAppointmentRuleIsBlockingLessons(appointmentRule.id, !appointmentRule.cancelsLessons)))));
                 items.Add(new MenuItemViewModel(IsLesson ? Resources.DeleteLessonRule : Resources.DeleteAppointmentRule,
                     _requestScopeFactory.CreateDeleteAppointmentRule(appointmentRule).DeleteCommand));
+                // The schedule continues the series after this date in the add dialog.
+                items.Add(new MenuItemViewModel(Resources.ExtendAppointmentRule,
+                    new RelayCommand(() => _schedule.ExtendAppointmentRuleCommand.Execute(this))));
 
                 var firstDay = Appointment.firstDay;
                 items.Add(new MenuItemSeparatorViewModel());

@@ -276,7 +276,7 @@ public class ScheduleTests
         Assert.All(meetings, meeting => Assert.Equal(new TimeSpan(15, 30, 0), meeting.endTime));
     }
 
-    // Job 40: extending a series pre-fills the add dialog with the next date, course and times.
+    // Job 40: continuing a series from its menu pre-fills the add dialog with the next date, course and times.
     [AvaloniaFact]
     public async Task ExtendAppointmentRuleContinuesTheSeriesAfterItsLastLesson()
     {
@@ -285,7 +285,7 @@ public class ScheduleTests
         var course = await CourseWithWeeklyLessons("Schedule 8d", monday.AddDays(3), 2);
         var last = await Shown(window, schedule, monday.AddDays(7 + 3), course);
 
-        schedule.ExtendAppointmentRuleCommand.Execute(last);
+        Menu(last, 1, Resources.ExtendAppointmentRule).Execute(null);
         var addLesson = await DialogOf<AddLessonViewModel>(window);
         Assert.Equal(course.id, addLesson.SelectedCourse!.Course.id);
         Assert.Equal(monday.AddDays(14 + 3), addLesson.EventDate);
