@@ -21,18 +21,20 @@ public partial class AppointmentViewModel : ObservableRecipient
     private readonly IRequestScopeFactory _requestScopeFactory;
     private readonly INavigationService _navigationService;
     private readonly IContentDialogService _contentDialogService;
+    private readonly ScheduleViewModel _schedule;
 
     private AppointmentRule? _appointmentRule;
 
     public AppointmentViewModel(IDataService dataService, ICommandService commandService,
         IRequestScopeFactory requestScopeFactory, INavigationService navigationService,
-        IContentDialogService contentDialogService)
+        IContentDialogService contentDialogService, ScheduleViewModel schedule)
     {
         _dataService = dataService;
         _commandService = commandService;
         _requestScopeFactory = requestScopeFactory;
         _navigationService = navigationService;
         _contentDialogService = contentDialogService;
+        _schedule = schedule;
     }
 
     public void Init(Course? course, Appointment appointment, AppointmentRule? appointmentRule, bool isCloudAppointment)
@@ -208,6 +210,11 @@ public partial class AppointmentViewModel : ObservableRecipient
                 _requestScopeFactory.CreateChangeAppointmentTime(Appointment).ChangeCommand));
             items.Add(new MenuItemViewModel(Resources.Location,
                 _requestScopeFactory.CreateChangeAppointmentLocation(Appointment).ChangeCommand));
+            items.Add(IsLesson
+                ? new MenuItemViewModel(Resources.IsDoubleLesson, new AsyncRelayCommand(() =>
+                    ChangedAsync(_commandService.ChangeAppointmentIsDouble(Appointment.id, !_dataService.IsDoubleLesson(Appointment)))))
+                : new MenuItemViewModel(Resources.IsBlockingLessons, new AsyncRelayCommand(() =>
+                    ChangedAsync(_commandService.ChangeAppointmentIsBlockingLessons(Appointment.id, !_dataService.IsBlockingLessons(Appointment))))));
             items.Add(new MenuItemViewModel(Resources.Reschedule, new AsyncRelayCommand(RescheduleAsync)));
             items.Add(IsCanceled
                 ? new MenuItemViewModel(IsLesson ? Resources.AcceptCourseAppointment : Resources.AcceptAppointment,
@@ -230,8 +237,16 @@ public partial class AppointmentViewModel : ObservableRecipient
                     _requestScopeFactory.CreateChangeAppointmentRuleTime(appointmentRule).ChangeCommand));
                 items.Add(new MenuItemViewModel(Resources.Location,
                     _requestScopeFactory.CreateChangeAppointmentRuleLocation(appointmentRule).ChangeCommand));
+                items.Add(IsLesson
+                    ? new MenuItemViewModel(Resources.IsDoubleLesson, new AsyncRelayCommand(() =>
+                        ChangedAsync(_commandService.ChangeAppointmentRuleIsDouble(appointmentRule.id, !appointmentRule.isDouble))))
+                    : new MenuItemViewModel(Resources.IsBlockingLessons, new AsyncRelayCommand(() =>
+                        ChangedAsync(_commandService.ChangeAppointmentRuleIsBlockingLessons(appointmentRule.id, !appointmentRule.cancelsLessons)))));
                 items.Add(new MenuItemViewModel(IsLesson ? Resources.DeleteLessonRule : Resources.DeleteAppointmentRule,
                     _requestScopeFactory.CreateDeleteAppointmentRule(appointmentRule).DeleteCommand));
+                // The schedule continues the series after this date in the add dialog.
+                items.Add(new MenuItemViewModel(Resources.ExtendAppointmentRule,
+                    new RelayCommand(() => _schedule.ExtendAppointmentRuleCommand.Execute(this))));
 
                 var firstDay = Appointment.firstDay;
                 items.Add(new MenuItemSeparatorViewModel());
@@ -293,6 +308,15 @@ public partial class AppointmentViewModel : ObservableRecipient
         await _contentDialogService.ShowAsync(viewModel,
             IsLesson ? Resources.CancelCourseAppointment : Resources.CancelAppointment,
             "CancelAppointmentTemplate", Resources.CancelAppointment, viewModel.CancelCommand, Resources.Cancel);
+    }
+
+    /// <summary>
+    /// Waits for a change without a dialog (double lesson, blocking lessons) and reloads the schedule.
+    /// </summary>
+    private async Task ChangedAsync(Task change)
+    {
+        await change;
+        Messenger.Send(new UpdateScheduleMessage());
     }
 
     private async Task AcceptAsync()

@@ -3,7 +3,8 @@ using Avalonia.Controls;
 namespace TeacherStudio.Controls;
 
 /// <summary>
-/// Dialog "AcceptCancelDaysTemplate": the days to cancel or accept again, and when canceling the reason and whether lesson plans move on.
+/// The "AcceptCancelDaysTemplate" dialog content: the days to cancel or accept again and, when
+/// canceling, the reason and whether the lesson plans move on.
 /// </summary>
 public partial class AcceptCancelDaysControl : UserControl
 {

@@ -3,7 +3,8 @@ using Avalonia.Controls;
 namespace TeacherStudio.Controls;
 
 /// <summary>
-/// Dialog "RescheduleAppointmentTemplate": the new day, times and room of an appointment.
+/// The "RescheduleAppointmentTemplate" dialog content: new date, times and room of one lesson or
+/// appointment.
 /// </summary>
 public partial class RescheduleAppointmentControl : UserControl
 {
