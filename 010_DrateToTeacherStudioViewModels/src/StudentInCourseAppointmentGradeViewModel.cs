@@ -69,6 +69,10 @@ public class StudentInCourseAppointmentGradeViewModel : ObservableRecipient, IGr
 
     public bool UseGradingKey => _gradingKey != null;
 
+    public bool IsUnclear => string.IsNullOrEmpty(_attendance?.attendancestatusFK);
+
+    public bool IsExcused => _attendance?.attendancestatusFK.GetAttendanceStatus() == AttendanceStatusEnum.Excused;
+
     public bool AllowNavigation { get; set; }
 
     public bool ShowNavigation => AllowNavigation;

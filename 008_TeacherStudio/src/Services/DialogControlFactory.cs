@@ -37,6 +37,11 @@ public class DialogControlFactory : IDialogControlFactory
         { "ChangePasswordTemplate", () => new ChangePasswordControl() },
         { "ImportStudentsTemplate", () => new ImportStudentsView() },
         { "ActivatePlusLicenseTemplate", () => new ActivatePlusLicenseView() },
+        { "AddGradeDialogTemplate", () => new AddGradeDialogControl() },
+        { "AddGradeAtDateDialogTemplate", () => new AddGradeAtDateDialogControl() },
+        { "ChooseGradeTemplate", () => new ChooseGradeControl() },
+        { "OverwriteGradeTemplate", () => new OverwriteGradeControl() },
+        { "EditGradingCriteriaWeightTemplate", () => new EditGradingCriteriaWeightControl() },
         { "SelectStudentsToGradeTemplate", () => new SelectStudentsToGradeControl() },
     };
 
