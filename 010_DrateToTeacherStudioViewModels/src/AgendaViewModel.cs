@@ -45,7 +45,8 @@ public class AgendaViewModel : ObservableRecipient
     public List<MenuItemViewModel> AddMenuItems =>
     [
         new(Resources.Appointment, AddAppointmentCommand),
-        new(Resources.Lesson, AddLessonCommand)
+        new(Resources.Lesson, AddLessonCommand),
+        new(Resources.EnterAttendance, AddAttendanceCommand)
     ];
 
     private AsyncRelayCommand _addAppointmentCommand;
@@ -53,6 +54,18 @@ public class AgendaViewModel : ObservableRecipient
     {
         await Commands.AddAppointmentCommand(_requestScopeFactory, _contentDialogService, DateTime.Today);
         await LoadAgenda();
+    });
+
+    /// <summary>
+    /// Takes attendance for a course on a date ("AddAttendanceTemplate"); without a lesson on that
+    /// date an ad-hoc lesson is made. The lesson opens afterwards.
+    /// </summary>
+    private AsyncRelayCommand _addAttendanceCommand;
+    public AsyncRelayCommand AddAttendanceCommand => _addAttendanceCommand ??= new AsyncRelayCommand(async () =>
+    {
+        var viewModel = _requestScopeFactory.CreateAddAttendanceDialog();
+        await _contentDialogService.ShowAsync(viewModel, Resources.EnterAttendance, "AddAttendanceTemplate",
+            Resources.EnterAttendanceShort, viewModel.SaveCommand, Resources.Cancel, viewModel.CancelSaveCommand);
     });
 
     private AsyncRelayCommand _addLessonCommand;

@@ -36,6 +36,7 @@ public class CourseAppointmentAttendancesViewModel : FacetteItemViewModel
     private AsyncRelayCommand? _addStudentCommand;
     private RelayCommand? _zoomInCommand;
     private RelayCommand? _zoomOutCommand;
+    private AsyncRelayCommand? _showHelpCommand;
 
     public CourseAppointmentAttendancesViewModel(IDataService dataService, IRequestScopeFactory requestScopeFactory,
         ITeacherStudioSettingsService settingsService, INavigationService navigationService,
@@ -148,6 +149,12 @@ public class CourseAppointmentAttendancesViewModel : FacetteItemViewModel
 
     public AsyncRelayCommand AddStudentCommand => _addStudentCommand ??= new AsyncRelayCommand(() =>
         Commands.AddStudentCommandExecute(_requestScopeFactory.CreateAddStudentToCourse(_course), _contentDialogService));
+
+    /// <summary>
+    /// Shows the attendance legend ("AttendanceLegendTemplate").
+    /// </summary>
+    public AsyncRelayCommand ShowHelpCommand => _showHelpCommand ??= new AsyncRelayCommand(() =>
+        _contentDialogService.ShowAsync(this, Resources.AttendanceLegend, "AttendanceLegendTemplate", Resources.Close));
 
     public RelayCommand ZoomInCommand => _zoomInCommand ??= new RelayCommand(() => ChangeZoom(0.1f), () => Zoom < MaxZoom);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Input;
@@ -37,6 +38,8 @@ public class CourseAppointmentLessonPlanningViewModel : FacetteItemViewModel
     private AsyncRelayCommand? _refreshOneNotePageCommand;
     private AsyncRelayCommand? _removeOneNotePageCommand;
     private AsyncRelayCommand? _editOneNotePageCommand;
+    private AsyncRelayCommand? _postponeLessonPlansCommand;
+    private AsyncRelayCommand? _preponeLessonPlansCommand;
 
     public CourseAppointmentLessonPlanningViewModel(IDataService dataService, ICommandService commandService,
         IRequestScopeFactory requestScopeFactory, ITeacherStudioSettingsService settingsService,
@@ -103,6 +106,39 @@ public class CourseAppointmentLessonPlanningViewModel : FacetteItemViewModel
         OnPropertyChanged(nameof(Description));
     }
 
+    /// <summary>
+    /// Shifts the plans from this lesson on one lesson into the future or the past.
+    /// </summary>
+    public List<MenuItemViewModel> MenuItems =>
+    [
+        new(Resources.MoveLessonPlanToNextLesson, PostponeLessonPlansCommand),
+        new(Resources.MoveLessonPlanToPreviousLesson, PreponeLessonPlansCommand)
+    ];
+
+    public AsyncRelayCommand PostponeLessonPlansCommand => _postponeLessonPlansCommand ??= new AsyncRelayCommand(() =>
+        MoveLessonPlans(_commandService.PostponeLessonPlans(_course.id, _appointment.id)));
+
+    public AsyncRelayCommand PreponeLessonPlansCommand => _preponeLessonPlansCommand ??= new AsyncRelayCommand(() =>
+        MoveLessonPlans(_commandService.PreponeLessonPlans(_course.id, _appointment.id)));
+
+    private async Task MoveLessonPlans(Task<MoveLessonsResult> move)
+    {
+        var result = await move;
+        if (result?.State == MoveLessonsState.NoEmptyLesson)
+        {
+            await _contentDialogService.ShowInformationDialog(Resources.MoveLessonsError,
+                Resources.MoveLessonsErrorNoEmptyLessonDescription, Resources.Done);
+        }
+        else if (result?.State != MoveLessonsState.Success)
+        {
+            await _contentDialogService.ShowInformationDialog(Resources.MoveLessonsError, Resources.MoveLessonsError, Resources.Done);
+        }
+
+        _appointment = _dataService.GetAppointment(_appointment.id) ?? _appointment;
+        OnPropertyChanged(nameof(Topic));
+        OnPropertyChanged(nameof(Description));
+    }
+
     #endregion
 
     public override Task LoadAsync()
@@ -115,7 +151,8 @@ public class CourseAppointmentLessonPlanningViewModel : FacetteItemViewModel
     {
         if (selectedItem is not Appointment appointment || appointment.id == _appointment.id) return;
 
-        _appointment = appointment;
+        // The list's copy may be older than the stored plan (edited or shifted meanwhile).
+        _appointment = _dataService.GetAppointment(appointment.id) ?? appointment;
         _previewHtml = null;
         _previewInkml = null;
         OnPropertyChanged(nameof(Appointment));

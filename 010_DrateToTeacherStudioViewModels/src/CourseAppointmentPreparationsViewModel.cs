@@ -112,7 +112,7 @@ public class CourseAppointmentPreparationsViewModel : FacetteItemViewModel
     {
         if (selectedItem is not Appointment appointment || appointment.id == _appointment.id) return;
 
-        _appointment = appointment;
+        _appointment = _dataService.GetAppointment(appointment.id) ?? appointment;
         IsEditing = false;
         _ = LoadAsync();
     }

@@ -33,6 +33,8 @@ public class DialogControlFactory : IDialogControlFactory
         { "AddGradingKeyTemplate", () => new AddGradingKeyControl() },
         { "EditAttendanceTemplate", () => new AttendanceView() },
         { "EditAttendanceRemarkTemplate", () => new EditAttendanceRemarkView() },
+        { "AttendanceLegendTemplate", () => new AttendanceLegendView() },
+        { "AddAttendanceTemplate", () => new AddAttendanceDialogView() },
         { "CheckLoginPasswordTemplate", () => new CheckLoginPasswordView() },
         { "ChangePasswordTemplate", () => new ChangePasswordControl() },
         { "ImportStudentsTemplate", () => new ImportStudentsView() },

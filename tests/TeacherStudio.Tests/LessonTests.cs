@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
+using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio;
+using DrateTo.TeacherStudio.Models;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+using DrateTo.TeacherStudio.ViewModels;
+using TeacherStudio.Views;
+using Xunit;
+
+namespace TeacherStudio.Tests;
+
+/// <summary>
+/// Working in a lesson (jobs 48-52, 54): each test makes its own course with students and lessons
+/// and opens a lesson as the schedule does.
+/// </summary>
+public class LessonTests
+{
+    internal record Lessons(Course Course, List<Student> Students, List<Appointment> Appointments);
+
+    internal static async Task<Lessons> MakeCourseWithLessons(string title, int students = 3, int lessons = 3)
+    {
+        await TestApp.StartAsync();
+        var commands = IoC.GetService<ICommandService>();
+        var course = await commands.AddCourse($"{title} {Guid.NewGuid():N}", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var studentList = new List<Student>();
+        for (var i = 0; i < students; i++)
+        {
+            studentList.Add(await commands.AddNewStudentToCourse($"First{i}", $"Last{i}", course));
+        }
+
+        var appointments = new List<Appointment>();
+        for (var i = 0; i < lessons; i++)
+        {
+            appointments.Add(await commands.CreateAdHocLesson(course.id, DateTime.Today.AddDays(i + 1), true));
+        }
+
+        return new Lessons(course, studentList, appointments);
+    }
+
+    internal static Panel NavigationHost => (Panel)IoC.GetService<INavigationService>().Frame;
+
+    internal static void WaitUntil(Func<bool> condition)
+    {
+        var timeout = DateTime.Now.AddSeconds(20);
+        while (!condition() && DateTime.Now < timeout)
+        {
+            Dispatcher.UIThread.RunJobs();
+            System.Threading.Thread.Sleep(20);
+        }
+
+        Assert.True(condition());
+    }
+
+    /// <summary>
+    /// Opens the lesson as the schedule does (AppointmentViewModel.ShowAppointmentCommand) and waits
+    /// until the lesson page has loaded its facets.
+    /// </summary>
+    internal static CourseAppointmentViewModel OpenLesson(Course course, Appointment appointment)
+    {
+        IoC.GetService<IRequestScopeFactory>().CreateAppointment(course, appointment).ShowAppointmentCommand.Execute(null);
+        return WaitForLesson(appointment);
+    }
+
+    internal static CourseAppointmentViewModel WaitForLesson(Appointment appointment)
+    {
+        WaitUntil(() => NavigationHost.Children.LastOrDefault() is LessonView { DataContext: CourseAppointmentViewModel lesson }
+                        && lesson.SelectedItem?.id == appointment.id && lesson.Facettes.All(facette => facette.IsLoaded));
+        return (CourseAppointmentViewModel)NavigationHost.Children.Last().DataContext!;
+    }
+
+    [AvaloniaFact]
+    public async Task OpeningALessonFromTheScheduleShowsItsStudentsAndStepsToTheNextLesson()
+    {
+        var data = await MakeCourseWithLessons("Lesson open");
+
+        var lesson = OpenLesson(data.Course, data.Appointments[1]);
+
+        Assert.Equal(data.Course.title, lesson.Title);
+        Assert.Equal(3, lesson.Items!.Count);
+        Assert.Equal(data.Students.Select(s => s.id).OrderBy(id => id),
+            lesson.Attendances.Attendances.Select(a => a.Student.id).OrderBy(id => id));
+
+        lesson.NextItemCommand.Execute(null);
+        WaitUntil(() => lesson.SelectedItem?.id == data.Appointments[2].id);
+        Assert.Equal(data.Appointments[2].id, lesson.Appointment.Appointment.id);
+    }
+
+    [AvaloniaFact]
+    public async Task AttendanceMarkedInTheLessonIsStoredAndShowsAgainOnReopening()
+    {
+        var data = await MakeCourseWithLessons("Lesson attendance");
+        var dataService = IoC.GetService<IDataService>();
+        var lesson = OpenLesson(data.Course, data.Appointments[0]);
+        var rows = lesson.Attendances.Attendances.OrderBy(a => a.Student.id).ToList();
+
+        rows[0].AttendanceStatus = AttendanceStatusEnum.Present;
+        rows[1].AttendanceStatus = AttendanceStatusEnum.Missing;
+        rows[2].AttendanceStatus = AttendanceStatusEnum.Late;
+        WaitUntil(() => dataService.GetAttendance(data.Course, data.Students[2], data.Appointments[0]).attendancestatusFK == AttendanceStatusEnum.Late.GetDBId());
+        rows[2].MinutesLate = 7;
+        rows[2].IsHomeworkMissing = true;
+        rows[2].EditRemark = "forgot the book";
+        rows[2].SaveRemarkCommand.Execute(null);
+
+        WaitUntil(() => dataService.GetAttendance(data.Course, data.Students[2], data.Appointments[0]) is { minutesLate: 7, homeworkMissing: true, remark: "forgot the book" }
+                        && dataService.GetAttendance(data.Course, data.Students[1], data.Appointments[0]).attendancestatusFK == AttendanceStatusEnum.Missing.GetDBId());
+
+        await IoC.GetService<INavigationService>().GoBack();
+        var reopened = OpenLesson(data.Course, data.Appointments[0]).Attendances.Attendances.OrderBy(a => a.Student.id).ToList();
+        Assert.Equal(AttendanceStatusEnum.Present, reopened[0].AttendanceStatus);
+        Assert.Equal(AttendanceStatusEnum.Missing, reopened[1].AttendanceStatus);
+        Assert.Equal(AttendanceStatusEnum.Late, reopened[2].AttendanceStatus);
+        Assert.Equal(7, reopened[2].MinutesLate);
+        Assert.True(reopened[2].IsHomeworkMissing);
+        Assert.Equal("forgot the book", reopened[2].Remarks);
+    }
+    [AvaloniaFact]
+    public async Task TakingAttendanceOnADateWithoutALessonMakesAnAdHocLessonAndOpensIt()
+    {
+        var data = await MakeCourseWithLessons("Lesson ad hoc", lessons: 0);
+        var dataService = IoC.GetService<IDataService>();
+        var date = DateTime.Today.AddDays(10);
+
+        // As the agenda's "Enter attendance" entry makes it.
+        var dialog = IoC.GetService<IRequestScopeFactory>().CreateAddAttendanceDialog();
+        dialog.SelectedCourse = dialog.Courses.Single(course => course.Course.id == data.Course.id);
+        dialog.SelectedDate = date;
+        Assert.Null(dialog.SelectedAppointment);
+        dialog.SaveCommand.Execute(null);
+
+        WaitUntil(() => dataService.GetAppointments(data.Course).Any(appointment => appointment.firstDay.Date == date));
+        var lessonAppointment = dataService.GetAppointments(data.Course).Single(appointment => appointment.firstDay.Date == date);
+        var lesson = WaitForLesson(lessonAppointment);
+        Assert.Equal(3, lesson.Attendances.Attendances.Count);
+    }
+
+    [AvaloniaFact]
+    public async Task TheSeatingPlanEditedFromTheLessonKeepsItsSeatsAfterARestart()
+    {
+        var data = await MakeCourseWithLessons("Lesson seats");
+        var dataService = IoC.GetService<IDataService>();
+        var lesson = OpenLesson(data.Course, data.Appointments[0]);
+
+        lesson.Attendances.EditSeatingPlanCommand.Execute(null);
+        WaitUntil(() => NavigationHost.Children.LastOrDefault() is EditSeatingPlanView { DataContext: EditSeatingPlanViewModel { Students.Count: 3 } });
+        var seatingPlan = (EditSeatingPlanViewModel)NavigationHost.Children.Last().DataContext!;
+        seatingPlan.Students.Single(s => s.Student.id == data.Students[0].id).Seat = new Tuple<int, int>(2, 1);
+        seatingPlan.Students.Single(s => s.Student.id == data.Students[1].id).Seat = new Tuple<int, int>(0, 3);
+        await seatingPlan.SaveCommand.ExecuteAsync(null);
+        WaitUntil(() => NavigationHost.Children.LastOrDefault() is LessonView);
+
+        await dataService.CloseConnection();
+        await dataService.InitConnection((_, _) => Task.CompletedTask);
+
+        var seats = dataService.LoadSeatingPlan(data.Course).Where(seat => seat.column.HasValue).ToList();
+        Assert.Equal(2, seats.Count);
+        var membership = dataService.GetCourseMembership(data.Course, data.Students[1]);
+        Assert.Contains(seats, seat => seat.courseMembershipFK == membership.id && seat.column == 0 && seat.row == 3);
+    }
+
+    [AvaloniaFact]
+    public async Task ALessonPlanShiftedForwardLandsOnTheNextLessonAndBackAgain()
+    {
+        var data = await MakeCourseWithLessons("Lesson plan");
+        var dataService = IoC.GetService<IDataService>();
+        var lesson = OpenLesson(data.Course, data.Appointments[0]);
+
+        lesson.LessonPlanning.Topic = "Fractions";
+        WaitUntil(() => dataService.GetAppointment(data.Appointments[0].id).descriptionShort == "Fractions");
+        lesson.LessonPlanning.Description = "Halves and quarters";
+        WaitUntil(() => dataService.GetAppointment(data.Appointments[0].id).descriptionLong == "Halves and quarters");
+
+        await lesson.LessonPlanning.PostponeLessonPlansCommand.ExecuteAsync(null);
+        Assert.Equal("Fractions", dataService.GetAppointment(data.Appointments[1].id).descriptionShort);
+        Assert.Equal("Halves and quarters", dataService.GetAppointment(data.Appointments[1].id).descriptionLong);
+        Assert.True(string.IsNullOrEmpty(lesson.LessonPlanning.Topic));
+
+        lesson.NextItemCommand.Execute(null);
+        WaitUntil(() => lesson.LessonPlanning.Topic == "Fractions");
+        await lesson.LessonPlanning.PreponeLessonPlansCommand.ExecuteAsync(null);
+        Assert.Equal("Fractions", dataService.GetAppointment(data.Appointments[0].id).descriptionShort);
+        Assert.True(string.IsNullOrEmpty(dataService.GetAppointment(data.Appointments[1].id).descriptionShort));
+    }
+
+    [AvaloniaFact]
+    public async Task LessonPreparationsAreAToDoListWhoseEntriesCanBeTicked()
+    {
+        var data = await MakeCourseWithLessons("Lesson preparations");
+        var dataService = IoC.GetService<IDataService>();
+        var lesson = OpenLesson(data.Course, data.Appointments[0]);
+        Assert.True(lesson.Preparations.IsEmpty);
+
+        // The view model the AddCommand's dialog shows.
+        var add = IoC.GetService<IRequestScopeFactory>().CreateAddPreparationList(data.Course, data.Appointments[0]);
+        add.Todos = "Copy worksheets\nBring chalk";
+        add.SaveCommand.Execute(null);
+        WaitUntil(() => dataService.GetTodoList(data.Appointments[0]) != null);
+        await lesson.Preparations.LoadAsync();
+
+        Assert.Equal(new[] { "Copy worksheets", "Bring chalk" }, lesson.Preparations.TodoList!.Items.Select(item => item.DisplayTitle));
+        lesson.Preparations.TodoList.Items[0].IsChecked = true;
+        WaitUntil(() => dataService.GetChecklistEntries(dataService.GetTodoList(data.Appointments[0])).Any(entry => entry.completed));
+
+        lesson.Preparations.Notes = "Room 12";
+        WaitUntil(() => dataService.GetAppointment(data.Appointments[0].id).preparations == "Room 12");
+    }
+}
