@@ -1,5 +1,6 @@
 namespace DrateTo.TeacherStudio.ViewModels;
 
+using System.Collections.Generic;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.Models;
@@ -52,6 +53,46 @@ public class EditGradingCategoryViewModel : GradingCategoryViewModel
     {
         get => _weight;
         set => SetProperty(ref _weight, value);
+    }
+
+    /// <summary>
+    /// The node's menu in the grading tree: add a category or a grade below it, change its weight
+    /// (or, on the final score, its grading system), delete it.
+    /// </summary>
+    public override List<MenuItemViewModel> MenuItems
+    {
+        get
+        {
+            var items = new List<MenuItemViewModel>();
+            if (CanAddCategories)
+            {
+                items.Add(new MenuItemViewModel(Resources.AddGradingCategory, new AsyncRelayCommand(async () =>
+                {
+                    var add = RequestScopeFactory.CreateAddChildGradingCategory(Course, Tree, this, Appointment);
+                    await ContentDialogService.ShowAsync(add, add.HeaderTitle, "CreateGradingCriteriaTemplate",
+                        Resources.Add, add.ConfirmCommand, Resources.Cancel);
+                })));
+            }
+            if (CanAddGrades)
+            {
+                items.Add(new MenuItemViewModel(Resources.AddGrade, new AsyncRelayCommand(async () =>
+                {
+                    var add = AddGrade;
+                    await ContentDialogService.ShowAsync(add, add.HeaderTitle, "CreateGradingCriteriaTemplate",
+                        Resources.Add, add.ConfirmCommand, Resources.Cancel);
+                })));
+            }
+            items.Add(IsFinalScore
+                ? new MenuItemViewModel(Resources.GradingSystem, new AsyncRelayCommand(() =>
+                    ContentDialogService.ShowAsync(this, Title, "EditFinalScoreTemplate", Resources.Change, ConfirmChangesCommand, Resources.Cancel)))
+                : new MenuItemViewModel(Resources.ChangeWeight, new AsyncRelayCommand(() =>
+                    ContentDialogService.ShowAsync(this, Title, "EditGradingCriteriaWeightTemplate", Resources.Change, ConfirmChangesCommand, Resources.Cancel))));
+            if (!IsFinalScore)
+            {
+                items.Add(new MenuItemViewModel(Resources.Delete, DeleteCommand));
+            }
+            return items;
+        }
     }
 
     RelayCommand _confirmChangesCommand;

@@ -139,22 +139,22 @@ public class StudentInCourseAppointmentGradeViewModel : ObservableRecipient, IGr
     RelayCommand _saveRemarkCommand;
     public RelayCommand SaveRemarkCommand => _saveRemarkCommand ??= new RelayCommand(async () =>
     {
-        _gradingRecord = await _commandService.ChangeGrade(_gradingCriteria.id, _gradingRecord?.id ?? 0, _courseMembership.id,
-            _attendance?.id ?? 0, _appointment.id, Grade, _editRemark);
+        _gradingRecord = await _commandService.ChangeGrade(_gradingCriteria.id, _gradingRecord?.id ?? -1, _courseMembership.id,
+            _attendance?.id ?? -1, _appointment.id, Grade, _editRemark);
         Changed();
     });
 
     public async Task SetGrade(int? grade)
     {
-        _gradingRecord = await _commandService.ChangeGrade(_gradingCriteria.id, _gradingRecord?.id ?? 0, _courseMembership.id,
-            _attendance?.id ?? 0, _appointment.id, grade, _editRemark);
+        _gradingRecord = await _commandService.ChangeGrade(_gradingCriteria.id, _gradingRecord?.id ?? -1, _courseMembership.id,
+            _attendance?.id ?? -1, _appointment.id, grade, _editRemark);
         Changed();
     }
 
     public async Task SetPoints(float? points)
     {
-        _gradingRecord = await _commandService.ChangeGradePoints(_gradingCriteria.id, _gradingRecord?.id ?? 0, _courseMembership.id,
-            _attendance?.id ?? 0, _appointment.id, points, _editRemark);
+        _gradingRecord = await _commandService.ChangeGradePoints(_gradingCriteria.id, _gradingRecord?.id ?? -1, _courseMembership.id,
+            _attendance?.id ?? -1, _appointment.id, points, _editRemark);
         Changed();
     }
 

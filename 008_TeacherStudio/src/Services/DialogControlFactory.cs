@@ -31,6 +31,8 @@ public class DialogControlFactory : IDialogControlFactory
         { "EditCourseTemplate", () => new EditCourseControl() },
         { "DeleteCourseTemplate", () => new DeleteCourseControl() },
         { "AddGradingKeyTemplate", () => new AddGradingKeyControl() },
+        { "CreateGradingCriteriaTemplate", () => new CreateGradingCriteriaControl() },
+        { "EditFinalScoreTemplate", () => new EditFinalScoreControl() },
         { "EditAttendanceTemplate", () => new AttendanceView() },
         { "EditAttendanceRemarkTemplate", () => new EditAttendanceRemarkView() },
         { "AttendanceLegendTemplate", () => new AttendanceLegendView() },

@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Headless.XUnit;
+using DrateTo.TeacherStudio;
+using DrateTo.TeacherStudio.Models;
+using DrateTo.TeacherStudio.ServiceInterfaces;
+using DrateTo.TeacherStudio.ViewModels;
+using Xunit;
+using static TeacherStudio.Tests.LessonTests;
+
+namespace TeacherStudio.Tests;
+
+/// <summary>
+/// Grades (jobs 55-61): each test makes its own course with students, lessons and a grading tree
+/// (final score -> Written work (weight 2), Speaking (weight 1), beside the default categories a new course has) through the grading tree's view models.
+/// </summary>
+public class GradesTests
+{
+    record GradedCourse(Lessons Data, GradingTreeViewModel Tree, GradingCategoryViewModel Written, GradingCategoryViewModel Oral)
+    {
+        public Course Course => Data.Course;
+    }
+
+    static IRequestScopeFactory Factory => IoC.GetService<IRequestScopeFactory>();
+    static IDataService DataService => IoC.GetService<IDataService>();
+
+    static async Task<GradedCourse> MakeGradedCourse(string title)
+    {
+        var data = await MakeCourseWithLessons(title, students: 3, lessons: 2);
+        var tree = Factory.CreateGradingTreeEdit(data.Course, false, GradingMode.Tree, null, null);
+        var root = tree.Categories[0];
+        return new GradedCourse(data, tree, AddCategory(tree, root, "Written work", 2), AddCategory(tree, root, "Speaking", 1));
+    }
+
+    /// <summary>The "Add category" entry of a node's menu, confirmed.</summary>
+    static GradingCategoryViewModel AddCategory(GradingTreeViewModel tree, GradingCategoryViewModel parent, string title, int weight)
+    {
+        var add = Factory.CreateAddChildGradingCategory(tree.Course, tree, parent, null);
+        add.Title = title;
+        add.Weight = weight;
+        add.ConfirmCommand.Execute(null);
+        WaitUntil(() => tree.Categories.Any(category => category.Title == title));
+        return tree.Categories.Single(category => category.Title == title);
+    }
+
+    /// <summary>The "Add grade" entry of a category's menu, confirmed.</summary>
+    static GradingCriteria AddGrade(GradingTreeViewModel tree, GradingCategoryViewModel category, string title, int weight = 1)
+    {
+        var add = category.AddGrade;
+        add.Title = title;
+        add.Weight = weight;
+        add.ConfirmCommand.Execute(null);
+        WaitUntil(() => tree.Categories.Any(node => node.Title == title));
+        return tree.Categories.Single(node => node.Title == title).GradingCriteria;
+    }
+
+    static int Grade(GradingSystemEnum system, double value) =>
+        system.GetGrades().Single(grade => system.GetCalculatableValue(grade) == value);
+
+    static CourseMembership Membership(GradedCourse course, int student) =>
+        DataService.GetCourseMembership(course.Course, course.Data.Students[student]);
+
+    /// <summary>The calculated final grade as the student's grade page shows it.</summary>
+    static async Task<string> FinalGrade(GradedCourse course, int student)
+    {
+        var grades = Factory.CreateStudenInCourseGrades(course.Data.Students[student], course.Course);
+        await grades.LoadAsync();
+        return grades.Nodes.Single(node => node.IsFinalScore).DisplayGrade;
+    }
+
+    [AvaloniaFact]
+    public async Task TheGradingTreeIsBuiltWeightedAndItsGradingSystemChangedThroughItsNodes()
+    {
+        var course = await MakeGradedCourse("Grading tree");
+        var test = AddGrade(course.Tree, course.Written, "Test 1");
+        var root = (EditGradingCategoryViewModel)course.Tree.Categories[0];
+
+        Assert.Equal(course.Written.GradingCriteria.id, test.gradingcriteriaFK);
+        Assert.Equal(new[] { "Written work", "Speaking" }, DataService.GetGradingCriterias(root.GradingCriteria).Select(c => c.title).TakeLast(2));
+        // A category that holds grades takes no sub-categories; the final score takes no grades.
+        Assert.DoesNotContain(course.Written.MenuItems, item => item.Text == DrateTo.TeacherStudio.Localization.Resources.AddGradingCategory);
+        Assert.DoesNotContain(root.MenuItems, item => item.Text == DrateTo.TeacherStudio.Localization.Resources.AddGrade);
+
+        var oral = (EditGradingCategoryViewModel)course.Oral;
+        oral.Weight = 3;
+        oral.ConfirmChangesCommand.Execute(null);
+        WaitUntil(() => DataService.GetGradingCriteria(oral.GradingCriteria.id).weight == 3);
+
+        var finalScore = (EditFinalScoreViewModel)root;
+        finalScore.SelectedGradingSystem = GradingSystemEnum.Germany15Points;
+        finalScore.ConfirmChangesCommand.Execute(null);
+        WaitUntil(() => DataService.GetGradingSystem(course.Course) == GradingSystemEnum.Germany15Points);
+    }
+
+    [AvaloniaFact]
+    public async Task AGradingKeyIsAddedEditedAndDeletedAndBadLimitsAreRefused()
+    {
+        var course = await MakeGradedCourse("Grading keys");
+        var keys = Factory.CreateGradingKeys(course.Course);
+
+        var add = Factory.CreateAddGradingKey(course.Course, DataService.GetGradingSystem(course.Course));
+        add.Name = "Test key";
+        add.MaximumPoints = 0;
+        Assert.False(add.SavePointsKeyCommand.CanExecute(null));
+        add.MaximumPoints = 30;
+        add.PointGrades[2].Minimum = add.PointGrades[1].Minimum + 1;
+        Assert.False(add.SavePointsKeyCommand.CanExecute(null));
+        add.PointGrades[2].Minimum = add.PointGrades[1].Minimum - 1;
+        Assert.True(add.SavePointsKeyCommand.CanExecute(null));
+        add.SavePointsKeyCommand.Execute(null);
+        WaitUntil(() => DataService.GetGradingKeys(course.Course).Any(key => key.name == "Test key"));
+
+        keys.UpdateGradingKeys();
+        Assert.Contains(keys.AllGradingKeys, k => k.DisplayName == "Test key");
+        var key = DataService.GetGradingKeys(course.Course).Single(k => k.name == "Test key");
+        var edit = Factory.CreateEditGradingKey(course.Course, key);
+        edit.Name = "Renamed key";
+        edit.SavePointsKeyCommand.Execute(null);
+        WaitUntil(() => DataService.GetGradingKeys(course.Course).Any(k => k.name == "Renamed key"));
+
+        await IoC.GetService<ICommandService>().DeleteGradingKey(key.id);
+        Assert.DoesNotContain(DataService.GetGradingKeys(course.Course), k => k.id == key.id);
+    }
+
+    [AvaloniaFact]
+    public async Task GradingALessonAddsAGradeForAllStudentsToTheLessonsGradingTab()
+    {
+        var course = await MakeGradedCourse("Grade lesson");
+        var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
+
+        // The view model the grading tab's AddGradeCommand shows.
+        var dialog = Factory.CreateAddGradeDialog(course.Course, course.Data.Appointments[0]);
+        dialog.SelectedCategory = dialog.Categories.Single(category => category.Title == "Written work");
+        dialog.Title = "Dictation";
+        Assert.True(dialog.SaveCommand.CanExecute(null));
+        dialog.SaveCommand.Execute(null);
+
+        WaitUntil(() => lesson.Grades.SelectedGradingCriteria?.GradingCriteria.title == "Dictation" && lesson.Grades.Grades.Count == 3);
+        Assert.Equal(course.Written.GradingCriteria.id, lesson.Grades.SelectedGradingCriteria!.GradingCriteria.gradingcriteriaFK);
+    }
+
+    [AvaloniaFact]
+    public async Task AGradeAndItsRemarkAndPointsAreEnteredInTheLessonAndAGradeIsDeleted()
+    {
+        var course = await MakeGradedCourse("Enter grade");
+        var system = DataService.GetGradingSystem(course.Course);
+        var commands = IoC.GetService<ICommandService>();
+        var key = await commands.AddGradingKey(course.Course.id, system.GetDBId(), "Points", "85;70;55;40;20;0", 20, false, GradingKeyType.Points);
+        await commands.AddNewGrade(course.Written.GradingCriteria.id, course.Data.Appointments[0].id, new List<int>(), course.Course.id, "Dictation", false);
+        await commands.AddNewGrade(course.Oral.GradingCriteria.id, course.Data.Appointments[0].id, new List<int>(), course.Course.id, "Quiz", false, key.id, 20);
+        var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
+        WaitUntil(() => lesson.Grades.GradingCriterias.Count == 2 && lesson.Grades.Grades.Count == 3);
+
+        lesson.Grades.SelectedGradingCriteria = lesson.Grades.GradingCriterias.Single(grade => grade.GradingCriteria.title == "Dictation");
+        WaitUntil(() => lesson.Grades.Grades.Count == 3 && !lesson.Grades.Grades[0].UseGradingKey);
+        var first = lesson.Grades.Grades.Single(grade => grade.Student.id == course.Data.Students[0].id);
+        first.EditRemark = "neat";
+        await first.GradeMatrix.SetGrade(Grade(system, 2));
+        var record = DataService.GetGradingRecord(first.GradingCriteria, Membership(course, 0));
+        Assert.Equal(Grade(system, 2), record.grade);
+        Assert.Equal("neat", record.remark);
+
+        first.DeleteGradeCommand.Execute(null);
+        WaitUntil(() => DataService.GetGradingRecord(first.GradingCriteria, Membership(course, 0))?.grade == null);
+
+        lesson.Grades.SelectedGradingCriteria = lesson.Grades.GradingCriterias.Single(grade => grade.GradingCriteria.title == "Quiz");
+        WaitUntil(() => lesson.Grades.Grades.Count == 3 && lesson.Grades.Grades[0].UseGradingKey);
+        var second = lesson.Grades.Grades.Single(grade => grade.Student.id == course.Data.Students[1].id);
+        var points = second.PointsViewModel;
+        points.Points = 15;
+        points.AcceptPointsCommand.Execute(null);
+        WaitUntil(() => DataService.GetGradingRecord(second.GradingCriteria, Membership(course, 1))?.Points == 15);
+        // 15 of 20 points are 75 %, above the 70 % limit of grade 2.
+        Assert.Equal("2", await FinalGradeOf(course, 1, "Speaking"));
+    }
+
+    static async Task<string> FinalGradeOf(GradedCourse course, int student, string node)
+    {
+        var grades = Factory.CreateStudenInCourseGrades(course.Data.Students[student], course.Course);
+        await grades.LoadAsync();
+        return grades.Nodes.Single(n => n.Title == node).DisplayGrade;
+    }
+
+    [AvaloniaFact]
+    public async Task ThePerformanceTableShowsGradeColumnsTakesAGradeAtADateAndChangesItsWeight()
+    {
+        var course = await MakeGradedCourse("Performance table");
+        var performance = Factory.CreateCourse(course.Course).StudentsPerformance;
+        await performance.LoadStudents(true);
+        Assert.Equal(3, performance.SortedStudents!.Count);
+
+        // The header menu's "add grade" dialog of the Written column.
+        var writtenHeader = performance.HeaderItems.Single(header => header.GradingCriteria?.id == course.Written.GradingCriteria.id);
+        var addAtDate = Factory.CreateAddGradeAtDateDialog(course.Course, writtenHeader.GradingCriteria);
+        addAtDate.Title = "Essay";
+        addAtDate.SaveNewGradeCommand.Execute(null);
+        WaitUntil(() => DataService.GetGradingCriterias(course.Written.GradingCriteria).Any(c => c.title == "Essay"));
+
+        await performance.LoadStudents(true);
+        var essayHeader = performance.HeaderItems.Single(header => header.GradingCriteria?.title == "Essay");
+        // The header's weight dialog works on the legacy edit view model.
+        var (_, _, editWeight) = IoC.GetService<DrateTo.TeacherApp.ViewModels.LegacyViewModelsHelper>().GetLegacyViewModels(course.Course, essayHeader.GradingCriteria);
+        editWeight.Weight = 4;
+        editWeight.ConfirmChangesCommand.Execute(null);
+        WaitUntil(() => DataService.GetGradingCriteria(essayHeader.GradingCriteria.id).weight == 4);
+    }
+
+    [AvaloniaFact]
+    public async Task AnOverwrittenGradeShowsInsteadOfTheCalculatedOneUntilRemoved()
+    {
+        var course = await MakeGradedCourse("Overwrite");
+        var system = DataService.GetGradingSystem(course.Course);
+        var commands = IoC.GetService<ICommandService>();
+        var oral = await commands.AddNewGradeAtDate(course.Oral.GradingCriteria.id, "Quiz", course.Course.id, DateTime.Today);
+        await commands.ChangeGrade(oral.id, -1, Membership(course, 0).id, -1, -1, Grade(system, 4), null);
+        Assert.Equal("4", await FinalGrade(course, 0));
+
+        // The overwrite dialog ("OverwriteGradeTemplate") works on the category's GradeViewModel.
+        var grade = Factory.CreateGrade(course.Course, course.Data.Students[0], course.Oral.GradingCriteria);
+        await grade.ChooseOverwriteGrade.SetGrade(Grade(system, 1));
+        WaitUntil(() => DataService.GetGradingRecord(course.Oral.GradingCriteria, Membership(course, 0))?.grade == Grade(system, 1));
+        Assert.Equal("1", await FinalGrade(course, 0));
+
+        Factory.CreateRemoveOverwrittenGrade(Membership(course, 0), course.Oral.GradingCriteria).ConfirmRemoveOverwrittenGradeCommand.Execute(null);
+        WaitUntil(() => DataService.GetGradingRecord(course.Oral.GradingCriteria, Membership(course, 0))?.grade == null);
+        Assert.Equal("4", await FinalGrade(course, 0));
+    }
+
+    [AvaloniaFact]
+    public async Task TheFinalGradeIsTheWeightedResultForTheChosenCalculationAndRounding()
+    {
+        var course = await MakeGradedCourse("Calculation");
+        var system = DataService.GetGradingSystem(course.Course);
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        var commands = IoC.GetService<ICommandService>();
+        var membership = Membership(course, 0).id;
+        async Task Give(GradingCategoryViewModel category, string title, double value)
+        {
+            var criteria = await commands.AddNewGradeAtDate(category.GradingCriteria.id, title, course.Course.id, DateTime.Today);
+            await commands.ChangeGrade(criteria.id, -1, membership, -1, -1, Grade(system, value), null);
+        }
+
+        var behavior = settings.GradeCalculationBehavior;
+        var favor = settings.FavorStudentsWhenRounding;
+        try
+        {
+            settings.GradeCalculationBehavior = (int)GradeCalculationBehavior.Exact;
+            settings.FavorStudentsWhenRounding = false;
+            // Written: (2 + 3) / 2 = 2.5; Oral has no grade yet and counts for nothing.
+            await Give(course.Written, "Test 1", 2);
+            await Give(course.Written, "Test 2", 3);
+            Assert.Equal("3", await FinalGrade(course, 0));
+            settings.FavorStudentsWhenRounding = true;
+            Assert.Equal("2", await FinalGrade(course, 0));
+
+            // (2 * 2.5 + 1 * 5) / 3 = 3.33; equal weights would give 3.75.
+            settings.FavorStudentsWhenRounding = false;
+            await Give(course.Oral, "Quiz", 5);
+            Assert.Equal("3", await FinalGrade(course, 0));
+
+            // Rounding each category to a grade first: (2 * 3 + 5) / 3 = 3.67.
+            settings.GradeCalculationBehavior = (int)GradeCalculationBehavior.RoundGrade;
+            Assert.Equal("4", await FinalGrade(course, 0));
+        }
+        finally
+        {
+            settings.GradeCalculationBehavior = behavior;
+            settings.FavorStudentsWhenRounding = favor;
+        }
+    }
+}
