@@ -75,6 +75,8 @@ public class GradingTreeViewModel : ObservableRecipient
     ObservableCollection<GradingCategoryViewModel> LoadCategories()
     {
         var categories = new ObservableCollection<GradingCategoryViewModel>();
+        // The cached tree does not know of criteria added or moved since it was built.
+        _gradingDataService.Invalidate();
         var tree = _gradingDataService.GetCourseGradingTree(_course);
         if (tree?.GradingRoot == null)
         {

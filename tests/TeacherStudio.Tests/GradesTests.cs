@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.Models;
@@ -129,6 +130,10 @@ public class GradesTests
     {
         var course = await MakeGradedCourse("Grade lesson");
         var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
+        // The grading tab, as the user opens it.
+        var page = (TeacherStudio.Views.LessonView)NavigationHost.Children.Last();
+        ((Control)page.Content!).FindControl<TabControl>("LessonTabControl")!.SelectedIndex = 1;
+        WaitUntil(() => Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(page).OfType<TeacherStudio.Views.GradesView>().Any(view => view.IsLoaded));
 
         // The view model the grading tab's AddGradeCommand shows.
         var dialog = Factory.CreateAddGradeDialog(course.Course, course.Data.Appointments[0]);
@@ -198,13 +203,11 @@ public class GradesTests
         addAtDate.SaveNewGradeCommand.Execute(null);
         WaitUntil(() => DataService.GetGradingCriterias(course.Written.GradingCriteria).Any(c => c.title == "Essay"));
 
-        await performance.LoadStudents(true);
-        var essayHeader = performance.HeaderItems.Single(header => header.GradingCriteria?.title == "Essay");
         // The header's weight dialog works on the legacy edit view model.
-        var (_, _, editWeight) = IoC.GetService<DrateTo.TeacherApp.ViewModels.LegacyViewModelsHelper>().GetLegacyViewModels(course.Course, essayHeader.GradingCriteria);
+        var (_, _, editWeight) = IoC.GetService<DrateTo.TeacherApp.ViewModels.LegacyViewModelsHelper>().GetLegacyViewModels(course.Course, writtenHeader.GradingCriteria);
         editWeight.Weight = 4;
         editWeight.ConfirmChangesCommand.Execute(null);
-        WaitUntil(() => DataService.GetGradingCriteria(essayHeader.GradingCriteria.id).weight == 4);
+        WaitUntil(() => DataService.GetGradingCriteria(course.Written.GradingCriteria.id).weight == 4);
     }
 
     [AvaloniaFact]
@@ -213,7 +216,7 @@ public class GradesTests
         var course = await MakeGradedCourse("Overwrite");
         var system = DataService.GetGradingSystem(course.Course);
         var commands = IoC.GetService<ICommandService>();
-        var oral = await commands.AddNewGradeAtDate(course.Oral.GradingCriteria.id, "Quiz", course.Course.id, DateTime.Today);
+        var oral = await commands.AddNewGradeAtDate(course.Oral.GradingCriteria.id, "Quiz", course.Course.id, DateTime.Today, weight: 1);
         await commands.ChangeGrade(oral.id, -1, Membership(course, 0).id, -1, -1, Grade(system, 4), null);
         Assert.Equal("4", await FinalGrade(course, 0));
 
@@ -238,7 +241,7 @@ public class GradesTests
         var membership = Membership(course, 0).id;
         async Task Give(GradingCategoryViewModel category, string title, double value)
         {
-            var criteria = await commands.AddNewGradeAtDate(category.GradingCriteria.id, title, course.Course.id, DateTime.Today);
+            var criteria = await commands.AddNewGradeAtDate(category.GradingCriteria.id, title, course.Course.id, DateTime.Today, weight: 1);
             await commands.ChangeGrade(criteria.id, -1, membership, -1, -1, Grade(system, value), null);
         }
 

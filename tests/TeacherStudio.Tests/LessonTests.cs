@@ -127,7 +127,9 @@ public class LessonTests
         var dataService = IoC.GetService<IDataService>();
         var date = DateTime.Today.AddDays(10);
 
-        // As the agenda's "Enter attendance" entry makes it.
+        // From the home page's agenda, whose "Enter attendance" entry makes this dialog.
+        IoC.GetService<INavigationService>().NavigateTo("Views.HomeView");
+        WaitUntil(() => NavigationHost.Children.LastOrDefault() is HomeView);
         var dialog = IoC.GetService<IRequestScopeFactory>().CreateAddAttendanceDialog();
         dialog.SelectedCourse = dialog.Courses.Single(course => course.Course.id == data.Course.id);
         dialog.SelectedDate = date;

@@ -4,6 +4,7 @@ using DrateTo.TeacherStudio.XamarinForms;
 using Xunit;
 
 [assembly: AvaloniaTestApplication(typeof(TeacherStudio.Tests.TestAppBuilder))]
+[assembly: AvaloniaTestIsolation(AvaloniaTestIsolationLevel.PerAssembly)]
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TeacherStudio.Tests;

@@ -140,7 +140,7 @@ public class AvaloniaNavigationService : INavigationService
     public bool IsCurrentPage(string sourcePageTypeName) =>
         NavigationHost != null
         && NavigationHost.Children.Any()
-        && NavigationHost.Children.Last().GetType().Name.Contains(sourcePageTypeName.Replace("Views.", ""));
+        && NavigationHost.Children.Last().GetType().Name.Contains((sourcePageTypeName == "Views.CourseDetailView" ? "Views.LessonView" : sourcePageTypeName).Replace("Views.", ""));
 
     /// <summary>
     /// Fire-and-forget: exceptions from InternalNavigate, including an unknown page name, are not
