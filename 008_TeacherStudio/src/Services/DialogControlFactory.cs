@@ -45,6 +45,7 @@ public class DialogControlFactory : IDialogControlFactory
         { "AddGradeAtDateDialogTemplate", () => new AddGradeAtDateDialogControl() },
         { "ChooseGradeTemplate", () => new ChooseGradeControl() },
         { "OverwriteGradeTemplate", () => new OverwriteGradeControl() },
+        { "RemoveOverwrittenGradeTemplate", () => new RemoveOverwrittenGradeControl() },
         { "EditGradingCriteriaWeightTemplate", () => new EditGradingCriteriaWeightControl() },
         { "SelectStudentsToGradeTemplate", () => new SelectStudentsToGradeControl() },
     };
