@@ -135,8 +135,8 @@ public class GradesTests
         ((Control)page.Content!).FindControl<TabControl>("LessonTabControl")!.SelectedIndex = 1;
         WaitUntil(() => Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(page).OfType<TeacherStudio.Views.GradesView>().Any(view => view.IsLoaded));
 
-        // The view model the grading tab's AddGradeCommand shows.
-        var dialog = Factory.CreateAddGradeDialog(course.Course, course.Data.Appointments[0]);
+        lesson.Grades.AddGradeCommand.Execute(null);
+        var dialog = await WaitForDialog<TeacherStudio.Controls.AddGradeDialogControl, AddGradeDialogViewModel>();
         dialog.SelectedCategory = dialog.Categories.Single(category => category.Title == "Written work");
         dialog.Title = "Dictation";
         Assert.True(dialog.SaveCommand.CanExecute(null));
@@ -220,9 +220,13 @@ public class GradesTests
         await commands.ChangeGrade(oral.id, -1, Membership(course, 0).id, -1, -1, Grade(system, 4), null);
         Assert.Equal("4", await FinalGrade(course, 0));
 
-        // The overwrite dialog ("OverwriteGradeTemplate") works on the category's GradeViewModel.
-        var grade = Factory.CreateGrade(course.Course, course.Data.Students[0], course.Oral.GradingCriteria);
+        // The overwrite dialog of the Speaking row on the student's grade page.
+        var grades = Factory.CreateStudenInCourseGrades(course.Data.Students[0], course.Course);
+        await grades.LoadAsync();
+        grades.Nodes.Single(node => node.Title == "Speaking").OverwriteGradeCommand.Execute(null);
+        var grade = await WaitForDialog<TeacherStudio.Controls.OverwriteGradeControl, GradeViewModel>();
         await grade.ChooseOverwriteGrade.SetGrade(Grade(system, 1));
+        IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
         WaitUntil(() => DataService.GetGradingRecord(course.Oral.GradingCriteria, Membership(course, 0))?.grade == Grade(system, 1));
         Assert.Equal("1", await FinalGrade(course, 0));
 

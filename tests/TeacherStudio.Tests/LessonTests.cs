@@ -67,6 +67,19 @@ public class LessonTests
         return WaitForLesson(appointment);
     }
 
+    /// <summary>
+    /// Waits until the dialog the program shows holds a loaded control of type T and returns that
+    /// control's view model.
+    /// </summary>
+    internal static async Task<TViewModel> WaitForDialog<TControl, TViewModel>() where TControl : Control
+    {
+        var window = await TestApp.StartAsync();
+        Func<TControl?> find = () => Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(window).OfType<TControl>()
+            .LastOrDefault(control => control.IsLoaded && control.DataContext is TViewModel);
+        WaitUntil(() => find() != null);
+        return (TViewModel)find()!.DataContext!;
+    }
+
     internal static CourseAppointmentViewModel WaitForLesson(Appointment appointment)
     {
         WaitUntil(() => NavigationHost.Children.LastOrDefault() is LessonView { DataContext: CourseAppointmentViewModel lesson }
@@ -127,10 +140,12 @@ public class LessonTests
         var dataService = IoC.GetService<IDataService>();
         var date = DateTime.Today.AddDays(10);
 
-        // From the home page's agenda, whose "Enter attendance" entry makes this dialog.
+        // From the home page's agenda and its "Enter attendance" entry.
         IoC.GetService<INavigationService>().NavigateTo("Views.HomeView");
         WaitUntil(() => NavigationHost.Children.LastOrDefault() is HomeView);
-        var dialog = IoC.GetService<IRequestScopeFactory>().CreateAddAttendanceDialog();
+        var agenda = IoC.GetService<AgendaViewModel>();
+        agenda.AddMenuItems.Single(item => item.Text == DrateTo.TeacherStudio.Localization.Resources.EnterAttendance).Command.Execute(null);
+        var dialog = await WaitForDialog<AddAttendanceDialogView, AddAttendanceDialogViewModel>();
         dialog.SelectedCourse = dialog.Courses.Single(course => course.Course.id == data.Course.id);
         dialog.SelectedDate = date;
         Assert.Null(dialog.SelectedAppointment);
