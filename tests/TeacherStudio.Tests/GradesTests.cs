@@ -10,6 +10,7 @@ using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.ViewModels;
 using Xunit;
 using static TeacherStudio.Tests.LessonTests;
+using Resources = DrateTo.TeacherStudio.Localization.Resources;
 
 namespace TeacherStudio.Tests;
 
@@ -32,16 +33,18 @@ public class GradesTests
         var data = await MakeCourseWithLessons(title, students: 3, lessons: 2);
         var tree = Factory.CreateGradingTreeEdit(data.Course, false, GradingMode.Tree, null, null);
         var root = tree.Categories[0];
-        return new GradedCourse(data, tree, AddCategory(tree, root, "Written work", 2), AddCategory(tree, root, "Speaking", 1));
+        return new GradedCourse(data, tree, await AddCategory(tree, root, "Written work", 2), await AddCategory(tree, root, "Speaking", 1));
     }
 
-    /// <summary>The "Add category" entry of a node's menu, confirmed.</summary>
-    static GradingCategoryViewModel AddCategory(GradingTreeViewModel tree, GradingCategoryViewModel parent, string title, int weight)
+    /// <summary>The "Add category" entry of a node's menu in the grading tree, confirmed in its dialog.</summary>
+    static async Task<GradingCategoryViewModel> AddCategory(GradingTreeViewModel tree, GradingCategoryViewModel parent, string title, int weight)
     {
-        var add = Factory.CreateAddChildGradingCategory(tree.Course, tree, parent, null);
+        parent.MenuItems.Single(item => item.Text == Resources.AddGradingCategory).Command.Execute(null);
+        var add = await WaitForDialog<TeacherStudio.Controls.CreateGradingCriteriaControl, AddChildGradingCategoryViewModel>();
         add.Title = title;
         add.Weight = weight;
         add.ConfirmCommand.Execute(null);
+        IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
         WaitUntil(() => tree.Categories.Any(category => category.Title == title));
         return tree.Categories.Single(category => category.Title == title);
     }
@@ -81,8 +84,8 @@ public class GradesTests
         Assert.Equal(course.Written.GradingCriteria.id, test.gradingcriteriaFK);
         Assert.Equal(new[] { "Written work", "Speaking" }, DataService.GetGradingCriterias(root.GradingCriteria).Select(c => c.title).TakeLast(2));
         // A category that holds grades takes no sub-categories; the final score takes no grades.
-        Assert.DoesNotContain(course.Written.MenuItems, item => item.Text == DrateTo.TeacherStudio.Localization.Resources.AddGradingCategory);
-        Assert.DoesNotContain(root.MenuItems, item => item.Text == DrateTo.TeacherStudio.Localization.Resources.AddGrade);
+        Assert.DoesNotContain(course.Written.MenuItems, item => item.Text == Resources.AddGradingCategory);
+        Assert.DoesNotContain(root.MenuItems, item => item.Text == Resources.AddGrade);
 
         var oral = (EditGradingCategoryViewModel)course.Oral;
         oral.Weight = 3;
@@ -160,9 +163,11 @@ public class GradesTests
 
         lesson.Grades.SelectedGradingCriteria = lesson.Grades.GradingCriterias.Single(grade => grade.GradingCriteria.title == "Dictation");
         WaitUntil(() => lesson.Grades.Grades.Count == 3 && !lesson.Grades.Grades[0].UseGradingKey);
-        var first = lesson.Grades.Grades.Single(grade => grade.Student.id == course.Data.Students[0].id);
+        lesson.Grades.Grades.Single(grade => grade.Student.id == course.Data.Students[0].id).ShowCommand.Execute(null);
+        var first = await WaitForDialog<TeacherStudio.Controls.ChooseGradeControl, StudentInCourseAppointmentGradeViewModel>();
         first.EditRemark = "neat";
         await first.GradeMatrix.SetGrade(Grade(system, 2));
+        IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
         var record = DataService.GetGradingRecord(first.GradingCriteria, Membership(course, 0));
         Assert.Equal(Grade(system, 2), record.grade);
         Assert.Equal("neat", record.remark);
@@ -189,24 +194,22 @@ public class GradesTests
     }
 
     [AvaloniaFact]
-    public async Task ThePerformanceTableShowsGradeColumnsTakesAGradeAtADateAndChangesItsWeight()
+    public async Task ThePerformanceTableShowsGradeColumnsAndChangesAWeightFromItsHeader()
     {
         var course = await MakeGradedCourse("Performance table");
         var performance = Factory.CreateCourse(course.Course).StudentsPerformance;
         await performance.LoadStudents(true);
         Assert.Equal(3, performance.SortedStudents!.Count);
 
-        // The header menu's "add grade" dialog of the Written column.
         var writtenHeader = performance.HeaderItems.Single(header => header.GradingCriteria?.id == course.Written.GradingCriteria.id);
-        var addAtDate = Factory.CreateAddGradeAtDateDialog(course.Course, writtenHeader.GradingCriteria);
-        addAtDate.Title = "Essay";
-        addAtDate.SaveNewGradeCommand.Execute(null);
-        WaitUntil(() => DataService.GetGradingCriterias(course.Written.GradingCriteria).Any(c => c.title == "Essay"));
+        // A course with categories takes new grades in its categories, not at a date from the table.
+        Assert.False(writtenHeader.AddGradeCommand.CanExecute(null));
 
-        // The header's weight dialog works on the legacy edit view model.
-        var (_, _, editWeight) = IoC.GetService<DrateTo.TeacherApp.ViewModels.LegacyViewModelsHelper>().GetLegacyViewModels(course.Course, writtenHeader.GradingCriteria);
+        writtenHeader.EditGradeWeightCommand.Execute(null);
+        var editWeight = await WaitForDialog<TeacherStudio.Controls.EditGradingCriteriaWeightControl, EditGradingCategoryViewModel>();
         editWeight.Weight = 4;
         editWeight.ConfirmChangesCommand.Execute(null);
+        IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
         WaitUntil(() => DataService.GetGradingCriteria(course.Written.GradingCriteria.id).weight == 4);
     }
 
