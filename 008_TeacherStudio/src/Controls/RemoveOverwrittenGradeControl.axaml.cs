@@ -3,7 +3,8 @@ using Avalonia.Controls;
 namespace TeacherStudio.Controls;
 
 /// <summary>
-/// Dialog "RemoveOverwrittenGradeTemplate": asks before the pedagogic grade is dropped and the grade calculated again.
+/// Content of "RemoveOverwrittenGradeTemplate": drops a student's overwritten grade so that it is
+/// calculated again.
 /// </summary>
 public partial class RemoveOverwrittenGradeControl : UserControl
 {
