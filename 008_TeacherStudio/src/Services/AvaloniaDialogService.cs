@@ -258,9 +258,9 @@ namespace TeacherStudio.Services
             }
 
             contentDialog.ButtonClicked -= ContentDialog_ButtonClicked;
-            // Pop takes the top entry, not necessarily this dialog's entry, so the stack stays in
-            // step only while dialogs finish in the reverse order of opening.
-            this._dialogs.Pop();
+            // Takes out this dialog's entry, not the top one, as the host does with its control,
+            // so the stack stays in step when a dialog below the top finishes first.
+            this._dialogs = new Stack<Dialog>(this._dialogs.Where(item => item != dialog).Reverse());
 
             // Backdrop and window stay visible while any dialog is still stacked and are hidden
             // with the last one.
