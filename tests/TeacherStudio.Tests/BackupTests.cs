@@ -30,7 +30,6 @@ public class BackupTests
 {
     private const string Password = "backup-password";
     private static Window? _window;
-    private static bool _whatsNewSeen;
 
     [AvaloniaFact]
     public async Task SyncPasswordIsSetFromTheSyncTab()
@@ -312,14 +311,7 @@ public class BackupTests
     {
         var window = _window = await TestApp.StartAsync();
         await Until(() => window.GetVisualDescendants().OfType<MainView>().Any());
-        var shown = DateTime.Now.AddSeconds(_whatsNewSeen ? 0 : 10);
-        while (TopDialog(window)?.Template != "UpdateHistoryTemplate" && DateTime.Now < shown)
-        {
-            Dispatcher.UIThread.RunJobs();
-            await Task.Delay(20);
-        }
-        _whatsNewSeen = true;
-        // Closes "What's new" and whatever else an earlier test left open.
+        // Closes whatever an earlier test left open.
         var dialogs = IoC.GetService<IContentDialogService>();
         await Until(() =>
         {

@@ -38,23 +38,8 @@ internal static class UiSteps
         TopLevel window = null;
         await WaitUntil(() => (window = ((AvaloniaTopLevelService)IoC.GetService<IAvaloniaTopLevelService>()).TopLevel)
             .GetVisualDescendants().OfType<MainView>().Any());
-        if (!startDialogClosed)
-        {
-            // The first start shows the update history once (and notes the version first); close
-            // it as a user would.
-            await WaitUntil(() => IoC.GetService<ITeacherStudioSettingsService>().SeenUpdateHistoryVersion
-                                  == IoC.GetService<DrateTo.ServiceInterfaces.IApplicationInfoService>().GetApplicationVersion());
-            startDialogClosed = true;
-            var updateHistory = window.GetVisualDescendants().OfType<AvaloniaContentDialog>().FirstOrDefault(dialog => dialog.Template == "UpdateHistoryTemplate");
-            if (updateHistory != null)
-            {
-                await ClickPrimary(updateHistory);
-            }
-        }
         return window;
     }
-
-    private static bool startDialogClosed;
 
     public static async Task<T> OpenFromPane<T>(Func<MainViewModel, System.Windows.Input.ICommand> command) where T : Control
     {

@@ -381,31 +381,12 @@ public class StudentsTests
 
     #region Helpers
 
-    private static bool _updateHistorySeen;
-
     /// <summary>
-    /// Starts the program once; the update history the first start shows is closed, as a user
-    /// does, so that it doesn't cover the dialogs of the jobs.
+    /// Starts the program once (TestApp closes the update history the first start shows).
     /// </summary>
     private static async Task<Window> Start()
     {
-        var window = await TestApp.StartAsync();
-        if (!_updateHistorySeen)
-        {
-            _updateHistorySeen = true;
-            AvaloniaContentDialog? UpdateHistory() => Dialogs(window).FirstOrDefault(d => d.Template == "UpdateHistoryTemplate");
-            for (var i = 0; i < 250 && UpdateHistory() == null; i++)
-            {
-                Dispatcher.UIThread.RunJobs();
-                await Task.Delay(20);
-            }
-            if (UpdateHistory() is { } dialog)
-            {
-                Press(dialog, 0);
-                await Until(() => UpdateHistory() == null);
-            }
-        }
-        return window;
+        return await TestApp.StartAsync();
     }
 
     private static string Unique() => "T" + Guid.NewGuid().ToString("N")[..8];
