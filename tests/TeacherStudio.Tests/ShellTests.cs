@@ -98,9 +98,10 @@ public class ShellTests
 
         main.BuyUnlimitedCoursesCommand.Execute(null);
         await Until(() => Pages(shell).Children.Last() is SettingsView);
+        var settings = Pages(shell).Children.Last();
 
-        await Until(() => Pages(shell).Children.Last().GetVisualDescendants().OfType<TabControl>().Any());
-        var tabs = Pages(shell).Children.Last().GetVisualDescendants().OfType<TabControl>().First();
+        await Until(() => settings.GetVisualDescendants().OfType<TabControl>().Any());
+        var tabs = settings.GetVisualDescendants().OfType<TabControl>().First();
         Assert.IsType<LicensingView>(((TabItem)tabs.SelectedItem).Content);
         main.HomeCommand.Execute(null);
         await Until(() => Pages(shell).Children.Count == 1);
