@@ -76,7 +76,7 @@ public class StudentsTests
     }
 
     [AvaloniaFact]
-    public async Task ImportOfAFileWhoseStudentsAllExistSaysSoAndAddsNothing()
+    public async Task ImportOfACsvHandedOverAtStartWhoseStudentsAllExistSaysSoAndAddsNothing()
     {
         var window = await Start();
         var course = await Commands.AddCourse("Import 9b", "#FF1E90FF", GradingSystemEnum.Germany1To6);
@@ -84,13 +84,11 @@ public class StudentsTests
         await Commands.AddNewStudentToCourse("Lea", tag, course);
         var csv = WriteFile("again.csv", $"firstname,lastname\r\nLea,{tag}\r\n");
 
-        using (new PickerWindow(csv))
-        {
-            Main.ImportCommand.Execute(null);
-            var message = await OpenDialog<object>(window, d => d.DataContext == null);
-            Assert.Contains(Resources.CSVImportStudentErrorNoNewStudentsFound, TextsOf(message));
-            Press(message, 0);
-        }
+        App.InitialArgs = csv;
+        App.HandleInitialArgs();
+        var message = await OpenDialog<object>(window, d => d.DataContext == null);
+        Assert.Contains(Resources.CSVImportStudentErrorNoNewStudentsFound, TextsOf(message));
+        Press(message, 0);
 
         Assert.Single(Data.GetStudents(course));
     }
