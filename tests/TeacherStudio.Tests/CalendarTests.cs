@@ -180,14 +180,5 @@ public class CalendarTests
         ((IInvokeProvider)ControlAutomationPeer.CreatePeerForElement(button)).Invoke();
     }
 
-    private static async Task WaitUntil(Func<bool> condition)
-    {
-        var timeout = DateTime.Now.AddSeconds(20);
-        while (!condition() && DateTime.Now < timeout)
-        {
-            Dispatcher.UIThread.RunJobs();
-            await Task.Delay(20);
-        }
-        Assert.True(condition());
-    }
+    private static Task WaitUntil(Func<bool> condition) => TestApp.WaitUntil(condition);
 }

@@ -113,16 +113,7 @@ internal static class UiSteps
         Click(button);
     }
 
-    public static async Task WaitUntil(Func<bool> condition)
-    {
-        var timeout = DateTime.Now.AddSeconds(20);
-        while (!condition())
-        {
-            Assert.True(DateTime.Now < timeout, "timed out");
-            Dispatcher.UIThread.RunJobs();
-            await Task.Delay(20);
-        }
-    }
+    public static Task WaitUntil(Func<bool> condition) => TestApp.WaitUntil(condition);
 }
 
 public class ChecklistsTests

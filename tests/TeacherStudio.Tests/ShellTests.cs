@@ -32,17 +32,7 @@ public class ShellTests
         return (MainView)((SplashView)window.Content).Content;
     }
 
-    /// <summary>Pumps the UI thread until the condition holds (at most 20 seconds).</summary>
-    private static async Task Until(Func<bool> condition)
-    {
-        var timeout = DateTime.Now.AddSeconds(20);
-        while (!condition() && DateTime.Now < timeout)
-        {
-            Dispatcher.UIThread.RunJobs();
-            await Task.Delay(20);
-        }
-        Assert.True(condition());
-    }
+    private static Task Until(Func<bool> condition) => TestApp.WaitUntil(condition);
 
     private static Panel Pages(MainView shell) => shell.FindControl<Panel>("NavigationHost");
 

@@ -445,16 +445,7 @@ public class StudentsTests
         ((IInvokeProvider)ControlAutomationPeer.CreatePeerForElement(buttons[button])).Invoke();
     }
 
-    private static async Task Until(Func<bool> condition)
-    {
-        var timeout = DateTime.Now.AddSeconds(20);
-        while (!condition() && DateTime.Now < timeout)
-        {
-            Dispatcher.UIThread.RunJobs();
-            await Task.Delay(20);
-        }
-        Assert.True(condition());
-    }
+    private static Task Until(Func<bool> condition) => TestApp.WaitUntil(condition);
 
     /// <summary>The file picker hands over the given files one by one (none: the user cancels).</summary>
     private sealed class PickerWindow : IDisposable

@@ -59,7 +59,7 @@ public static class TestApp
         await task;
     }
 
-    /// <summary>Pumps the UI thread until the condition holds (at most 20 seconds).</summary>
+    /// <summary>Pumps the UI thread until the condition holds; fails after 20 seconds.</summary>
     public static async Task WaitUntil(Func<bool> condition)
     {
         var timeout = DateTime.Now.AddSeconds(20);
@@ -68,5 +68,6 @@ public static class TestApp
             Dispatcher.UIThread.RunJobs();
             await Task.Delay(20);
         }
+        Xunit.Assert.True(condition(), "timed out waiting");
     }
 }
