@@ -1,6 +1,7 @@
 namespace DrateTo.TeacherStudio.ViewModels;
 
 using System.Collections.Generic;
+using System.Linq;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.Models;
@@ -82,6 +83,11 @@ public class EditGradingCategoryViewModel : GradingCategoryViewModel
                         Resources.Add, add.ConfirmCommand, Resources.Cancel);
                 })));
             }
+            if (!IsFinalScore)
+            {
+                items.Add(new MenuItemViewModel(Resources.Edit, new AsyncRelayCommand(() =>
+                    ContentDialogService.ShowAsync(this, Title, "EditGradingCriteriaTemplate", Resources.Change, ConfirmChangesCommand, Resources.Cancel))));
+            }
             items.Add(IsFinalScore
                 ? new MenuItemViewModel(Resources.GradingSystem, new AsyncRelayCommand(() =>
                     ContentDialogService.ShowAsync(this, Title, "EditFinalScoreTemplate", Resources.Change, ConfirmChangesCommand, Resources.Cancel)))
@@ -95,12 +101,28 @@ public class EditGradingCategoryViewModel : GradingCategoryViewModel
         }
     }
 
+    IList<GradingCriteria> _gradingCategories;
+    GradingCriteria _selectedParentCategory;
+
+    /// <summary>
+    /// The categories the edit dialog offers as the criterion's parent; choosing another one moves it.
+    /// </summary>
+    public IList<GradingCriteria> GradingCategories => _gradingCategories ??= DataService.GetPossibleParents(Course, GradingCriteria);
+
+    public bool HasGradingCategories => !IsFinalScore && GradingCategories.Count > 0;
+
+    public GradingCriteria SelectedParentCategory
+    {
+        get => _selectedParentCategory ?? GradingCategories.FirstOrDefault(category => category.id == GradingCriteria.gradingcriteriaFK);
+        set => SetProperty(ref _selectedParentCategory, value);
+    }
+
     RelayCommand _confirmChangesCommand;
     public RelayCommand ConfirmChangesCommand => _confirmChangesCommand ??= new RelayCommand(ConfirmChangesCommandExecute);
 
     protected virtual async void ConfirmChangesCommandExecute()
     {
-        int parentId = Parent?.GradingCriteria.id ?? GradingCriteria.gradingcriteriaFK.GetValueOrDefault();
+        int parentId = _selectedParentCategory?.id ?? Parent?.GradingCriteria.id ?? GradingCriteria.gradingcriteriaFK.GetValueOrDefault();
         var gradingCriteria = await CommandService.EditGradingCategory(GradingCriteria.id, Title, Description, parentId, GradingSystem, Weight.GetValueOrDefault());
         if (gradingCriteria != null)
         {

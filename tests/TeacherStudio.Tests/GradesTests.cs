@@ -92,6 +92,14 @@ public class GradesTests
         oral.ConfirmChangesCommand.Execute(null);
         WaitUntil(() => DataService.GetGradingCriteria(oral.GradingCriteria.id).weight == 3);
 
+        // The edit dialog moves a category below another one.
+        oral.MenuItems.Single(item => item.Text == Resources.Edit).Command.Execute(null);
+        var edit = await WaitForDialog<TeacherStudio.Controls.EditGradingCriteriaControl, EditGradingCategoryViewModel>();
+        edit.SelectedParentCategory = edit.GradingCategories.Single(category => category.title == "Written work");
+        edit.ConfirmChangesCommand.Execute(null);
+        IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
+        WaitUntil(() => DataService.GetGradingCriteria(oral.GradingCriteria.id).gradingcriteriaFK == course.Written.GradingCriteria.id);
+
         var finalScore = (EditFinalScoreViewModel)root;
         finalScore.SelectedGradingSystem = GradingSystemEnum.Germany15Points;
         finalScore.ConfirmChangesCommand.Execute(null);

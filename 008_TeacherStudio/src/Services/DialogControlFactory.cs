@@ -48,6 +48,7 @@ public class DialogControlFactory : IDialogControlFactory
         { "EditRemarkTemplate", () => new EditRemarkControl() },
         { "CreateGradingCriteriaTemplate", () => new CreateGradingCriteriaControl() },
         { "EditFinalScoreTemplate", () => new EditFinalScoreControl() },
+        { "EditGradingCriteriaTemplate", () => new EditGradingCriteriaControl() },
         { "EditAttendanceTemplate", () => new AttendanceView() },
         { "EditAttendanceRemarkTemplate", () => new EditAttendanceRemarkView() },
         { "AttendanceLegendTemplate", () => new AttendanceLegendView() },
