@@ -16,7 +16,6 @@ using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.Services;
 using DrateTo.TeacherStudio.ViewModels;
-using Plugin.InAppBilling;
 using TeacherStudio.Controls;
 using TeacherStudio.Views;
 using TeacherStudio.Views.Controls;
@@ -35,38 +34,28 @@ public class CoursesTests
     private static INavigationService Navigation => IoC.GetService<INavigationService>();
 
     [AvaloniaFact]
-    public async Task AddCourseFromHomeWithTheLicenceImportsStudentsOfAnotherCourse()
+    public async Task AddCourseFromHomeImportsStudentsOfAnotherCourse()
     {
         var window = await Start();
         var source = await NewCourse("Add source");
         await Commands.AddNewStudentToCourse("Ada", "Source", source);
-        CrossInAppBilling.TestOverride = new PurchasedBilling();
-        try
-        {
-            await LicenceCheck();
-            var main = IoC.GetService<MainViewModel>();
-            Assert.False(main.IsBuyUnlimitedCoursesVisible);
+        var main = IoC.GetService<MainViewModel>();
 
-            main.AddCourseCommand.Execute(null);
-            var dialog = await OpenDialog<AddCourseControl>(window);
-            var addCourse = Assert.IsType<AddCourseViewModel>(dialog.DataContext);
-            // An empty title is refused: the add button stays disabled.
-            Assert.False(PrimaryButton(dialog).IsEffectivelyEnabled);
+        main.AddCourseCommand.Execute(null);
+        var dialog = await OpenDialog<AddCourseControl>(window);
+        var addCourse = Assert.IsType<AddCourseViewModel>(dialog.DataContext);
+        // An empty title is refused: the add button stays disabled.
+        Assert.False(PrimaryButton(dialog).IsEffectivelyEnabled);
 
-            addCourse.Title = "Added 6c";
-            addCourse.ImportFromCourseCommand.Execute(null);
-            addCourse.SelectedImportCourse = addCourse.Courses.Single(course => course.Course.id == source.id);
-            await Press(PrimaryButton(dialog));
+        addCourse.Title = "Added 6c";
+        addCourse.ImportFromCourseCommand.Execute(null);
+        addCourse.SelectedImportCourse = addCourse.Courses.Single(course => course.Course.id == source.id);
+        await Press(PrimaryButton(dialog));
 
-            await TestApp.WaitUntil(() => main.Courses.Any(course => course.Title == "Added 6c"));
-            var added = Data.GetCourses(false, true).Single(course => course.title == "Added 6c");
-            Assert.Equal(new[] { "Ada" }, Data.GetStudents(added).Select(student => student.firstName));
-            Assert.Contains(main.Courses, course => course.Course.id == added.id);
-        }
-        finally
-        {
-            await NoLicence();
-        }
+        await TestApp.WaitUntil(() => main.Courses.Any(course => course.Title == "Added 6c"));
+        var added = Data.GetCourses(false, true).Single(course => course.title == "Added 6c");
+        Assert.Equal(new[] { "Ada" }, Data.GetStudents(added).Select(student => student.firstName));
+        Assert.Contains(main.Courses, course => course.Course.id == added.id);
     }
 
     [AvaloniaFact]
@@ -374,30 +363,4 @@ public class CoursesTests
     }
 
     private static async Task Pump() => await TestApp.WaitFor(Task.Delay(300));
-
-    private static async Task LicenceCheck()
-    {
-        await IoC.GetService<LicensingSettingsViewModel>().SilentLicenseCheck();
-        await Pump();
-    }
-
-    /// <summary>Back to the desktop's unpaid billing, and the program checks again.</summary>
-    private static async Task NoLicence()
-    {
-        CrossInAppBilling.TestOverride = null;
-        IoC.GetService<ITeacherStudioSettingsService>().LicenseUnlimitedCoursesActive = false;
-        await LicenceCheck();
-        Assert.True(IoC.GetService<MainViewModel>().IsBuyUnlimitedCoursesVisible);
-    }
-
-    /// <summary>A store in which the unlimited-courses licence was bought.</summary>
-    private sealed class PurchasedBilling : IInAppBilling
-    {
-        public Task<bool> ConnectAsync() => Task.FromResult(true);
-        public Task DisconnectAsync() => Task.CompletedTask;
-        public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType) =>
-            Task.FromResult<IEnumerable<InAppBillingPurchase>>(new[] { new InAppBillingPurchase { ProductId = "UnlimitedCourses", State = PurchaseState.Purchased } });
-        public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType) => throw new NotSupportedException();
-        public Task<IEnumerable<(string Id, bool Success)>> FinalizePurchaseAsync(string transactionIdentifier) => throw new NotSupportedException();
-    }
 }
