@@ -38,6 +38,7 @@ public abstract class BaseChecklistItemViewModel : ObservableRecipient
             OnIsCheckedChanged();
             OnPropertyChanged(nameof(Visible));
             OnPropertyChanged(nameof(Image));
+            OnPropertyChanged(nameof(IconText));
             OnPropertyChanged(nameof(AndroidIconText));
             OnPropertyChanged(nameof(ModifierIcon));
         }

@@ -44,6 +44,11 @@ public class ChecklistItemViewModel : BaseChecklistItemViewModel
     public override string DisplaySubTitle => _checklistEntry.remark ?? string.Empty;
 
     /// <summary>
+    /// The done mark: a ticked box (CheckboxComposite) or an empty one (Checkbox).
+    /// </summary>
+    public override string IconText => IsChecked ? "\uE73A" : "\uE739";
+
+    /// <summary>
     /// The entry's remark; saved on set.
     /// </summary>
     public string? Remark

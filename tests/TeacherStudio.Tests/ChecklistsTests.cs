@@ -264,6 +264,33 @@ public class ChecklistsTests
             checklists.HideDoneEntries = false;
         }
     }
+
+    [AvaloniaFact]
+    public async Task TickedEntryShowsDoneAndTheNoChecklistsHintShowsOnlyWithoutLists()
+    {
+        var course = await CourseWithStudents("Tick course " + Guid.NewGuid().ToString("N")[..6]);
+        var empty = await IoC.GetService<ICommandService>().AddCourse("Empty course " + Guid.NewGuid().ToString("N")[..6], "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        await IoC.GetService<ICommandService>().AddChecklist(course.id, "Tick list", DateTime.Today);
+        var view = await UiSteps.OpenFromPane<ChecklistsView>(main => main.ChecklistsCommand);
+        Expander expander = null;
+        await UiSteps.WaitUntil(() => (expander = view.GetVisualDescendants().OfType<Expander>().LastOrDefault(item => (item.DataContext as ChecklistItemGroup)?.List.Title == "Tick list")) != null);
+        var hint = view.GetVisualDescendants().OfType<TextBlock>().Single(text => text.Text == DrateTo.TeacherStudio.Localization.Resources.HintBoxNoChecklistsText);
+        Assert.False(hint.IsVisible);
+
+        expander.IsExpanded = true;
+        var entry = (ChecklistItemViewModel)((ChecklistItemGroup)expander.DataContext)[0];
+        TextBlock mark = null;
+        await UiSteps.WaitUntil(() => (mark = expander.GetVisualDescendants().OfType<Grid>().FirstOrDefault(grid => grid.DataContext == entry && grid.Name == "ChecklistItemGrid")?.Children.OfType<TextBlock>().Last()) != null);
+        var open = mark.Text;
+        entry.CheckCommand.Execute(null);
+        Assert.NotEqual(open, mark.Text);
+        entry.CheckCommand.Execute(null);
+        Assert.Equal(open, mark.Text);
+        Assert.NotEmpty(open);
+
+        view.Checklists.SelectedCourse = view.Checklists.Courses.Single(item => item.Title == empty.title);
+        await UiSteps.WaitUntil(() => hint.IsVisible);
+    }
 }
 
 public class ReusableRemarksTests
