@@ -79,12 +79,12 @@ public partial class WebDavLoginViewModel : ObservableObject
         }
     }
 
-    private RelayCommand _confirmWebDavLoginCommand;
-    public RelayCommand ConfirmWebDavLoginCommand
+    private AsyncRelayCommand _confirmWebDavLoginCommand;
+    public AsyncRelayCommand ConfirmWebDavLoginCommand
     {
         get
         {
-            return _confirmWebDavLoginCommand ?? (_confirmWebDavLoginCommand = new RelayCommand(
+            return _confirmWebDavLoginCommand ?? (_confirmWebDavLoginCommand = new AsyncRelayCommand(
                 ConfirmWebDavLoginCommandExecute,
                 CanConfirmWebDavLoginCommand)
                 );
@@ -103,10 +103,10 @@ public partial class WebDavLoginViewModel : ObservableObject
     }
 
     /// <summary>
-    /// async void because RelayCommand takes a synchronous action; an exception thrown by the login
+    /// Awaited by the dialog service before the dialog closes; an exception thrown by the login
     /// call is not caught here, so IsRunning would stay true.
     /// </summary>
-    private async void ConfirmWebDavLoginCommandExecute()
+    private async Task ConfirmWebDavLoginCommandExecute()
     {
         IsRunning = true;
 

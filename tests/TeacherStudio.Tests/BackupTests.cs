@@ -239,6 +239,37 @@ public class BackupTests
     }
 
     [AvaloniaFact]
+    public async Task WebDavLoginButtonSaysAWrongPasswordAndSignsInWithTheRightOne()
+    {
+        var window = await Start();
+        var sync = IoC.GetService<SyncSettingsViewModel>();
+        sync.SelectedCloudProvider = sync.CloudProviders.Single(provider => provider is IWebDavService);
+        try
+        {
+            async Task LogIn(string password)
+            {
+                sync.SignInCommand.Execute(null);
+                var dialog = await Until(() => TopDialog(window) is { DataContext: WebDavLoginViewModel } top ? top : null);
+                var login = (WebDavLoginViewModel)dialog.DataContext!;
+                (login.ServerUrl, login.Username, login.Password) = (WebDavShareForTests.Url, WebDavShareForTests.User, password);
+                await UiSteps.ClickPrimary(dialog);
+            }
+            await LogIn("wrong");
+            await ConfirmDialog(window, Resources.WrongPasswordMessage);
+            await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen());
+            Assert.False(sync.IsSignedIn);
+
+            await LogIn(WebDavShareForTests.Password);
+            await Until(() => sync.IsSignedIn && !IoC.GetService<IContentDialogService>().IsDialogOpen());
+        }
+        finally
+        {
+            sync.SignOutCommand.Execute(null);
+            IoC.GetService<ITeacherStudioSettingsService>().WebDavServerUrl = string.Empty;
+        }
+    }
+
+    [AvaloniaFact]
     public async Task EachDriveUploadsThenDownloadsAndItsOnlineBackupListShowsAndDeletesTheUpload()
     {
         var window = await StartWithPassword();

@@ -5,6 +5,7 @@ using Avalonia.Input;
 using Avalonia.Input.TextInput;
 using Avalonia.Layout;
 using Avalonia.Media;
+using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.Common;
 using DrateTo.ServiceInterfaces;
@@ -292,12 +293,20 @@ namespace TeacherStudio.Services
 
         /// <summary>
         /// A Primary click leaves the dialog open when StayOpenOnPrimaryCommand is set, so the
-        /// primary command can run again without closing. Every other result finishes the dialog.
+        /// primary command can run again without closing. Every other result finishes the dialog,
+        /// a Primary one once an async primary command has finished.
         /// </summary>
-        private void ContentDialog_ButtonClicked(object sender, DialogResultEventArgs e)
+        private async void ContentDialog_ButtonClicked(object sender, DialogResultEventArgs e)
         {
             if (sender is AvaloniaContentDialog dialog)
             {
+                if (e.DialogResult == DialogResult.Primary && dialog.PrimaryButtonCommand is IAsyncRelayCommand command)
+                {
+                    // The button starts its command once this handler has returned.
+                    await Task.Yield();
+                    await (command.ExecutionTask ?? Task.CompletedTask);
+                }
+
                 if (!(e.DialogResult == DialogResult.Primary && dialog.StayOpenOnPrimaryCommand))
                 {
                     dialog.Dialog.Finish(e.DialogResult);
