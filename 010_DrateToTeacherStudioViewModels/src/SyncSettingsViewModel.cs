@@ -660,6 +660,7 @@ public class SyncSettingsViewModel : ObservableRecipient
 
             OnPropertyChanged(nameof(AutomaticBackupDailySwitchText));
             OnPropertyChanged(nameof(AutomaticBackupDailySwitchToolTipText));
+            OnPropertyChanged(nameof(CanOpenAutomaticBackupFolder));
             OpenAutomaticBackupFolderCommand.NotifyCanExecuteChanged();
         }
     }

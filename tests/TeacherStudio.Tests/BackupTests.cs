@@ -85,9 +85,11 @@ public class BackupTests
         try
         {
             sync.IsAutomaticDailyBackupActive = true;
+            IoC.GetService<INavigationService>().Navigate("Views.SettingsView", "Views.SyncView");
+            var open = await Until(() => window.GetVisualDescendants().OfType<SyncView>().FirstOrDefault()?.GetVisualDescendants().OfType<Button>().FirstOrDefault(b => b.Command == sync.OpenAutomaticBackupFolderCommand));
             TestStorageProvider.PickedPaths.Enqueue(folder);
             sync.ChangeAutomaticBackupFolderCommand.Execute(null);
-            await Until(() => !string.IsNullOrEmpty(settings.AutomaticDailyBackupFolderToken));
+            await Until(() => open.IsVisible);
             Assert.Contains(folder, sync.AutomaticBackupDailySwitchToolTipText);
             using var opener = new DesktopOpener(Directory.CreateTempSubdirectory("launcher").FullName);
             sync.OpenAutomaticBackupFolderCommand.Execute(null);
