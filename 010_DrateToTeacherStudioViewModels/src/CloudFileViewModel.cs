@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.Common;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Localization;
@@ -79,6 +80,8 @@ namespace DrateTo.TeacherStudio.ViewModels
         private async void DeleteCloudFileBackupCommand()
         {
             await _cloudservice.DeleteFile(_cloudFile.Id);
+            // ManageOnlineBackupsViewModel takes the deleted file out of its list.
+            WeakReferenceMessenger.Default.Send(this);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using ServiceInterfaces.Cloud;
 using System.Collections.ObjectModel;
@@ -15,6 +16,7 @@ public partial class ManageOnlineBackupsViewModel : ObservableObject
     {
         _syncService = syncService;
         _requestScopeFactory = requestScopeFactory;
+        WeakReferenceMessenger.Default.Register<CloudFileViewModel>(this, (r, m) => Files?.Remove(m));
     }
 
     public void Init(ICloudDriveService cloudService)

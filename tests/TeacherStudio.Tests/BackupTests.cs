@@ -302,12 +302,9 @@ public class BackupTests
             var uploaded = await Until(() => manage.Files?.SingleOrDefault(file => file.FileName.StartsWith(today)));
             await Until(() => window.GetVisualDescendants().OfType<ManageOnlineBackupsControl>().Single().GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == uploaded.FileName));
             uploaded.MenuItems.Single(item => item.Text == Resources.Delete).Command.Execute(null);
-            // The list is read again as when the dialog opens anew.
-            for (var tries = 0; manage.Files.Any(file => file.FileName.StartsWith(today)); tries++)
-            {
-                Assert.True(tries < 20, "the deleted backup is still listed");
-                await TestApp.WaitFor(manage.LoadBackups());
-            }
+            await Until(() => !manage.Files.Contains(uploaded));
+            await TestApp.WaitFor(manage.LoadBackups());
+            Assert.DoesNotContain(manage.Files, file => file.FileName.StartsWith(today));
             IoC.GetService<IContentDialogService>().Cancel();
 
             sync.SignOutCommand.Execute(null);
