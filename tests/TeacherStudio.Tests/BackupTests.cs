@@ -85,9 +85,11 @@ public class BackupTests
         try
         {
             sync.IsAutomaticDailyBackupActive = true;
+            IoC.GetService<INavigationService>().Navigate("Views.SettingsView", "Views.SyncView");
+            var open = await Until(() => window.GetVisualDescendants().OfType<SyncView>().FirstOrDefault()?.GetVisualDescendants().OfType<Button>().FirstOrDefault(b => b.Command == sync.OpenAutomaticBackupFolderCommand));
             TestStorageProvider.PickedPaths.Enqueue(folder);
             sync.ChangeAutomaticBackupFolderCommand.Execute(null);
-            await Until(() => !string.IsNullOrEmpty(settings.AutomaticDailyBackupFolderToken));
+            await Until(() => open.IsVisible);
             Assert.Contains(folder, sync.AutomaticBackupDailySwitchToolTipText);
             using var opener = new DesktopOpener(Directory.CreateTempSubdirectory("launcher").FullName);
             sync.OpenAutomaticBackupFolderCommand.Execute(null);
@@ -239,6 +241,37 @@ public class BackupTests
     }
 
     [AvaloniaFact]
+    public async Task WebDavLoginButtonSaysAWrongPasswordAndSignsInWithTheRightOne()
+    {
+        var window = await Start();
+        var sync = IoC.GetService<SyncSettingsViewModel>();
+        sync.SelectedCloudProvider = sync.CloudProviders.Single(provider => provider is IWebDavService);
+        try
+        {
+            async Task LogIn(string password)
+            {
+                sync.SignInCommand.Execute(null);
+                var dialog = await Until(() => TopDialog(window) is { DataContext: WebDavLoginViewModel } top ? top : null);
+                var login = (WebDavLoginViewModel)dialog.DataContext!;
+                (login.ServerUrl, login.Username, login.Password) = (WebDavShareForTests.Url, WebDavShareForTests.User, password);
+                await UiSteps.ClickPrimary(dialog);
+            }
+            await LogIn("wrong");
+            await ConfirmDialog(window, Resources.WrongPasswordMessage);
+            await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen());
+            Assert.False(sync.IsSignedIn);
+
+            await LogIn(WebDavShareForTests.Password);
+            await Until(() => sync.IsSignedIn && !IoC.GetService<IContentDialogService>().IsDialogOpen());
+        }
+        finally
+        {
+            sync.SignOutCommand.Execute(null);
+            IoC.GetService<ITeacherStudioSettingsService>().WebDavServerUrl = string.Empty;
+        }
+    }
+
+    [AvaloniaFact]
     public async Task EachDriveUploadsThenDownloadsAndItsOnlineBackupListShowsAndDeletesTheUpload()
     {
         var window = await StartWithPassword();
@@ -269,12 +302,9 @@ public class BackupTests
             var uploaded = await Until(() => manage.Files?.SingleOrDefault(file => file.FileName.StartsWith(today)));
             await Until(() => window.GetVisualDescendants().OfType<ManageOnlineBackupsControl>().Single().GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == uploaded.FileName));
             uploaded.MenuItems.Single(item => item.Text == Resources.Delete).Command.Execute(null);
-            // The list is read again as when the dialog opens anew.
-            for (var tries = 0; manage.Files.Any(file => file.FileName.StartsWith(today)); tries++)
-            {
-                Assert.True(tries < 20, "the deleted backup is still listed");
-                await TestApp.WaitFor(manage.LoadBackups());
-            }
+            await Until(() => !manage.Files.Contains(uploaded));
+            await TestApp.WaitFor(manage.LoadBackups());
+            Assert.DoesNotContain(manage.Files, file => file.FileName.StartsWith(today));
             IoC.GetService<IContentDialogService>().Cancel();
 
             sync.SignOutCommand.Execute(null);
