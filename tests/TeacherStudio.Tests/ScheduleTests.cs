@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Automation.Peers;
 using Avalonia.Automation.Provider;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.LogicalTree;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using DrateTo.Common;
@@ -226,6 +228,29 @@ public class ScheduleTests
         });
         var box = (await ShowWeek(window, schedule, monday.AddDays(7), course, 1)).Single();
         Assert.Equal(11 * schedule.IntervalHeight, box.Margin.Top);
+    }
+
+    // The Duration and Repeat lists of the add dialogs name each of their items.
+    [AvaloniaFact]
+    public async Task TheAddDialogsNameEachDurationAndRepetition()
+    {
+        var (window, schedule) = await OpenSchedule();
+        await NewCourse("Schedule 15k");
+        foreach (var add in new ICommand[] { schedule.AddLessonCommand, schedule.AddAppointmentCommand })
+        {
+            add.Execute(null);
+            var dialog = await Dialog(window);
+            foreach (var list in dialog.GetLogicalDescendants().OfType<ComboBox>().Where(box => box.ItemsSource is List<TimeSpan> or List<AppointmentRuleRepetitionEnum>))
+            {
+                list.IsDropDownOpen = true;
+                await Until(() => Enumerable.Range(0, list.ItemCount).All(i => list.ContainerFromIndex(i) != null));
+                var texts = Enumerable.Range(0, list.ItemCount).Select(i => list.ContainerFromIndex(i)!.GetVisualDescendants().OfType<TextBlock>().Single().Text).ToList();
+                Assert.Equal(list.ItemCount, texts.Where(text => !string.IsNullOrEmpty(text)).Distinct().Count());
+                list.IsDropDownOpen = false;
+            }
+            ((IInvokeProvider)new ButtonAutomationPeer(((Grid)dialog.Child!).Children.OfType<StackPanel>().Last().Children.OfType<Button>().ElementAt(1))).Invoke();
+            await Until(() => !window.GetVisualDescendants().Contains(dialog));
+        }
     }
 
     // Job 39: appointments: blocking and over two days, all-day; repeating with a time.

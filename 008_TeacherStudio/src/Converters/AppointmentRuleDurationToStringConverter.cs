@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
-using DrateTo.TeacherStudio.ViewModels;
 
 namespace TeacherStudio.Converters
 {
@@ -11,13 +10,15 @@ namespace TeacherStudio.Converters
         public Object? Convert(Object? value, Type targetType, Object? parameter, CultureInfo culture)
         {
 
-            // Only these three units get a translated label. Any other value, null included,
-            // yields null and an empty item text.
+            // Only the durations the add-lesson dialog offers get a translated label. Any other value,
+            // null included, yields null and an empty item text.
             return value switch
             {
-                ScheduleDurationUnitViewModel.Week => Translations.Instance["Weeks"],
-                ScheduleDurationUnitViewModel.Day => Translations.Instance["Days"],
-                ScheduleDurationUnitViewModel.Hour => Translations.Instance["Hours"],
+                TimeSpan { TotalMinutes: 30 } => Translations.Instance["AppointmentDurationThirtyMinutes"],
+                TimeSpan { TotalMinutes: 45 } => Translations.Instance["AppointmentDurationFourtyFiveMinutes"],
+                TimeSpan { TotalMinutes: 60 } => Translations.Instance["AppointmentDurationOneHour"],
+                TimeSpan { TotalMinutes: 90 } => Translations.Instance["AppointmentDurationNinetyMinutes"],
+                TimeSpan { TotalMinutes: 120 } => Translations.Instance["AppointmentDurationTwoHours"],
                 _ => null
             };
         }

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
-using DrateTo.TeacherStudio.ViewModels;
+using DrateTo.TeacherStudio.Models;
 
 namespace TeacherStudio.Converters
 {
@@ -11,13 +11,11 @@ namespace TeacherStudio.Converters
         public Object? Convert(Object? value, Type targetType, Object? parameter, CultureInfo culture)
         {
 
-            // Translation key per repetition kind. Any other value, null included, returns null,
-            // so the item shows no text.
+            // Translation key per repetition kind ("AppointmentRuleRepition" and the enum name). Any other
+            // value, null included, returns null, so the item shows no text.
             return value switch
             {
-                ScheduleRepetitionViewModel.None => Translations.Instance["RepetitionNone"],
-                ScheduleRepetitionViewModel.ByWeekday => Translations.Instance["LessonEveryNthWeekday"],
-                ScheduleRepetitionViewModel.ByDay =>Translations.Instance["LessonEveryNthDay"],
+                AppointmentRuleRepetitionEnum repetition => Translations.Instance["AppointmentRuleRepition" + repetition],
                 _ => null
             };
         }
