@@ -464,28 +464,21 @@ public class ScheduleTests
         await Until(() => !Lessons(course)[0].isCancelled);
     }
 
-    // Job 46: the schedule options list the stored holiday regions; choosing one adds its
-    // holidays, which cancel the lessons they cover; "no holidays" takes them away again.
+    // Job 46: the schedule options list the German states; choosing one (Bavaria, whose autumn break
+    // 2026 is 2 to 6 November) adds its holidays, which cancel the lessons they cover; "no holidays"
+    // takes them away again.
     [AvaloniaFact]
     public async Task ChoosingAHolidayRegionShowsItsHolidaysInTheSchedule()
     {
         var (window, schedule) = await OpenSchedule();
-        var monday = FutureMonday(110);
+        var monday = new DateTime(2026, 11, 2);
         var course = await CourseWithWeeklyLessons("Schedule 14j", monday.AddDays(1), 2);
-        var region = $"test_{Guid.NewGuid():N}";
-        using (var connection = new SQLite.SQLiteConnection(Data.DBPath, storeDateTimeAsTicks: false))
-        {
-            connection.Insert(new Holiday
-            {
-                title = "Autumn break", countryCode = "DE", regionCode = region, cancelsLessons = true,
-                startsAt = monday, endsAt = monday.AddDays(5)
-            });
-        }
 
         schedule.ShowCalendarOptionsCommand.Execute(null);
         var dialog = await Dialog(window);
         var options = (OptionsSettingsViewModel)(await Until(() => dialog.ContentGrid.Children.OfType<ScheduleOptionsView>().FirstOrDefault())).DataContext!;
-        var holiday = await Until(() => options.Holidays.FirstOrDefault(item => item.RegionCode == region));
+        var holiday = await Until(() => options.Holidays.FirstOrDefault(item => item.RegionCode == "bayern"));
+        Assert.Equal(17, options.Holidays.Count);
         options.SelectedHoliday = holiday;
         await Until(() => Data.GetAppointments().Any(appointment => appointment.holidayFK != null && appointment.firstDay.Date == monday));
         await ShowWeek(window, schedule, monday, course, 0);
