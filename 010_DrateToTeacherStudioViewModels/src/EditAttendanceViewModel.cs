@@ -173,6 +173,7 @@ public class EditAttendanceViewModel : ObservableRecipient {
         _attendance = await _commandService.UpdateAttendance(_courseMembership.id, _appointment.id, _attendance.id, attendanceStatus);
         OnPropertyChanged(nameof(AttendanceStatus));
         OnPropertyChanged(nameof(IsPresent));
+        OnPropertyChanged(nameof(IsLate));
         OnPropertyChanged(nameof(IsAttendanceIcon));
         OnPropertyChanged(nameof(IsLateIcon));
         OnPropertyChanged(nameof(AttendanceIcon));
@@ -380,7 +381,7 @@ public class EditAttendanceViewModel : ObservableRecipient {
     }
 
     public string RemarksIcon => HasRemarks ? "" + FontIconSymbols.CommentE7E7 : "\uE91C";
-    public string AttendanceIcon => IsLateIcon ? "\uE823" : "" + FontIconSymbols.CashCashPaymentE2AF;
+    public string AttendanceIcon => IsLateIcon ? "\uE823" : "" + FontIconSymbols.ContactE77B;
     public string SelectedAttendanceIcon => _attendance.attendancestatusFK.GetAttendanceStatus() switch {
         AttendanceStatusEnum.Present => ContactIcon,
         AttendanceStatusEnum.Missing => ContactIcon,

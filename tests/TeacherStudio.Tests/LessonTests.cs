@@ -2,15 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Avalonia.Automation.Peers;
+using Avalonia.Automation.Provider;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.LogicalTree;
+using Avalonia.Media;
 using Avalonia.Threading;
+using Avalonia.VisualTree;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.ViewModels;
+using DrateTo.TeacherStudio.Localization;
+using TeacherStudio.Controls;
 using TeacherStudio.Views;
+using TeacherStudio.Views.Controls;
 using Xunit;
 
 namespace TeacherStudio.Tests;
@@ -80,6 +88,14 @@ public class LessonTests
         return (TViewModel)find()!.DataContext!;
     }
 
+    /// <summary>The dialog the program shows for the view model.</summary>
+    internal static AvaloniaContentDialog DialogOf(object viewModel) =>
+        TopLevel.GetTopLevel(NavigationHost)!.GetVisualDescendants().OfType<AvaloniaContentDialog>().Last(dialog => dialog.DataContext == viewModel);
+
+    /// <summary>Presses the dialog's button with that text, as the user does.</summary>
+    internal static void PressButton(AvaloniaContentDialog dialog, string text) =>
+        ((IInvokeProvider)new ButtonAutomationPeer(dialog.GetVisualDescendants().OfType<Button>().Single(button => (string?)button.Content == text))).Invoke();
+
     internal static CourseAppointmentViewModel WaitForLesson(Appointment appointment)
     {
         WaitUntil(() => NavigationHost.Children.LastOrDefault() is LessonView { DataContext: CourseAppointmentViewModel lesson }
@@ -133,6 +149,42 @@ public class LessonTests
         Assert.True(reopened[2].IsHomeworkMissing);
         Assert.Equal("forgot the book", reopened[2].Remarks);
     }
+    // Job 49: the row's status button offers the statuses; absent, excused and late with its minutes
+    // are stored, and the row shows the state with glyphs its icon font has.
+    [AvaloniaFact]
+    public async Task TheStatusButtonSetsAbsentExcusedAndLateWithMinutesAndTheRowShowsThem()
+    {
+        var data = await MakeCourseWithLessons("Lesson status", students: 1, lessons: 1);
+        var dataService = IoC.GetService<IDataService>();
+        var row = OpenLesson(data.Course, data.Appointments[0]).Attendances.Attendances.Single();
+        var icons = NavigationHost.Children.Last().GetVisualDescendants().OfType<AttendanceView>().Single(view => view.DataContext == row)
+            .GetVisualDescendants().OfType<ModifiedIconControl>().ToList();
+        Attendance Stored() => dataService.GetAttendance(data.Course, data.Students[0], data.Appointments[0]);
+        Assert.True(InIconFont(icons[0]));
+
+        row.EditAttendanceCommand.Execute(null);
+        await WaitForDialog<EditAttendanceControl, EditAttendanceViewModel>();
+        var dialog = DialogOf(row);
+        foreach (var status in new[] { AttendanceStatusEnum.Missing, AttendanceStatusEnum.Excused, AttendanceStatusEnum.Late })
+        {
+            dialog.GetVisualDescendants().OfType<ListBox>().Single().SelectedItem = row.AttendanceStatiVMs.Single(item => item.Status == status);
+            WaitUntil(() => Stored().attendancestatusFK == status.GetDBId());
+        }
+        var minutes = dialog.GetVisualDescendants().OfType<NumericUpDown>().Single();
+        WaitUntil(() => minutes.IsEffectivelyVisible);
+        minutes.Value = 7;
+        WaitUntil(() => Stored() is { minutesLate: 7 } stored && stored.attendancestatusFK == AttendanceStatusEnum.Late.GetDBId());
+        PressButton(dialog, Resources.Close);
+        row.ToggleHomeworkMissingCommand.Execute(null);
+
+        WaitUntil(() => icons[0] is { Icon: "\uE823", ModifierIcon: "?" } && icons[1] is { ShowModifier: true, ModifierIcon: "?" } && row.IsLateText == "7 min");
+        Assert.True(InIconFont(icons[0]));
+    }
+
+    private static bool InIconFont(ModifiedIconControl icon) =>
+        FontManager.Current.TryGetGlyphTypeface(new Typeface(icon.GetVisualDescendants().OfType<TextBlock>().First().FontFamily), out var font)
+        && font.TryGetGlyph((uint)icon.Icon![0], out _);
+
     [AvaloniaFact]
     public async Task TakingAttendanceOnADateWithoutALessonMakesAnAdHocLessonAndOpensIt()
     {

@@ -49,7 +49,7 @@ public class DialogControlFactory : IDialogControlFactory
         { "CreateGradingCriteriaTemplate", () => new CreateGradingCriteriaControl() },
         { "EditFinalScoreTemplate", () => new EditFinalScoreControl() },
         { "EditGradingCriteriaTemplate", () => new EditGradingCriteriaControl() },
-        { "EditAttendanceTemplate", () => new AttendanceView() },
+        { "EditAttendanceTemplate", () => new EditAttendanceControl() },
         { "EditAttendanceRemarkTemplate", () => new EditAttendanceRemarkView() },
         { "AttendanceLegendTemplate", () => new AttendanceLegendView() },
         { "AddAttendanceTemplate", () => new AddAttendanceDialogView() },
