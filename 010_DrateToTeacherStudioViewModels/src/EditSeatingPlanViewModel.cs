@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.Models;
@@ -15,7 +16,7 @@ namespace DrateTo.TeacherStudio.ViewModels;
 /// <summary>
 /// The seating plan editor of a course (EditSeatingPlanView): students are placed on seats by the
 /// view's SeatControls, which set StudentInCourseViewModel.Seat (column, row); SaveCommand stores
-/// every seated student's seat.
+/// every seated student's seat and tells the lesson's views (SeatingPlanUpdatedMessage).
 /// </summary>
 public class EditSeatingPlanViewModel : ObservableObject
 {
@@ -165,6 +166,7 @@ public class EditSeatingPlanViewModel : ObservableObject
             })
             .ToList();
         await _commandService.UpdateSeatingPlan(_course.id, seats);
+        WeakReferenceMessenger.Default.Send(new SeatingPlanUpdatedMessage());
         _navigationService.GoBack();
     });
 

@@ -222,7 +222,9 @@ public class LessonTests
         seatingPlan.Students.Single(s => s.Student.id == data.Students[0].id).Seat = new Tuple<int, int>(2, 1);
         seatingPlan.Students.Single(s => s.Student.id == data.Students[1].id).Seat = new Tuple<int, int>(0, 3);
         await seatingPlan.SaveCommand.ExecuteAsync(null);
-        WaitUntil(() => NavigationHost.Children.LastOrDefault() is LessonView);
+        // The lesson shows the saved seats at once.
+        WaitUntil(() => NavigationHost.Children.LastOrDefault() is LessonView lessonView
+                        && lessonView.GetVisualDescendants().OfType<AttendancesView>().Single().GetLogicalDescendants().OfType<VerticalAttendanceSeatView>().Count() == 2);
 
         await dataService.CloseConnection();
         await dataService.InitConnection((_, _) => Task.CompletedTask);
