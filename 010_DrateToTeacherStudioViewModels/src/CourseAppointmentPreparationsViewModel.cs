@@ -79,14 +79,14 @@ public class CourseAppointmentPreparationsViewModel : FacetteItemViewModel
     }
 
     /// <summary>
-    /// Adds the lesson's to-do list ("AddTodoListDialogTemplate").
+    /// Adds the lesson's to-do list ("AddTodoListDialogTemplate"); the facet reloads once the list is stored.
     /// </summary>
     public AsyncRelayCommand AddCommand => _addCommand ??= new AsyncRelayCommand(async () =>
     {
         var addPreparationList = _requestScopeFactory.CreateAddPreparationList(_course, _appointment);
-        var result = await _contentDialogService.ShowAsync(addPreparationList, Resources.AddPreparations,
+        addPreparationList.Saved += (_, _) => _ = LoadAsync();
+        await _contentDialogService.ShowAsync(addPreparationList, Resources.AddPreparations,
             "AddTodoListDialogTemplate", Resources.Add, addPreparationList.SaveCommand, Resources.Cancel, null);
-        if (result == DialogResult.Primary) await LoadAsync();
     });
 
     public override async Task LoadAsync()

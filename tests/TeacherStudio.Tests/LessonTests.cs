@@ -267,12 +267,13 @@ public class LessonTests
         var lesson = OpenLesson(data.Course, data.Appointments[0]);
         Assert.True(lesson.Preparations.IsEmpty);
 
-        // The view model the AddCommand's dialog shows.
-        var add = IoC.GetService<IRequestScopeFactory>().CreateAddPreparationList(data.Course, data.Appointments[0]);
+        // "+" opens the add dialog; the tab shows the list as soon as it is added.
+        var adding = lesson.Preparations.AddCommand.ExecuteAsync(null);
+        var add = await WaitForDialog<AddTodoListDialogView, AddPreparationListViewModel>();
         add.Todos = "Copy worksheets\nBring chalk";
-        add.SaveCommand.Execute(null);
-        WaitUntil(() => dataService.GetTodoList(data.Appointments[0]) != null);
-        await lesson.Preparations.LoadAsync();
+        PressButton(DialogOf(add), Resources.Add);
+        await TestApp.WaitFor(adding);
+        WaitUntil(() => lesson.Preparations.HasItems);
 
         Assert.Equal(new[] { "Copy worksheets", "Bring chalk" }, lesson.Preparations.TodoList!.Items.Select(item => item.DisplayTitle));
         lesson.Preparations.TodoList.Items[0].IsChecked = true;
