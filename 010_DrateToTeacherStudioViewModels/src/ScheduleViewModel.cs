@@ -1016,6 +1016,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
         IsSignedIn = false;
 
         await LoadSchedule(_currentVisibleDates);
+        Messenger.Send(new UpdateScheduleMessage());
     }
 
     private RelayCommand _refreshCalendarCommand;

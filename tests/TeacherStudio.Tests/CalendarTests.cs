@@ -15,6 +15,7 @@ using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using DrateTo.TeacherStudio.ViewModels;
+using TeacherStudio.Views;
 using TeacherStudio.Views.Controls;
 using Xunit;
 
@@ -29,8 +30,7 @@ public class CalendarTests
     [AvaloniaFact]
     public async Task EventsOfTwoChosenOutlookCalendarsShowInTheWeekAndGoAfterDisconnecting()
     {
-        await TestApp.StartAsync();
-        var schedule = IoC.GetService<ScheduleViewModel>();
+        var (window, schedule) = await ScheduleTests.OpenSchedule();
         var dates = Enumerable.Range(0, schedule.WeekDayCount).Select(i => schedule.StartDate.Date.AddDays(i)).ToList();
         await schedule.LoadSchedule(dates);
         var tag = Guid.NewGuid().ToString("N")[..8];
@@ -42,8 +42,12 @@ public class CalendarTests
         await WaitUntil(() => CloudTitles(schedule).Contains("Staff " + tag) && CloudTitles(schedule).Contains("Parents evening " + tag));
         Assert.True(schedule.IsSignedIn);
 
+        string[] Shown() => window.GetVisualDescendants().OfType<AppointmentInScheduleView>().Select(box => ((AppointmentViewModel)box.DataContext!).Title).ToArray();
+        await WaitUntil(() => Shown().Contains("Staff " + tag));
+
+        // The week view lets the events go at once.
         schedule.DisconnectFromCalendarCommand.Execute(null);
-        await WaitUntil(() => !schedule.IsSignedIn && !CloudTitles(schedule).Any());
+        await WaitUntil(() => !schedule.IsSignedIn && !CloudTitles(schedule).Any() && !Shown().Contains("Staff " + tag));
     }
 
     [AvaloniaFact]

@@ -39,7 +39,7 @@ public class ScheduleTests
         await Commands.AddCourse($"{name} {Guid.NewGuid():N}"[..20], "#FF1E90FF", GradingSystemEnum.Germany1To6);
 
     /// <summary>Opens the schedule from the navigation pane, as the user does, in week mode.</summary>
-    private static async Task<(Window, ScheduleViewModel)> OpenSchedule()
+    internal static async Task<(Window, ScheduleViewModel)> OpenSchedule()
     {
         await TestApp.StartAsync();
         // The window whose MainView the shell navigates in (other tests may open more windows).
