@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Automation.Peers;
 using Avalonia.Automation.Provider;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.LogicalTree;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using DrateTo.Common;
@@ -37,7 +39,7 @@ public class ScheduleTests
         await Commands.AddCourse($"{name} {Guid.NewGuid():N}"[..20], "#FF1E90FF", GradingSystemEnum.Germany1To6);
 
     /// <summary>Opens the schedule from the navigation pane, as the user does, in week mode.</summary>
-    private static async Task<(Window, ScheduleViewModel)> OpenSchedule()
+    internal static async Task<(Window, ScheduleViewModel)> OpenSchedule()
     {
         await TestApp.StartAsync();
         // The window whose MainView the shell navigates in (other tests may open more windows).
@@ -226,6 +228,29 @@ public class ScheduleTests
         });
         var box = (await ShowWeek(window, schedule, monday.AddDays(7), course, 1)).Single();
         Assert.Equal(11 * schedule.IntervalHeight, box.Margin.Top);
+    }
+
+    // The Duration and Repeat lists of the add dialogs name each of their items.
+    [AvaloniaFact]
+    public async Task TheAddDialogsNameEachDurationAndRepetition()
+    {
+        var (window, schedule) = await OpenSchedule();
+        await NewCourse("Schedule 15k");
+        foreach (var add in new ICommand[] { schedule.AddLessonCommand, schedule.AddAppointmentCommand })
+        {
+            add.Execute(null);
+            var dialog = await Dialog(window);
+            foreach (var list in dialog.GetLogicalDescendants().OfType<ComboBox>().Where(box => box.ItemsSource is List<TimeSpan> or List<AppointmentRuleRepetitionEnum>))
+            {
+                list.IsDropDownOpen = true;
+                await Until(() => Enumerable.Range(0, list.ItemCount).All(i => list.ContainerFromIndex(i) != null));
+                var texts = Enumerable.Range(0, list.ItemCount).Select(i => list.ContainerFromIndex(i)!.GetVisualDescendants().OfType<TextBlock>().Single().Text).ToList();
+                Assert.Equal(list.ItemCount, texts.Where(text => !string.IsNullOrEmpty(text)).Distinct().Count());
+                list.IsDropDownOpen = false;
+            }
+            ((IInvokeProvider)new ButtonAutomationPeer(((Grid)dialog.Child!).Children.OfType<StackPanel>().Last().Children.OfType<Button>().ElementAt(1))).Invoke();
+            await Until(() => !window.GetVisualDescendants().Contains(dialog));
+        }
     }
 
     // Job 39: appointments: blocking and over two days, all-day; repeating with a time.
@@ -439,28 +464,21 @@ public class ScheduleTests
         await Until(() => !Lessons(course)[0].isCancelled);
     }
 
-    // Job 46: the schedule options list the stored holiday regions; choosing one adds its
-    // holidays, which cancel the lessons they cover; "no holidays" takes them away again.
+    // Job 46: the schedule options list the German states; choosing one (Bavaria, whose autumn break
+    // 2026 is 2 to 6 November) adds its holidays, which cancel the lessons they cover; "no holidays"
+    // takes them away again.
     [AvaloniaFact]
     public async Task ChoosingAHolidayRegionShowsItsHolidaysInTheSchedule()
     {
         var (window, schedule) = await OpenSchedule();
-        var monday = FutureMonday(110);
+        var monday = new DateTime(2026, 11, 2);
         var course = await CourseWithWeeklyLessons("Schedule 14j", monday.AddDays(1), 2);
-        var region = $"test_{Guid.NewGuid():N}";
-        using (var connection = new SQLite.SQLiteConnection(Data.DBPath, storeDateTimeAsTicks: false))
-        {
-            connection.Insert(new Holiday
-            {
-                title = "Autumn break", countryCode = "DE", regionCode = region, cancelsLessons = true,
-                startsAt = monday, endsAt = monday.AddDays(5)
-            });
-        }
 
         schedule.ShowCalendarOptionsCommand.Execute(null);
         var dialog = await Dialog(window);
         var options = (OptionsSettingsViewModel)(await Until(() => dialog.ContentGrid.Children.OfType<ScheduleOptionsView>().FirstOrDefault())).DataContext!;
-        var holiday = await Until(() => options.Holidays.FirstOrDefault(item => item.RegionCode == region));
+        var holiday = await Until(() => options.Holidays.FirstOrDefault(item => item.RegionCode == "bayern"));
+        Assert.Equal(17, options.Holidays.Count);
         options.SelectedHoliday = holiday;
         await Until(() => Data.GetAppointments().Any(appointment => appointment.holidayFK != null && appointment.firstDay.Date == monday));
         await ShowWeek(window, schedule, monday, course, 0);
