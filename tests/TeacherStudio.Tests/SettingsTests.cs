@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using DrateTo.TeacherStudio.Services;
 using TeacherStudio.Services;
 using Xunit;
@@ -7,6 +8,25 @@ namespace TeacherStudio.Tests;
 
 public class SettingsTests
 {
+    [Fact]
+    public void AFirstStartWithoutAConfigFolderKeepsTheSettingsUnderHome()
+    {
+        var (programFolder, programHome) = (Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), Environment.GetEnvironmentVariable("HOME"));
+        var home = TestFolders.Use();
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+        try
+        {
+            new TeacherStudioSettingsService(new AvaloniaSettingsService()).Language = "en";
+
+            Assert.True(File.Exists(Path.Combine(home, ".config", "TeacherStudio", "settings.json")));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", programFolder);
+            Environment.SetEnvironmentVariable("HOME", programHome);
+        }
+    }
+
     [Fact]
     public void ValueSetIsReadBackByANewServiceFromTheFile()
     {

@@ -51,7 +51,7 @@ public class AvaloniaDeviceService : IDeviceService
 
     private static string ReadOrCreateStoredMachineId()
     {
-        var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TeacherStudio");
+        var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "TeacherStudio");
         var file = Path.Combine(folder, "machine-id");
 
         if (File.Exists(file))

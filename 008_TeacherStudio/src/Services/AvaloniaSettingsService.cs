@@ -18,7 +18,7 @@ public class AvaloniaSettingsService : ISettingsService
 {
     private readonly object _locker = new();
     private readonly string _filePath = Path.Combine(
-        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TeacherStudio", "settings.json");
+        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "TeacherStudio", "settings.json");
     private JsonObject _values = new();
 
     public AvaloniaSettingsService()

@@ -13,7 +13,7 @@ public partial class AvaloniaStorageService
 {
     public virtual string GetLocalFolderPath()
     {
-        var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TeacherStudio");
+        var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "TeacherStudio");
         Directory.CreateDirectory(path);
         return path;
     }
@@ -30,7 +30,7 @@ public partial class AvaloniaStorageService
     /// </summary>
     public virtual Task<string> GetFolderPathInDownloads(string subFolder)
     {
-        var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads");
+        var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile, Environment.SpecialFolderOption.Create), "Downloads");
 
         if (!string.IsNullOrEmpty(subFolder))
             path = Path.Combine(path, subFolder);
