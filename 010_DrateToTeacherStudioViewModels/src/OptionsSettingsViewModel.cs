@@ -281,24 +281,35 @@ public partial class OptionsSettingsViewModel : ObservableRecipient
         }
     }
 
+    private bool _isAskingForPassword;
+
     public bool ProtectStartup
     {
-        get => _settingsService.ProtectStartup;
-        set
-        {
-            _settingsService.ProtectStartup = value;
-            OnPropertyChanged();
-        }
+        get => _settingsService.ProtectStartup || _isAskingForPassword;
+        set => _ = SetProtectStartup(value);
     }
 
-    public RelayCommand ChangePasswordCommand => _changePasswordCommand ??= new RelayCommand(ChangePasswordCommandExecute);
+    /// <summary>
+    /// Switched on without a startup password, it asks for one first (shown ticked meanwhile) and
+    /// stays off when that is cancelled.
+    /// </summary>
+    private async Task SetProtectStartup(bool value)
+    {
+        _isAskingForPassword = value && string.IsNullOrEmpty(_settingsService.LoginPassword2);
+        OnPropertyChanged(nameof(ProtectStartup));
+        _settingsService.ProtectStartup = value && (!_isAskingForPassword || await ChangePassword());
+        _isAskingForPassword = false;
+        OnPropertyChanged(nameof(ProtectStartup));
+    }
+
+    public RelayCommand ChangePasswordCommand => _changePasswordCommand ??= new RelayCommand(() => _ = ChangePassword());
 
     private RelayCommand? _changePasswordCommand;
 
     /// <summary>
     /// Stores the hash of the new startup password, which CheckLoginPasswordViewModel verifies.
     /// </summary>
-    private async void ChangePasswordCommandExecute()
+    private async Task<bool> ChangePassword()
     {
         var vm = _requestScopeFactory.CreateChangePassword(string.Empty);
         var result = await _contentDialogService.ShowAsync(vm, Resources.ChangePassword, "ChangePasswordTemplate", Resources.Change, vm.ConfirmChangesCommand, Resources.Cancel, null);
@@ -306,6 +317,7 @@ public partial class OptionsSettingsViewModel : ObservableRecipient
         {
             _settingsService.LoginPassword2 = _encryptionService.GetHash(vm.NewPassword);
         }
+        return result == DialogResult.Primary;
     }
 
     public bool IsDbEncrypted

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Avalonia.Automation.Peers;
+using Avalonia.Automation.Provider;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
@@ -89,23 +91,30 @@ public class SettingsPageTests
     }
 
     [AvaloniaFact]
-    public async Task StartupPasswordSetInOptionsIsAskedAndOnlyTheRightOneUnlocks()
+    public async Task StartupProtectionAsksForAPasswordFirstAndOnlyTheRightOneUnlocks()
     {
         var settings = IoC.GetService<ITeacherStudioSettingsService>();
-        var options = (OptionsSettingsViewModel)(await UiSteps.OpenSettingsTab<OptionsView>()).DataContext;
-        options.ProtectStartup = true;
+        settings.LoginPassword2 = string.Empty;
+        var view = await UiSteps.OpenSettingsTab<OptionsView>();
+        var protect = view.GetVisualDescendants().OfType<CheckBox>().Single(box => (string)box.Content == Resources.ProtectStartup);
         try
         {
-            options.ChangePasswordCommand.Execute(null);
+            // Ticked without a password, it asks for one and stays off when that is cancelled.
+            ControlAutomationPeer.CreatePeerForElement(protect).GetProvider<IToggleProvider>().Toggle();
             var dialog = await UiSteps.Dialog<ChangePasswordControl>();
+            UiSteps.Click(dialog.GetVisualDescendants().OfType<Button>().Single(button => (string)button.Content == Resources.Cancel));
+            await UiSteps.WaitUntil(() => protect.IsChecked == false);
+            Assert.False(settings.ProtectStartup);
+
+            ControlAutomationPeer.CreatePeerForElement(protect).GetProvider<IToggleProvider>().Toggle();
+            dialog = await UiSteps.Dialog<ChangePasswordControl>(dialog);
             var boxes = UiSteps.TextBoxes(dialog).Where(box => box.IsVisible).ToList();
             boxes[0].Text = "s3cret";
             boxes[1].Text = "s3cret";
             await UiSteps.ClickPrimary(dialog);
-            await UiSteps.WaitUntil(() => !string.IsNullOrEmpty(settings.LoginPassword2));
+            await UiSteps.WaitUntil(() => settings.ProtectStartup && protect.IsChecked == true);
 
             // The start (SplashView) asks for it when the start is protected.
-            Assert.True(settings.ProtectStartup);
             var check = IoC.GetService<IRequestScopeFactory>().CreateCheckLoginPassword();
             var unlocked = check.CheckPassword();
             dialog = await UiSteps.Dialog<CheckLoginPasswordView>(dialog);
@@ -121,7 +130,7 @@ public class SettingsPageTests
         }
         finally
         {
-            options.ProtectStartup = false;
+            ((OptionsSettingsViewModel)view.DataContext).ProtectStartup = false;
         }
     }
 
