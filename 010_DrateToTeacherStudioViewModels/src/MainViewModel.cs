@@ -516,6 +516,11 @@ public partial class MainViewModel : ObservableRecipient
         });
     }
 
+    /// <summary>
+    /// The options promise a notice from the third absence, lateness or missing homework or material on.
+    /// </summary>
+    private const int NoticeFrom = 3;
+
     private List<(string Caption, string Text)> CollectStartupNotifications()
     {
         var notifications = new List<(string, string)>();
@@ -555,11 +560,11 @@ public partial class MainViewModel : ObservableRecipient
                     var student = studentAttendances.First().Student;
                     var absent = studentAttendances.Count(aggregate => aggregate.Attendance.attendancestatusFK == "unexcused_absent");
                     var late = studentAttendances.Count(aggregate => aggregate.Attendance.attendancestatusFK == "late");
-                    if (_settingsService.CheckForUnexcusedAbsence && absent > 0)
+                    if (_settingsService.CheckForUnexcusedAbsence && absent >= NoticeFrom)
                     {
                         studentLines.Add(string.Format(Resources.NotificationUnexcusedAbsence, student.FullName(), absent, course.title));
                     }
-                    if (_settingsService.CheckForUnexcusedLateness && late > 0)
+                    if (_settingsService.CheckForUnexcusedLateness && late >= NoticeFrom)
                     {
                         studentLines.Add(string.Format(Resources.NotificationUnexcusedLateness, student.FullName(), late, course.title));
                     }
@@ -581,11 +586,11 @@ public partial class MainViewModel : ObservableRecipient
                 var student = _dataService.GetStudent(membership);
                 var noHomework = membershipAttendances.Count(attendance => attendance.homeworkMissing);
                 var noMaterial = membershipAttendances.Count(attendance => attendance.materialsMissing);
-                if (_settingsService.CheckForNoHomework && noHomework > 0)
+                if (_settingsService.CheckForNoHomework && noHomework >= NoticeFrom)
                 {
                     studentLines.Add(string.Format(Resources.NotificationNoHomework, student.FullName(), noHomework, course.title));
                 }
-                if (_settingsService.CheckForNoMaterial && noMaterial > 0)
+                if (_settingsService.CheckForNoMaterial && noMaterial >= NoticeFrom)
                 {
                     studentLines.Add(string.Format(Resources.NotificationNoMaterial, student.FullName(), noMaterial, course.title));
                 }

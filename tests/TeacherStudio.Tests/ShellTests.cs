@@ -277,6 +277,37 @@ public class ShellTests
     }
 
     [AvaloniaFact]
+    public async Task StartUpNotificationsTellOfAnUnexcusedAbsenceFromTheThirdOn()
+    {
+        var shell = await ShellAsync();
+        var commands = IoC.GetService<ICommandService>();
+        var data = IoC.GetService<IDataService>();
+        var course = await commands.AddCourse("Shell absence course", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var absent = await commands.AddNewStudentToCourse("Abe", "Shellabsent", course);
+        // Her birthday notice shows that a check has run.
+        var birthday = await commands.AddNewStudentToCourse("Cleo", "Shellcheckrun", course);
+        await commands.ChangeBirthday(birthday.id, DateTime.Today.AddYears(-12));
+        await commands.AddLessons(course.id, "R1", DateTime.Today.AddDays(-21), DateTime.Today.AddDays(-7), TimeSpan.FromHours(8), TimeSpan.FromHours(9), AppointmentRuleRepetitionEnum.EveryWeek, false);
+        var membership = data.GetCourseMembership(course, absent);
+        var lessons = data.GetAppointments(course).ToList();
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        settings.ShowBirthdayNotifications = settings.CheckForUnexcusedAbsence = true;
+        var window = TopLevel.GetTopLevel(shell);
+        bool Shown(string name) => window.GetVisualDescendants().OfType<NotificationCard>()
+            .Any(card => card.Content is INotification notification && notification.Message.Contains(name));
+
+        foreach (var lesson in lessons.Take(2))
+            await commands.UpdateAttendance(membership.id, lesson.id, 0, AttendanceStatusEnum.Missing);
+        IoC.GetService<MainViewModel>().CheckForStartupNotifications();
+        await Until(() => Shown("Shellcheckrun"));
+        Assert.False(Shown("Shellabsent"));
+
+        await commands.UpdateAttendance(membership.id, lessons[2].id, 0, AttendanceStatusEnum.Missing);
+        IoC.GetService<MainViewModel>().CheckForStartupNotifications();
+        await Until(() => Shown("Shellabsent"));
+    }
+
+    [AvaloniaFact]
     public async Task StartUpNotificationsShowAStudentWhoseBirthdayIsToday()
     {
         var shell = await ShellAsync();
