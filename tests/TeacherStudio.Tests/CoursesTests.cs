@@ -155,6 +155,13 @@ public class CoursesTests
         await TestApp.WaitUntil(() => ShownCourseId(window) == course.Course.id);
         Assert.Equal(course.Course.id, CurrentCourse(window).Course.id);
 
+        // The question can be left without deleting.
+        CurrentCourse(window).DeleteTermCommand.Execute(null);
+        dialog = await OpenDialog<DeleteTermControl>(window);
+        await Press(dialog.GetVisualDescendants().OfType<Button>().Single(button => Equals(button.Content, DrateTo.TeacherStudio.Localization.Resources.Cancel)));
+        await TestApp.WaitUntil(() => !window.GetVisualDescendants().Contains(dialog));
+        Assert.Equal(2, Data.GetTerms(course.Course).Count);
+
         CurrentCourse(window).DeleteTermCommand.Execute(null);
         await Press(PrimaryButton(await OpenDialog<DeleteTermControl>(window)));
         await TestApp.WaitUntil(() => ShownCourseId(window) == terms[1].id && Data.GetTerms(terms[1]).Count == 1);

@@ -282,7 +282,8 @@ namespace TeacherStudio.Services
                     contentDialogViewModel.SecondaryButtonCommand,
                     null,
                     contentDialogViewModel.TertiaryButtonCommand,
-                    contentDialogViewModel.TertiaryButtonText
+                    // The third button cancels; it shows the model's close text unless another button says it.
+                    contentDialogViewModel is ContentDialogViewModelBase { TertiaryButtonText: "" } model && model.CloseButtonText != model.SecondaryButtonText ? model.CloseButtonText : contentDialogViewModel.TertiaryButtonText
                 );
         }
 
