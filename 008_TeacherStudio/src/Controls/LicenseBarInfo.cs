@@ -22,7 +22,7 @@ public class LicenseBarInfo : ContentControl
             Background = Avalonia.Media.Brushes.Transparent
         };
         button.Bind(IconTextButton.IconProperty, button.GetResourceObservable("ShopIcon"));
-        button.Bind(ForegroundProperty, button.GetResourceObservable("NavigationBarFg"));
+        button.Bind(ForegroundProperty, button.GetResourceObservable("NavigationBarFg", value => value is Avalonia.Media.Color color ? new Avalonia.Media.SolidColorBrush(color) : value));
         button.Bind(Button.CommandProperty, new Binding("BuyUnlimitedCoursesCommand"));
         button.Bind(IsVisibleProperty, new Binding("IsBuyUnlimitedCoursesVisible"));
         Content = button;
