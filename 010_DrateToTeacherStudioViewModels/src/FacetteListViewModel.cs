@@ -18,7 +18,7 @@ public partial class FacetteListViewModel(
     IRequestScopeFactory requestScopeFactory,
     IDispatcherService dispatcherService,
     ICommandService commandService)
-    : ObservableRecipient
+    : ObservableRecipient, INavigationViewModel
 {
     private readonly ICommandService _commandService = commandService;
     private readonly IDataService _dataService = dataService;
@@ -105,6 +105,10 @@ public partial class FacetteListViewModel(
     public string CompleteTitle => Title + " " + Subtitle;
 
     public virtual string Color { get; }
+
+    public string Initials => null;
+
+    public object ImageSource => null;
 
     public virtual List<FacetteItemViewModel> Facettes
     {

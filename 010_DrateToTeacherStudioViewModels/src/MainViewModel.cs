@@ -331,10 +331,19 @@ public partial class MainViewModel : ObservableRecipient
     public RelayCommand<object> ShowUserMenuCommand => _showUserMenuCommand ??= new RelayCommand<object>(button => Messenger.Send(new ShowSwitchContextUiMessage(button)));
 
     private RelayCommand _previousCommand;
-    public RelayCommand PreviousCommand => _previousCommand ??= new RelayCommand(() => Messenger.Send(new PreviousItemMessage()));
+    public RelayCommand PreviousCommand => _previousCommand ??= new RelayCommand(() => Step(new PreviousItemMessage()));
 
     private RelayCommand _nextCommand;
-    public RelayCommand NextCommand => _nextCommand ??= new RelayCommand(() => Messenger.Send(new NextItemMessage()));
+    public RelayCommand NextCommand => _nextCommand ??= new RelayCommand(() => Step(new NextItemMessage()));
+
+    /// <summary>
+    /// The page steps on the dispatcher; the bar reads the title of the item stepped to after it.
+    /// </summary>
+    private void Step<TMessage>(TMessage message) where TMessage : class
+    {
+        Messenger.Send(message);
+        _dispatcherService.BeginInvoke(() => OnPropertyChanged(string.Empty));
+    }
 
     private void NavigationService_OnNavigation(object sender, NavigationEventArgs e)
     {

@@ -200,6 +200,25 @@ public class ScheduleTests
     }
 
     // Job 38: the schedule's "+" adds a weekly series of lessons to a course.
+    // Next in the bar on a lesson opened from the schedule steps the lesson (the bar shows it), not the week below.
+    [AvaloniaFact]
+    public async Task NextOnALessonOpenedFromTheScheduleLeavesTheWeekBelowAlone()
+    {
+        var (window, schedule) = await OpenSchedule();
+        var monday = FutureMonday(24);
+        var course = await CourseWithWeeklyLessons("Schedule 6n", monday, 3);
+        (await Shown(window, schedule, monday, course)).ShowAppointmentCommand.Execute(null);
+        var lesson = (CourseAppointmentViewModel)(await Until(() => window.GetVisualDescendants().OfType<LessonView>()
+            .FirstOrDefault(view => view is { IsLoaded: true, DataContext: CourseAppointmentViewModel { SelectedItem: not null } })))!.DataContext!;
+        var main = IoC.GetService<MainViewModel>();
+        Assert.Equal(course.title, main.Title);
+
+        main.NextCommand.Execute(null);
+        await Until(() => lesson.SelectedItem!.id == Lessons(course)[1].id && window.GetVisualDescendants().OfType<NavigationBar>().Single()
+            .GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == lesson.Subtitle));
+        Assert.Equal(monday, schedule.StartDate);
+    }
+
     [AvaloniaFact]
     public async Task AddLessonDialogAddsAWeeklySeriesThatTheWeekViewShows()
     {

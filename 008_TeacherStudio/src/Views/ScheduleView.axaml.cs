@@ -84,14 +84,20 @@ namespace TeacherStudio.Views
             // Drops all four registrations so the next OnLoaded can register them again.
             WeakReferenceMessenger.Default.UnregisterAll(this);
         }
+
+        // Only the schedule on top steps; under a lesson, the lesson takes the step.
+        bool IsCurrentPage => IoC.GetService<INavigationService>().IsCurrentPage("Views.ScheduleView");
+
         async void PreviousItemMessageReceived(TeacherStudio.ViewModels.PreviousItemMessage m)
         {
-            Schedule.PreviousPageCommand.Execute(null);
+            if (IsCurrentPage)
+                Schedule.PreviousPageCommand.Execute(null);
         }
 
         async void NextItemMessageReceived(NextItemMessage m)
         {
-            Schedule.NextPageCommand.Execute(null);
+            if (IsCurrentPage)
+                Schedule.NextPageCommand.Execute(null);
         }
 
         ScheduleWeekView ScheduleWeekView => SchedulePage?.InnerContent as ScheduleWeekView;
