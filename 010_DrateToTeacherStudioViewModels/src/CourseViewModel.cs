@@ -23,6 +23,14 @@ public class CourseViewModel : CourseViewModelBase, IHasMenuItems
         // Only messages sent with the "EditGradingSystem" token reach this handler, and their
         // payload is an EditFinalScoreViewModel.
         Messenger.Register<CourseViewModel, EditFinalScoreViewModel, string>(this, "EditGradingSystem", (r, m) => EditGradingSystemMessageReceived(m));
+        // An edited course: the page of it and the bar over it show the saved title and colour.
+        Messenger.Register<CourseViewModel, ResetCourseMessage>(this, (r, m) =>
+        {
+            if (m.Course.id == r.Course?.id)
+            {
+                r.Init(m.Course);
+            }
+        });
     }
 
     private List<MenuItemViewModel> _addMenuItems;

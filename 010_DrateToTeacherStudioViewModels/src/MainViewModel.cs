@@ -75,13 +75,20 @@ public partial class MainViewModel : ObservableRecipient
         _navigationService.OnNavigation += NavigationService_OnNavigation;
 
         Messenger.Register<MainViewModel, UpdateSyncStatusMessage>(this, (r, m) => r.UpdateSyncStatus());
-        Messenger.Register<MainViewModel, SyncFinishedMessage>(this, (r, m) => r.UpdateSyncStatus());
+        Messenger.Register<MainViewModel, SyncFinishedMessage>(this, (r, m) =>
+        {
+            r.UpdateSyncStatus();
+            r.ReloadHome();
+        });
         Messenger.Register<MainViewModel, UpdateAutoSyncMessage>(this, (r, m) => r.UpdateSyncStatus());
         Messenger.Register<MainViewModel, PlusFeaturesChangeMessage>(this, (r, m) => r.PlusFeaturesChanged());
         Messenger.Register<MainViewModel, LicenseCheckMessage>(this, (r, m) => r.LicenseChecked(m));
         Messenger.Register<MainViewModel, CourseAddedMessage>(this, (r, m) => r.ReloadCourses());
-        Messenger.Register<MainViewModel, CourseChangedMessage>(this, (r, m) => r.ReloadCourses());
+        Messenger.Register<MainViewModel, CourseChangedMessage>(this, (r, m) => r.ReloadHome());
         Messenger.Register<MainViewModel, ShowHideCourseMessage>(this, (r, m) => r.ReloadCourses());
+        Messenger.Register<MainViewModel, ResetCourseMessage>(this, (r, m) => r.ReloadHome());
+        Messenger.Register<MainViewModel, StudentChangedMessage>(this, (r, m) => r.ReloadHome());
+        Messenger.Register<MainViewModel, ReloadStudentMasterDetailMessage>(this, (r, m) => r.ReloadHome());
     }
 
     #region Navigation pane
@@ -367,6 +374,20 @@ public partial class MainViewModel : ObservableRecipient
             _courses = null;
             OnPropertyChanged(nameof(Courses));
             OnPropertyChanged(nameof(HasCourses));
+        });
+    }
+
+    /// <summary>
+    /// Courses and students as stored now; every member is read again, so the bar shows an edited
+    /// course's title and colour too.
+    /// </summary>
+    private void ReloadHome()
+    {
+        _ = LoadStudents(true);
+        _dispatcherService.BeginInvoke(() =>
+        {
+            _courses = null;
+            OnPropertyChanged(string.Empty);
         });
     }
 

@@ -8,6 +8,7 @@ using Avalonia.Automation.Peers;
 using Avalonia.Automation.Provider;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Media;
 using Avalonia.VisualTree;
 using ClosedXML.Excel;
 using DrateTo.ServiceInterfaces;
@@ -95,6 +96,27 @@ public class CoursesTests
         await TestApp.WaitUntil(() => Data.GetCourse(course.Course.id).title == "Edited 8b");
         var stored = Data.GetCourse(course.Course.id);
         Assert.Equal(("Edited 8b", "8B-1"), (stored.title, stored.courseId));
+    }
+
+    [AvaloniaFact]
+    public async Task AnEditedCourseShowsItsNewTitleAndColourOnItsPageAndOnHome()
+    {
+        var window = await Start();
+        var course = await CoursePage(window, "Home 8h");
+        var main = IoC.GetService<MainViewModel>();
+
+        course.EditCourseCommand.Execute(null);
+        var dialog = await OpenDialog<EditCourseControl>(window);
+        var edit = Assert.IsType<EditCourseViewModel>(dialog.DataContext);
+        edit.Title = "Home 8h edited";
+        edit.SelectedColorIndex = 3;
+        await Press(PrimaryButton(dialog));
+
+        // The bar over the page and the tile on Home below it are drawn anew.
+        var bar = window.GetVisualDescendants().OfType<NavigationBar>().Single();
+        bool Shows(Visual visual) => visual.GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == "Home 8h edited");
+        await TestApp.WaitUntil(() => Shows(bar) && window.GetVisualDescendants().OfType<CourseTileView>().Any(Shows));
+        Assert.Equal(Color.Parse(edit.Color), ((ISolidColorBrush)bar.Background).Color);
     }
 
     [AvaloniaFact]

@@ -66,6 +66,8 @@ public class StudentsTests
             SelectAll()!.IsChecked = true;
             Press(dialog, 0);
             await Until(() => Data.GetStudents(course).Count == 3);
+            // Home's tile counts them at once.
+            await Until(() => Main.Courses.SingleOrDefault(tile => tile.Course.id == course.id)?.Info == "3");
         }
 
         var ida = Data.GetStudents(course).Single(s => s.firstName == "Ida");
