@@ -75,13 +75,20 @@ public partial class MainViewModel : ObservableRecipient
         _navigationService.OnNavigation += NavigationService_OnNavigation;
 
         Messenger.Register<MainViewModel, UpdateSyncStatusMessage>(this, (r, m) => r.UpdateSyncStatus());
-        Messenger.Register<MainViewModel, SyncFinishedMessage>(this, (r, m) => r.UpdateSyncStatus());
+        Messenger.Register<MainViewModel, SyncFinishedMessage>(this, (r, m) =>
+        {
+            r.UpdateSyncStatus();
+            r.ReloadHome();
+        });
         Messenger.Register<MainViewModel, UpdateAutoSyncMessage>(this, (r, m) => r.UpdateSyncStatus());
         Messenger.Register<MainViewModel, PlusFeaturesChangeMessage>(this, (r, m) => r.PlusFeaturesChanged());
         Messenger.Register<MainViewModel, LicenseCheckMessage>(this, (r, m) => r.LicenseChecked(m));
         Messenger.Register<MainViewModel, CourseAddedMessage>(this, (r, m) => r.ReloadCourses());
-        Messenger.Register<MainViewModel, CourseChangedMessage>(this, (r, m) => r.ReloadCourses());
+        Messenger.Register<MainViewModel, CourseChangedMessage>(this, (r, m) => r.ReloadHome());
         Messenger.Register<MainViewModel, ShowHideCourseMessage>(this, (r, m) => r.ReloadCourses());
+        Messenger.Register<MainViewModel, ResetCourseMessage>(this, (r, m) => r.ReloadHome());
+        Messenger.Register<MainViewModel, StudentChangedMessage>(this, (r, m) => r.ReloadHome());
+        Messenger.Register<MainViewModel, ReloadStudentMasterDetailMessage>(this, (r, m) => r.ReloadHome());
     }
 
     #region Navigation pane
@@ -331,10 +338,19 @@ public partial class MainViewModel : ObservableRecipient
     public RelayCommand<object> ShowUserMenuCommand => _showUserMenuCommand ??= new RelayCommand<object>(button => Messenger.Send(new ShowSwitchContextUiMessage(button)));
 
     private RelayCommand _previousCommand;
-    public RelayCommand PreviousCommand => _previousCommand ??= new RelayCommand(() => Messenger.Send(new PreviousItemMessage()));
+    public RelayCommand PreviousCommand => _previousCommand ??= new RelayCommand(() => Step(new PreviousItemMessage()));
 
     private RelayCommand _nextCommand;
-    public RelayCommand NextCommand => _nextCommand ??= new RelayCommand(() => Messenger.Send(new NextItemMessage()));
+    public RelayCommand NextCommand => _nextCommand ??= new RelayCommand(() => Step(new NextItemMessage()));
+
+    /// <summary>
+    /// The page steps on the dispatcher; the bar reads the title of the item stepped to after it.
+    /// </summary>
+    private void Step<TMessage>(TMessage message) where TMessage : class
+    {
+        Messenger.Send(message);
+        _dispatcherService.BeginInvoke(() => OnPropertyChanged(string.Empty));
+    }
 
     private void NavigationService_OnNavigation(object sender, NavigationEventArgs e)
     {
@@ -358,6 +374,20 @@ public partial class MainViewModel : ObservableRecipient
             _courses = null;
             OnPropertyChanged(nameof(Courses));
             OnPropertyChanged(nameof(HasCourses));
+        });
+    }
+
+    /// <summary>
+    /// Courses and students as stored now; every member is read again, so the bar shows an edited
+    /// course's title and colour too.
+    /// </summary>
+    private void ReloadHome()
+    {
+        _ = LoadStudents(true);
+        _dispatcherService.BeginInvoke(() =>
+        {
+            _courses = null;
+            OnPropertyChanged(string.Empty);
         });
     }
 
@@ -516,6 +546,11 @@ public partial class MainViewModel : ObservableRecipient
         });
     }
 
+    /// <summary>
+    /// The options promise a notice from the third absence, lateness or missing homework or material on.
+    /// </summary>
+    private const int NoticeFrom = 3;
+
     private List<(string Caption, string Text)> CollectStartupNotifications()
     {
         var notifications = new List<(string, string)>();
@@ -555,11 +590,11 @@ public partial class MainViewModel : ObservableRecipient
                     var student = studentAttendances.First().Student;
                     var absent = studentAttendances.Count(aggregate => aggregate.Attendance.attendancestatusFK == "unexcused_absent");
                     var late = studentAttendances.Count(aggregate => aggregate.Attendance.attendancestatusFK == "late");
-                    if (_settingsService.CheckForUnexcusedAbsence && absent > 0)
+                    if (_settingsService.CheckForUnexcusedAbsence && absent >= NoticeFrom)
                     {
                         studentLines.Add(string.Format(Resources.NotificationUnexcusedAbsence, student.FullName(), absent, course.title));
                     }
-                    if (_settingsService.CheckForUnexcusedLateness && late > 0)
+                    if (_settingsService.CheckForUnexcusedLateness && late >= NoticeFrom)
                     {
                         studentLines.Add(string.Format(Resources.NotificationUnexcusedLateness, student.FullName(), late, course.title));
                     }
@@ -581,11 +616,11 @@ public partial class MainViewModel : ObservableRecipient
                 var student = _dataService.GetStudent(membership);
                 var noHomework = membershipAttendances.Count(attendance => attendance.homeworkMissing);
                 var noMaterial = membershipAttendances.Count(attendance => attendance.materialsMissing);
-                if (_settingsService.CheckForNoHomework && noHomework > 0)
+                if (_settingsService.CheckForNoHomework && noHomework >= NoticeFrom)
                 {
                     studentLines.Add(string.Format(Resources.NotificationNoHomework, student.FullName(), noHomework, course.title));
                 }
-                if (_settingsService.CheckForNoMaterial && noMaterial > 0)
+                if (_settingsService.CheckForNoMaterial && noMaterial >= NoticeFrom)
                 {
                     studentLines.Add(string.Format(Resources.NotificationNoMaterial, student.FullName(), noMaterial, course.title));
                 }

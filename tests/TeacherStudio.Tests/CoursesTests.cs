@@ -8,6 +8,7 @@ using Avalonia.Automation.Peers;
 using Avalonia.Automation.Provider;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Media;
 using Avalonia.VisualTree;
 using ClosedXML.Excel;
 using DrateTo.ServiceInterfaces;
@@ -98,6 +99,27 @@ public class CoursesTests
     }
 
     [AvaloniaFact]
+    public async Task AnEditedCourseShowsItsNewTitleAndColourOnItsPageAndOnHome()
+    {
+        var window = await Start();
+        var course = await CoursePage(window, "Home 8h");
+        var main = IoC.GetService<MainViewModel>();
+
+        course.EditCourseCommand.Execute(null);
+        var dialog = await OpenDialog<EditCourseControl>(window);
+        var edit = Assert.IsType<EditCourseViewModel>(dialog.DataContext);
+        edit.Title = "Home 8h edited";
+        edit.SelectedColorIndex = 3;
+        await Press(PrimaryButton(dialog));
+
+        // The bar over the page and the tile on Home below it are drawn anew.
+        var bar = window.GetVisualDescendants().OfType<NavigationBar>().Single();
+        bool Shows(Visual visual) => visual.GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == "Home 8h edited");
+        await TestApp.WaitUntil(() => Shows(bar) && window.GetVisualDescendants().OfType<CourseTileView>().Any(Shows));
+        Assert.Equal(Color.Parse(edit.Color), ((ISolidColorBrush)bar.Background).Color);
+    }
+
+    [AvaloniaFact]
     public async Task ArchiveAndUnarchiveACourseFromItsTile()
     {
         await Start();
@@ -154,6 +176,13 @@ public class CoursesTests
         await Press(PrimaryButton(dialog));
         await TestApp.WaitUntil(() => ShownCourseId(window) == course.Course.id);
         Assert.Equal(course.Course.id, CurrentCourse(window).Course.id);
+
+        // The question can be left without deleting.
+        CurrentCourse(window).DeleteTermCommand.Execute(null);
+        dialog = await OpenDialog<DeleteTermControl>(window);
+        await Press(dialog.GetVisualDescendants().OfType<Button>().Single(button => Equals(button.Content, DrateTo.TeacherStudio.Localization.Resources.Cancel)));
+        await TestApp.WaitUntil(() => !window.GetVisualDescendants().Contains(dialog));
+        Assert.Equal(2, Data.GetTerms(course.Course).Count);
 
         CurrentCourse(window).DeleteTermCommand.Execute(null);
         await Press(PrimaryButton(await OpenDialog<DeleteTermControl>(window)));
