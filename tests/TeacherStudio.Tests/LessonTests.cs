@@ -94,7 +94,7 @@ public class LessonTests
 
     /// <summary>Presses the dialog's button with that text, as the user does.</summary>
     internal static void PressButton(AvaloniaContentDialog dialog, string text) =>
-        ((IInvokeProvider)new ButtonAutomationPeer(dialog.GetVisualDescendants().OfType<Button>().Single(button => (string?)button.Content == text))).Invoke();
+        ((IInvokeProvider)new ButtonAutomationPeer(dialog.GetVisualDescendants().OfType<Button>().Single(button => button.Content as string == text))).Invoke();
 
     internal static CourseAppointmentViewModel WaitForLesson(Appointment appointment)
     {
@@ -201,7 +201,7 @@ public class LessonTests
         dialog.SelectedCourse = dialog.Courses.Single(course => course.Course.id == data.Course.id);
         dialog.SelectedDate = date;
         Assert.Null(dialog.SelectedAppointment);
-        dialog.SaveCommand.Execute(null);
+        PressButton(DialogOf(dialog), Resources.EnterAttendanceShort);
 
         WaitUntil(() => dataService.GetAppointments(data.Course).Any(appointment => appointment.firstDay.Date == date));
         var lessonAppointment = dataService.GetAppointments(data.Course).Single(appointment => appointment.firstDay.Date == date);
