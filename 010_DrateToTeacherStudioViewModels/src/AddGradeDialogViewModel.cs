@@ -288,12 +288,13 @@ public partial class AddGradeDialogViewModel : AddImplicitAppointmentCreationDia
 		}
 
 		ShowTitleBox = false;
+		// The dialog template shows StudentsToChoose, the students chosen before ticked, and marks
+		// entries with IsSelected; only confirmed selections replace the stored list.
+		var selection = new SelectStudentsToGradeViewModel(StudentsToChoose.Select(student => new StudentToGradeViewModel(student, null) { IsSelected = GetIsSelected(student) }));
 		var result =
-			await _contentDialogService.ShowAsync(this, Resources.ChooseStudents, "SelectStudentsToGradeTemplate", Resources.Choose, null, Resources.Cancel, null);
+			await _contentDialogService.ShowAsync(selection, Resources.ChooseStudents, "SelectStudentsToGradeTemplate", Resources.Choose, null, Resources.Cancel, null);
 		if (result == DialogResult.Confirmed) {
-			// The dialog template works on StudentsToChoose and marks entries with IsSelected;
-			// only confirmed selections replace the stored list.
-			_selectedStudents = StudentsToChoose.Where(x => x.IsSelected).ToList();
+			_selectedStudents = selection.SelectedStudents.Select(student => student.StudentViewModel).ToList();
 			OnPropertyChanged(nameof(StudentSelectionDisplayText));
 		} else {
 			_selectedStudents.Clear();

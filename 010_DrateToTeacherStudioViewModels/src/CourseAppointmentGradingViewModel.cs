@@ -331,6 +331,7 @@ public class CourseAppointmentGradingViewModel : FacetteItemViewModel
 
         var attendances = await Task.Run(() => _dataService.GetAttendances(_course, _appointment));
         Grades = new ObservableCollection<StudentInCourseAppointmentGradeViewModel>(records.StudentRecords
+            .Where(pair => pair.Value != null)
             .Select(pair => CreateGrade(pair.Key, attendances.FirstOrDefault(a => a.Item1.id == pair.Key.id)?.Item2, selected.GradingCriteria, pair.Value)));
         await UpdateGradeStatistics();
     }

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.VisualTree;
 using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
@@ -141,10 +143,7 @@ public class GradesTests
     {
         var course = await MakeGradedCourse("Grade lesson");
         var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
-        // The grading tab, as the user opens it.
-        var page = (TeacherStudio.Views.LessonView)NavigationHost.Children.Last();
-        ((Control)page.Content!).FindControl<TabControl>("LessonTabControl")!.SelectedIndex = 1;
-        WaitUntil(() => Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(page).OfType<TeacherStudio.Views.GradesView>().Any(view => view.IsLoaded));
+        ShowGradingTab();
 
         lesson.Grades.AddGradeCommand.Execute(null);
         var dialog = await WaitForDialog<TeacherStudio.Controls.AddGradeDialogControl, AddGradeDialogViewModel>();
@@ -199,6 +198,60 @@ public class GradesTests
         var grades = Factory.CreateStudenInCourseGrades(course.Data.Students[student], course.Course);
         await grades.LoadAsync();
         return grades.Nodes.Single(n => n.Title == node).DisplayGrade;
+    }
+
+    /// <summary>The lesson's grading tab, as the user opens it.</summary>
+    static TeacherStudio.Views.GradesView ShowGradingTab()
+    {
+        var page = (TeacherStudio.Views.LessonView)NavigationHost.Children.Last();
+        ((Control)page.Content!).FindControl<TabControl>("LessonTabControl")!.SelectedIndex = 1;
+        WaitUntil(() => page.GetVisualDescendants().OfType<TeacherStudio.Views.GradesView>().Any(view => view.IsLoaded));
+        return page.GetVisualDescendants().OfType<TeacherStudio.Views.GradesView>().Single(view => view.IsLoaded);
+    }
+
+    /// <summary>The lesson's "Add" grade dialog and its view model.</summary>
+    static async Task<(TeacherStudio.Views.Controls.AvaloniaContentDialog, AddGradeDialogViewModel)> OpenGradeDialog(CourseAppointmentViewModel lesson)
+    {
+        var before = UiSteps.OpenDialogs();
+        lesson.Grades.AddGradeCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TeacherStudio.Controls.AddGradeDialogControl>(before);
+        return (dialog, (AddGradeDialogViewModel)UiSteps.Find<TeacherStudio.Controls.AddGradeDialogControl>(dialog)!.DataContext!);
+    }
+
+    /// <summary>"Change" beside the students to grade: ticks the offered students at the given places.</summary>
+    static async Task ChooseStudents(AddGradeDialogViewModel grade, params int[] places)
+    {
+        var before = UiSteps.OpenDialogs();
+        grade.ChooseStudentsCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TeacherStudio.Controls.SelectStudentsToGradeControl>(before);
+        var boxes = dialog.GetVisualDescendants().OfType<CheckBox>().ToList();
+        foreach (int place in places) boxes[place].IsChecked = true;
+        await UiSteps.ClickPrimary(dialog);
+    }
+
+    [AvaloniaFact]
+    public async Task ChosenStudentsAreGradedAloneAndContinuingTheGradeAddsAnother()
+    {
+        var course = await MakeGradedCourse("Chosen students");
+        var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
+        ShowGradingTab();
+        var (dialog, grade) = await OpenGradeDialog(lesson);
+        grade.SelectedCategory = grade.Categories.Single(category => category.Title == "Written work");
+        grade.Title = "Dictation";
+        await ChooseStudents(grade, 0, 1);
+        await UiSteps.ClickPrimary(dialog);
+        WaitUntil(() => lesson.Grades.SelectedGradingCriteria?.GradingCriteria.title == "Dictation" && lesson.Grades.Grades.Count == 2);
+        var dictation = lesson.Grades.SelectedGradingCriteria!.GradingCriteria;
+        Assert.Null(DataService.GetGradingRecord(dictation, Membership(course, 2)));
+
+        // Continuing the grade needs a chosen student; the third one is the one offered.
+        var (next, more) = await OpenGradeDialog(lesson);
+        more.ContinueGradeCommand.Execute(null);
+        WaitUntil(() => more.SelectedGradeToContinue?.ContinueGradeAggregate.GradingCriteria.id == dictation.id);
+        Assert.False(more.SaveCommand.CanExecute(null));
+        await ChooseStudents(more, 0);
+        await UiSteps.ClickPrimary(next);
+        WaitUntil(() => DataService.GetGradingRecord(dictation, Membership(course, 2)) != null && lesson.Grades.Grades.Count == 3);
     }
 
     [AvaloniaFact]
