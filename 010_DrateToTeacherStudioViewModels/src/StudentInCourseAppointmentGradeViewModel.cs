@@ -179,5 +179,6 @@ public class StudentInCourseAppointmentGradeViewModel : ObservableRecipient, IGr
         OnPropertyChanged(nameof(GradeText));
         OnPropertyChanged(nameof(Remarks));
         Messenger.Send(new GradingCriteriaChangedMessage(_gradingCriteria));
+        Messenger.Send(new StudentGradeChangedMessage(_course, _gradingCriteria, new[] { _student }, GradeChange.Update));
     }
 }

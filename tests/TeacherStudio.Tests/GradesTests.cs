@@ -209,6 +209,8 @@ public class GradesTests
         return page.GetVisualDescendants().OfType<TeacherStudio.Views.GradesView>().Single(view => view.IsLoaded);
     }
 
+    static List<string?> Texts(Visual view) => view.GetVisualDescendants().OfType<TextBlock>().Select(text => text.Text).ToList();
+
     /// <summary>The lesson's "Add" grade dialog and its view model.</summary>
     static async Task<(TeacherStudio.Views.Controls.AvaloniaContentDialog, AddGradeDialogViewModel)> OpenGradeDialog(CourseAppointmentViewModel lesson)
     {
@@ -252,6 +254,25 @@ public class GradesTests
         await ChooseStudents(more, 0);
         await UiSteps.ClickPrimary(next);
         WaitUntil(() => DataService.GetGradingRecord(dictation, Membership(course, 2)) != null && lesson.Grades.Grades.Count == 3);
+    }
+
+    [AvaloniaFact]
+    public async Task ALessonRowShowsItsGradeAndRemarkAndTheLessonAverageAtOnce()
+    {
+        var course = await MakeGradedCourse("Lesson row");
+        await IoC.GetService<ICommandService>().AddNewGrade(course.Written.GradingCriteria.id, course.Data.Appointments[0].id, new List<int>(), course.Course.id, "Dictation", false);
+        var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
+        var grades = ShowGradingTab();
+        WaitUntil(() => lesson.Grades.Grades.Count == 3);
+        var row = lesson.Grades.Grades.Single(grade => grade.Student.id == course.Data.Students[0].id);
+
+        row.ShowCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TeacherStudio.Controls.ChooseGradeControl>();
+        UiSteps.Find<TeacherStudio.Controls.ChooseGradeControl>(dialog)!.GetVisualDescendants().OfType<TextBox>().First().Text = "neat";
+        UiSteps.Click(dialog.GetVisualDescendants().OfType<Button>().First(button => button.DataContext is GradeToChooseViewModel choice
+            && choice.Grade == Grade(GradingSystemEnum.Germany1To6, 2)));
+        var rowView = grades.GetVisualDescendants().OfType<TeacherStudio.Controls.EditGradeView>().Single(view => view.DataContext == row);
+        WaitUntil(() => Texts(rowView).Contains("2") && Texts(rowView).Contains("neat") && Texts(grades).Any(text => text?.StartsWith("Ø 2 (1)") == true));
     }
 
     [AvaloniaFact]
