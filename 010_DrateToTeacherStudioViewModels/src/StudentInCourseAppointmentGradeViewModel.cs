@@ -111,7 +111,7 @@ public class StudentInCourseAppointmentGradeViewModel : ObservableRecipient, IGr
     {
         ChooseGradeResult = ChooseGradeResult.Unknown;
         OnPropertyChanged(nameof(ShowNavigation));
-        await _contentDialogService.ShowAsync(this, _gradingCriteria.title, "ChooseGradeTemplate");
+        await _contentDialogService.ShowAsync(this, _gradingCriteria.title, "ChooseGradeTemplate", "", null, Resources.Cancel);
         return ChooseGradeResult;
     }
 

@@ -276,6 +276,27 @@ public class GradesTests
     }
 
     [AvaloniaFact]
+    public async Task ThePointsDialogHasACancelAndClosesOnItsTick()
+    {
+        var course = await MakeGradedCourse("Points dialog");
+        var commands = IoC.GetService<ICommandService>();
+        var key = await commands.AddGradingKey(course.Course.id, GradingSystemEnum.Germany1To6.GetDBId(), "Points", "85;70;55;40;20;0", 20, false, GradingKeyType.Points);
+        await commands.AddNewGrade(course.Oral.GradingCriteria.id, course.Data.Appointments[0].id, new List<int>(), course.Course.id, "Quiz", false, key.id, 20);
+        var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
+        ShowGradingTab();
+        WaitUntil(() => lesson.Grades.Grades.Count == 3 && lesson.Grades.Grades[0].UseGradingKey);
+
+        var row = lesson.Grades.Grades[0];
+        row.ShowCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TeacherStudio.Controls.ChooseGradeControl>();
+        Assert.Contains(dialog.GetVisualDescendants().OfType<Button>(), button => button.IsEffectivelyVisible && Equals(button.Content, Resources.Cancel));
+        dialog.GetVisualDescendants().OfType<NumericUpDown>().Single(box => box.Name == "PointsNumberBox").Value = 15;
+        UiSteps.Click(dialog.GetVisualDescendants().OfType<Button>().Single(button => button.Name == "AcceptPointsChangeButton"));
+        WaitUntil(() => !UiSteps.OpenDialogs().Contains(dialog));
+        Assert.Equal(15f, DataService.GetGradingRecord(row.GradingCriteria, row.CourseMembership)?.Points);
+    }
+
+    [AvaloniaFact]
     public async Task ThePerformanceTableShowsGradeColumnsAndChangesAWeightFromItsHeader()
     {
         var course = await MakeGradedCourse("Performance table");
