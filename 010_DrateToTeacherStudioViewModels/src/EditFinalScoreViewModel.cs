@@ -4,13 +4,15 @@ using System.Collections.Generic;
 using System.Linq;
 using DrateTo.Common;
 using DrateTo.ServiceInterfaces;
+using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
 using CommunityToolkit.Mvvm.Messaging;
 
 /// <summary>
 /// The root of the grading tree (the final score); only its grading system can be changed
-/// (EditFinalScoreControl). Confirming stores the system for the whole course.
+/// (EditFinalScoreControl). Confirming asks first, since a new system deletes every grade, and
+/// then stores the system for the whole course.
 /// </summary>
 public class EditFinalScoreViewModel : EditGradingCategoryViewModel
 {
@@ -57,6 +59,12 @@ public class EditFinalScoreViewModel : EditGradingCategoryViewModel
     {
         if (_selectedGradingSystem == GradingCriteria.gradingsystemFK.GetGradingSystem())
         {
+            return;
+        }
+        if (await ContentDialogService.ShowConfirmationDialog(Resources.EditGradingSystem, Resources.EditGradingSystemConfirmation,
+                Resources.Change, Resources.Cancel) != DialogResult.Primary)
+        {
+            SelectedGradingSystem = GradingCriteria.gradingsystemFK.GetGradingSystem();
             return;
         }
         await CommandService.ChangeGradingScheme(Course.id, _selectedGradingSystem);

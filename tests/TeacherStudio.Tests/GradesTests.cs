@@ -102,10 +102,27 @@ public class GradesTests
         IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
         WaitUntil(() => DataService.GetGradingCriteria(oral.GradingCriteria.id).gradingcriteriaFK == course.Written.GradingCriteria.id);
 
+        // A new grading system deletes every grade, so it is asked first; declined, nothing changes.
+        await IoC.GetService<ICommandService>().ChangeGrade(test.id, -1, Membership(course, 0).id, -1, -1, Grade(GradingSystemEnum.Germany1To6, 2), null);
         var finalScore = (EditFinalScoreViewModel)root;
         finalScore.SelectedGradingSystem = GradingSystemEnum.Germany15Points;
         finalScore.ConfirmChangesCommand.Execute(null);
+        await Answer(Resources.EditGradingSystemConfirmation, false);
+        Assert.Equal(GradingSystemEnum.Germany1To6, DataService.GetGradingSystem(course.Course));
+        Assert.NotNull(DataService.GetGradingRecord(test, Membership(course, 0))?.grade);
+        finalScore.SelectedGradingSystem = GradingSystemEnum.Germany15Points;
+        finalScore.ConfirmChangesCommand.Execute(null);
+        await Answer(Resources.EditGradingSystemConfirmation, true);
         WaitUntil(() => DataService.GetGradingSystem(course.Course) == GradingSystemEnum.Germany15Points);
+    }
+
+    /// <summary>Answers the question the program shows with its primary button or with Cancel.</summary>
+    static async Task Answer(string question, bool yes)
+    {
+        var window = await TestApp.StartAsync();
+        WaitUntil(() => window.GetVisualDescendants().OfType<TeacherStudio.Views.Controls.AvaloniaContentDialog>().LastOrDefault()?.Description == question);
+        var dialogs = IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>();
+        if (yes) dialogs.Confirm(); else dialogs.Cancel(false);
     }
 
     [AvaloniaFact]
