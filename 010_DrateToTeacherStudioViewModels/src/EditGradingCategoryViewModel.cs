@@ -127,6 +127,11 @@ public class EditGradingCategoryViewModel : GradingCategoryViewModel
         if (gradingCriteria != null)
         {
             Messenger.Send(new GradingCriteriaChangedMessage(gradingCriteria));
+            // A node given a parent in the edit dialog stands below it once the tree is built anew.
+            if (_selectedParentCategory != null)
+            {
+                Tree?.Reload();
+            }
         }
     }
 

@@ -317,11 +317,13 @@ public class GradingCategoryViewModel : ObservableRecipient
             // holders of the same object see the change too.
             _gradingCriteria.Assign(msg.GradingCriteria);
 
-            // Raises only the Display properties; bindings to Title, Weight or Description
-            // directly are not notified.
+            // Raises the Display properties and the texts the tree binds; bindings to Title,
+            // Weight or Description directly are not notified.
             OnPropertyChanged(nameof(DisplayWeight));
             OnPropertyChanged(nameof(DisplayTitle));
             OnPropertyChanged(nameof(DisplayDescription));
+            OnPropertyChanged(nameof(IndentedTitle));
+            OnPropertyChanged(nameof(WeightText));
         }
     }
 

@@ -125,6 +125,48 @@ public class GradesTests
         if (yes) dialogs.Confirm(); else dialogs.Cancel(false);
     }
 
+    /// <summary>The course page as its tile opens it, with the given tab shown.</summary>
+    static async Task<TeacherStudio.Views.CourseView> ShowCourse(GradedCourse course, int tab)
+    {
+        Factory.CreateCourse(course.Course).ShowCommand.Execute(null);
+        WaitUntil(() => NavigationHost.Children.LastOrDefault() is TeacherStudio.Views.CourseView { DataContext: CourseViewModel shown } && shown.Course.id == course.Course.id);
+        var page = (TeacherStudio.Views.CourseView)NavigationHost.Children.Last();
+        await ShowTab(page, tab);
+        return page;
+    }
+
+    static async Task ShowTab(TeacherStudio.Views.CourseView page, int tab)
+    {
+        TabControl? tabs = null;
+        await UiSteps.WaitUntil(() => (tabs = page.GetVisualDescendants().OfType<TabControl>().FirstOrDefault()) != null);
+        tabs!.SelectedIndex = tab;
+        await UiSteps.WaitUntil(() => tabs.SelectedContent is Control { IsLoaded: true } content && content.GetVisualDescendants().Any());
+    }
+
+    [AvaloniaFact]
+    public async Task TheShownGradingTreeShowsAWeightARenameAndAMoveAtOnce()
+    {
+        var course = await MakeGradedCourse("Shown tree");
+        var page = await ShowCourse(course, 2);
+        var tree = (GradingTreeViewModel)page.GetVisualDescendants().OfType<TeacherStudio.Views.GradingTreeView>().Single().DataContext!;
+        List<string?> Row(string title) => page.GetVisualDescendants().OfType<TeacherStudio.Views.GradingCategoryView>()
+            .Where(row => row.DataContext is GradingCategoryViewModel node && node.Title == title).SelectMany(Texts).ToList();
+
+        var oral = (EditGradingCategoryViewModel)tree.Categories.Single(node => node.Title == "Speaking");
+        oral.Weight = 3;
+        oral.ConfirmChangesCommand.Execute(null);
+        WaitUntil(() => Row("Speaking").Contains(Resources.Weight + ": 3"));
+
+        // Renamed and moved below "Written work", one level deeper.
+        oral.MenuItems.Single(item => item.Text == Resources.Edit).Command.Execute(null);
+        var edit = await WaitForDialog<TeacherStudio.Controls.EditGradingCriteriaControl, EditGradingCategoryViewModel>();
+        edit.Title = "Talking";
+        edit.SelectedParentCategory = edit.GradingCategories.Single(category => category.title == "Written work");
+        edit.ConfirmChangesCommand.Execute(null);
+        IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
+        WaitUntil(() => tree.Categories.Any(node => node.Title == "Talking") && Row("Talking").Contains("  Talking"));
+    }
+
     [AvaloniaFact]
     public async Task AGradingKeyIsAddedEditedAndDeletedAndBadLimitsAreRefused()
     {
