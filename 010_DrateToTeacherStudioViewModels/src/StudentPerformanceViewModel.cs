@@ -659,7 +659,13 @@ namespace DrateTo.TeacherStudio.ViewModels
 
         public void UpdateGradesText()
         {
+            foreach (StudentPerformanceGradeViewModel grade in _grades)
+            {
+                grade.UpdateIsVisible();
+            }
+
             OnPropertyChanged(nameof(GradesText));
+            OnPropertyChanged(nameof(HasVisibleGrades));
         }
 
         public void OpenStudent()

@@ -356,6 +356,50 @@ public class GradesTests
     }
 
     [AvaloniaFact]
+    public async Task TheStudentsTabShowsAllGradesAndANewWeightAtOnce()
+    {
+        var course = await MakeGradedCourse("Students tab");
+        var commands = IoC.GetService<ICommandService>();
+        async Task<GradingCriteria> Give(GradingCategoryViewModel category, double value)
+        {
+            var criteria = await commands.AddNewGradeAtDate(category.GradingCriteria.id, "Grade " + value, course.Course.id, DateTime.Today, weight: 1);
+            await commands.ChangeGrade(criteria.id, -1, Membership(course, 0).id, -1, -1, Grade(GradingSystemEnum.Germany1To6, value), null);
+            return criteria;
+        }
+        var written = await Give(course.Written, 1);
+        await Give(course.Oral, 5);
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        bool showAll = settings.ShowAllGrades;
+        try
+        {
+            settings.ShowAllGrades = false;
+            var page = await ShowCourse(course, 1);
+            Control? Chip(Func<GradingCriteria, bool> criteria) => page.GetVisualDescendants().OfType<TeacherStudio.Views.StudentPerformanceGradeView>()
+                .FirstOrDefault(chip => chip.DataContext is StudentPerformanceGradeViewModel grade && grade.CourseMembership!.id == Membership(course, 0).id && criteria(grade.GradingCriteria!));
+            // Written work (weight 2) 1 and Speaking (weight 1) 5 give 2.33.
+            WaitUntil(() => Chip(criteria => criteria.IsFinalScore()) is { } final && Texts(final).Contains("2"));
+            Assert.False(Chip(criteria => criteria.id == written.id)!.IsVisible);
+
+            page.GetVisualDescendants().OfType<TeacherStudio.Controls.ChooseGradeCalculationControl>().Single().GetVisualDescendants().OfType<CheckBox>().Single().IsChecked = true;
+            WaitUntil(() => Chip(criteria => criteria.id == written.id)?.IsVisible == true);
+
+            // Speaking weighted 3 on the grading tree tab: (2 * 1 + 3 * 5) / 5 = 3.4.
+            await ShowTab(page, 2);
+            var tree = (GradingTreeViewModel)page.GetVisualDescendants().OfType<TeacherStudio.Views.GradingTreeView>().Single().DataContext!;
+            var oral = (EditGradingCategoryViewModel)tree.Categories.Single(node => node.Title == "Speaking");
+            oral.Weight = 3;
+            oral.ConfirmChangesCommand.Execute(null);
+            WaitUntil(() => DataService.GetGradingCriteria(oral.GradingCriteria.id).weight == 3);
+            await ShowTab(page, 1);
+            WaitUntil(() => Chip(criteria => criteria.IsFinalScore()) is { } final && Texts(final).Contains("3"));
+        }
+        finally
+        {
+            settings.ShowAllGrades = showAll;
+        }
+    }
+
+    [AvaloniaFact]
     public async Task ThePerformanceTableShowsGradeColumnsAndChangesAWeightFromItsHeader()
     {
         var course = await MakeGradedCourse("Performance table");

@@ -61,6 +61,11 @@ namespace TeacherStudio.Views
                 (r, m) => ShowAllGradesChangedMessageReceived(m));
             WeakReferenceMessenger.Default.Register<ReloadStudentMasterDetailMessage>(this,
                 (r, m) => ReloadStudentMasterDetailMessageReceived(m));
+
+            // No message reaches the view while another tab is shown, so rows built before are
+            // built anew with the grades and weights changed meanwhile.
+            if (StudentsPerformance?.SortedStudents != null)
+                _ = ReloadDataContext(true);
         }
 
         /// <summary>
