@@ -111,7 +111,7 @@ public class StudentInCourseAppointmentGradeViewModel : ObservableRecipient, IGr
     {
         ChooseGradeResult = ChooseGradeResult.Unknown;
         OnPropertyChanged(nameof(ShowNavigation));
-        await _contentDialogService.ShowAsync(this, _gradingCriteria.title, "ChooseGradeTemplate");
+        await _contentDialogService.ShowAsync(this, _gradingCriteria.title, "ChooseGradeTemplate", "", null, Resources.Cancel);
         return ChooseGradeResult;
     }
 
@@ -179,5 +179,6 @@ public class StudentInCourseAppointmentGradeViewModel : ObservableRecipient, IGr
         OnPropertyChanged(nameof(GradeText));
         OnPropertyChanged(nameof(Remarks));
         Messenger.Send(new GradingCriteriaChangedMessage(_gradingCriteria));
+        Messenger.Send(new StudentGradeChangedMessage(_course, _gradingCriteria, new[] { _student }, GradeChange.Update));
     }
 }

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.VisualTree;
 using DrateTo.TeacherStudio;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.ServiceInterfaces;
@@ -100,10 +102,69 @@ public class GradesTests
         IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
         WaitUntil(() => DataService.GetGradingCriteria(oral.GradingCriteria.id).gradingcriteriaFK == course.Written.GradingCriteria.id);
 
+        // A new grading system deletes every grade, so it is asked first; declined, nothing changes.
+        await IoC.GetService<ICommandService>().ChangeGrade(test.id, -1, Membership(course, 0).id, -1, -1, Grade(GradingSystemEnum.Germany1To6, 2), null);
         var finalScore = (EditFinalScoreViewModel)root;
         finalScore.SelectedGradingSystem = GradingSystemEnum.Germany15Points;
         finalScore.ConfirmChangesCommand.Execute(null);
+        await Answer(Resources.EditGradingSystemConfirmation, false);
+        Assert.Equal(GradingSystemEnum.Germany1To6, DataService.GetGradingSystem(course.Course));
+        Assert.NotNull(DataService.GetGradingRecord(test, Membership(course, 0))?.grade);
+        finalScore.SelectedGradingSystem = GradingSystemEnum.Germany15Points;
+        finalScore.ConfirmChangesCommand.Execute(null);
+        await Answer(Resources.EditGradingSystemConfirmation, true);
         WaitUntil(() => DataService.GetGradingSystem(course.Course) == GradingSystemEnum.Germany15Points);
+    }
+
+    /// <summary>Answers the question the program shows with its primary button or with Cancel.</summary>
+    static async Task Answer(string question, bool yes)
+    {
+        var window = await TestApp.StartAsync();
+        WaitUntil(() => window.GetVisualDescendants().OfType<TeacherStudio.Views.Controls.AvaloniaContentDialog>().LastOrDefault()?.Description == question);
+        var dialogs = IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>();
+        if (yes) dialogs.Confirm(); else dialogs.Cancel(false);
+    }
+
+    /// <summary>The course page as its tile opens it, with the given tab shown.</summary>
+    static async Task<TeacherStudio.Views.CourseView> ShowCourse(GradedCourse course, int tab)
+    {
+        Factory.CreateCourse(course.Course).ShowCommand.Execute(null);
+        WaitUntil(() => NavigationHost.Children.LastOrDefault() is TeacherStudio.Views.CourseView { DataContext: CourseViewModel shown } && shown.Course.id == course.Course.id);
+        var page = (TeacherStudio.Views.CourseView)NavigationHost.Children.Last();
+        await ShowTab(page, tab);
+        return page;
+    }
+
+    static async Task ShowTab(TeacherStudio.Views.CourseView page, int tab)
+    {
+        TabControl? tabs = null;
+        await UiSteps.WaitUntil(() => (tabs = page.GetVisualDescendants().OfType<TabControl>().FirstOrDefault()) != null);
+        tabs!.SelectedIndex = tab;
+        await UiSteps.WaitUntil(() => tabs.SelectedContent is Control { IsLoaded: true } content && content.GetVisualDescendants().Any());
+    }
+
+    [AvaloniaFact]
+    public async Task TheShownGradingTreeShowsAWeightARenameAndAMoveAtOnce()
+    {
+        var course = await MakeGradedCourse("Shown tree");
+        var page = await ShowCourse(course, 2);
+        var tree = (GradingTreeViewModel)page.GetVisualDescendants().OfType<TeacherStudio.Views.GradingTreeView>().Single().DataContext!;
+        List<string?> Row(string title) => page.GetVisualDescendants().OfType<TeacherStudio.Views.GradingCategoryView>()
+            .Where(row => row.DataContext is GradingCategoryViewModel node && node.Title == title).SelectMany(Texts).ToList();
+
+        var oral = (EditGradingCategoryViewModel)tree.Categories.Single(node => node.Title == "Speaking");
+        oral.Weight = 3;
+        oral.ConfirmChangesCommand.Execute(null);
+        WaitUntil(() => Row("Speaking").Contains(Resources.Weight + ": 3"));
+
+        // Renamed and moved below "Written work", one level deeper.
+        oral.MenuItems.Single(item => item.Text == Resources.Edit).Command.Execute(null);
+        var edit = await WaitForDialog<TeacherStudio.Controls.EditGradingCriteriaControl, EditGradingCategoryViewModel>();
+        edit.Title = "Talking";
+        edit.SelectedParentCategory = edit.GradingCategories.Single(category => category.title == "Written work");
+        edit.ConfirmChangesCommand.Execute(null);
+        IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
+        WaitUntil(() => tree.Categories.Any(node => node.Title == "Talking") && Row("Talking").Contains("  Talking"));
     }
 
     [AvaloniaFact]
@@ -141,10 +202,7 @@ public class GradesTests
     {
         var course = await MakeGradedCourse("Grade lesson");
         var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
-        // The grading tab, as the user opens it.
-        var page = (TeacherStudio.Views.LessonView)NavigationHost.Children.Last();
-        ((Control)page.Content!).FindControl<TabControl>("LessonTabControl")!.SelectedIndex = 1;
-        WaitUntil(() => Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(page).OfType<TeacherStudio.Views.GradesView>().Any(view => view.IsLoaded));
+        ShowGradingTab();
 
         lesson.Grades.AddGradeCommand.Execute(null);
         var dialog = await WaitForDialog<TeacherStudio.Controls.AddGradeDialogControl, AddGradeDialogViewModel>();
@@ -199,6 +257,146 @@ public class GradesTests
         var grades = Factory.CreateStudenInCourseGrades(course.Data.Students[student], course.Course);
         await grades.LoadAsync();
         return grades.Nodes.Single(n => n.Title == node).DisplayGrade;
+    }
+
+    /// <summary>The lesson's grading tab, as the user opens it.</summary>
+    static TeacherStudio.Views.GradesView ShowGradingTab()
+    {
+        var page = (TeacherStudio.Views.LessonView)NavigationHost.Children.Last();
+        ((Control)page.Content!).FindControl<TabControl>("LessonTabControl")!.SelectedIndex = 1;
+        WaitUntil(() => page.GetVisualDescendants().OfType<TeacherStudio.Views.GradesView>().Any(view => view.IsLoaded));
+        return page.GetVisualDescendants().OfType<TeacherStudio.Views.GradesView>().Single(view => view.IsLoaded);
+    }
+
+    static List<string?> Texts(Visual view) => view.GetVisualDescendants().OfType<TextBlock>().Select(text => text.Text).ToList();
+
+    /// <summary>The lesson's "Add" grade dialog and its view model.</summary>
+    static async Task<(TeacherStudio.Views.Controls.AvaloniaContentDialog, AddGradeDialogViewModel)> OpenGradeDialog(CourseAppointmentViewModel lesson)
+    {
+        var before = UiSteps.OpenDialogs();
+        lesson.Grades.AddGradeCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TeacherStudio.Controls.AddGradeDialogControl>(before);
+        return (dialog, (AddGradeDialogViewModel)UiSteps.Find<TeacherStudio.Controls.AddGradeDialogControl>(dialog)!.DataContext!);
+    }
+
+    /// <summary>"Change" beside the students to grade: ticks the offered students at the given places.</summary>
+    static async Task ChooseStudents(AddGradeDialogViewModel grade, params int[] places)
+    {
+        var before = UiSteps.OpenDialogs();
+        grade.ChooseStudentsCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TeacherStudio.Controls.SelectStudentsToGradeControl>(before);
+        var boxes = dialog.GetVisualDescendants().OfType<CheckBox>().ToList();
+        foreach (int place in places) boxes[place].IsChecked = true;
+        await UiSteps.ClickPrimary(dialog);
+    }
+
+    [AvaloniaFact]
+    public async Task ChosenStudentsAreGradedAloneAndContinuingTheGradeAddsAnother()
+    {
+        var course = await MakeGradedCourse("Chosen students");
+        var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
+        ShowGradingTab();
+        var (dialog, grade) = await OpenGradeDialog(lesson);
+        grade.SelectedCategory = grade.Categories.Single(category => category.Title == "Written work");
+        grade.Title = "Dictation";
+        await ChooseStudents(grade, 0, 1);
+        await UiSteps.ClickPrimary(dialog);
+        WaitUntil(() => lesson.Grades.SelectedGradingCriteria?.GradingCriteria.title == "Dictation" && lesson.Grades.Grades.Count == 2);
+        var dictation = lesson.Grades.SelectedGradingCriteria!.GradingCriteria;
+        Assert.Null(DataService.GetGradingRecord(dictation, Membership(course, 2)));
+
+        // Continuing the grade needs a chosen student; the third one is the one offered.
+        var (next, more) = await OpenGradeDialog(lesson);
+        more.ContinueGradeCommand.Execute(null);
+        WaitUntil(() => more.SelectedGradeToContinue?.ContinueGradeAggregate.GradingCriteria.id == dictation.id);
+        Assert.False(more.SaveCommand.CanExecute(null));
+        await ChooseStudents(more, 0);
+        await UiSteps.ClickPrimary(next);
+        WaitUntil(() => DataService.GetGradingRecord(dictation, Membership(course, 2)) != null && lesson.Grades.Grades.Count == 3);
+    }
+
+    [AvaloniaFact]
+    public async Task ALessonRowShowsItsGradeAndRemarkAndTheLessonAverageAtOnce()
+    {
+        var course = await MakeGradedCourse("Lesson row");
+        await IoC.GetService<ICommandService>().AddNewGrade(course.Written.GradingCriteria.id, course.Data.Appointments[0].id, new List<int>(), course.Course.id, "Dictation", false);
+        var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
+        var grades = ShowGradingTab();
+        WaitUntil(() => lesson.Grades.Grades.Count == 3);
+        var row = lesson.Grades.Grades.Single(grade => grade.Student.id == course.Data.Students[0].id);
+
+        row.ShowCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TeacherStudio.Controls.ChooseGradeControl>();
+        UiSteps.Find<TeacherStudio.Controls.ChooseGradeControl>(dialog)!.GetVisualDescendants().OfType<TextBox>().First().Text = "neat";
+        UiSteps.Click(dialog.GetVisualDescendants().OfType<Button>().First(button => button.DataContext is GradeToChooseViewModel choice
+            && choice.Grade == Grade(GradingSystemEnum.Germany1To6, 2)));
+        var rowView = grades.GetVisualDescendants().OfType<TeacherStudio.Controls.EditGradeView>().Single(view => view.DataContext == row);
+        WaitUntil(() => Texts(rowView).Contains("2") && Texts(rowView).Contains("neat") && Texts(grades).Any(text => text?.StartsWith("Ø 2 (1)") == true));
+    }
+
+    [AvaloniaFact]
+    public async Task ThePointsDialogHasACancelAndClosesOnItsTick()
+    {
+        var course = await MakeGradedCourse("Points dialog");
+        var commands = IoC.GetService<ICommandService>();
+        var key = await commands.AddGradingKey(course.Course.id, GradingSystemEnum.Germany1To6.GetDBId(), "Points", "85;70;55;40;20;0", 20, false, GradingKeyType.Points);
+        await commands.AddNewGrade(course.Oral.GradingCriteria.id, course.Data.Appointments[0].id, new List<int>(), course.Course.id, "Quiz", false, key.id, 20);
+        var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
+        ShowGradingTab();
+        WaitUntil(() => lesson.Grades.Grades.Count == 3 && lesson.Grades.Grades[0].UseGradingKey);
+
+        var row = lesson.Grades.Grades[0];
+        row.ShowCommand.Execute(null);
+        var dialog = await UiSteps.Dialog<TeacherStudio.Controls.ChooseGradeControl>();
+        Assert.Contains(dialog.GetVisualDescendants().OfType<Button>(), button => button.IsEffectivelyVisible && Equals(button.Content, Resources.Cancel));
+        dialog.GetVisualDescendants().OfType<NumericUpDown>().Single(box => box.Name == "PointsNumberBox").Value = 15;
+        UiSteps.Click(dialog.GetVisualDescendants().OfType<Button>().Single(button => button.Name == "AcceptPointsChangeButton"));
+        WaitUntil(() => !UiSteps.OpenDialogs().Contains(dialog));
+        Assert.Equal(15f, DataService.GetGradingRecord(row.GradingCriteria, row.CourseMembership)?.Points);
+    }
+
+    [AvaloniaFact]
+    public async Task TheStudentsTabShowsAllGradesAndANewWeightAtOnce()
+    {
+        var course = await MakeGradedCourse("Students tab");
+        var commands = IoC.GetService<ICommandService>();
+        async Task<GradingCriteria> Give(GradingCategoryViewModel category, double value)
+        {
+            var criteria = await commands.AddNewGradeAtDate(category.GradingCriteria.id, "Grade " + value, course.Course.id, DateTime.Today, weight: 1);
+            await commands.ChangeGrade(criteria.id, -1, Membership(course, 0).id, -1, -1, Grade(GradingSystemEnum.Germany1To6, value), null);
+            return criteria;
+        }
+        var written = await Give(course.Written, 1);
+        await Give(course.Oral, 5);
+        var settings = IoC.GetService<ITeacherStudioSettingsService>();
+        bool showAll = settings.ShowAllGrades;
+        try
+        {
+            settings.ShowAllGrades = false;
+            var page = await ShowCourse(course, 1);
+            Control? Chip(Func<GradingCriteria, bool> criteria) => page.GetVisualDescendants().OfType<TeacherStudio.Views.StudentPerformanceGradeView>()
+                .FirstOrDefault(chip => chip.DataContext is StudentPerformanceGradeViewModel grade && grade.CourseMembership!.id == Membership(course, 0).id && criteria(grade.GradingCriteria!));
+            // Written work (weight 2) 1 and Speaking (weight 1) 5 give 2.33.
+            WaitUntil(() => Chip(criteria => criteria.IsFinalScore()) is { } final && Texts(final).Contains("2"));
+            Assert.False(Chip(criteria => criteria.id == written.id)!.IsVisible);
+
+            page.GetVisualDescendants().OfType<TeacherStudio.Controls.ChooseGradeCalculationControl>().Single().GetVisualDescendants().OfType<CheckBox>().Single().IsChecked = true;
+            WaitUntil(() => Chip(criteria => criteria.id == written.id)?.IsVisible == true);
+
+            // Speaking weighted 3 on the grading tree tab: (2 * 1 + 3 * 5) / 5 = 3.4.
+            await ShowTab(page, 2);
+            var tree = (GradingTreeViewModel)page.GetVisualDescendants().OfType<TeacherStudio.Views.GradingTreeView>().Single().DataContext!;
+            var oral = (EditGradingCategoryViewModel)tree.Categories.Single(node => node.Title == "Speaking");
+            oral.Weight = 3;
+            oral.ConfirmChangesCommand.Execute(null);
+            WaitUntil(() => DataService.GetGradingCriteria(oral.GradingCriteria.id).weight == 3);
+            await ShowTab(page, 1);
+            WaitUntil(() => Chip(criteria => criteria.IsFinalScore()) is { } final && Texts(final).Contains("3"));
+        }
+        finally
+        {
+            settings.ShowAllGrades = showAll;
+        }
     }
 
     [AvaloniaFact]
