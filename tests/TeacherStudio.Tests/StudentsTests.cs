@@ -187,6 +187,37 @@ public class StudentsTests
         Assert.Equal(("Rosa", "E-7", (int)Gender.Female, "Lane 5"), (saved.firstName, saved.studentId, saved.gender, saved.address));
         Assert.Equal(new DateTime(2011, 5, 6), saved.GetBirthday());
         Assert.Equal("rosa@example.com", Data.GetContacts(saved).Single(c => c.contactType == "mail").contactContent);
+
+        edit.DeleteBirthdayCommand.Execute(null);
+        edit.SaveCommand.Execute(null);
+        await Until(() => Data.GetStudentsFromDb().Single(s => s.id == student.id).GetBirthday() == null);
+    }
+
+    [AvaloniaFact]
+    public async Task EditStudentPageAddsChangesAndDeletesAnEmailAndAPhone()
+    {
+        await Start();
+        var course = await Commands.AddCourse("Edit 7b", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Rolf", Unique(), course);
+        string[] Stored() => Data.GetContacts(Data.GetStudent(student.id)).Select(c => $"{c.contactType}:{c.contactContent}").OrderBy(c => c).ToArray();
+
+        var edit = await OpenEditPage(student);
+        edit.AddEmailInlineCommand.Execute(null);
+        edit.Contacts.Last().ContactContent = "rolf@example.com";
+        edit.AddPhoneInlineCommand.Execute(null);
+        edit.Contacts.Last().ContactContent = "0123";
+        edit.SaveCommand.Execute(null);
+        await Until(() => Stored().SequenceEqual(new[] { "mail:rolf@example.com", "phone:0123" }));
+
+        edit.Contacts[0].ContactContent = "rolf@school.example";
+        edit.Contacts[1].ContactContent = "0456";
+        edit.SaveCommand.Execute(null);
+        await Until(() => Stored().SequenceEqual(new[] { "mail:rolf@school.example", "phone:0456" }));
+
+        foreach (var contact in edit.Contacts.ToList())
+            contact.DeleteCommand.Execute(null);
+        edit.SaveCommand.Execute(null);
+        await Until(() => Stored().Length == 0);
     }
 
     [AvaloniaFact]
@@ -410,10 +441,26 @@ public class StudentsTests
     private static Control? TopPage() =>
         (IoC.GetService<INavigationService>() as AvaloniaNavigationService)?.NavigationHost?.Children.LastOrDefault();
 
-    /// <summary>Opens the student's edit page the way StudentViewModel.EditCommand does.</summary>
+    /// <summary>Opens the student page (in the course, when one is given) on the given tab.</summary>
+    private static async Task<StudentView> OpenStudentPage(Student student, Course? course, int tab)
+    {
+        IoC.GetService<INavigationService>().NavigateToStudent(course, student);
+        await Until(() => TopPage() is StudentView { IsLoaded: true, DataContext: StudentViewModel shown } && shown.Student.id == student.id
+                          && (shown is StudentInCourseViewModel) == (course != null));
+        var page = (StudentView)TopPage()!;
+        page.GetVisualDescendants().OfType<TabControl>().First().SelectedIndex = tab;
+        Dispatcher.UIThread.RunJobs();
+        return page;
+    }
+
+    /// <summary>Opens the student's edit page with the Edit button of the student page's contact tab.</summary>
     private static async Task<EditStudentViewModel> OpenEditPage(Student student)
     {
-        Factory.CreateStudent(student.id).EditCommand.Execute(null);
+        var page = await OpenStudentPage(student, null, 3);
+        Button? Edit() => page.GetVisualDescendants().OfType<ContactInfoView>().SingleOrDefault()?.GetVisualDescendants().OfType<IconButton>()
+            .FirstOrDefault(button => button.Command == ((StudentViewModel)page.DataContext!).EditCommand);
+        await Until(() => Edit() != null);
+        Click(Edit()!);
         await Until(() => TopPage() is EditStudentView { DataContext: EditStudentViewModel edit } && edit.Student.id == student.id);
         var edit = (EditStudentViewModel)TopPage()!.DataContext!;
         await Until(() => !edit.IsLoadingImage);
@@ -442,8 +489,10 @@ public class StudentsTests
     {
         var buttons = ((Panel)((Grid)dialog.Child!).Children[3]).Children.OfType<Button>().ToList();
         Dispatcher.UIThread.RunJobs();
-        ((IInvokeProvider)ControlAutomationPeer.CreatePeerForElement(buttons[button])).Invoke();
+        Click(buttons[button]);
     }
+
+    private static void Click(Button button) => ((IInvokeProvider)ControlAutomationPeer.CreatePeerForElement(button)).Invoke();
 
     private static Task Until(Func<bool> condition) => TestApp.WaitUntil(condition);
 
