@@ -83,6 +83,15 @@ public class CourseViewModel : CourseViewModelBase, IHasMenuItems
     private StudentsPerformanceViewModel _studentsPerformance;
     public StudentsPerformanceViewModel StudentsPerformance => _studentsPerformance ??= RequestScopeFactory.CreateStudentsPerformance(Course);
 
+    /// <summary>
+    /// The Students tab shows StudentsPerformance, so its rows are rebuilt too.
+    /// </summary>
+    protected override async void Reload()
+    {
+        base.Reload();
+        await StudentsPerformance.LoadStudents(true);
+    }
+
     private RelayCommand<StudentViewModel> _showNextStudentCommand;
     public RelayCommand<StudentViewModel> ShowNextStudentCommand => _showNextStudentCommand ??= new RelayCommand<StudentViewModel>(ShowNextStudentCommandExecute, CanShowNextStudentCommand);
 

@@ -180,7 +180,7 @@ public abstract class CourseViewModelBase : ObservableRecipient, INavigationView
     /// <summary>
     /// Reloads the course and its students after a change made elsewhere.
     /// </summary>
-    protected void Reload()
+    protected virtual void Reload()
     {
         if (_course != null)
         {

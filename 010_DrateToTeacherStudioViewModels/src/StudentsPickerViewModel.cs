@@ -5,6 +5,7 @@ using Avalonia.Controls;
 using Avalonia.Media;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
 using DrateTo.Common;
 using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Models;
@@ -265,6 +266,8 @@ namespace DrateTo.TeacherStudio.ViewModels
 
             AddedStudents = await _commandService.AddStudentsToCourse(TargetCourse.id,
                 students.Select(student => student.id).Distinct().ToList());
+            // The dialog has closed before the students were added; the course's list reloads now.
+            WeakReferenceMessenger.Default.Send(new ReloadStudentMasterDetailMessage());
         }
 
         private void SelectedStudents_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)

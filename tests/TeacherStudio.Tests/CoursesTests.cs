@@ -213,6 +213,36 @@ public class CoursesTests
     }
 
     [AvaloniaFact]
+    public async Task StudentsTabShowsStudentsAddedFromItsPlusMenuAtOnce()
+    {
+        var window = await Start();
+        var other = await NewCourse("Students other");
+        var existing = await Commands.AddNewStudentToCourse("Ida", "Existing", other);
+        var course = await CoursePage(window, "Students 16j");
+        // The "+" menu is on the Students tab.
+        CurrentPage(window).GetVisualDescendants().OfType<TabControl>().First().SelectedIndex = 1;
+        await TestApp.WaitUntil(() => course.StudentsPerformance.SortedStudents != null);
+
+        course.AddStudentMenuItems[0].Command.Execute(null);
+        var dialog = await OpenDialog<AddStudentControl>(window);
+        var add = Assert.IsType<AddStudentToCourseViewModel>(dialog.DataContext);
+        (add.FirstName, add.LastName) = ("New", "Student");
+        await Press(PrimaryButton(dialog));
+        await TestApp.WaitUntil(() => Data.GetStudents(course.Course).Any());
+        await Press(dialog.GetVisualDescendants().OfType<Button>().First(button => Equals(button.Content, dialog.SecondaryButtonCommandText)));
+        await TestApp.WaitUntil(() => course.StudentsPerformance.SortedStudents!.Any(row => row.Student.firstName == "New"));
+
+        course.AddStudentMenuItems[1].Command.Execute(null);
+        var picker = await OpenDialog<StudentsPickerControl>(window);
+        Assert.IsType<StudentsPickerViewModel>(picker.DataContext).QueryText = "ida existing";
+        CheckBox Tick() => picker.GetVisualDescendants().OfType<CheckBox>().SingleOrDefault(box => box.DataContext is StudentViewModel s && s.Student.id == existing.id);
+        await TestApp.WaitUntil(() => Tick() != null);
+        Tick().IsChecked = true;
+        await Press(PrimaryButton(picker));
+        await TestApp.WaitUntil(() => course.StudentsPerformance.SortedStudents!.Any(row => row.Student.id == existing.id));
+    }
+
+    [AvaloniaFact]
     public async Task AdvancedCoursesPageStaysBehindItsLicenceAndListsTheCourses()
     {
         var window = await Start();
