@@ -243,6 +243,20 @@ public class CoursesTests
     }
 
     [AvaloniaFact]
+    public async Task CoursePlanShowsLessonsAddedFromItAtOnce()
+    {
+        var window = await Start();
+        var course = await CoursePage(window, "Plan 17k");
+        Assert.False(course.HasAgenda);
+
+        course.AddLessonCommand.Execute(null);
+        await Press(PrimaryButton(await OpenDialog<AddLessonControl>(window)));
+
+        await TestApp.WaitUntil(() => course.HasAgenda);
+        Assert.Equal(Data.GetAppointments(course.Course, true).Count, course.AgendaAppointments.Count);
+    }
+
+    [AvaloniaFact]
     public async Task AdvancedCoursesPageStaysBehindItsLicenceAndListsTheCourses()
     {
         var window = await Start();

@@ -47,6 +47,7 @@ public partial class CoursePlanningView : UserControl
 		// Registering this recipient twice for one message type throws; UnregisterAll in
 		// OnUnloaded keeps repeated loads working.
 		WeakReferenceMessenger.Default.Register<UpdateScheduleMessage>(this, (r, m) => UpdateScheduleMessageReceived(m));
+		WeakReferenceMessenger.Default.Register<CourseAppointmentsChangedMessage>(this, async (r, m) => await LoadAgendaAppointments());
 	}
 
 	private async void UpdateScheduleMessageReceived(UpdateScheduleMessage msg)
