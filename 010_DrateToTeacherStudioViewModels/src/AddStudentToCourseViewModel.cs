@@ -26,6 +26,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         private bool _hasValidationError;
         private IList<Student> _students;
         private CourseViewModel _selectedCourse;
+        private ObservableCollection<CourseViewModel> _courses;
 		private bool _showCourseSelection;
 		private IContentDialogService _contentDialogService;
 		private IMessageBoxService _messageBoxService;
@@ -53,14 +54,14 @@ namespace DrateTo.TeacherStudio.ViewModels
             ShowCourseSelection = course == null;
             if (course != null)
             {
-                SelectedCourse = _requestScopeFactory.CreateCourse(course);
+                SelectedCourse = Courses.FirstOrDefault(item => item.Course.id == course.id);
             }
         }
 
         /// <summary>
-        /// A new collection on every read, unsorted, unlike the other dialogs.
+        /// Built on first read, unsorted, unlike the other dialogs; the selected course is one of them.
         /// </summary>
-        public ObservableCollection<CourseViewModel> Courses =>
+        public ObservableCollection<CourseViewModel> Courses => _courses ??=
             new ((_dataService.GetCourses(false, false)
                 .Select(course => _requestScopeFactory.CreateCourse(course)).ToList()));
 

@@ -119,6 +119,27 @@ public class StudentsTests
     }
 
     [AvaloniaFact]
+    public async Task AddStudentDialogOfACourseStartsOnItAndWarnsOfADuplicateName()
+    {
+        var window = await Start();
+        var course = await Commands.AddCourse("Add 5d", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var tag = Unique();
+        await Commands.AddNewStudentToCourse("Mia", tag, course);
+
+        Factory.CreateCourse(course).AddStudentCommand.Execute(null);
+        var dialog = await OpenDialog<AddStudentToCourseViewModel>(window);
+        var add = (AddStudentToCourseViewModel)dialog.DataContext!;
+        Assert.Equal(course.id, add.SelectedCourse?.Course.id);
+        Assert.Contains(add.SelectedCourse, add.Courses);
+
+        (add.FirstName, add.LastName) = ("mia", tag);
+        await Until(() => dialog.GetVisualDescendants().OfType<TextBlock>().Any(text => text.IsEffectivelyVisible && text.Text == Resources.ValidationErrorStudentWithNameExists));
+        (add.FirstName, add.LastName) = ("", "");
+        Press(dialog, 1);
+        await Until(() => !dialog.IsAttachedToVisualTree());
+    }
+
+    [AvaloniaFact]
     public async Task StudentsPickerAddsTheChosenExistingStudentsToTheCourse()
     {
         var window = await Start();
