@@ -73,6 +73,8 @@ public partial class MainViewModel : ObservableRecipient
         _isPaneOpen = _settingsService.IsNavigationPanePinned;
 
         _navigationService.OnNavigation += NavigationService_OnNavigation;
+        // Previous/next on the student page swaps the student in place, without navigating.
+        Messenger.Register<MainViewModel, SelectStudentMessage>(this, (r, m) => r.NavigationService_OnNavigation(r, null));
 
         Messenger.Register<MainViewModel, UpdateSyncStatusMessage>(this, (r, m) => r.UpdateSyncStatus());
         Messenger.Register<MainViewModel, SyncFinishedMessage>(this, (r, m) => r.UpdateSyncStatus());

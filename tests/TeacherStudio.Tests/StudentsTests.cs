@@ -184,6 +184,11 @@ public class StudentsTests
         await Until(() => TopPage()!.IsLoaded);
         shown.ShowNextStudentCommand.Execute(null);
         await Until(() => TopPage()!.DataContext is StudentInCourseViewModel shownNext && shownNext.Student.id == next.id);
+        // The bar's title and avatar follow the student shown.
+        var nextShown = (StudentInCourseViewModel)TopPage()!.DataContext!;
+        var bar = TopLevel.GetTopLevel(TopPage())!.GetVisualDescendants().OfType<NavigationBar>().Single();
+        await Until(() => bar.GetVisualDescendants().OfType<TextBlock>().Any(text => text.IsEffectivelyVisible && text.Text == nextShown.Title)
+                          && bar.GetVisualDescendants().OfType<AvatarControl>().Single().Initials == nextShown.Initials);
     }
 
     [AvaloniaFact]
