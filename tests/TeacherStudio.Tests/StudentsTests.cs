@@ -370,12 +370,12 @@ public class StudentsTests
         var course = await Commands.AddCourse("Remarks 2a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
         var student = await Commands.AddNewStudentToCourse("Walt", Unique(), course);
 
-        var page = Factory.CreateStudentInCourse(student.id, course.id);
-        page.Remark = "Reads a lot";
-        page.CourseRemark = "Sits in front";
-
+        WriteRemark(await OpenStudentPage(student, course, 1), "Sits in front");
         await Until(() => Data.GetCourseMembership(course, Data.GetStudent(student.id))?.remark == "Sits in front");
+
+        WriteRemark(await OpenStudentPage(student, null, 1), "Reads a lot");
         await Until(() => Data.GetStudentsFromDb().Single(s => s.id == student.id).remark == "Reads a lot");
+        Assert.Equal("Sits in front", Data.GetCourseMembership(course, Data.GetStudent(student.id)).remark);
     }
 
     [AvaloniaFact]
@@ -477,6 +477,14 @@ public class StudentsTests
         page.GetVisualDescendants().OfType<TabControl>().First().SelectedIndex = tab;
         Dispatcher.UIThread.RunJobs();
         return page;
+    }
+
+    /// <summary>Types the remark into the page's Remarks tab and leaves the box.</summary>
+    private static void WriteRemark(StudentView page, string remark)
+    {
+        var box = page.GetVisualDescendants().OfType<RemarksView>().Single().GetVisualDescendants().OfType<TextBox>().Single();
+        box.Text = remark;
+        box.RaiseEvent(new Avalonia.Interactivity.RoutedEventArgs(Avalonia.Input.InputElement.LostFocusEvent));
     }
 
     /// <summary>Opens the student's edit page with the Edit button of the student page's contact tab.</summary>
