@@ -379,6 +379,22 @@ public class StudentsTests
     }
 
     [AvaloniaFact]
+    public async Task ALessonOpensFromTheLessonsTabOfTheStudentInACourse()
+    {
+        var lessons = await LessonTests.MakeCourseWithLessons("Lessons 2b", students: 1, lessons: 1);
+        var (course, student, lesson) = (lessons.Course, lessons.Students[0], lessons.Appointments[0]);
+        var attendance = Data.GetAttendances(course, student).Single();
+        await Commands.ChangeHomeworkMissing(Data.GetCourseMembership(course, student).id, lesson.id, attendance.id, true);
+
+        var page = await OpenStudentPage(student, course, 2);
+        Button? Line() => page.GetVisualDescendants().OfType<LessonsView>().SingleOrDefault()?.GetVisualDescendants().OfType<Button>().FirstOrDefault();
+        await Until(() => Line() != null);
+        Click(Line()!);
+
+        LessonTests.WaitForLesson(lesson);
+    }
+
+    [AvaloniaFact]
     public async Task RemoveFromCourseEndsTheMembershipButKeepsTheStudent()
     {
         await Start();

@@ -3,7 +3,8 @@ using Avalonia.Controls;
 namespace TeacherStudio.Views;
 
 /// <summary>
-/// The lessons of a student within a course, one line a lesson with an attendance remark.
+/// The lessons of a student within a course, one line a lesson with an attendance remark, its
+/// attendance and remark statuses; a line opens its lesson.
 /// </summary>
 public partial class LessonsView : UserControl
 {
