@@ -389,7 +389,7 @@ public class StudentsTests
         var page = await OpenStudentPage(student, course, 2);
         Button? Line() => page.GetVisualDescendants().OfType<LessonsView>().SingleOrDefault()?.GetVisualDescendants().OfType<Button>().FirstOrDefault();
         await Until(() => Line() != null);
-        Click(Line()!);
+        Line()!.Command!.Execute(null);
 
         LessonTests.WaitForLesson(lesson);
     }
@@ -510,7 +510,8 @@ public class StudentsTests
         Button? Edit() => page.GetVisualDescendants().OfType<ContactInfoView>().SingleOrDefault()?.GetVisualDescendants().OfType<IconButton>()
             .FirstOrDefault(button => button.Command == ((StudentViewModel)page.DataContext!).EditCommand);
         await Until(() => Edit() != null);
-        Click(Edit()!);
+        // The button's own command: a dialog another test leaves open would disable the page.
+        Edit()!.Command!.Execute(null);
         await Until(() => TopPage() is EditStudentView { DataContext: EditStudentViewModel edit } && edit.Student.id == student.id);
         var edit = (EditStudentViewModel)TopPage()!.DataContext!;
         await Until(() => !edit.IsLoadingImage);
