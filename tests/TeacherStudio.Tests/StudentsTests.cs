@@ -121,6 +121,27 @@ public class StudentsTests
     }
 
     [AvaloniaFact]
+    public async Task AddStudentDialogOfACourseStartsOnItAndWarnsOfADuplicateName()
+    {
+        var window = await Start();
+        var course = await Commands.AddCourse("Add 5d", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var tag = Unique();
+        await Commands.AddNewStudentToCourse("Mia", tag, course);
+
+        Factory.CreateCourse(course).AddStudentCommand.Execute(null);
+        var dialog = await OpenDialog<AddStudentToCourseViewModel>(window);
+        var add = (AddStudentToCourseViewModel)dialog.DataContext!;
+        Assert.Equal(course.id, add.SelectedCourse?.Course.id);
+        Assert.Contains(add.SelectedCourse, add.Courses);
+
+        (add.FirstName, add.LastName) = ("mia", tag);
+        await Until(() => dialog.GetVisualDescendants().OfType<TextBlock>().Any(text => text.IsEffectivelyVisible && text.Text == Resources.ValidationErrorStudentWithNameExists));
+        (add.FirstName, add.LastName) = ("", "");
+        Press(dialog, 1);
+        await Until(() => !dialog.IsAttachedToVisualTree());
+    }
+
+    [AvaloniaFact]
     public async Task StudentsPickerAddsTheChosenExistingStudentsToTheCourse()
     {
         var window = await Start();
@@ -165,6 +186,11 @@ public class StudentsTests
         await Until(() => TopPage()!.IsLoaded);
         shown.ShowNextStudentCommand.Execute(null);
         await Until(() => TopPage()!.DataContext is StudentInCourseViewModel shownNext && shownNext.Student.id == next.id);
+        // The bar's title and avatar follow the student shown.
+        var nextShown = (StudentInCourseViewModel)TopPage()!.DataContext!;
+        var bar = TopLevel.GetTopLevel(TopPage())!.GetVisualDescendants().OfType<NavigationBar>().Single();
+        await Until(() => bar.GetVisualDescendants().OfType<TextBlock>().Any(text => text.IsEffectivelyVisible && text.Text == nextShown.Title)
+                          && bar.GetVisualDescendants().OfType<AvatarControl>().Single().Initials == nextShown.Initials);
     }
 
     [AvaloniaFact]
@@ -189,6 +215,37 @@ public class StudentsTests
         Assert.Equal(("Rosa", "E-7", (int)Gender.Female, "Lane 5"), (saved.firstName, saved.studentId, saved.gender, saved.address));
         Assert.Equal(new DateTime(2011, 5, 6), saved.GetBirthday());
         Assert.Equal("rosa@example.com", Data.GetContacts(saved).Single(c => c.contactType == "mail").contactContent);
+
+        edit.DeleteBirthdayCommand.Execute(null);
+        edit.SaveCommand.Execute(null);
+        await Until(() => Data.GetStudentsFromDb().Single(s => s.id == student.id).GetBirthday() == null);
+    }
+
+    [AvaloniaFact]
+    public async Task EditStudentPageAddsChangesAndDeletesAnEmailAndAPhone()
+    {
+        await Start();
+        var course = await Commands.AddCourse("Edit 7b", "#FF1E90FF", GradingSystemEnum.Germany1To6);
+        var student = await Commands.AddNewStudentToCourse("Rolf", Unique(), course);
+        string[] Stored() => Data.GetContacts(Data.GetStudent(student.id)).Select(c => $"{c.contactType}:{c.contactContent}").OrderBy(c => c).ToArray();
+
+        var edit = await OpenEditPage(student);
+        edit.AddEmailInlineCommand.Execute(null);
+        edit.Contacts.Last().ContactContent = "rolf@example.com";
+        edit.AddPhoneInlineCommand.Execute(null);
+        edit.Contacts.Last().ContactContent = "0123";
+        edit.SaveCommand.Execute(null);
+        await Until(() => Stored().SequenceEqual(new[] { "mail:rolf@example.com", "phone:0123" }));
+
+        edit.Contacts[0].ContactContent = "rolf@school.example";
+        edit.Contacts[1].ContactContent = "0456";
+        edit.SaveCommand.Execute(null);
+        await Until(() => Stored().SequenceEqual(new[] { "mail:rolf@school.example", "phone:0456" }));
+
+        foreach (var contact in edit.Contacts.ToList())
+            contact.DeleteCommand.Execute(null);
+        edit.SaveCommand.Execute(null);
+        await Until(() => Stored().Length == 0);
     }
 
     [AvaloniaFact]
@@ -315,12 +372,28 @@ public class StudentsTests
         var course = await Commands.AddCourse("Remarks 2a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
         var student = await Commands.AddNewStudentToCourse("Walt", Unique(), course);
 
-        var page = Factory.CreateStudentInCourse(student.id, course.id);
-        page.Remark = "Reads a lot";
-        page.CourseRemark = "Sits in front";
-
+        WriteRemark(await OpenStudentPage(student, course, 1), "Sits in front");
         await Until(() => Data.GetCourseMembership(course, Data.GetStudent(student.id))?.remark == "Sits in front");
+
+        WriteRemark(await OpenStudentPage(student, null, 1), "Reads a lot");
         await Until(() => Data.GetStudentsFromDb().Single(s => s.id == student.id).remark == "Reads a lot");
+        Assert.Equal("Sits in front", Data.GetCourseMembership(course, Data.GetStudent(student.id)).remark);
+    }
+
+    [AvaloniaFact]
+    public async Task ALessonOpensFromTheLessonsTabOfTheStudentInACourse()
+    {
+        var lessons = await LessonTests.MakeCourseWithLessons("Lessons 2b", students: 1, lessons: 1);
+        var (course, student, lesson) = (lessons.Course, lessons.Students[0], lessons.Appointments[0]);
+        var attendance = Data.GetAttendances(course, student).Single();
+        await Commands.ChangeHomeworkMissing(Data.GetCourseMembership(course, student).id, lesson.id, attendance.id, true);
+
+        var page = await OpenStudentPage(student, course, 2);
+        Button? Line() => page.GetVisualDescendants().OfType<LessonsView>().SingleOrDefault()?.GetVisualDescendants().OfType<Button>().FirstOrDefault();
+        await Until(() => Line() != null);
+        Line()!.Command!.Execute(null);
+
+        LessonTests.WaitForLesson(lesson);
     }
 
     [AvaloniaFact]
@@ -412,10 +485,35 @@ public class StudentsTests
     private static Control? TopPage() =>
         (IoC.GetService<INavigationService>() as AvaloniaNavigationService)?.NavigationHost?.Children.LastOrDefault();
 
-    /// <summary>Opens the student's edit page the way StudentViewModel.EditCommand does.</summary>
+    /// <summary>Opens the student page (in the course, when one is given) on the given tab.</summary>
+    private static async Task<StudentView> OpenStudentPage(Student student, Course? course, int tab)
+    {
+        IoC.GetService<INavigationService>().NavigateToStudent(course, student);
+        await Until(() => TopPage() is StudentView { IsLoaded: true, DataContext: StudentViewModel shown } && shown.Student.id == student.id
+                          && (shown is StudentInCourseViewModel) == (course != null));
+        var page = (StudentView)TopPage()!;
+        page.GetVisualDescendants().OfType<TabControl>().First().SelectedIndex = tab;
+        Dispatcher.UIThread.RunJobs();
+        return page;
+    }
+
+    /// <summary>Types the remark into the page's Remarks tab and leaves the box.</summary>
+    private static void WriteRemark(StudentView page, string remark)
+    {
+        var box = page.GetVisualDescendants().OfType<RemarksView>().Single().GetVisualDescendants().OfType<TextBox>().Single();
+        box.Text = remark;
+        box.RaiseEvent(new Avalonia.Interactivity.RoutedEventArgs(Avalonia.Input.InputElement.LostFocusEvent));
+    }
+
+    /// <summary>Opens the student's edit page with the Edit button of the student page's contact tab.</summary>
     private static async Task<EditStudentViewModel> OpenEditPage(Student student)
     {
-        Factory.CreateStudent(student.id).EditCommand.Execute(null);
+        var page = await OpenStudentPage(student, null, 3);
+        Button? Edit() => page.GetVisualDescendants().OfType<ContactInfoView>().SingleOrDefault()?.GetVisualDescendants().OfType<IconButton>()
+            .FirstOrDefault(button => button.Command == ((StudentViewModel)page.DataContext!).EditCommand);
+        await Until(() => Edit() != null);
+        // The button's own command: a dialog another test leaves open would disable the page.
+        Edit()!.Command!.Execute(null);
         await Until(() => TopPage() is EditStudentView { DataContext: EditStudentViewModel edit } && edit.Student.id == student.id);
         var edit = (EditStudentViewModel)TopPage()!.DataContext!;
         await Until(() => !edit.IsLoadingImage);
@@ -444,8 +542,10 @@ public class StudentsTests
     {
         var buttons = ((Panel)((Grid)dialog.Child!).Children[3]).Children.OfType<Button>().ToList();
         Dispatcher.UIThread.RunJobs();
-        ((IInvokeProvider)ControlAutomationPeer.CreatePeerForElement(buttons[button])).Invoke();
+        Click(buttons[button]);
     }
+
+    private static void Click(Button button) => ((IInvokeProvider)ControlAutomationPeer.CreatePeerForElement(button)).Invoke();
 
     private static Task Until(Func<bool> condition) => TestApp.WaitUntil(condition);
 
