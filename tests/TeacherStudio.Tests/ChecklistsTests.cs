@@ -128,6 +128,16 @@ public class ChecklistsTests
         return course;
     }
 
+    /// <summary>
+    /// Lets the page's posted reload run to its end, so none of its queries outlives the step
+    /// (a closed database connection under a running query ends the process).
+    /// </summary>
+    private static Task Settled(ChecklistsView view)
+    {
+        Dispatcher.UIThread.RunJobs();
+        return UiSteps.WaitUntil(() => !view.Checklists.IsLoading);
+    }
+
     private static ChecklistItemGroup Group(ChecklistsSettingsViewModel checklists, string title)
     {
         return checklists.Checklists?.FirstOrDefault(group => group.List.Title == title);
@@ -152,17 +162,17 @@ public class ChecklistsTests
         await UiSteps.WaitUntil(() => (group = Group(view.Checklists, "Signed test")) != null);
         Assert.Equal(new[] { "Ada", "Alan" }, group.Cast<ChecklistItemViewModel>().Select(item => item.Student.Student.firstName).OrderBy(name => name));
 
-        // Tick and annotate Ada's entry; both survive reopening the database.
+        // Tick and annotate Ada's entry; both are in the database file.
         var ada = group.Cast<ChecklistItemViewModel>().Single(item => item.Student.Student.firstName == "Ada");
         ada.CheckCommand.Execute(null);
         ada.Remark = "brought it on Monday";
         await UiSteps.WaitUntil(() => group.List.CompleteCount == 1);
-        await dataService.CloseConnection();
-        await dataService.InitConnection((_, _) => Task.CompletedTask);
-        var stored = dataService.GetChecklists(course, "checklist").Single();
-        var entry = dataService.GetChecklistEntries(stored).Single(entry_ => entry_.id == ada.ChecklistEntry.id);
-        Assert.True(entry.completed);
-        Assert.Equal("brought it on Monday", entry.remark);
+        using (var file = new SQLite.SQLiteConnection(dataService.DBPath))
+        {
+            var entry = file.Get<ChecklistEntry>(ada.ChecklistEntry.id);
+            Assert.True(entry.completed);
+            Assert.Equal("brought it on Monday", entry.remark);
+        }
 
         // Edit the title through the list's menu.
         var list = (ChecklistViewModel)group.List;
@@ -175,6 +185,7 @@ public class ChecklistsTests
         // Remove it.
         await list.DeleteCommand.ExecuteAsync(null);
         Assert.Empty(dataService.GetChecklists(course, "checklist"));
+        await Settled(view);
     }
 
     [AvaloniaFact]
@@ -208,6 +219,7 @@ public class ChecklistsTests
             return todoBorder != null;
         });
         Assert.Contains(todoBorder.GetVisualDescendants().OfType<TextBlock>(), text => text.Text == "copy worksheets");
+        await Settled(view);
     }
 
     [AvaloniaFact]
@@ -263,6 +275,7 @@ public class ChecklistsTests
         {
             checklists.HideDoneEntries = false;
         }
+        await Settled(view);
     }
 
     [AvaloniaFact]
@@ -290,6 +303,7 @@ public class ChecklistsTests
 
         view.Checklists.SelectedCourse = view.Checklists.Courses.Single(item => item.Title == empty.title);
         await UiSteps.WaitUntil(() => hint.IsVisible);
+        await Settled(view);
     }
 }
 
