@@ -278,7 +278,9 @@ public class CoursesTests
         var course = await CoursePage(window, "Plan 17k");
         Assert.False(course.HasAgenda);
 
-        course.AddLessonCommand.Execute(null);
+        // The plan page's own Add button.
+        var plan = window.GetVisualDescendants().OfType<CoursePlanningView>().Single(view => view.DataContext == course);
+        await Press(plan.GetVisualDescendants().OfType<IconButton>().Single(button => button.Name == "AddButton"));
         await Press(PrimaryButton(await OpenDialog<AddLessonControl>(window)));
 
         await TestApp.WaitUntil(() => course.HasAgenda);
