@@ -254,7 +254,6 @@ public abstract class CourseViewModelBase : ObservableRecipient, INavigationView
         await ContentDialogService.ShowAsync(studentsPicker, Resources.AddExistingStudent, "StudentsPickerTemplate",
             Resources.Add, studentsPicker.SaveCommand, Resources.Cancel, null);
         Reload();
-        Messenger.Send(new CourseChangedMessage(_course));
     }
 
     private RelayCommand<object> _chooseTermCommand;
