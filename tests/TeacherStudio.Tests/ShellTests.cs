@@ -178,8 +178,8 @@ public class ShellTests
         var shown = IoC.GetService<MainViewModel>().UpdateHistoryCommand.ExecuteAsync(null);
         await Until(() => Dialog<UpdateHistoryDialogControl>(shell, atStart) != null);
         var dialog = Dialog<UpdateHistoryDialogControl>(shell, atStart);
-        var viewer = dialog.GetVisualDescendants().OfType<MarkdownScrollViewer>().Single();
-        await Until(() => viewer.Markdown == expected);
+        // The dialog's content is laid out after the dialog is attached.
+        await Until(() => dialog.GetVisualDescendants().OfType<MarkdownScrollViewer>().SingleOrDefault()?.Markdown == expected);
 
         ClickPrimary(dialog);
         await Until(() => shown.IsCompleted);
