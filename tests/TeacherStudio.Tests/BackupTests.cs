@@ -96,11 +96,15 @@ public class BackupTests
             Assert.StartsWith(folder, await opener.Opened(folder));
             var (course, _) = await AddCourseWithStudent("Daily");
 
-            // The start's daily backup (SplashView) when the last one is from yesterday.
+            // The start's daily backup (SplashView) when the last one is from yesterday, twice: the
+            // second of the same name gets a unique one that still ends in .teacherstudio.
             settings.SeenUpdateHistoryVersion = IoC.GetService<IApplicationInfoService>().GetApplicationVersion();
-            settings.LastAutomaticBackup = DateTime.Today.AddDays(-1);
-            await TestApp.WaitFor(IoC.GetService<IBackupService>().PerformDbBackupsOnInit());
-            var backup = Directory.GetFiles(folder, "*_daily.teacherstudio").Single();
+            foreach (var _ in new[] { 1, 2 })
+            {
+                settings.LastAutomaticBackup = DateTime.Today.AddDays(-1);
+                await TestApp.WaitFor(IoC.GetService<IBackupService>().PerformDbBackupsOnInit());
+            }
+            var backup = Directory.GetFiles(folder, "*.teacherstudio").Single(file => !file.EndsWith("_daily.teacherstudio"));
             await IoC.GetService<ICommandService>().DeleteCourse(course.id, true);
 
             App.InitialArgs = backup;

@@ -136,21 +136,25 @@ public class CoursesTests
     }
 
     [AvaloniaFact]
-    public async Task DeleteACourseWithItsStudentsFromItsTile()
+    public async Task DeleteACourseWithAllItsTermsAndItsStudentsFromItsTile()
     {
         var window = await Start();
         var course = await NewCourse("Delete 10d");
         var student = await Commands.AddNewStudentToCourse("Del", "Only", course);
-        var tile = await HomeTile(course);
+        var elsewhere = await Commands.AddNewStudentToCourse("Del", "Elsewhere", course);
+        await Commands.AddStudentToCourse((await NewCourse("Keep 10d"))!, elsewhere!);
+        var nextTerm = await Commands.ContinueCourse(course.id);
+        var tile = await HomeTile(nextTerm!);
 
         tile.ShowDeleteFlyoutCommand.Execute(null);
         var dialog = await OpenDialog<DeleteCourseControl>(window);
         tile.DeleteStudents = true;
         await Press(PrimaryButton(dialog));
-        await TestApp.WaitUntil(() => Data.GetCourse(course.id) == null);
+        await TestApp.WaitUntil(() => Data.GetCourse(nextTerm!.id) == null);
 
         Assert.Null(Data.GetCourse(course.id));
-        Assert.DoesNotContain(Data.GetStudents(), s => s.id == student.id);
+        Assert.DoesNotContain(Data.GetStudents(), s => s.id == student!.id);
+        Assert.Contains(Data.GetStudents(), s => s.id == elsewhere!.id);
     }
 
     [AvaloniaFact]

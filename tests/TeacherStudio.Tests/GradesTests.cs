@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia;
+using Avalonia.Automation.Peers;
+using Avalonia.Automation.Provider;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.VisualTree;
@@ -291,7 +293,7 @@ public class GradesTests
     }
 
     [AvaloniaFact]
-    public async Task ChosenStudentsAreGradedAloneAndContinuingTheGradeAddsAnother()
+    public async Task ChosenStudentsAreGradedAloneAndThePeopleButtonAndContinuingTheGradeAddOthers()
     {
         var course = await MakeGradedCourse("Chosen students");
         var lesson = OpenLesson(course.Course, course.Data.Appointments[0]);
@@ -299,10 +301,20 @@ public class GradesTests
         var (dialog, grade) = await OpenGradeDialog(lesson);
         grade.SelectedCategory = grade.Categories.Single(category => category.Title == "Written work");
         grade.Title = "Dictation";
-        await ChooseStudents(grade, 0, 1);
+        await ChooseStudents(grade, 0);
         await UiSteps.ClickPrimary(dialog);
-        WaitUntil(() => lesson.Grades.SelectedGradingCriteria?.GradingCriteria.title == "Dictation" && lesson.Grades.Grades.Count == 2);
+        WaitUntil(() => lesson.Grades.SelectedGradingCriteria?.GradingCriteria.title == "Dictation" && lesson.Grades.Grades.Count == 1);
         var dictation = lesson.Grades.SelectedGradingCriteria!.GradingCriteria;
+        Assert.Null(DataService.GetGradingRecord(dictation, Membership(course, 1)));
+
+        // The people button grades a further student, at the lesson's date.
+        var before = UiSteps.OpenDialogs();
+        lesson.Grades.SelectStudentsCommand.Execute(null);
+        var people = await UiSteps.Dialog<TeacherStudio.Controls.SelectStudentsToGradeControl>(before);
+        people.GetVisualDescendants().OfType<CheckBox>().First().IsChecked = true;
+        await UiSteps.ClickPrimary(people);
+        WaitUntil(() => lesson.Grades.Grades.Count == 2);
+        Assert.Equal(course.Data.Appointments[0].firstDay.Date, DataService.GetGradingRecord(dictation, Membership(course, 1))!.date);
         Assert.Null(DataService.GetGradingRecord(dictation, Membership(course, 2)));
 
         // Continuing the grade needs a chosen student; the third one is the one offered.
@@ -420,28 +432,42 @@ public class GradesTests
     }
 
     [AvaloniaFact]
-    public async Task AnOverwrittenGradeShowsInsteadOfTheCalculatedOneUntilRemoved()
+    public async Task ACategoryGradeIsOverwrittenAndTheOverwriteRemovedFromTheStudentsGradesTab()
     {
         var course = await MakeGradedCourse("Overwrite");
         var system = DataService.GetGradingSystem(course.Course);
         var commands = IoC.GetService<ICommandService>();
         var oral = await commands.AddNewGradeAtDate(course.Oral.GradingCriteria.id, "Quiz", course.Course.id, DateTime.Today, weight: 1);
         await commands.ChangeGrade(oral.id, -1, Membership(course, 0).id, -1, -1, Grade(system, 4), null);
-        Assert.Equal("4", await FinalGrade(course, 0));
 
-        // The overwrite dialog of the Speaking row on the student's grade page.
-        var grades = Factory.CreateStudenInCourseGrades(course.Data.Students[0], course.Course);
-        await grades.LoadAsync();
-        grades.Nodes.Single(node => node.Title == "Speaking").OverwriteGradeCommand.Execute(null);
+        // The Speaking row's menu on the Grades tab of the student's page in the course.
+        IoC.GetService<INavigationService>().NavigateToStudent(course.Course, course.Data.Students[0]);
+        TeacherStudio.Views.StudentGradesView? Tab() => NavigationHost.Children.LastOrDefault()?.GetVisualDescendants().OfType<TeacherStudio.Views.StudentGradesView>().FirstOrDefault(view => view.IsLoaded);
+        string Shown(Func<StudentInCourseGradeNodeViewModel, bool> node) => ((StudentInCourseGradesViewModel)Tab()!.DataContext!).Nodes.Single(node).DisplayGrade;
+        bool Shows(string speaking, string final) => Shown(n => n.Title == "Speaking") == speaking && Shown(n => n.IsFinalScore) == final;
+        System.Windows.Input.ICommand Entry(string entry)
+        {
+            var button = Tab()!.GetVisualDescendants().OfType<TeacherStudio.Controls.IconButton>().Single(b => (b.DataContext as StudentInCourseGradeNodeViewModel)?.Title == "Speaking");
+            button.Flyout!.ShowAt(button);
+            var command = ((MenuFlyout)button.Flyout).Items.OfType<MenuItem>().Single(item => Equals(item.Header, entry)).Command!;
+            button.Flyout.Hide();
+            return command;
+        }
+        WaitUntil(() => Tab() != null && Shows("4", "4"));
+        Assert.False(Entry(Resources.RemoveOverwrittenGrade).CanExecute(null));
+
+        Entry(Resources.OverwriteGrade).Execute(null);
         var grade = await WaitForDialog<TeacherStudio.Controls.OverwriteGradeControl, GradeViewModel>();
-        await grade.ChooseOverwriteGrade.SetGrade(Grade(system, 1));
-        IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel(false);
-        WaitUntil(() => DataService.GetGradingRecord(course.Oral.GradingCriteria, Membership(course, 0))?.grade == Grade(system, 1));
-        Assert.Equal("1", await FinalGrade(course, 0));
+        var gradeButton = DialogOf(grade).GetVisualDescendants().OfType<Button>().Single(button => Equals(button.Content, system.GetDisplayValue(Grade(system, 1))));
+        ((IInvokeProvider)new ButtonAutomationPeer(gradeButton)).Invoke();
+        WaitUntil(() => Shows("1", "1"));
+        Assert.Equal(Grade(system, 1), DataService.GetGradingRecord(course.Oral.GradingCriteria, Membership(course, 0))?.grade);
 
-        Factory.CreateRemoveOverwrittenGrade(Membership(course, 0), course.Oral.GradingCriteria).ConfirmRemoveOverwrittenGradeCommand.Execute(null);
-        WaitUntil(() => DataService.GetGradingRecord(course.Oral.GradingCriteria, Membership(course, 0))?.grade == null);
-        Assert.Equal("4", await FinalGrade(course, 0));
+        Entry(Resources.RemoveOverwrittenGrade).Execute(null);
+        var remove = await WaitForDialog<TeacherStudio.Controls.RemoveOverwrittenGradeControl, RemoveOverwrittenGradeViewModel>();
+        PressButton(DialogOf(remove), Resources.Remove);
+        WaitUntil(() => Shows("4", "4"));
+        Assert.Null(DataService.GetGradingRecord(course.Oral.GradingCriteria, Membership(course, 0))?.grade);
     }
 
     [AvaloniaFact]

@@ -236,6 +236,31 @@ public class LessonTests
     }
 
     [AvaloniaFact]
+    public async Task AStudentPushedOffASeatIsSavedWithoutASeat()
+    {
+        var data = await MakeCourseWithLessons("Pushed off", students: 2);
+        var dataService = IoC.GetService<IDataService>();
+        var lesson = OpenLesson(data.Course, data.Appointments[0]);
+        lesson.Attendances.EditSeatingPlanCommand.Execute(null);
+        WaitUntil(() => NavigationHost.Children.LastOrDefault() is EditSeatingPlanView { IsLoaded: true, DataContext: EditSeatingPlanViewModel { UnseatedStudents.Count: 2 } });
+        var view = (EditSeatingPlanView)NavigationHost.Children.Last();
+        var seatingPlan = (EditSeatingPlanViewModel)view.DataContext!;
+        var seat = view.GetVisualDescendants().OfType<SeatControl>().First(control => Grid.GetColumn(control) == 0 && Grid.GetRow(control) == 0);
+
+        // Both students are put on the same seat; the second pushes the first off it.
+        foreach (var student in data.Students)
+        {
+            seatingPlan.SelectedUnseatedStudent = seatingPlan.UnseatedStudents.Single(unseated => unseated.Student.id == student.id);
+            seat.SeatTapped(seat, null!);
+        }
+        Assert.Equal(data.Students[0].id, seatingPlan.UnseatedStudents.Single().Student.id);
+        await seatingPlan.SaveCommand.ExecuteAsync(null);
+
+        var saved = Assert.Single(dataService.LoadSeatingPlan(data.Course));
+        Assert.Equal(dataService.GetCourseMembership(data.Course, data.Students[1]).id, saved.courseMembershipFK);
+    }
+
+    [AvaloniaFact]
     public async Task ALessonPlanShiftedForwardLandsOnTheNextLessonAndBackAgain()
     {
         var data = await MakeCourseWithLessons("Lesson plan");

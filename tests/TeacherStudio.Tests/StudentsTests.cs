@@ -276,19 +276,25 @@ public class StudentsTests
     }
 
     [AvaloniaFact]
-    public async Task ChoosingNoPhotoLeavesThePictureAsItWas()
+    public async Task ChoosingNoPhotoOrAnUnreadableFileLeavesThePictureAndTheEditsAsTheyWere()
     {
         await Start();
         var course = await Commands.AddCourse("Photo 8b", "#FF1E90FF", GradingSystemEnum.Germany1To6);
         var student = await Commands.AddNewStudentToCourse("Tom", Unique(), course);
 
         var edit = await OpenEditPage(student);
-        using (new PickerWindow())
+        edit.FirstName = "Tim";
+        // The picker is cancelled, then hands over a text file named like a picture.
+        foreach (var picker in new[] { new PickerWindow(), new PickerWindow(WriteFile("notes.jpg", "not a picture")) })
         {
-            edit.ChoosePhoto.Execute(null);
-            await Until(() => edit.ChoosePhoto.CanExecute(null));
+            using (picker)
+            {
+                edit.ChoosePhoto.Execute(null);
+                await Until(() => edit.ChoosePhoto.CanExecute(null) && TestStorageProvider.PickedPaths.Count == 0);
+            }
         }
         Assert.False(edit.HasImage);
+        Assert.Equal("Tim", edit.FirstName);
     }
 
     [AvaloniaFact]

@@ -120,6 +120,7 @@ public partial class SeatControl : UserControl
             // seat.
             if (thisStudent is not null)
             {
+                thisStudent.Seat = null;
                 EditSeatingPlan!.SeatedStudents.Remove(thisStudent);
                 EditSeatingPlan.UnseatedStudents.Add(thisStudent);
             }

@@ -44,16 +44,26 @@ public class AvaloniaStudentImageService : IStudentImageService
         return (true, await ToPicture(stream));
     }
 
+    /// <summary>
+    /// A picked file the decoder can't read gives (false, null), as a cancelled picker does.
+    /// </summary>
     public async Task<(bool CanChangeImage, string filename)> ChoosePhoto(bool tryCrop)
     {
-        var file = tryCrop
-            ? await _picturePickerService.ChooseAndCropPicture(PictureSide, PictureSide)
-            : await _picturePickerService.ChoosePicture();
-        if (file == null)
-            return (false, null);
+        try
+        {
+            var file = tryCrop
+                ? await _picturePickerService.ChooseAndCropPicture(PictureSide, PictureSide)
+                : await _picturePickerService.ChoosePicture();
+            if (file == null)
+                return (false, null);
 
-        using var stream = new MemoryStream(await _picturePickerService.GetBytes(file));
-        return (true, await ToPicture(stream));
+            using var stream = new MemoryStream(await _picturePickerService.GetBytes(file));
+            return (true, await ToPicture(stream));
+        }
+        catch (InvalidDataException)
+        {
+            return (false, null);
+        }
     }
 
     private async Task<string> ToPicture(Stream stream)

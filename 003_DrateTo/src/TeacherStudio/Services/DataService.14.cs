@@ -475,6 +475,7 @@ namespace DrateTo.TeacherStudio.Services
                     if (attendance.IsNew)
                         InsertObject(attendance);
                     gradingRecord.attendanceFK = attendance.id;
+                    gradingRecord.date = appointment.firstDay.Date;
                     if (preallocatedGrade.HasValue)
                         gradingRecord.grade = Convert.ToInt32(preallocatedGrade.Value);
                     InsertObject(gradingRecord);

@@ -30,7 +30,7 @@ public partial class DataService : IDataService
             )
         )
         {
-            DeleteCourse(course.id, false);
+            DeleteTerm(course.id);
         }
 
         foreach (

@@ -293,18 +293,23 @@ public partial class DataService : IDataService
     }
 
     /// <summary>
-    /// The schema deletes the rows that hang off the course with it. With deleteStudents, its
-    /// students that belong to no other course go too.
+    /// Deletes every term of the course; the schema deletes the rows that hang off them with them.
+    /// With deleteStudents, their students that belong to no other course go too.
     /// </summary>
     private void DeleteCourse(int courseId, bool deleteStudents)
     {
-        var course = _connection.Get<Course>(courseId);
+        var terms = GetTerms(courseId);
+        var termIds = terms.Select(term => term.id).ToList();
         var studentIds = _connection.Table<CourseMembership>()
-            .Where(membership => membership.courseFK == courseId)
+            .Where(membership => termIds.Contains(membership.courseFK))
             .Select(membership => membership.studentFK)
+            .Distinct()
             .ToList();
 
-        DeleteObject(course);
+        foreach (var term in terms)
+        {
+            DeleteObject(term);
+        }
 
         if (deleteStudents)
         {
@@ -326,7 +331,7 @@ public partial class DataService : IDataService
         var parentLink = _connection.Table<CourseAncestry>().FirstOrDefault(ancestry => ancestry.courseId == courseId);
         var childLink = _connection.Table<CourseAncestry>().FirstOrDefault(ancestry => ancestry.parentId == courseId);
 
-        DeleteCourse(courseId, false);
+        DeleteObject(_connection.Get<Course>(courseId));
 
         if (parentLink != null && childLink != null)
         {

@@ -112,9 +112,8 @@ namespace DrateTo.TeacherStudio.Services
                     case CreationCollisionOption.OpenIfExists:
                         break;
                     case CreationCollisionOption.GenerateUniqueName:
-                        // Appends after the whole name, so "a.txt" becomes "a.txt_<guid>" and the
-                        // extension is no longer last.
-                        name = $"{name}_{Guid.NewGuid()}";
+                        // Inserts before the extension, so "a.txt" becomes "a_<guid>.txt".
+                        name = $"{Path.GetFileNameWithoutExtension(name)}_{Guid.NewGuid()}{Path.GetExtension(name)}";
                         break;
                     case CreationCollisionOption.ReplaceExisting:
                         await existingFile.DeleteAsync();
