@@ -142,7 +142,7 @@ public class CoursesTests
         var course = await NewCourse("Delete 10d");
         var student = await Commands.AddNewStudentToCourse("Del", "Only", course);
         var elsewhere = await Commands.AddNewStudentToCourse("Del", "Elsewhere", course);
-        await Commands.AddStudentToCourse((await NewCourse("Keep 10d"))!, elsewhere!);
+        await Commands.AddStudentToCourse(await NewCourse("Keep 10d"), elsewhere!);
         var nextTerm = await Commands.ContinueCourse(course.id);
         var tile = await HomeTile(nextTerm!);
 
