@@ -91,13 +91,12 @@ namespace DrateTo.CrossPlatform.Services
                 if (events == null)
                 {
                     // Google Calendar API uses a different format for the dates; S is the same format as ours without the millis or timezone.
-                    var item = start.ToString("s");
-                    // "s" gives, for example, 2024-03-01T08:00:00; appending .000Z labels that
-                    // wall-clock time as UTC whatever the DateTime's Kind is, so a local time is
-                    // sent without conversion.
+                    var item = start.ToUniversalTime().ToString("s");
+                    // "s" gives, for example, 2024-03-01T08:00:00; the bounds are converted to
+                    // UTC first, so appending .000Z labels them correctly as UTC.
                     item += ".000Z"; // Magic number to trick it into being UTC
                     var min = item;
-                    var item2 = end.ToString("s");
+                    var item2 = end.ToUniversalTime().ToString("s");
                     item2 += ".000Z"; // Magic number to trick it into being UTC
                     var max = item2;
                     // singleEvents=true asks the API to expand recurring events into individual
@@ -144,10 +143,10 @@ namespace DrateTo.CrossPlatform.Services
                 if (events == null)
                 {
                     // Google Calendar API uses a different format for the dates; S is the same format as ours without the millis or timezone.
-                    var item = start.ToString("s");
+                    var item = start.ToUniversalTime().ToString("s");
                     item += ".000Z"; // Magic number to trick it into being UTC
                     var min = item;
-                    var item2 = end.ToString("s");
+                    var item2 = end.ToUniversalTime().ToString("s");
                     item2 += ".000Z"; // Magic number to trick it into being UTC
                     var max = item2;
                     var content = await GetGoogleCalendarApi()
