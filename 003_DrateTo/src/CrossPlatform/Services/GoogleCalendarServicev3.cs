@@ -93,8 +93,8 @@ namespace DrateTo.CrossPlatform.Services
                 if (events == null)
                 {
                     // Google Calendar API uses a different format for the dates; S is the same format as ours without the millis or timezone.
-                    var end2 = end.ToString("s") + ".000Z";
-                    var start2 = start.ToString("s") + ".000Z";
+                    var end2 = end.ToUniversalTime().ToString("s") + ".000Z";
+                    var start2 = start.ToUniversalTime().ToString("s") + ".000Z";
                     var content = await GetGoogleCalendarApi()
                         .GetJsonAsync($"calendars/primary/events?singleEvents=true&timeMax={Uri.EscapeDataString(end2)}&timeMin={Uri.EscapeDataString(start2)}");
                     events = JsonSerializer.Deserialize<GoogleCalendarEvents>(content,
@@ -136,8 +136,8 @@ namespace DrateTo.CrossPlatform.Services
                 if (events == null)
                 {
                     // Google Calendar API uses a different format for the dates; S is the same format as ours without the millis or timezone.
-                    var end2 = end.ToString("s") + ".000Z";
-                    var start2 = start.ToString("s") + ".000Z";
+                    var end2 = end.ToUniversalTime().ToString("s") + ".000Z";
+                    var start2 = start.ToUniversalTime().ToString("s") + ".000Z";
                     var content = await GetGoogleCalendarApi()
                         .GetJsonAsync(
                             $"calendars/{Uri.EscapeDataString(calendarId)}/events?singleEvents=true&timeMax={Uri.EscapeDataString(end2)}&timeMin={Uri.EscapeDataString(start2)}");
