@@ -87,9 +87,8 @@ namespace DrateTo.CrossPlatform.Services
                 uri += "+and+title='" + EscapeQueryValue(name) + "'";
             }
             uri += "+and+mimeType='application/vnd.google-apps.folder'";
-            // The value "root" adds no parent clause, so the query is not limited to one parent
-            // folder.
-            if (parentFolder != "root")
+            // The query is limited to the given parent folder, where "root" means the top level.
+            if (!string.IsNullOrEmpty(parentFolder))
             {
                 uri += "+and+'" + EscapeQueryValue(parentFolder) + "'+in+parents";
             }
@@ -121,27 +120,32 @@ namespace DrateTo.CrossPlatform.Services
         {
             var uri = GoogleDriveUri;
             uri += "?q=trashed=false";
-            if (parentFolder != "root")
+            if (!string.IsNullOrEmpty(parentFolder))
             {
                 uri += "+and+'" + EscapeQueryValue(parentFolder) + "'+in+parents";
             }
 
-            uri += "&fields=items(id,title,modifiedDate,fileSize)";
-            var response = await Get(uri);
-
-            response.EnsureSuccessStatusCode();
-            var json = await response.Content.ReadAsStringAsync();
-            var jsonElement = JsonDocument.Parse(json).RootElement;
-
+            uri += "&fields=nextPageToken,items(id,title,modifiedDate,fileSize)";
             var files = new List<JsonElement>();
-            var items = jsonElement.GetProperty("items").EnumerateArray().ToList();
-            if (items != null)
+            string? pageToken = null;
+            do
             {
-                foreach (var item in items)
+                var response = await Get(pageToken == null ? uri : uri + "&pageToken=" + Uri.EscapeDataString(pageToken));
+
+                response.EnsureSuccessStatusCode();
+                var json = await response.Content.ReadAsStringAsync();
+                var jsonElement = JsonDocument.Parse(json).RootElement;
+
+                var items = jsonElement.GetProperty("items").EnumerateArray().ToList();
+                if (items != null)
                 {
-                    files.Add(item);
+                    foreach (var item in items)
+                    {
+                        files.Add(item);
+                    }
                 }
-            }
+                pageToken = jsonElement.TryGetProperty("nextPageToken", out var next) ? next.GetString() : null;
+            } while (!string.IsNullOrEmpty(pageToken));
             return ToSortedCloudFiles(files, fileExtension, filePrefix);
         }
 
@@ -155,7 +159,7 @@ namespace DrateTo.CrossPlatform.Services
             var uri = GoogleDriveUri;
             uri += "?q=trashed=false";
             uri += "+and+title='" + EscapeQueryValue(name) + "'";
-            if (parentFolder != "root")
+            if (!string.IsNullOrEmpty(parentFolder))
             {
                 uri += "+and+'" + EscapeQueryValue(parentFolder) + "'+in+parents";
             }
@@ -354,8 +358,8 @@ namespace DrateTo.CrossPlatform.Services
             }
 
             query += "?uploadType=media";
-            var streamY = await storageFile.OpenStreamForReadAsync();
-            var progressContent = _storageService.GetProgressStreamContent(streamY, totalBytesRead =>
+            using var streamY = await storageFile.OpenStreamForReadAsync();
+            using var progressContent = _storageService.GetProgressStreamContent(streamY, totalBytesRead =>
             {
                 CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.SendingContent);
             });
