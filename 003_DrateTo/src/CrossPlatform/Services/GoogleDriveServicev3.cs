@@ -158,7 +158,7 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
         string     query         = _googleDriveUri;
         query += "?q=trashed=false";
         query += $"&spaces=appDataFolder";
-        query += "&fields=files(id,name,modifiedTime,size)";
+        query += "&fields=nextPageToken,files(id,name,modifiedTime,size)";
 
         var allFiles = new List<JsonElement>();
         do
@@ -215,7 +215,7 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
 
         requestUri += $"&spaces=appDataFolder";
 
-        requestUri += $"&fields=files(id,name,mimeType,modifiedTime,size)";
+        requestUri += $"&fields=nextPageToken,files(id,name,mimeType,modifiedTime,size)";
 
         string? nextPageToken = null;
         var allFolders = new List<JsonElement>();
@@ -362,10 +362,10 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
             requestUri += "?uploadType=multipart";
         }
 
-        var inputStreamSource = await storageFile.OpenStreamForReadAsync();
+        using var inputStreamSource = await storageFile.OpenStreamForReadAsync();
         // Progress fires while this wrapped stream is read, which happens in ReadFully below
         // before any request is sent.
-        var content = await _storageService.GetProgressStreamContent(inputStreamSource, (totalBytesRead) =>
+        using var content = await _storageService.GetProgressStreamContent(inputStreamSource, (totalBytesRead) =>
         {
             CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.SendingContent);
         }).ReadAsStreamAsync();
