@@ -270,10 +270,10 @@ namespace DrateTo.CrossPlatform.Services
 
             string url = $"{_oneDriveUri}drive/items/{folder}:/{name}:/content";
 
-            var stream = await storageFile.OpenStreamForReadAsync();
+            using var stream = await storageFile.OpenStreamForReadAsync();
             // The wrapper reports the running count of bytes read while the request body is
             // streamed, which gives upload progress for a single PUT.
-            var streamContent = _storageService.GetProgressStreamContent(stream, (totalBytesRead) =>
+            using var streamContent = _storageService.GetProgressStreamContent(stream, (totalBytesRead) =>
             {
                 this.CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.SendingContent);
             });
@@ -285,7 +285,7 @@ namespace DrateTo.CrossPlatform.Services
 
         public virtual async Task<string> UploadFile(string name, IStorageFileWrapper storageFile, CancellationTokenSource cancellationTokenSource = null)
         {
-            return await this.UploadFile(name, storageFile, DefaultParentFolder, cancellationTokenSource);
+            return await this.UploadFile(name, storageFile, "root", cancellationTokenSource);
         }
         public async Task RenameFile(string id, string name)
         {
