@@ -318,7 +318,7 @@ namespace DrateTo.CrossPlatform.Services
 
         /// <summary>
         /// Combines the notebooks of every joined team with the notebooks of the given site into
-        /// one list. The list is cached under a single fixed key that does not include id.
+        /// one list. The list is cached under a key that includes id.
         /// </summary>
         public async Task<List<Notebook>> GetHierarchyBySite(string id, bool force = false)
         {
@@ -334,7 +334,7 @@ namespace DrateTo.CrossPlatform.Services
                 else
                 {
                     // See whether we're cached
-                    var notebooksJson = await this._cachingService.GetText(SharePointNotebooksCacheId);
+                    var notebooksJson = await this._cachingService.GetText(SharePointNotebooksCacheId + "_" + id);
                     // Empty cache text counts as a miss, as does JSON that deserializes to null.
                     notebooks = string.IsNullOrEmpty(notebooksJson) ? null : JsonSerializer.Deserialize(notebooksJson, OneNoteApiJsonContext.Default.Notebooks); ;
                     refresh = notebooks == null;
@@ -346,14 +346,14 @@ namespace DrateTo.CrossPlatform.Services
                     // appended to it.
                     notebooks = new Notebooks() { Value = [] };
 
-                    var results = await GetOneNoteApi().GetJsonAsync("joinedTeams");
+                    var results = await GetOneNoteApi().GetJsonAsync("me/joinedTeams");
                     Teams teams = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.Teams);
                     // Each team costs one extra request. A team whose response has no value list
                     // contributes nothing.
                     foreach (Team team in teams?.Value ?? [])
                     {
                         // GET https://graph.microsoft.com/{version}/groups/{groupId}/onenote/notebooks
-                        results = await GetOneNoteApi().GetJsonAsync($"groups/{Uri.EscapeDataString(team.Id)}/onenote/notebooks");
+                        results = await GetOneNoteApi().GetJsonAsync($"groups/{Uri.EscapeDataString(team.Id)}/onenote/notebooks?expand=sections,sectionGroups(expand=sections,sectionGroups(levels=max;expand=sections;$select=id,name))");
                         Notebooks groupNotebooks = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.Notebooks);
                         foreach (var notebook in groupNotebooks?.Value ?? [])
                         {
@@ -399,7 +399,7 @@ namespace DrateTo.CrossPlatform.Services
                     {
                         // Save to cache
                         var serialized = JsonSerializer.Serialize(notebooks, OneNoteApiJsonContext.Default.Notebooks);
-                        await this._cachingService.InsertObject(SharePointNotebooksCacheId, serialized);
+                        await this._cachingService.InsertObject(SharePointNotebooksCacheId + "_" + id, serialized);
                     }
 
                     return notebooks.Value;
@@ -407,9 +407,9 @@ namespace DrateTo.CrossPlatform.Services
             }
             catch (Exception)
             {
-                // Any failure during the fetch or the cache read clears the shared cache entry,
+                // Any failure during the fetch or the cache read clears this site's cache entry,
                 // and this call returns an empty list.
-                await this._cachingService.Invalidate(SharePointNotebooksCacheId);
+                await this._cachingService.Invalidate(SharePointNotebooksCacheId + "_" + id);
             }
 
             return new List<Notebook>();
@@ -460,7 +460,7 @@ namespace DrateTo.CrossPlatform.Services
         {
             try
             {
-                var results = await GetOneNoteApi().GetJsonAsync($"sites/{Uri.EscapeDataString(siteId)}/onenote/sections/{Uri.EscapeDataString(sectionId)}/pages?$select=id,title,links,level,order&$orderby=order&pagelevel=true&skip=0");
+                var results = await GetOneNoteApi().GetJsonAsync($"sites/{Uri.EscapeDataString(siteId)}/onenote/sections/{Uri.EscapeDataString(sectionId)}/pages?$select=id,title,links,level,order&$orderby=order&pagelevel=true&top=100");
 
                 var pages = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.Pages);
 
@@ -525,7 +525,7 @@ namespace DrateTo.CrossPlatform.Services
         {
             try
             {
-                var results = await GetOneNoteApi().GetJsonAsync($"groups/{Uri.EscapeDataString(teamId)}/onenote/sections/{Uri.EscapeDataString(sectionId)}/pages?$select=id,title,links,level,order&$orderby=order&pagelevel=true&skip=0");
+                var results = await GetOneNoteApi().GetJsonAsync($"groups/{Uri.EscapeDataString(teamId)}/onenote/sections/{Uri.EscapeDataString(sectionId)}/pages?$select=id,title,links,level,order&$orderby=order&pagelevel=true&top=100");
 
                 var pages = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.Pages);
 
