@@ -74,7 +74,7 @@ public class OutlookService:MicrosoftCloudService, IOutlookService
                 : JsonSerializer.Deserialize<OutlookCalendarView>(calendarText, OutlookApiJsonContext.Default.OutlookCalendarView);
             if (events == null)
             {
-                var json = await GetOutlookApi().GetJsonAsync($"me/calendars/{System.Uri.EscapeDataString(calendarId)}/calendarview?$select=subject,start,end,bodyPreview&startDateTime={System.Uri.EscapeDataString(start.ToString("s"))}&endDateTime={System.Uri.EscapeDataString(end.ToString("s"))}&top=100");
+                var json = await GetOutlookApi().GetJsonAsync($"me/calendars/{System.Uri.EscapeDataString(calendarId)}/calendarview?$select=subject,start,end,bodyPreview&startDateTime={System.Uri.EscapeDataString(start.ToUniversalTime().ToString("s"))}&endDateTime={System.Uri.EscapeDataString(end.ToUniversalTime().ToString("s"))}&$top=100");
                 events = JsonSerializer.Deserialize<OutlookCalendarView>(json, OutlookApiJsonContext.Default.OutlookCalendarView);
                 if (events != null)
                 {
@@ -106,7 +106,7 @@ public class OutlookService:MicrosoftCloudService, IOutlookService
                 : JsonSerializer.Deserialize<OutlookCalendarView>(calendarText, OutlookApiJsonContext.Default.OutlookCalendarView);
             if (events == null)
             {
-                var json = await GetOutlookApi().GetJsonAsync($"me/calendarview?$select=subject,start,end,bodyPreview&startDateTime={System.Uri.EscapeDataString(start.ToString("s"))}&endDateTime={System.Uri.EscapeDataString(end.ToString("s"))}&top=100");
+                var json = await GetOutlookApi().GetJsonAsync($"me/calendarview?$select=subject,start,end,bodyPreview&startDateTime={System.Uri.EscapeDataString(start.ToUniversalTime().ToString("s"))}&endDateTime={System.Uri.EscapeDataString(end.ToUniversalTime().ToString("s"))}&$top=100");
                 events = JsonSerializer.Deserialize<OutlookCalendarView>(json, OutlookApiJsonContext.Default.OutlookCalendarView);
                 if (events != null)
                 {
