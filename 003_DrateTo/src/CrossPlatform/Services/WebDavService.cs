@@ -401,10 +401,14 @@ Make sure you you've added the following types to your linker.xml:
         Uri sourcefile, string destfile, CancellationTokenSource cancellationTokenSource)
     {
         var storageFolder = await _storageService.GetFolder(storageFolderType);
-        var storageFile = await storageFolder.CreateFileAsync(destfile, CreationCollisionOption.ReplaceExisting);
-
         var path = folder + "/" + sourcefile.ToString().LastSeparatedPart(new[] { '/' });
         var response = await _webDavClient.GetProcessedFile(path);
+        if (!response.IsSuccessful || response.Stream == null)
+        {
+            throw new Exception($"{response.StatusCode}: {response.Description}");
+        }
+
+        var storageFile = await storageFolder.CreateFileAsync(destfile, CreationCollisionOption.ReplaceExisting);
 
         using (var stream = await storageFile.OpenStreamForWriteAsync())
         {
