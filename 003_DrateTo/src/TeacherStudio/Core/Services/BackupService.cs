@@ -197,9 +197,8 @@ namespace TeacherStudio.Core.Services
         }
 
         /// <summary>
-        /// Returns true as soon as a folder token is set, even when the folder can no longer be
-        /// resolved and nothing was written. In that case the caller does not fall back to
-        /// downloads.
+        /// Returns true only when a folder token is set and the folder could be resolved and
+        /// written to. Otherwise the caller falls back to downloads.
         /// </summary>
         private async Task<bool> BackupDbFileToCustomFolder(IStorageFileWrapper dbFile, string backupFileName)
         {
@@ -219,9 +218,10 @@ namespace TeacherStudio.Core.Services
                 {
                     await WriteBackupDbFile(dbFile, backupFile);
                 }
+                return true;
             }
 
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -970,6 +970,7 @@ namespace TeacherStudio.Core.Services
             }
 
             var securityCopy = "seccopy_" + Path.GetRandomFileName();
+            var securityCopyPending = false;
             try
             {
                 var timestamp = await importFile.GetLastWriteTime();
@@ -990,6 +991,7 @@ namespace TeacherStudio.Core.Services
                 {                   
                     // Copy current file as security copy
                     await dbFile.CopyAsync(localFolder, securityCopy);
+                    securityCopyPending = true;
                                 
                     _syncState.SetSyncStep(Resources.SyncStepDecryptData);
                     using (var sourceStream = await importFile.OpenStreamForReadAsync())
@@ -1021,12 +1023,13 @@ namespace TeacherStudio.Core.Services
                                     await destinationStream.FlushAsync(); //needed to un-double-lock the database file
                                     await destinationStream.DisposeAsync();
                                     await RestoreSecurityCopy(securityCopy);
+                                    securityCopyPending = false;
                                     await _dataService.OpenConnection();
                                     await _dataService.LoadInMemory();
                                     return false;
                                 }
                                 // Other errors reach the outer catch. There the database file may
-                                // already be truncated and is not replaced by the security copy.
+                                // already be truncated and is replaced by the security copy.
                                 throw;
                             }
 
@@ -1042,6 +1045,7 @@ namespace TeacherStudio.Core.Services
                     }
                 }
                 
+                securityCopyPending = false;
                 await _dataService.OpenConnection();
                 try
                 {
@@ -1068,9 +1072,13 @@ namespace TeacherStudio.Core.Services
             catch (Exception exception)
             {
                 await _messageBoxService.ShowAsync(exception.Message, Resources.RestoreFailed);
+                if (securityCopyPending)
+                {
+                    await RestoreSecurityCopy(securityCopy);
+                }
                 await _dataService.OpenConnection();
+                return false;
             }
-            // Returns true also when the outer catch has shown an error.
             return true;
         }
         /// <summary>
