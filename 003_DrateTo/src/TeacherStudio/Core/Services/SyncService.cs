@@ -253,6 +253,10 @@ public class SyncService : ISyncService
         try
         {
             await _syncState.StartSync();
+            if (_cancellationTokenSource.IsCancellationRequested)
+            {
+                _cancellationTokenSource = new CancellationTokenSource();
+            }
 
             if (showProgressDialog)
             {
@@ -640,6 +644,10 @@ public class SyncService : ISyncService
         try
         {
             await _syncState.StartSync();
+            if (_cancellationTokenSource.IsCancellationRequested)
+            {
+                _cancellationTokenSource = new CancellationTokenSource();
+            }
 
             if (showProgressDialog)
             {
@@ -827,6 +835,7 @@ public class SyncService : ISyncService
 
                 // Find folder
                 _syncState.SetSyncStep(Resources.SyncStepCheckOrCreateFolders);
+                var uploaded = false;
                 try
                 {
                     var folderUri = await _webDavService.CreateFolder(SyncPath);
@@ -862,6 +871,7 @@ public class SyncService : ISyncService
                     _syncState.SetSyncStep(Resources.SyncStepUpload);
                     if (await _webDavService.UploadFile(uploadedFilename, syncFile, folderUri, _cancellationTokenSource))
                     {
+                        uploaded = true;
                         _settingsService.LastSyncDate = DateTime.UtcNow;
                         if (showProgressDialog)
                         {
@@ -887,11 +897,11 @@ public class SyncService : ISyncService
                 }
 
                 // Delete local data
-                if (_settingsService.DeleteLocalDataAfterUpload)
+                if (uploaded && _settingsService.DeleteLocalDataAfterUpload)
                 {
                     await _dataService.DeleteDatabase();
                 }
-                return true;
+                return uploaded;
             }
         }
         catch (Exception ex)
