@@ -550,17 +550,17 @@ public class CommandService(IDataService dataService, IEventCreatorService event
 
     public async Task GradeAdditionalStudents(List<int> studentIds, List<int> attendanceIds, int courseId, int gradingCriteriaId, int appointmentId, double? preallocatedGrade)
     {
-        _dataService.AddEvent(CreateEvent(new AdditionalStudentsGraded(studentIds, attendanceIds, courseId, gradingCriteriaId, appointmentId, preallocatedGrade)));
+        await _dataService.AddEvent(CreateEvent(new AdditionalStudentsGraded(studentIds, attendanceIds, courseId, gradingCriteriaId, appointmentId, preallocatedGrade)));
     }
 
     public async Task DeleteGrading(int gradingCriteriaId)
     {
-        _dataService.AddEvent(CreateEvent(new GradingDeleted(gradingCriteriaId)));
+        await _dataService.AddEvent(CreateEvent(new GradingDeleted(gradingCriteriaId)));
     }
 
     public async Task DeleteGrade(int gradingRecordId)
     {
-        _dataService.AddEvent(CreateEvent(new GradeDeleted(gradingRecordId)));
+        await _dataService.AddEvent(CreateEvent(new GradeDeleted(gradingRecordId)));
     }
 
     public async Task DeleteRemarkStatus(int remarkStatusId)
