@@ -721,7 +721,7 @@ public partial class DataService : IDataService
                          (courseAncestry) => courseAncestry.parentId == course_.id)))
         {
             // Update weekly demo appointments using rules
-            foreach (var appointmentRule in _connection.Table<AppointmentRule>()
+            foreach (var appointmentRule in connection.Table<AppointmentRule>()
                          .Where(appointmentRule => appointmentRule.courseFK == course.id).ToList())
             {
                 // How long to leave between firstDay and lastDay?

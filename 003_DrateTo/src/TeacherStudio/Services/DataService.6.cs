@@ -489,12 +489,11 @@ public partial class DataService : IDataService
         _examsDueInAppointment = 
             connection.Query<ExamsDueInAppointment>("SELECT DISTINCT * FROM ExamsDueInAppointment")
                 .ToImmutableList();
-        // These three tables are read through _connection rather than the connection passed in, so
-        // during LoadInMemory they are read outside that transaction. A failure leaves an empty
-        // list rather than stopping the load.
+        // A failure to read one of these three tables leaves an empty list rather than stopping
+        // the load.
         try
         {
-            _remarkStatuus = _connection.Table<RemarkStatus>().ToList().ToImmutableList();
+            _remarkStatuus = connection.Table<RemarkStatus>().ToList().ToImmutableList();
         }
         catch (Exception)
         {
@@ -503,7 +502,7 @@ public partial class DataService : IDataService
 
         try
         {
-            _attendanceRemarks = _connection.Table<AttendanceRemark>().ToList().ToImmutableList();
+            _attendanceRemarks = connection.Table<AttendanceRemark>().ToList().ToImmutableList();
         }
         catch (Exception)
         {
@@ -512,7 +511,7 @@ public partial class DataService : IDataService
 
         try
         {
-            _gradingKeys = _connection.Table<GradingKey>().ToList().ToImmutableList();
+            _gradingKeys = connection.Table<GradingKey>().ToList().ToImmutableList();
         }
         catch (Exception)
         {

@@ -23,7 +23,7 @@ public partial class DataService : IDataService
         {
             // Reads both times as raw strings so that either stored format can be told apart per
             // row.
-            var result = _connection!.Query<AppointmentFormatFix>("SELECT startTime, endTime FROM Appointment WHERE Appointment.id = ?", a.id).FirstOrDefault();
+            var result = connection.Query<AppointmentFormatFix>("SELECT startTime, endTime FROM Appointment WHERE Appointment.id = ?", a.id).FirstOrDefault();
 
             // A value that is not a TimeSpan string is taken as a tick count, e.g. "540000000000"
             // becomes 15:00:00, since 10,000,000 ticks make one second.
@@ -66,7 +66,7 @@ public partial class DataService : IDataService
         foreach (var a in appointmentRules)
         {
             // Raw string read of both times for this rule.
-            var result = _connection!.Query<AppointmentRuleFormatFix>("SELECT startTime, endTime FROM AppointmentRule WHERE AppointmentRule.id = ?", a.id).FirstOrDefault();
+            var result = connection.Query<AppointmentRuleFormatFix>("SELECT startTime, endTime FROM AppointmentRule WHERE AppointmentRule.id = ?", a.id).FirstOrDefault();
 
             if (!IsTimeSpanAsString(result.startTime))
             {
