@@ -379,7 +379,7 @@ namespace DrateTo.TeacherStudio.Services
                                 skipData = true;
                             }
 
-                            if (pass == "4" && importedVersion >= 6)
+                            if (pass == "4" && importedVersion >= 14)
                             {
                                 skipData = true;
                             }
