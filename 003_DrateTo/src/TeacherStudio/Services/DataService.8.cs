@@ -423,6 +423,7 @@ public partial class DataService : IDataService
 				if (attendance.id == 0)
 				{
 					attendance.id = existingAttendance.id;
+					uploadModel.id = existingAttendance.id;
 				}
 			}
 
@@ -448,21 +449,22 @@ public partial class DataService : IDataService
 		return InsertOrReplace(_connection, model);
 	}
 	/// <summary>
-	/// The write goes through _connection, while the transaction check uses the connection passed
-	/// in. It is recorded as an Insert, so an existing Attendance is appended to the cache, not
-	/// patched in place.
+	/// The write and the transaction check both use the connection passed in. An Attendance is
+	/// recorded as an Update, so a cached one is patched in place and otherwise the table is
+	/// reloaded.
 	/// </summary>
 	public int InsertOrReplace<T>(SQLiteConnection connection, T model)
 		where T : new()
 	{
-		var returnValue = _connection.InsertOrReplace(model);
+		var returnValue = connection.InsertOrReplace(model);
+		var kind = model is Attendance ? DataOperationKind.Update : DataOperationKind.Insert;
 		if (connection.IsInTransaction)
 		{
-			_transactionUpdateTypes.Add(new DataOperation(model, DataOperationKind.Insert));
+			_transactionUpdateTypes.Add(new DataOperation(model, kind));
 		}
 		else
 		{
-			Invalidate(new DataOperation(model, DataOperationKind.Insert));
+			Invalidate(new DataOperation(model, kind));
 		}
 
 		return returnValue;
