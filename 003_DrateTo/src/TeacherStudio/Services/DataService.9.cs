@@ -137,9 +137,9 @@ public partial class DataService : IDataService
 
             // With force and no imported version the script replays from version 2; otherwise it
             // starts one past the imported version, clamped to 2..18. Example: imported 15 gives
-            // 16, imported 0 or null gives 2 (so null behaves like 0, not like the setting value),
+            // 16, imported 0 gives 2 (null uses the stored setting value instead),
             // imported 30 gives 18.
-            int beginAtDBVersion = force && importedVersion == null ? 2 : Math.Max(2, Math.Min((importedVersion ?? 0) + 1, 18));
+            int beginAtDBVersion = force && importedVersion == null ? 2 : Math.Max(2, Math.Min(importedDbVersion + 1, 18));
 
             _logger.LogInformation("Beginning database update at version: {BeginAtDBVersion}", beginAtDBVersion);
 
@@ -261,14 +261,14 @@ public partial class DataService : IDataService
 
                 break;
 
-            // Only Sunday is skipped: Friday steps to Saturday, and Saturday steps over Sunday to
+            // Saturday and Sunday are skipped: Friday and Saturday step over the weekend to
             // Monday.
             case AppointmentRuleRepetitionEnum.EveryWorkDay:
 
                 _getNextDateTime = previousDateTime =>
                 {
                     var newDate = previousDateTime.AddDays(1);
-                    if (newDate.DayOfWeek == DayOfWeek.Sunday)
+                    while (newDate.DayOfWeek == DayOfWeek.Saturday || newDate.DayOfWeek == DayOfWeek.Sunday)
                     {
                         newDate = newDate.AddDays(1);
                     }
