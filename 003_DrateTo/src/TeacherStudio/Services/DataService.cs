@@ -36,9 +36,13 @@ namespace DrateTo.TeacherStudio.Services
 
         public Appointment GetAppointment(Course course, Student student, GradingCriteria gradingCriteria)
         {
-            // The membership may be null when the student is not in the course. In that case the
-            // lookup below dereferences it.
+            // The membership may be null when the student is not in the course. In that case
+            // there is no appointment and null is returned.
             var courseMembership = GetCourseMembership(course, student);
+            if (courseMembership == null)
+            {
+                return null;
+            }
             return GetAppointment(courseMembership, gradingCriteria);
         }
 
@@ -227,8 +231,8 @@ namespace DrateTo.TeacherStudio.Services
 
         public Attendance GetAttendance(CourseMembership courseMembership, Appointment appointment, bool create = true)
         {
-            // A null membership skips the cached lookup. If create is true, building the new
-            // record then dereferences the null membership.
+            // A null membership skips the cached lookup. No new record is built for it, so
+            // null is returned.
             if (courseMembership != null)
             {
                 var attendance = _attendances
@@ -240,7 +244,7 @@ namespace DrateTo.TeacherStudio.Services
                     return attendance;
                 }
             }
-            if (create)
+            if (create && courseMembership != null)
             {
                 // The new record is only built here, never stored. Callers see IsNew set and must
                 // persist it themselves.
