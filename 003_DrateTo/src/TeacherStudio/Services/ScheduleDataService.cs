@@ -27,9 +27,9 @@ public class ScheduleDataService : IScheduleDataService
         foreach (var appointment in appointmentsOrderedByFirstDay)
         {
             // Keeps every lesson, plus other entries dated on or after the next lesson or today.
-            // If there is no lesson at all, nextLesson is null, and a non-lesson appointment
-            // throws here.
-            if (appointment.IsLesson || appointment.firstDay >= nextLesson.firstDay ||
+            // If there is no lesson at all, nextLesson is null, and only the check against
+            // today applies to a non-lesson appointment.
+            if (appointment.IsLesson || (nextLesson != null && appointment.firstDay >= nextLesson.firstDay) ||
                 appointment.firstDay >= DateTime.Today)
             {
                 // A negative course key marks an appointment with no course, so no course is
