@@ -60,9 +60,9 @@ public partial class Resources
 
     /// <summary>
     /// The German letter comes from the German word the legend gives for "missing". The English
-    /// letter comes from "Missing".
+    /// letter comes from "Absent".
     /// </summary>
-    public static string ReportAttendanceAcronymMissing { get => _language == "de" ? "F" : "M"; }
+    public static string ReportAttendanceAcronymMissing { get => _language == "de" ? "F" : "A"; }
 
     /// <summary>
     /// Language independent, like ReportAttendanceAcronymNoMaterial. The legend lists them with the
@@ -76,7 +76,7 @@ public partial class Resources
     /// language, not built from those properties, so every acronym change has to be copied in by
     /// hand.
     /// </summary>
-    public static string ReportAttendanceLegend { get => _language == "de" ? "Legende: F - Fehlt, E - Entschuldigt, V - Verspätet, VE - Verspätet entschuldigt, H - keine Hausarbeiten, M - kein Material" : "Legend: M - Missing, E - Excused, L - Late, LE - Late excused, H - no Homework, M - no Material"; }
+    public static string ReportAttendanceLegend { get => _language == "de" ? "Legende: F - Fehlt, E - Entschuldigt, V - Verspätet, VE - Verspätet entschuldigt, H - keine Hausarbeiten, M - kein Material" : "Legend: A - Absent, E - Excused, L - Late, LE - Late excused, H - no Homework, M - no Material"; }
 
     public static string RequiresRestart { get => _language == "de" ? "Erfordert Neustart" : "Requires restart"; }
 
