@@ -396,13 +396,9 @@ public partial class Resources {
         ? "Fehlerbericht"
         : "Error log";
 
-    /// <summary>
-    /// Both branches of this property hold German text, so the English selection still shows German
-    /// here.
-    /// </summary>
     public static string ErrorLogDescription => (_language == "de")
         ? "Diese Schaltfläche ist sichtbar, wenn Fehler aufgetreten sind. Bitte sende uns das Fehler-Log damit wir den Fehler schnell beheben können."
-        : "Sollte ein Fehler aufgetreten sein, wird die Schaltfläche aktiv. Wenn Ihr uns einen Fehlerbericht sendet, können wir den Fehler am schnellsten beheben.";
+        : "This button becomes active when an error has occurred. Please send us the error log so that we can fix the error quickly.";
 
     public static string ErrorLogSend => (_language == "de")
         ? "Fehlerbericht senden"

@@ -877,7 +877,7 @@ namespace DrateTo.TeacherStudio.Localization
       {
         return _language == "de"
           ? "Diese Schaltfläche ist sichtbar, wenn Fehler aufgetreten sind. Bitte sende uns das Fehler-Log damit wir den Fehler schnell beheben können."
-          : "Sollte ein Fehler aufgetreten sein, wird die Schaltfläche aktiv. Wenn Ihr uns einen Fehlerbericht sendet, können wir den Fehler am schnellsten beheben.";
+          : "This button becomes active when an error has occurred. Please send us the error log so that we can fix the error quickly.";
       }
     }
 

@@ -293,7 +293,7 @@ namespace DrateTo.TeacherStudio.Localization
                 {"EnterBackupPassword", "Enter password to encrypt and decrypt the backup"},
                 {"EnterSyncPassword", "Enter password to encrypt and decrypt the data"},
                 {"ErrorLog", "Error log"},
-                {"ErrorLogDescription", "Sollte ein Fehler aufgetreten sein, wird die Schaltfläche aktiv. Wenn Ihr uns einen Fehlerbericht sendet, können wir den Fehler am schnellsten beheben."},
+                {"ErrorLogDescription", "This button becomes active when an error has occurred. Please send us the error log so that we can fix the error quickly."},
                 {"ErrorLogSend", "Send error log"},
                 {"EventAt", "At"},
                 {"EventDate", "Date"},
