@@ -190,7 +190,7 @@ namespace DrateTo.TeacherStudio.Localization {
                 if(_language == "de")
                     return "F";
                 else
-                    return "M";
+                    return "A";
             }
         }
         
@@ -224,7 +224,7 @@ namespace DrateTo.TeacherStudio.Localization {
                 if(_language == "de")
                     return "Legende: F - Fehlt, E - Entschuldigt, V - Verspätet, VE - Verspätet entschuldigt, H - keine Hausarbeiten, M - kein Material";
                 else
-                    return "Legend: M - Missing, E - Excused, L - Late, LE - Late excused, H - no Homework, M - no Material";
+                    return "Legend: A - Absent, E - Excused, L - Late, LE - Late excused, H - no Homework, M - no Material";
             }
         }
         
