@@ -137,14 +137,14 @@ namespace DrateTo.TeacherStudio.XamarinForms.Services
             var oldHash = parts[1];
             var newHash = CreateHash(verify, saltHex);
 
-            var match = oldHash == newHash;
+            var match = oldHash == newHash || oldHash == CreateHash(verify, string.Empty);
             return match;
         }
 
         private string CreateHash(string password, string salt)
         {
             using var sha = SHA256.Create();
-            var rawHash = sha.ComputeHash(Encoding.UTF8.GetBytes(password));
+            var rawHash = sha.ComputeHash(Encoding.UTF8.GetBytes(salt + password));
 
             var hashHex = new StringBuilder();
             for (var i = 0; i < rawHash.Length; i++)
