@@ -65,7 +65,7 @@ public partial class MobileStorageFileWrapper : AvaloniaStorageFileWrapper
     public override Task<Stream?> OpenStreamForWriteAsync()
     {
         ExcludeFromAutomaticBackup();
-        return Task.FromResult<Stream?>(new FileStream(_path, FileMode.OpenOrCreate, FileAccess.ReadWrite));
+        return Task.FromResult<Stream?>(new FileStream(_path, FileMode.Create, FileAccess.ReadWrite));
     }
 
     public override async Task<IList<string>> ReadLinesAsync()
@@ -91,9 +91,11 @@ public partial class MobileStorageFileWrapper : AvaloniaStorageFileWrapper
 
     public override Task? Rename(string desiredName)
     {
-        // Every occurrence of the old name in the path is replaced, not just the last segment.
+        // Only the last segment of the path is replaced.
         var oldName = _path.LastSeparatedPart(new[] { '/' });
-        File.Move(_path, _path.Replace(oldName, desiredName));
+        var newPath = _path.Substring(0, _path.Length - oldName.Length) + desiredName;
+        File.Move(_path, newPath);
+        _path = newPath;
         return Task.CompletedTask;
     }
 
