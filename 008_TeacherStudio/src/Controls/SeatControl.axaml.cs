@@ -126,6 +126,7 @@ public partial class SeatControl : UserControl
             }
 
             EditSeatingPlan!.UnseatedStudents.Remove(unseatedStudent);
+            EditSeatingPlan.SeatedStudents.Add(unseatedStudent);
             
             DeselectAllStudents();
             AddStudentToSeat(unseatedStudent);

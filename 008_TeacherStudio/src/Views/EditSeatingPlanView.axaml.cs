@@ -169,11 +169,13 @@ public partial class EditSeatingPlanView : UserControl, IPage
                 if (visualSeat == tempSeatControl)
                 {
                     visualSeat.AddStudentToSeat(msg.Student2);
+                    EditSeatingPlan.SeatedStudents.Add(msg.Student2);
                 }
 
                 if (visualSeat == msg.VisualElement2)
                 {
                     visualSeat.AddStudentToSeat(msg.Student1);
+                    EditSeatingPlan.SeatedStudents.Add(msg.Student1);
                 }
             }
         }
@@ -198,6 +200,7 @@ public partial class EditSeatingPlanView : UserControl, IPage
             if (visualElement is SeatControl visualSeat && visualSeat == msg.VisualElement)
             {
                 visualSeat.AddStudentToSeat(msg.Student);
+                EditSeatingPlan.SeatedStudents.Add(msg.Student);
             }
         }
     }
