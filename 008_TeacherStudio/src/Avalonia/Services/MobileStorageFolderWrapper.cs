@@ -99,6 +99,12 @@ public partial class MobileStorageFolderWrapper : AvaloniaStorageFolderWrapper
         string name,
         CreationCollisionOption creationCollisionOption = CreationCollisionOption.ReplaceExisting)
     {
+        if (creationCollisionOption == CreationCollisionOption.OpenIfExists)
+        {
+            var existing = await GetFileAsync(name);
+            if (existing != null)
+                return existing;
+        }
         // The collision rule may change the name before the file is created.
         name = await HandlePossibleCollision(name, creationCollisionOption);
         var fileName = System.IO.Path.Combine(_path, name);

@@ -98,8 +98,8 @@ namespace DrateTo.TeacherStudio.Services
         }
         
         /// <summary>
-        /// Returns the name to create under; with OpenIfExists the same name comes back and
-        /// CreateFileAsync is still called with it.
+        /// Returns the name to create under; with OpenIfExists the same name comes back, though
+        /// CreateFileAsync returns an existing file of that name before reaching here.
         /// </summary>
         protected async Task<string> HandlePossibleCollision(string name, CreationCollisionOption creationCollisionOption)
         {
@@ -130,6 +130,12 @@ namespace DrateTo.TeacherStudio.Services
 
         public virtual async Task<IStorageFileWrapper> CreateFileAsync(string name, CreationCollisionOption creationCollisionOption = CreationCollisionOption.ReplaceExisting)
         {
+            if (creationCollisionOption == CreationCollisionOption.OpenIfExists)
+            {
+                var existing = await GetFileAsync(name);
+                if (existing != null)
+                    return existing;
+            }
             name = await HandlePossibleCollision(name, creationCollisionOption);
             var af = new AvaloniaStorageFileWrapper(await _storageFolder.CreateFileAsync(name));
             af.ExcludeFromAutomaticBackup();
