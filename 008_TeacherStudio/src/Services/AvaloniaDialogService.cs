@@ -168,7 +168,14 @@ namespace TeacherStudio.Services
             contentDialog.SetValue(AvaloniaContentDialog.DisplayTitleProperty, title);
 
             // Process Primary Button
-            contentDialog.SetValue(AvaloniaContentDialog.PrimaryButtonCommandProperty, primaryButtonCommand);
+            ICommand primaryCommand = primaryButtonCommand;
+            if (primaryButtonCommandParameter != null && primaryButtonCommand != null)
+            {
+                var relayCommand = new RelayCommand(() => primaryButtonCommand.Execute(primaryButtonCommandParameter), () => primaryButtonCommand.CanExecute(primaryButtonCommandParameter));
+                primaryButtonCommand.CanExecuteChanged += (s, e) => relayCommand.NotifyCanExecuteChanged();
+                primaryCommand = relayCommand;
+            }
+            contentDialog.SetValue(AvaloniaContentDialog.PrimaryButtonCommandProperty, primaryCommand);
             contentDialog.SetValue(AvaloniaContentDialog.PrimaryButtonCommandTextProperty, primaryButtonText);
             contentDialog.SetValue(AvaloniaContentDialog.SecondaryButtonCommandProperty, secondaryButtonCommand);
             contentDialog.SetValue(AvaloniaContentDialog.SecondaryButtonCommandTextProperty, secondaryButtonText);
