@@ -132,8 +132,8 @@ namespace TeacherStudio.Views
             if (Course != null && !Course.IsLoaded)
                 await Course.LoadAsync();
 
-            // reload seating plan if it is not current
-            if (_lastSeatingPlanUpdate is { } last && SeatingPlanUpdatedMessage.SeatingPlanUpdate is { } update && last < update)
+            // rebuild the grid if it already holds seat views, so old views and sizes are dropped
+            if (_lastSeatingPlanUpdate != null)
             {
                 CreateSeatingPlan();
             }
@@ -177,8 +177,7 @@ namespace TeacherStudio.Views
                     SeatingPlanGrid.RowDefinitions[row].Height = new GridLength(20);
                 }
             }
-            // Compared with SeatingPlanUpdatedMessage.SeatingPlanUpdate when the DataContext
-            // changes again.
+            // Marks the grid as filled, so it is rebuilt when the DataContext changes again.
             _lastSeatingPlanUpdate = DateTime.Now;
         }
 
