@@ -32,6 +32,7 @@ namespace TeacherStudio.Views
         protected override void OnLoaded(RoutedEventArgs e)
         {
 	        base.OnLoaded(e);
+	        _saveOnUnload = true;
             WeakReferenceMessenger.Default.Register<SyncFinishedMessage>(
                 this, (r, m) =>
                 {
@@ -41,7 +42,7 @@ namespace TeacherStudio.Views
         private void SyncFinishedMessageReceived(SyncFinishedMessage message)
         {
 	        // A finished sync makes the local edits stale, so unloading skips the save. The flag
-	        // is never set back to true, so every later unload of this view instance skips it too.
+	        // is set back to true when the view is loaded again.
 	        _saveOnUnload = false;
         }
 
