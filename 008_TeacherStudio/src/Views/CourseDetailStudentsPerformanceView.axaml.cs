@@ -269,7 +269,7 @@ namespace TeacherStudio.Views
                     {
                         // Remark status columns are only added when at least one student is
                         // listed. Operation columns are added even for an empty course.
-                        if (StudentsPerformance.SortedStudents.Any())
+                        if (StudentsPerformance.SortedStudents?.Any() == true)
                         {
                             {
                                 var dataGridTemplateColumn = new DataGridCellTemplateColumn()
