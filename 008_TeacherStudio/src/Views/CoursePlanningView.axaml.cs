@@ -32,7 +32,7 @@ public partial class CoursePlanningView : UserControl
 
 	private async Task SelectNearestAgendaAppointment()
 	{
-		AppointmentViewModel? nearestAngendaAppointment = await Course?.GetNearestAgendaAppointment();
+		AppointmentViewModel? nearestAngendaAppointment = Course is { } course ? await course.GetNearestAgendaAppointment() : null;
 
 		// Posted to the dispatcher so the scroll runs after the current work, once the reloaded
 		// items can be realized.
