@@ -30,7 +30,7 @@ public partial class GradesView : UserControl
 
     private void CreateSeatingPlan()
     {
-        // Clearing first matters because UpdateSeatingPlan looks up cells with Single, which
+        // Clearing first matters because UpdateSeatingPlan looks up cells with SingleOrDefault, which
         // throws if a cell has two panels.
         SeatingPlanGrid.ColumnDefinitions.Clear();
         SeatingPlanGrid.RowDefinitions.Clear();
@@ -114,6 +114,7 @@ public partial class GradesView : UserControl
                 }
             }
 
+            CreateSeatingPlan();
             UpdateSeatingPlan();
         }
     }
@@ -127,8 +128,8 @@ public partial class GradesView : UserControl
 
         foreach (Seat seat in _seatingPlan!)
         {
-            // Every seat's column and row must lie inside the grid; otherwise Single throws.
-            Control? seatingPlanChild = SeatingPlanGrid.Children.Single(child => child.GetValue(Grid.ColumnProperty) == seat.column &&
+            // A seat whose column and row match no cell, such as an unplaced one, is skipped.
+            Control? seatingPlanChild = SeatingPlanGrid.Children.SingleOrDefault(child => child.GetValue(Grid.ColumnProperty) == seat.column &&
                                                                                  child.GetValue(Grid.RowProperty) == seat.row);
 
 
