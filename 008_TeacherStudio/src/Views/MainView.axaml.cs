@@ -31,6 +31,8 @@ public partial class MainView : ResponsiveUserControl
     private InputPaneState _inputPaneState;
     private bool _firstLoad = true;
     private bool _initialSizeChange = true;
+    private TopLevel? _topLevel;
+    private IDisposable? _focusHandlerSubscription;
 
     public MainView()
     {
@@ -54,6 +56,7 @@ public partial class MainView : ResponsiveUserControl
         base.OnLoaded(e);
 
         var topLevel = TopLevel.GetTopLevel(this);
+        _topLevel = topLevel;
 
         if (OperatingSystem.IsIOS() || OperatingSystem.IsAndroid())
         {
@@ -77,7 +80,7 @@ public partial class MainView : ResponsiveUserControl
         {
             // Handled events are included, so focus changes still arrive after a control has
             // consumed them.
-            InputElement.GotFocusEvent.AddClassHandler<UserControl>(OnFocusChanged,
+            _focusHandlerSubscription = InputElement.GotFocusEvent.AddClassHandler<UserControl>(OnFocusChanged,
                 RoutingStrategies.Direct | RoutingStrategies.Bubble, true);
         }
 
@@ -180,6 +183,25 @@ public partial class MainView : ResponsiveUserControl
     {
         base.OnUnloaded(e);
 
+        if (_topLevel is not null)
+        {
+            if (_topLevel.InsetsManager is { } insetsManager)
+            {
+                insetsManager.SafeAreaChanged -= InsetsManagerOnSafeAreaChanged;
+            }
+
+            if (_topLevel.InputPane is { } inputPane)
+            {
+                inputPane.StateChanged -= InputPaneOnStateChanged;
+            }
+
+            _topLevel.BackRequested -= TopLevel_BackRequested;
+            _topLevel = null;
+        }
+
+        _focusHandlerSubscription?.Dispose();
+        _focusHandlerSubscription = null;
+
         WeakReferenceMessenger.Default.UnregisterAll(this);
     }
 
@@ -210,7 +232,10 @@ public partial class MainView : ResponsiveUserControl
         {
             await Task.Delay(200); // We need to wait until the keyboard has been animated away or the
                 // root view flashes
-            LayoutRoot.Margin = new Thickness(0, 0, 0, 0);
+            if (_inputPaneState != InputPaneState.Open)
+            {
+                LayoutRoot.Margin = new Thickness(0, 0, 0, 0);
+            }
         }
     }
 
