@@ -70,7 +70,14 @@ namespace TeacherStudio.Views
         private async System.Threading.Tasks.Task FinishAutoUpload()
         {
             var autoUploadService = IoC.GetService<IAutoSyncService>();
-            await autoUploadService.EnsureAutoSyncUploadOnClose(true);
+            try
+            {
+                await autoUploadService.EnsureAutoSyncUploadOnClose(true);
+            }
+            catch (Exception)
+            {
+                // A failed upload must not keep the window from closing.
+            }
 
             // Must be set before Close, or the next OnClosing would cancel again and restart the
             // upload.
