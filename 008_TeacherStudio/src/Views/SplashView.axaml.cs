@@ -21,7 +21,7 @@ public partial class SplashView : UserControl
         InitializeComponent();
     }
 
-    protected override void OnLoaded(RoutedEventArgs e)
+    protected override async void OnLoaded(RoutedEventArgs e)
     {
         base.OnLoaded(e);
         var topLevel = TopLevel.GetTopLevel(this);
@@ -30,8 +30,12 @@ public partial class SplashView : UserControl
         if (!_once)
         {
             _once = true;
-            if (!global::Avalonia.Controls.Design.IsDesignMode) 
-                Init();
+            if (!global::Avalonia.Controls.Design.IsDesignMode)
+            {
+                var initTask = Init();
+                _taskCompletionSource.TrySetResult();
+                await initTask;
+            }
         }
         _taskCompletionSource.TrySetResult();
     }
