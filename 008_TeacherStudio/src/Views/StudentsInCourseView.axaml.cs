@@ -44,7 +44,7 @@ namespace TeacherStudio.Views
             if(DataContext == null)
                 return;
 
-            await StudentsPerformance?.LoadStudents(force);
+            await (StudentsPerformance?.LoadStudents(force) ?? Task.CompletedTask);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace TeacherStudio.Views
 
         private async void AttendanceChangedMessageReceived(AttendanceChangedMessage msg)
         {
-            await StudentsPerformance.AttendanceChanged(msg);
+            await (StudentsPerformance?.AttendanceChanged(msg) ?? Task.CompletedTask);
         }
 
         /// <summary>
@@ -87,6 +87,8 @@ namespace TeacherStudio.Views
         /// </summary>
         private void RecalculateGradesMessageReceived(RecalculateGradesMessage msg)
         {
+            if (StudentsPerformance == null)
+                return;
             if(StudentsPerformance.SortedStudents != null)
                 StudentsPerformance.ReloadCells();
             StudentsPerformance.LoadStudents(true);
@@ -105,7 +107,7 @@ namespace TeacherStudio.Views
             switch (DataContext)
             {
                 case CourseViewModel cvm:
-                    cvm.StudentsPerformance.UpdateGrades();
+                    cvm.StudentsPerformance?.UpdateGrades();
                     break;
                 case StudentsPerformanceViewModel svm:
                     svm.UpdateGrades();
