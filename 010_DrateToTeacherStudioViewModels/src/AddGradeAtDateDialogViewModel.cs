@@ -77,7 +77,8 @@ public class AddGradeAtDateDialogViewModel(
         get => _maxPoints;
         set
         {
-            // Negative values become 0; null throws, because Value is read without a check.
+            if (!value.HasValue) value = 0;
+            // Null and negative values become 0.
             value = Math.Max(value.Value, 0);
             SetProperty(ref _maxPoints, value.Value);
         }
