@@ -297,7 +297,7 @@ public partial class AddGradeDialogViewModel : AddImplicitAppointmentCreationDia
 			_selectedStudents = selection.SelectedStudents.Select(student => student.StudentViewModel).ToList();
 			OnPropertyChanged(nameof(StudentSelectionDisplayText));
 		} else {
-			_selectedStudents.Clear();
+			OnPropertyChanged(nameof(StudentSelectionDisplayText));
 		}
 		ShowTitleBox = true;
 		SaveCommand.NotifyCanExecuteChanged();
