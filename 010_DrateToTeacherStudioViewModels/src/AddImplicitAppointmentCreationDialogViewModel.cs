@@ -55,8 +55,8 @@ namespace DrateTo.TeacherStudio.ViewModels
             if (course == null)
             {
                 ShowCourseSelection = true;
-                // With no classes at all this is null and the LoadAppointments call below
-                // dereferences it.
+                // With no classes at all this is null, and the LoadAppointments call below
+                // then yields no lessons.
                 _selectedCourse = Courses.FirstOrDefault();
             }
             else
@@ -193,33 +193,43 @@ namespace DrateTo.TeacherStudio.ViewModels
         private async void SaveCommandExecute()
         {
             IsSaveRunning = true;
-            var course = SelectedCourse.Course;
-            Appointment appointment;
-            if (_selectedAppointment == null)
+            try
             {
-                // The flag tells the service whether this is the grade dialog; listeners are told
-                // that the lesson list and schedule changed.
-                appointment = await _commandService.CreateAdHocLesson(course.id, SelectedDate, this is AddGradeDialogViewModel);
-                Messenger.Send(new CourseAppointmentsChangedMessage(course));
-                Messenger.Send(new UpdateScheduleMessage());
-            }
-            else
-            {
-                appointment = _selectedAppointment.Appointment;
-                if (this is AddGradeDialogViewModel)
+                var course = SelectedCourse.Course;
+                Appointment appointment;
+                if (_selectedAppointment == null)
                 {
-                    // Only the grade dialog needs attendance rows for the existing lesson.
-                    await _commandService.CreateMissingAttendances(course.id, appointment.id);
+                    // The flag tells the service whether this is the grade dialog; listeners are told
+                    // that the lesson list and schedule changed.
+                    appointment = await _commandService.CreateAdHocLesson(course.id, SelectedDate, this is AddGradeDialogViewModel);
+                    Messenger.Send(new CourseAppointmentsChangedMessage(course));
+                    Messenger.Send(new UpdateScheduleMessage());
                 }
-            }
+                else
+                {
+                    appointment = _selectedAppointment.Appointment;
+                    if (this is AddGradeDialogViewModel)
+                    {
+                        // Only the grade dialog needs attendance rows for the existing lesson.
+                        await _commandService.CreateMissingAttendances(course.id, appointment.id);
+                    }
+                }
 
-            // Order: save, broadcast updates, close, then navigate. IsSaveRunning is never reset
-            // if an await throws.
-            await PerformSave(course, appointment);
-            SendUpdates();
-            Messenger.Send(new CloseDialogMessage(this));
-            NavigateToConcreteView(course, appointment);
-            IsSaveRunning = false;
+                // Order: save, broadcast updates, close, then navigate. IsSaveRunning is reset
+                // even if an await throws.
+                await PerformSave(course, appointment);
+                SendUpdates();
+                Messenger.Send(new CloseDialogMessage(this));
+                NavigateToConcreteView(course, appointment);
+            }
+            catch (Exception)
+            {
+                // The dialog stays open so that saving can be tried again.
+            }
+            finally
+            {
+                IsSaveRunning = false;
+            }
         }
 
         protected abstract System.Threading.Tasks.Task PerformSave(Models.Course course, Models.Appointment appointment);
@@ -264,6 +274,13 @@ namespace DrateTo.TeacherStudio.ViewModels
 
         private void LoadAppointments(DateTime date)
         {
+            if (SelectedCourse == null)
+            {
+                _appointments = new ObservableCollection<AppointmentViewModel>();
+                OnPropertyChanged(nameof(Appointments));
+                return;
+            }
+
             // Exact DateTime match with firstDay, so firstDay must carry no time part for lessons
             // to match.
             _appointments = new ObservableCollection<AppointmentViewModel>(
