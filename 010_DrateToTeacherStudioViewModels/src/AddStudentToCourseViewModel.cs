@@ -132,6 +132,7 @@ namespace DrateTo.TeacherStudio.ViewModels
             {
                 SetProperty(ref _selectedCourse, value, nameof(SelectedCourse));
                 AddCommand.NotifyCanExecuteChanged();
+                EditCommand.NotifyCanExecuteChanged();
             }
         }
 
@@ -173,7 +174,7 @@ namespace DrateTo.TeacherStudio.ViewModels
 
         private bool canEditCommand()
         {
-            return ValidateName();
+            return ValidateName() && _selectedCourse != null;
         }
 
         /// <summary>
@@ -198,7 +199,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         private async void CancelCommandExecute()
         {
             // A name typed but not yet added is offered for adding before the dialog closes.
-            if (!string.IsNullOrEmpty(_firstName) && !string.IsNullOrEmpty(_lastName))
+            if (!string.IsNullOrEmpty(_firstName) && !string.IsNullOrEmpty(_lastName) && _selectedCourse != null)
             {
 				if (await _messageBoxService.ShowAsync(
                     string.Format(Localization.Resources.AddLastEnteredStudentMessage, _firstName, _lastName),
