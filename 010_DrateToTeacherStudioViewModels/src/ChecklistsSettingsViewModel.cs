@@ -36,6 +36,7 @@ public partial class ChecklistsSettingsViewModel : ObservableRecipient, INavigat
     private RelayCommand _closeChecklistsCommand;
     private RelayCommand _addChecklistCommand;
     private RelayCommand _addTodoListCommand;
+    private readonly SemaphoreSlim _loadSemaphore = new SemaphoreSlim(1, 1);
 
     /// <summary>
     /// Initializes a new instance of the <see cref="ChecklistsSettingsViewModel"/> class.
@@ -413,6 +414,7 @@ public partial class ChecklistsSettingsViewModel : ObservableRecipient, INavigat
     /// <returns></returns>
     private async Task<ObservableCollection<ChecklistItemGroup>> GetSelectedChecklists()
     {
+        await _loadSemaphore.WaitAsync();
         try
         {
             _checklists = new List<ChecklistItemGroup>();
@@ -453,6 +455,10 @@ public partial class ChecklistsSettingsViewModel : ObservableRecipient, INavigat
             // instead of propagating the exception.
             _checklists = new List<ChecklistItemGroup>();
             return new ObservableCollection<ChecklistItemGroup>(_checklists);
+        }
+        finally
+        {
+            _loadSemaphore.Release();
         }
     }
 
@@ -500,6 +506,7 @@ public partial class ChecklistsSettingsViewModel : ObservableRecipient, INavigat
 
             // Todo-lists that appear in the list regarding the selected filter.
             List<TodoListViewModel> checklists = _dataService.GetChecklists(course, "todo")
+                .Where(checklist => !checklist.appointmentFK.HasValue || _dataService.GetAppointment(checklist.appointmentFK.Value) != null)
                 .Where(checklist => SelectedTimeFilter.IsInFilter(checklist.appointmentFK.HasValue ? _dataService.GetAppointment(checklist.appointmentFK.Value).firstDay : checklist.dueDate.Value))
                 .Select(checklist => _requestScopeFactory.CreateTodoList(checklist, course))
                 .ToList();
@@ -538,11 +545,18 @@ public partial class ChecklistsSettingsViewModel : ObservableRecipient, INavigat
         int? oldItemToLoad = _courseToLoad;
         _courseToLoad = course?.id;
 
-        // Load runs when the course id changes, and also every time null is passed. Load is not
-        // forced, so the checklists are only fetched if none are loaded yet.
+        // Load runs when the course id changes, and also every time null is passed. Load is only
+        // forced when an existing course list is switched to a new course.
         if (_courseToLoad != oldItemToLoad || course == null)
         {
-            Load();
+            bool reselect = Courses != null && _courseToLoad.HasValue;
+            if (reselect)
+            {
+                _selectedCourse = Courses.OfType<CourseViewModel>().Where(course_ => course_.Course?.id == _courseToLoad.Value).FirstOrDefault();
+                OnPropertyChanged(nameof(SelectedCourse));
+            }
+
+            Load(reselect);
         }
     }
 
