@@ -33,7 +33,19 @@ public class ChooseCalendarsViewModel : ObservableObject
 		_cloudProvider = cloudProvider;
 		// The returned task is not awaited, so Init returns before Calendars is filled and the
 		// view sees the list arrive through property change.
-		LoadCalendars();
+		_ = TryLoadCalendars();
+	}
+
+	private async Task TryLoadCalendars()
+	{
+		try
+		{
+			await LoadCalendars();
+		}
+		catch
+		{
+			// Calendars stays null, so SelectedCalendarsToSettings keeps the stored choice.
+		}
 	}
 
 	private async Task LoadCalendars()
@@ -77,8 +89,11 @@ public class ChooseCalendarsViewModel : ObservableObject
 
 	public string SelectedCalendarsToSettings()
 	{
-		// Throws if called before a provider's calendars have loaded, because _calendars is still
-		// null.
+		// Before a provider's calendars have loaded, the stored choice stays as it is.
+		if (_calendars == null)
+		{
+			return _settingsService.Calendars;
+		}
 		var selectedCalendars = _calendars.Where(calendar => calendar.IsSelected).Select(calendar => calendar.Id)
 			.ToList();
 		// An empty selection yields an empty string, because Aggregate with no seed throws on an
