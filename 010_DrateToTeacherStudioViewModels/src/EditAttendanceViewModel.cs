@@ -97,10 +97,9 @@ public class EditAttendanceViewModel : ObservableRecipient {
     };
 
     public AttendanceStatusViewModel SelectedAttendanceStatus {
-        // Throws when AttendanceStatiVMs has not been read yet (the backing list is still null) or
-        // when the stored status matches no entry; the list holds exactly one entry per status, so
-        // Single is otherwise satisfied.
-        get => _attendanceStatiVMs.Single(x => _attendance.attendancestatusFK.GetAttendanceStatus() == x.Status);
+        // Throws when the stored status matches no entry; the list holds exactly one entry per
+        // status, so Single is otherwise satisfied.
+        get => AttendanceStatiVMs.Single(x => _attendance.attendancestatusFK.GetAttendanceStatus() == x.Status);
         set {
             if (value is null) {
                 return;
@@ -309,9 +308,8 @@ public class EditAttendanceViewModel : ObservableRecipient {
     public string EditRemark {
         get => _editRemark;
         set {
-            // Compares against the saved remark, not the current edit text, so typing back the
-            // saved value is ignored and the edit field keeps its previous text.
-            if (_attendance.remark == value) {
+            // Compares against the current edit text, so only an actual change is applied.
+            if (_editRemark == value) {
                 return;
             }
             SetProperty(ref _editRemark, value, nameof(EditRemark));
