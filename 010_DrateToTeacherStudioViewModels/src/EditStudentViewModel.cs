@@ -633,6 +633,10 @@ namespace DrateTo.TeacherStudio.ViewModels
                 {
                     IsLoadingImage = false;
                 }
+                else
+                {
+                    IsNativeTextBoxVisible = true;
+                }
             }
 
         }
@@ -687,6 +691,10 @@ namespace DrateTo.TeacherStudio.ViewModels
                 if (!_platformService.IsAndroid)
                 {
                     IsLoadingImage = false;
+                }
+                else
+                {
+                    IsNativeTextBoxVisible = true;
                 }
             }
 
