@@ -531,6 +531,10 @@ public class ExportCourseToExcelViewModel : ObservableObject
                         string remarkText = GetRemarks(remark.Item1, agendaAppointment.Appointment, remark.Item2);
                         if (!string.IsNullOrEmpty(remarkText))
                         {
+                            if (firstRunStudents)
+                            {
+                                missingStudents.Append(", ");
+                            }
                             if (!firstRunStudents)
                             {
                                 if (firstRunRemarks)
