@@ -366,6 +366,12 @@ public class GradeViewModel : ObservableRecipient, IGradeChooser
     // Recalculating the grade on the course-membership record drops the override; this needs that
     // record to exist.
     await _commandService.CalculateGrade(gradingRecord.id);
+    _overwriteGrade = null;
+    OnPropertyChanged(nameof(OverwriteGrade));
+    OnPropertyChanged(nameof(DisplayOverwriteGrade));
+    OnPropertyChanged(nameof(IsOverwritten));
+    OnPropertyChanged(nameof(DisplayGrade));
+    OnPropertyChanged(nameof(DisplayRealGrade));
     // voor een update van de header met course grade
     Messenger.Send(this, "GradeChanged");
   }
