@@ -44,6 +44,11 @@ public class HomeworkStatusCellViewModel : LessonDetailStudentCellViewModel
 
     private async void ToggleHomework()
     {
+        if (_attendance == null)
+        {
+            return;
+        }
+
         var membership = _dataService.GetCourseMembership(_course, _student);
         // The service returns the stored attendance, which replaces the local copy. IsMissing is
         // raised only after the await, so the UI shows the saved value.

@@ -46,6 +46,11 @@ public class RemarkStatusCellViewModel : LessonDetailStudentCellViewModel
 
     private async void ToggleAttendanceRemark()
     {
+        if (_studentLessonAggregate.Attendance == null)
+        {
+            return;
+        }
+
         // The service returns the new checked state. IsChecked reflects it after the await instead
         // of being flipped locally.
         _isChecked = await _commandService.ToggleAttendanceRemark(_studentLessonAggregate.Attendance.id, _remarkStatus);
