@@ -458,6 +458,9 @@ namespace DrateTo.TeacherStudio.ViewModels
             {
                 _courses.Clear();
                 _courses = null;
+                OnPropertyChanged(nameof(Courses));
+                OnPropertyChanged(nameof(HasCourses));
+                ImportCommand.NotifyCanExecuteChanged();
             }
         }
 
