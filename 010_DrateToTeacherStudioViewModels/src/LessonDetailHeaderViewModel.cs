@@ -99,6 +99,11 @@ public class LessonDetailHeaderViewModel : ObservableObject
     {
         // Course is null for plain appointments, so this command is only meaningful when IsLesson
         // is true.
+        if (!IsLesson)
+        {
+            return;
+        }
+
         _navigationService.Navigate("Views.NewCoursesPage", $"{Course.id}");
     }
 }

@@ -130,6 +130,11 @@ public class LessonDetailViewModel : DetailViewModel
 
     private void EditSeatingPlanCommandExecute()
     {
+        if (!IsLesson)
+        {
+            return;
+        }
+
         _navigationService.Navigate("Views.EditSeatingPlanView", Course.id);
     }
 
