@@ -46,7 +46,7 @@ public class LessonDetailTableViewModel : ObservableObject
     public void ResetUi()
     {
         _headers.Clear();
-        _rows.Clear();
+        _rows?.Clear();
 
         // UpdateUi already replaced _rows with a new collection, so the explicit notifications
         // tell the view to rebind both lists.
@@ -102,7 +102,7 @@ public class LessonDetailTableViewModel : ObservableObject
         // Drops the cached remark statuses so the rebuild below picks up changed visibility.
         _attendancesDataService.InvalidateVisibleRemarkStatuus();
 
-        _rows.Clear();
+        _rows?.Clear();
         _headers.Clear();
 
         InitUi(_appointmentAggregate);
