@@ -43,6 +43,11 @@ public class MaterialStatusCellViewModel : LessonDetailStudentCellViewModel
     
     private async void ToggleMaterial()
     {
+        if (_attendance == null)
+        {
+            return;
+        }
+
         var membership = _dataService.GetCourseMembership(_course, _student);
         // The saved attendance returned by the service replaces the local one, and the change
         // notification waits for it.
