@@ -48,6 +48,11 @@ public class RemarksStatusCellViewModel : LessonDetailStudentCellViewModel
 
     private async void EditRemarks()
     {
+        if (_attendance == null)
+        {
+            return;
+        }
+
         var membership = _dataService.GetCourseMembership(_course, _student);
         // A fresh edit view model is created on every click, and the last one is kept in a field.
         _editAttendance = _requestScopeFactory.CreateNewAttendanceEdit(_course, _student, _appointment, _attendance, membership);
