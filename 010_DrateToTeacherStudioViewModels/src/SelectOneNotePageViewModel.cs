@@ -280,6 +280,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         private async Task LoadPages() {
             try {
                 IsLoadingPages = true;
+                var section = _selectedSection;
                 List<OneNotePage> pages;
                 if (_selectedNotebook.IsSiteNotebook) {
                     pages = await _oneNoteService.GetPagesFromSectionInSite(_selectedNotebook.SiteId, _selectedSection.Id);
@@ -287,6 +288,9 @@ namespace DrateTo.TeacherStudio.ViewModels
                     pages = await _oneNoteService.GetPagesFromSectionInTeam(_selectedNotebook.TeamsId, _selectedSection.Id);
                 } else {
                     pages = await _oneNoteService.GetPagesFromSection(_selectedSection.Id);
+                }
+                if (section != _selectedSection) {
+                    return;
                 }
                 // Replaces the collection rather than filling it, so the view rebinds once with
                 // the full list.
