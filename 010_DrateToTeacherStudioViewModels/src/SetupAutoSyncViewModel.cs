@@ -41,6 +41,8 @@ namespace DrateTo.TeacherStudio.ViewModels
         private async Task LoadDatabases()
         {
             IsRunning = true;
+            try
+            {
             // The AutoSync folder is created on first use, so the listing below always has a
             // parent id to read.
             var folder = await _cloudService.GetFolder(AutoSyncPath);
@@ -59,7 +61,15 @@ namespace DrateTo.TeacherStudio.ViewModels
             // SelectedDatabase is set once loading ends.
             Databases.Add(new SetupAutoSyncDatabaseViewModel(string.Empty, true));
             Databases.Last().IsSelected = true;
-            IsRunning = false;
+            }
+            catch (Exception)
+            {
+                // Loading failed; the list stays as far as it was filled.
+            }
+            finally
+            {
+                IsRunning = false;
+            }
         }
 
         private bool _setupNewDatabase;
