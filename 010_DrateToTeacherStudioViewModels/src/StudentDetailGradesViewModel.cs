@@ -142,12 +142,12 @@ namespace DrateTo.TeacherStudio.ViewModels
         /// <summary>
         /// The grades as a flat list
         /// </summary>
-        public List<StudentDetailGradeViewModel> FlatGrade => _grades.SelectMany(grade => grade.Grades.SelectMany(grade_ => grade_.Grades)).ToList();
+        public List<StudentDetailGradeViewModel> FlatGrade => _grades.SelectMany(grade => grade.Grades).RecursiveSelect(grade_ => grade_.Grades).Where(grade_ => grade_.IsGrade).ToList();
 
         /// <summary>
         /// Flatted grades for overwriting grades
         /// </summary>
-        public List<StudentDetailGradeViewModel> FlatGrades => _grades.SelectMany(grade => grade.Grades.SelectMany(grade_ => grade_.Grades)).ToList();
+        public List<StudentDetailGradeViewModel> FlatGrades => _grades.SelectMany(grade => grade.Grades).RecursiveSelect(grade_ => grade_.Grades).Where(grade_ => grade_.IsGrade).ToList();
 
         /// <summary>
         /// Flatted list of all grading categories containing grades as leafes.
