@@ -82,11 +82,12 @@ namespace DrateTo.TeacherStudio.ViewModels
             get { return _settingsService.ShowChart; }
             set
             {
+                _showChart = _settingsService.ShowChart;
                 if (_settingsService.ShowChart != value)
                 {
                     _settingsService.ShowChart = value;
                 }
-                // Runs even when the setting already matched, so bindings are still notified.
+                // _showChart mirrors the stored setting, so bindings are notified whenever the value differs.
                 SetProperty(ref _showChart, value);
             }
         }
