@@ -223,7 +223,7 @@ public class StudentPerformanceGradeCellViewModel : StudentPerformanceCellViewMo
         if (IsCategory)
         {
             // Category = we show the grade dialog
-            GradeViewModel grade = _requestScopeFactory.CreateGrade(_grade.Course, _student, _gradingCriteria);
+            GradeViewModel grade = _requestScopeFactory.CreateGrade(_course, _student, _gradingCriteria);
             await ShowOverwriteGradeDialog(grade);
             Messenger.Send(new ReloadTableRowStudentGradesMessage(_student));
         }
