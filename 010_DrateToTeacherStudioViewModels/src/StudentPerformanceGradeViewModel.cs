@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using CommunityToolkit.Mvvm.ComponentModel;
 using DrateTo.TeacherStudio.Models;
@@ -215,6 +216,16 @@ namespace DrateTo.TeacherStudio.ViewModels
                 if (gradeCacheCriteriaPair.Item2 is null)
                 {
                     gradeCacheCriteriaPair.Item2 = gradingRecord;
+                    if (parent.GradeCache is IList<(GradingCriteria, GradingRecord?, GradingKey?)> gradeCacheList)
+                    {
+                        for (int i = 0; i < gradeCacheList.Count; i++)
+                        {
+                            if (gradeCacheList[i].Item1 != null && gradeCacheList[i].Item1.id == _gradingRecord?.gradingcriteriaFK)
+                            {
+                                gradeCacheList[i] = gradeCacheCriteriaPair;
+                            }
+                        }
+                    }
                 }
                 else
                 {
