@@ -165,10 +165,9 @@ namespace DrateTo.TeacherStudio.ViewModels
         {
             get
             {
-                // The full list is loaded unfiltered, but only if it is not cached already; if
-                // Students filled the cache first, this grouping works on that filtered list
-                // instead.
-                _students = _students ?? (_students= _dataService.GetStudents("").OrderBy(student=>student,new StudentComparer(_settingsService.SortByFirstName, _settingsService.SortByIdFirst, (GenderSortingStrategy)_settingsService.GenderSortingStrategy)).Select(student => _requestScopeFactory.CreateStudent(student))
+                // The full list is loaded unfiltered into a local list, so only Students fills the
+                // cache.
+                var students = _students ?? (_dataService.GetStudents("").OrderBy(student=>student,new StudentComparer(_settingsService.SortByFirstName, _settingsService.SortByIdFirst, (GenderSortingStrategy)_settingsService.GenderSortingStrategy)).Select(student => _requestScopeFactory.CreateStudent(student))
                     .ToList());
                 var groupedStudents = _groupedStudents;
                 if (groupedStudents == null)
@@ -176,7 +175,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                     groupedStudents = _groupedStudents =
                         new ObservableCollection<Group<StudentViewModel>>(
                             StudentGroupHelper
-                                .GroupStudentsByName(_students.Where(student =>
+                                .GroupStudentsByName(students.Where(student =>
                                         string.IsNullOrEmpty(_queryText) ||
                                         student.DisplayName.ToLower().Contains(_queryText))
                                     .ToList()));
@@ -193,7 +192,7 @@ namespace DrateTo.TeacherStudio.ViewModels
             get
             {
                 // This cache applies the query filter using the full name, while GroupedStudents
-                // filters by display name; the two share _students.
+                // filters by display name.
                 _students=_students??(_students= _dataService.GetStudents("").OrderBy(student => student,new StudentComparer(_settingsService.SortByFirstName, _settingsService.SortByIdFirst, (GenderSortingStrategy)_settingsService.GenderSortingStrategy))
                     .Where(student =>
                         string.IsNullOrEmpty(_queryText) || student.FullName().ToLower().Contains(_queryText))
