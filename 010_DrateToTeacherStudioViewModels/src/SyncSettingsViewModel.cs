@@ -140,6 +140,7 @@ public class SyncSettingsViewModel : ObservableRecipient
         // The initial signed-in state comes from the stored refresh token; a null or empty token
         // counts as signed out. Later changes come only from UpdateSignInStatusMessage.
         _isSignedIn = !string.IsNullOrEmpty(_settingsService.RefreshToken);
+        _isSyncInProgress = _syncState.IsSyncInProgress;
     }
 
     /// <summary>
@@ -1241,6 +1242,7 @@ public class SyncSettingsViewModel : ObservableRecipient
 
     private void UpdateSyncStatusMessageReceived(UpdateSyncStatusMessage msg)
     {
+        _isSyncInProgress = _syncState.IsSyncInProgress;
         _dispatcherService.BeginInvoke(() =>
         {
             // UpdateCommands posts again, so the command refresh runs one dispatcher turn after
