@@ -67,12 +67,35 @@ public class BackupTests
             TestStorageProvider.PickedPaths.Enqueue(backup);
             IoC.GetService<SyncSettingsViewModel>().LoadBackupFromCommand.Execute(null);
             await Until(() => window.GetVisualDescendants().OfType<SyncInProgressDialogControl>().Any());
+            // While the restore runs, the Sync tab's backup commands are off.
+            await Until(() => !IoC.GetService<SyncSettingsViewModel>().LoadBackupFromCommand.CanExecute(null));
             await ConfirmDialog(window, Resources.SyncFileConfirmationMessage.Split('{')[0]);
             await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen() && !IoC.GetService<ISyncState>().IsSyncInProgress);
         });
 
         var restored = Courses().Single(c => c.title == course.title);
         Assert.Contains(IoC.GetService<IDataService>().GetStudents(restored), s => s.lastName == student.lastName);
+        Assert.True(IoC.GetService<SyncSettingsViewModel>().LoadBackupFromCommand.CanExecute(null));
+    }
+
+    [AvaloniaFact]
+    public async Task RestoreOfABrokenBackupFileSaysItFailedAndKeepsTheDatabase()
+    {
+        var window = await StartWithPassword();
+        var (course, _) = await AddCourseWithStudent("Broken");
+        var broken = Path.Combine(Directory.CreateTempSubdirectory("backup").FullName, "broken.teacherstudio");
+        File.WriteAllBytes(broken, [1, 2, 3, 4]);
+
+        TestStorageProvider.PickedPaths.Enqueue(broken);
+        IoC.GetService<SyncSettingsViewModel>().LoadBackupFromCommand.Execute(null);
+        await ConfirmDialog(window, Resources.SyncFileConfirmationMessage.Split('{')[0]);
+        await ConfirmDialog(window, Resources.RestoreFailed);
+        await Until(() => !IoC.GetService<IContentDialogService>().IsDialogOpen() && !IoC.GetService<ISyncState>().IsSyncInProgress);
+
+        var dataService = IoC.GetService<IDataService>();
+        Assert.NotEqual(0, new FileInfo(dataService.DBPath).Length);
+        await TestApp.WaitFor(dataService.LoadInMemory());
+        Assert.Contains(Courses(), c => c.title == course.title);
     }
 
     [AvaloniaFact]
@@ -205,6 +228,16 @@ public class BackupTests
             // Online backups are managed for the OAuth drives only.
             Assert.False(sync.ManageOnlineBackupsCommand.CanExecute(null));
             var (course, student) = await AddCourseWithStudent("WebDav");
+            // An upload that fails (a file stands where the Sync folder goes) keeps the local data, even set to delete it after upload.
+            sync.DeleteLocalDataAfterUpload = true;
+            Directory.CreateDirectory(Path.GetDirectoryName(syncFolder)!);
+            File.WriteAllText(syncFolder, "");
+            sync.UploadCommand.Execute(null);
+            await ConfirmDialog(window, Resources.SyncUploadFailedCaption);
+            await Until(() => !IoC.GetService<ISyncState>().IsSyncInProgress);
+            File.Delete(syncFolder);
+            sync.DeleteLocalDataAfterUpload = false;
+            Assert.Contains(Courses(), c => c.title == course.title);
             // Credentials kept in memory only: the stored ones are blanked, the upload signs in with these.
             sync.DontSaveCredentials = true;
             Assert.Empty(settings.WebDavPassword);
@@ -240,7 +273,7 @@ public class BackupTests
         {
             sync.SignOutCommand.Execute(null);
             settings.WebDavServerUrl = settings.WebDavUsername = string.Empty;
-            settings.CheckForNewerOnlineBackup = false;
+            settings.CheckForNewerOnlineBackup = settings.DeleteLocalDataAfterUpload = false;
         }
     }
 

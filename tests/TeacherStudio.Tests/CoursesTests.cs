@@ -200,8 +200,14 @@ public class CoursesTests
     {
         var window = await Start();
         var course = await CoursePage(window, "Export 12f");
-        await Commands.AddNewStudentToCourse("Eve", "Export", course.Course);
-        await Commands.AddNewStudentToCourse("Emil", "Export", course.Course);
+        var eve = Data.GetCourseMembership(course.Course, await Commands.AddNewStudentToCourse("Eve", "Export", course.Course)).id;
+        var emil = Data.GetCourseMembership(course.Course, await Commands.AddNewStudentToCourse("Emil", "Export", course.Course)).id;
+        // In one lesson Eve is absent and Emil has no material; both have a remark.
+        var lesson = await Commands.CreateAdHocLesson(course.Course.id, DateTime.Today, true);
+        await Commands.UpdateAttendance(eve, lesson.id, 0, AttendanceStatusEnum.Missing);
+        await Commands.ChangeMaterialMissing(emil, lesson.id, 0, true);
+        await Commands.UpdateAttendanceRemark(eve, lesson.id, 0, "ill");
+        await Commands.UpdateAttendanceRemark(emil, lesson.id, 0, "forgot");
         var folder = Path.Combine(Path.GetTempPath(), "TeacherStudio.Tests", Guid.NewGuid().ToString("N"));
         using var opener = new DesktopOpener(folder);
         try
@@ -214,6 +220,14 @@ public class CoursesTests
                 // Course book, attendance, lesson plan, contacts, one per student, grades, grades with categories.
                 Assert.Equal(8, workbook.Worksheets.Count);
                 Assert.Contains(workbook.Worksheets, sheet => sheet.Name == "Eve Export");
+                // Absent and no material print different letters, and the legend names each letter once.
+                var attendance = workbook.Worksheet(DrateTo.TeacherStudio.Localization.Resources.Attendance);
+                Assert.NotEqual(attendance.Cell(3, 3).GetString().Trim(), attendance.Cell(4, 3).GetString().Trim());
+                var letters = attendance.Cell(6, 1).GetString().Split(": ", 2)[1].Split(", ").Select(entry => entry.Split(" - ")[0]).ToList();
+                Assert.Equal(letters.Distinct(), letters);
+                // The course book lists the lesson's remarks separated by commas.
+                var remarks = workbook.Worksheet(DrateTo.TeacherStudio.Localization.Resources.ExcelExportIncludeCourseBook).Cell(2, 6).GetString().Split('\n').Last().Trim();
+                Assert.Equal(new[] { "Emil Export: forgot", "Eve Export: ill" }, remarks["b) ".Length..].Split(", ").Order());
             }
             Assert.Contains(xlsx, await opener.Opened(xlsx));
 

@@ -302,6 +302,12 @@ public class GradesTests
         grade.SelectedCategory = grade.Categories.Single(category => category.Title == "Written work");
         grade.Title = "Dictation";
         await ChooseStudents(grade, 0);
+        // Opening the choice again and cancelling it keeps the student chosen before.
+        var shown = UiSteps.OpenDialogs();
+        grade.ChooseStudentsCommand.Execute(null);
+        await UiSteps.Dialog<TeacherStudio.Controls.SelectStudentsToGradeControl>(shown);
+        IoC.GetService<DrateTo.ServiceInterfaces.IContentDialogService>().Cancel();
+        await UiSteps.WaitUntil(() => grade.ShowTitleBox);
         await UiSteps.ClickPrimary(dialog);
         WaitUntil(() => lesson.Grades.SelectedGradingCriteria?.GradingCriteria.title == "Dictation" && lesson.Grades.Grades.Count == 1);
         var dictation = lesson.Grades.SelectedGradingCriteria!.GradingCriteria;

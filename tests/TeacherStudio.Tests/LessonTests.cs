@@ -139,6 +139,11 @@ public class LessonTests
 
         WaitUntil(() => dataService.GetAttendance(data.Course, data.Students[2], data.Appointments[0]) is { minutesLate: 7, homeworkMissing: true, remark: "forgot the book" }
                         && dataService.GetAttendance(data.Course, data.Students[1], data.Appointments[0]).attendancestatusFK == AttendanceStatusEnum.Missing.GetDBId());
+        // Typing another remark and then the saved one again keeps the saved one.
+        rows[2].EditRemark = "lost the book";
+        rows[2].EditRemark = "forgot the book";
+        rows[2].SaveRemarkCommand.Execute(null);
+        Assert.Equal("forgot the book", rows[2].Remarks);
 
         await IoC.GetService<INavigationService>().GoBack();
         var reopened = OpenLesson(data.Course, data.Appointments[0]).Attendances.Attendances.OrderBy(a => a.Student.id).ToList();

@@ -247,6 +247,12 @@ public class ScheduleTests
         });
         var box = (await ShowWeek(window, schedule, monday.AddDays(7), course, 1)).Single();
         Assert.Equal(11 * schedule.IntervalHeight, box.Margin.Top);
+
+        // Every work day steps from a Friday over the whole weekend to the Monday.
+        var workDays = await NewCourse("Schedule 6w");
+        await Commands.AddLessons(workDays.id, "R1", monday.AddDays(4), monday.AddDays(7), new TimeSpan(8, 0, 0),
+            new TimeSpan(8, 45, 0), AppointmentRuleRepetitionEnum.EveryWorkDay, false);
+        Assert.Equal([monday.AddDays(4), monday.AddDays(7)], Lessons(workDays).Select(lesson => lesson.firstDay.Date));
     }
 
     // The Duration and Repeat lists of the add dialogs name each of their items.

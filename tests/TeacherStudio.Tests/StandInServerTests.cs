@@ -58,6 +58,11 @@ public class StandInServerTests
             var files = await drive.GetFiles(folderId, ".tssync");
             Assert.Equal(9UL, Assert.Single(files, cloudFile => cloudFile.Name == "standin-upload.tssync").Size);
         }
+
+        // Drive v2 keeps real folders: one nested elsewhere is not taken for a top-level folder of the same name.
+        var tag = Guid.NewGuid().ToString("N")[..8];
+        await drives[0].CreateFolder($"Archive-{tag}/Box-{tag}");
+        Assert.Null(await drives[0].GetFolder($"Box-{tag}"));
     }
 
     [AvaloniaFact]

@@ -9,7 +9,8 @@ namespace TeacherStudio.Tests;
 
 /// <summary>
 /// Debian's rclone serves a real WebDAV share on a free loopback port over a fresh folder, for
-/// the user <see cref="User"/> with <see cref="Password"/>.
+/// the user <see cref="User"/> with <see cref="Password"/>; it reads the folder anew on each request,
+/// so what a test puts there or removes shows at once.
 /// </summary>
 public static class WebDavShareForTests
 {
@@ -25,7 +26,7 @@ public static class WebDavShareForTests
         var port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         Directory.CreateDirectory(Folder);
-        var rclone = Process.Start(new ProcessStartInfo("rclone", $"serve webdav --addr 127.0.0.1:{port} --user {User} --pass {Password} \"{Folder}\"") { RedirectStandardError = true });
+        var rclone = Process.Start(new ProcessStartInfo("rclone", $"serve webdav --dir-cache-time 0s --addr 127.0.0.1:{port} --user {User} --pass {Password} \"{Folder}\"") { RedirectStandardError = true });
         AppDomain.CurrentDomain.ProcessExit += (_, _) => rclone.Kill();
         for (var attempt = 0; attempt < 100; attempt++)
         {
