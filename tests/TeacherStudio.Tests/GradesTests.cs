@@ -453,7 +453,9 @@ public class GradesTests
         bool Shows(string speaking, string final) => Shown(n => n.Title == "Speaking") == speaking && Shown(n => n.IsFinalScore) == final;
         System.Windows.Input.ICommand Entry(string entry)
         {
-            var button = Tab()!.GetVisualDescendants().OfType<TeacherStudio.Controls.IconButton>().Single(b => (b.DataContext as StudentInCourseGradeNodeViewModel)?.Title == "Speaking");
+            TeacherStudio.Controls.IconButton? Speaking() => Tab()?.GetVisualDescendants().OfType<TeacherStudio.Controls.IconButton>().SingleOrDefault(b => (b.DataContext as StudentInCourseGradeNodeViewModel)?.Title == "Speaking");
+            WaitUntil(() => Speaking() != null);
+            var button = Speaking()!;
             button.Flyout!.ShowAt(button);
             var command = ((MenuFlyout)button.Flyout).Items.OfType<MenuItem>().Single(item => Equals(item.Header, entry)).Command!;
             button.Flyout.Hide();
