@@ -25,7 +25,7 @@ using Xunit;
 namespace TeacherStudio.Tests;
 
 /// <summary>
-/// Courses (jobs 15-23): each job starts where the user starts it (home, the course tile, the
+/// Courses: each job starts where the user starts it (home, the course tile, the
 /// course page's menu) and ends in the database.
 /// </summary>
 public class CoursesTests

@@ -19,7 +19,7 @@ using Resources = DrateTo.TeacherStudio.Localization.Resources;
 namespace TeacherStudio.Tests;
 
 /// <summary>
-/// Grades (jobs 55-61): each test makes its own course with students, lessons and a grading tree
+/// Grades: each test makes its own course with students, lessons and a grading tree
 /// (final score -> Written work (weight 2), Speaking (weight 1), beside the default categories a new course has) through the grading tree's view models.
 /// </summary>
 public class GradesTests

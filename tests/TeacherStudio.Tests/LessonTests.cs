@@ -24,7 +24,7 @@ using Xunit;
 namespace TeacherStudio.Tests;
 
 /// <summary>
-/// Working in a lesson (jobs 48-52, 54): each test makes its own course with students and lessons
+/// Working in a lesson: each test makes its own course with students and lessons
 /// and opens a lesson as the schedule does.
 /// </summary>
 public class LessonTests
@@ -154,7 +154,7 @@ public class LessonTests
         Assert.True(reopened[2].IsHomeworkMissing);
         Assert.Equal("forgot the book", reopened[2].Remarks);
     }
-    // Job 49: the row's status button offers the statuses; absent, excused and late with its minutes
+    // The row's status button offers the statuses; absent, excused and late with its minutes
     // are stored, and the row shows the state with glyphs its icon font has.
     [AvaloniaFact]
     public async Task TheStatusButtonSetsAbsentExcusedAndLateWithMinutesAndTheRowShowsThem()

@@ -25,7 +25,7 @@ using CalendarMode = DrateTo.Common.CalendarMode;
 namespace TeacherStudio.Tests;
 
 /// <summary>
-/// Jobs 37-46: the schedule, lessons and appointments, driven from the program's start.
+/// The schedule, lessons and appointments, driven from the program's start.
 /// </summary>
 public class ScheduleTests
 {
@@ -145,7 +145,7 @@ public class ScheduleTests
         throw new InvalidOperationException(text);
     }
 
-    // Job 37: the week view shows a weekly series at its times; modes, next/previous, today, zoom,
+    // The week view shows a weekly series at its times; modes, next/previous, today, zoom,
     // the menu; the Home agenda lists today's lesson.
     [AvaloniaFact]
     public async Task ScheduleWeekViewPlacesTheLessonsByTimeAndHomeAgendaListsTodaysLesson()
@@ -201,7 +201,7 @@ public class ScheduleTests
         await Until(() => agenda.Items.OfType<AgendaItemAppointmentViewModel>().Any(item => item.Appointment.Course?.id == course.id));
     }
 
-    // Job 38: the schedule's "+" adds a weekly series of lessons to a course.
+    // The schedule's "+" adds a weekly series of lessons to a course.
     // Next in the bar on a lesson opened from the schedule steps the lesson (the bar shows it), not the week below.
     [AvaloniaFact]
     public async Task NextOnALessonOpenedFromTheScheduleLeavesTheWeekBelowAlone()
@@ -278,7 +278,7 @@ public class ScheduleTests
         }
     }
 
-    // Job 39: appointments: blocking and over two days, all-day; repeating with a time.
+    // Appointments: blocking and over two days, all-day; repeating with a time.
     [AvaloniaFact]
     public async Task AddAppointmentDialogAddsABlockingTwoDayAppointmentAndARepeatingOne()
     {
@@ -326,7 +326,7 @@ public class ScheduleTests
         Assert.All(meetings, meeting => Assert.Equal(new TimeSpan(15, 30, 0), meeting.endTime));
     }
 
-    // Job 40: continuing a series from its menu pre-fills the add dialog with the next date, course and times.
+    // Continuing a series from its menu pre-fills the add dialog with the next date, course and times.
     [AvaloniaFact]
     public async Task ExtendAppointmentRuleContinuesTheSeriesAfterItsLastLesson()
     {
@@ -348,7 +348,7 @@ public class ScheduleTests
         Assert.All(Lessons(course), lesson => Assert.Equal(new TimeSpan(8, 0, 0), lesson.startTime));
     }
 
-    // Job 41: a change of one date, of the whole series and of the series from a date on.
+    // A change of one date, of the whole series and of the series from a date on.
     [AvaloniaFact]
     public async Task ChangesOfOneDateTheSeriesAndTheSeriesFromADateShowWhereExpected()
     {
@@ -388,7 +388,7 @@ public class ScheduleTests
         Assert.False(Data.IsDoubleLesson(Lessons(course)[2]));
     }
 
-    // Job 42: rescheduling moves one lesson to another date, time and room.
+    // Rescheduling moves one lesson to another date, time and room.
     [AvaloniaFact]
     public async Task RescheduleMovesOneLesson()
     {
@@ -412,7 +412,7 @@ public class ScheduleTests
         Assert.Equal(13 * schedule.IntervalHeight, shown.Margin.Top);
     }
 
-    // Job 43: a canceled lesson hands its plan on, shows as canceled, and can be accepted again.
+    // A canceled lesson hands its plan on, shows as canceled, and can be accepted again.
     [AvaloniaFact]
     public async Task CancelOneLessonMovesItsPlanAndAcceptUndoesIt()
     {
@@ -437,7 +437,7 @@ public class ScheduleTests
         await Until(() => !Lessons(course)[1].isCancelled);
     }
 
-    // Job 44: delete one date, the series from a date on, then the whole series.
+    // Delete one date, the series from a date on, then the whole series.
     [AvaloniaFact]
     public async Task DeleteOneDateTheSeriesFromADateAndTheSeries()
     {
@@ -460,7 +460,7 @@ public class ScheduleTests
         await Until(() => Lessons(course).Length == 0);
     }
 
-    // Job 45: whole days are canceled with a reason and accepted again; a range cannot end before
+    // Whole days are canceled with a reason and accepted again; a range cannot end before
     // it starts.
     [AvaloniaFact]
     public async Task CancelDaysAndAcceptDaysFromTheScheduleMenu()
@@ -489,7 +489,7 @@ public class ScheduleTests
         await Until(() => !Lessons(course)[0].isCancelled);
     }
 
-    // Job 46: the schedule options list the German states; choosing one (Bavaria, whose autumn break
+    // The schedule options list the German states; choosing one (Bavaria, whose autumn break
     // 2026 is 2 to 6 November) adds its holidays, which cancel the lessons they cover; "no holidays"
     // takes them away again.
     [AvaloniaFact]
