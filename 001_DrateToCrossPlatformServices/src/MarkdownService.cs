@@ -13,8 +13,7 @@ namespace DrateTo.CrossPlatform.Services
         public string ConvertToHtml(string markdown)
         {
             // Convert Markdown to HTML
-            string html = CommonMarkConverter.Convert(markdown);
-            return html;
+            return CommonMarkConverter.Convert(markdown);
         }
     }
 }

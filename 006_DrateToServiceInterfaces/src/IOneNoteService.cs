@@ -42,7 +42,7 @@ namespace DrateTo.ServiceInterfaces
         Task<Site> GetSite(string id);
         Task<Organization> GetOrganization();
         Task<List<OneNotePage>> GetPagesFromSectionInSite(string siteId, string sectionId);
-        Task<List<OneNotePage>> GetPagesFromSectionInTeam(string siteId, string sectionId);
+        Task<List<OneNotePage>> GetPagesFromSectionInTeam(string teamId, string sectionId);
 
         Task<OneNotePage> GetPageBySite(string siteId, string id);
         Task<OneNotePage> GetPageByTeam(string teamId, string id);

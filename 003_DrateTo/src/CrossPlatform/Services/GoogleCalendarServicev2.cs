@@ -91,18 +91,16 @@ namespace DrateTo.CrossPlatform.Services
                 if (events == null)
                 {
                     // Google Calendar API uses a different format for the dates; S is the same format as ours without the millis or timezone.
-                    var item = start.ToUniversalTime().ToString("s");
+                    var timeMin = start.ToUniversalTime().ToString("s");
                     // "s" gives, for example, 2024-03-01T08:00:00; the bounds are converted to
                     // UTC first, so appending .000Z labels them correctly as UTC.
-                    item += ".000Z"; // Magic number to trick it into being UTC
-                    var min = item;
-                    var item2 = end.ToUniversalTime().ToString("s");
-                    item2 += ".000Z"; // Magic number to trick it into being UTC
-                    var max = item2;
+                    timeMin += ".000Z"; // Magic number to trick it into being UTC
+                    var timeMax = end.ToUniversalTime().ToString("s");
+                    timeMax += ".000Z"; // Magic number to trick it into being UTC
                     // singleEvents=true asks the API to expand recurring events into individual
                     // instances within the range.
                     var content = await GetGoogleCalendarApi()
-                        .GetJsonAsync($"calendars/primary/events?singleEvents=true&timeMax={Uri.EscapeDataString(max)}&timeMin={Uri.EscapeDataString(min)}");
+                        .GetJsonAsync($"calendars/primary/events?singleEvents=true&timeMax={Uri.EscapeDataString(timeMax)}&timeMin={Uri.EscapeDataString(timeMin)}");
                     events = JsonSerializer.Deserialize<GoogleCalendarEvents>(content,
                         Cloud.GoogleCalendarApiJsonContext.Default.GoogleCalendarEvents);
                     if (events != null)
@@ -143,15 +141,13 @@ namespace DrateTo.CrossPlatform.Services
                 if (events == null)
                 {
                     // Google Calendar API uses a different format for the dates; S is the same format as ours without the millis or timezone.
-                    var item = start.ToUniversalTime().ToString("s");
-                    item += ".000Z"; // Magic number to trick it into being UTC
-                    var min = item;
-                    var item2 = end.ToUniversalTime().ToString("s");
-                    item2 += ".000Z"; // Magic number to trick it into being UTC
-                    var max = item2;
+                    var timeMin = start.ToUniversalTime().ToString("s");
+                    timeMin += ".000Z"; // Magic number to trick it into being UTC
+                    var timeMax = end.ToUniversalTime().ToString("s");
+                    timeMax += ".000Z"; // Magic number to trick it into being UTC
                     var content = await GetGoogleCalendarApi()
                         .GetJsonAsync(
-                            $"calendars/{Uri.EscapeDataString(calendarId)}/events?singleEvents=true&timeMax={Uri.EscapeDataString(max)}&timeMin={Uri.EscapeDataString(min)}");
+                            $"calendars/{Uri.EscapeDataString(calendarId)}/events?singleEvents=true&timeMax={Uri.EscapeDataString(timeMax)}&timeMin={Uri.EscapeDataString(timeMin)}");
                     events = JsonSerializer.Deserialize<GoogleCalendarEvents>(content,
                         Cloud.GoogleCalendarApiJsonContext.Default.GoogleCalendarEvents);
                     if (events != null)

@@ -93,10 +93,10 @@ namespace DrateTo.CrossPlatform.Services
                 if (events == null)
                 {
                     // Google Calendar API uses a different format for the dates; S is the same format as ours without the millis or timezone.
-                    var end2 = end.ToUniversalTime().ToString("s") + ".000Z";
-                    var start2 = start.ToUniversalTime().ToString("s") + ".000Z";
+                    var timeMax = end.ToUniversalTime().ToString("s") + ".000Z";
+                    var timeMin = start.ToUniversalTime().ToString("s") + ".000Z";
                     var content = await GetGoogleCalendarApi()
-                        .GetJsonAsync($"calendars/primary/events?singleEvents=true&timeMax={Uri.EscapeDataString(end2)}&timeMin={Uri.EscapeDataString(start2)}");
+                        .GetJsonAsync($"calendars/primary/events?singleEvents=true&timeMax={Uri.EscapeDataString(timeMax)}&timeMin={Uri.EscapeDataString(timeMin)}");
                     events = JsonSerializer.Deserialize<GoogleCalendarEvents>(content,
                         Cloud.GoogleCalendarApiJsonContext.Default.GoogleCalendarEvents);
                     if (events != null)
@@ -136,11 +136,11 @@ namespace DrateTo.CrossPlatform.Services
                 if (events == null)
                 {
                     // Google Calendar API uses a different format for the dates; S is the same format as ours without the millis or timezone.
-                    var end2 = end.ToUniversalTime().ToString("s") + ".000Z";
-                    var start2 = start.ToUniversalTime().ToString("s") + ".000Z";
+                    var timeMax = end.ToUniversalTime().ToString("s") + ".000Z";
+                    var timeMin = start.ToUniversalTime().ToString("s") + ".000Z";
                     var content = await GetGoogleCalendarApi()
                         .GetJsonAsync(
-                            $"calendars/{Uri.EscapeDataString(calendarId)}/events?singleEvents=true&timeMax={Uri.EscapeDataString(end2)}&timeMin={Uri.EscapeDataString(start2)}");
+                            $"calendars/{Uri.EscapeDataString(calendarId)}/events?singleEvents=true&timeMax={Uri.EscapeDataString(timeMax)}&timeMin={Uri.EscapeDataString(timeMin)}");
                     events = JsonSerializer.Deserialize<GoogleCalendarEvents>(content,
                         Cloud.GoogleCalendarApiJsonContext.Default.GoogleCalendarEvents);
                     if (events != null)

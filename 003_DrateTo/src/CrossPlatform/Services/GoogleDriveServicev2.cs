@@ -358,8 +358,8 @@ namespace DrateTo.CrossPlatform.Services
             }
 
             query += "?uploadType=media";
-            using var streamY = await storageFile.OpenStreamForReadAsync();
-            using var progressContent = _storageService.GetProgressStreamContent(streamY, totalBytesRead =>
+            using var stream = await storageFile.OpenStreamForReadAsync();
+            using var progressContent = _storageService.GetProgressStreamContent(stream, totalBytesRead =>
             {
                 CallUploadProgressChanged(totalBytesRead, 0, 0, TransferStage.SendingContent);
             });
@@ -367,24 +367,23 @@ namespace DrateTo.CrossPlatform.Services
             var method = fileExists ? HttpMethod.Put : HttpMethod.Post;
             var response = await Send(method, query, progressContent);
             response.EnsureSuccessStatusCode();
-            var rs = await response.Content.ReadAsStringAsync();
-            var rsElement = JsonDocument.Parse(rs).RootElement;
+            var responseJson = await response.Content.ReadAsStringAsync();
+            var responseElement = JsonDocument.Parse(responseJson).RootElement;
             // A media-only upload carries no metadata, so the new file gets its title and parent
             // in a second PUT to its id.
             if (fileExists == false)
             {
                 var googleDriveFileMetadata = new GoogleDriveFileMetadata { Title = name, Parents = new List<GoogleDriveParent> { new GoogleDriveParent { Id = folder } } };
                 query = GoogleDriveUri;
-                var id = rsElement.GetProperty("id");
+                var id = responseElement.GetProperty("id");
                 query += id.GetString();
                 var content = new StringContent(JsonSerializer.Serialize(googleDriveFileMetadata, GoogleDriveApiJsonSerializerContext.Default.GoogleDriveFileMetadata), Encoding.UTF8, "application/json");
-                var response2 = await Put(query, content);
-                response2.EnsureSuccessStatusCode();
-                var rs2 = await response2.Content.ReadAsStringAsync();
-                return rs2;
+                var metadataResponse = await Put(query, content);
+                metadataResponse.EnsureSuccessStatusCode();
+                return await metadataResponse.Content.ReadAsStringAsync();
             }
             // For both paths, the returned string is the JSON of the last successful response.
-            return rs;
+            return responseJson;
         }
 
         public virtual async Task<string> UploadFile(string name, IStorageFileWrapper storageFile, CancellationTokenSource? cancellationTokenSource = null)

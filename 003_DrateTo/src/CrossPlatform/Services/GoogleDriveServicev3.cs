@@ -105,8 +105,7 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
 
     public virtual async Task<IStorageFileWrapper?> DownloadFile(StorageFolderType folderType, string id, string name, CancellationTokenSource? cancellationTokenSource = null)
     {
-        var file = await DownloadFile(folderType, id, name, DefaultParentFolder, cancellationTokenSource);
-        return file;
+        return await DownloadFile(folderType, id, name, DefaultParentFolder, cancellationTokenSource);
     }
 
     public async Task<JsonElement?> GetFileByName(string name, string parentFolder)
@@ -398,24 +397,22 @@ public class GoogleDriveServicev3 : GoogleCloudServicev3, IGoogleDriveServicev3
             jsonData.Headers.ContentType = new MediaTypeHeaderValue("application/json");
             // The metadata part is added before the file part, the order Drive's multipart upload
             // expects.
-            var content2 = new MultipartFormDataContent
+            var multipartContent = new MultipartFormDataContent
             {
                 { jsonData, "metadata" },
                 { fileContent, "file" },
             };
 
-            response = await Send(HttpMethod.Post, requestUri, content2);
+            response = await Send(HttpMethod.Post, requestUri, multipartContent);
         }
         // Throws on failure; otherwise returns the raw JSON of the created or updated file.
         response.EnsureSuccessStatusCode();
-        var apiResponseToProcess = await response.Content.ReadAsStringAsync();
-        return apiResponseToProcess;
+        return await response.Content.ReadAsStringAsync();
     }
 
     public virtual async Task<string> UploadFile(string name, IStorageFileWrapper storageFile, CancellationTokenSource? cancellationTokenSource = null)
     {
-        var file = await UploadFile(name, storageFile, DefaultParentFolder, cancellationTokenSource);
-        return file!;
+        return await UploadFile(name, storageFile, DefaultParentFolder, cancellationTokenSource);
     }
 
     public Task<string> GetUserName()

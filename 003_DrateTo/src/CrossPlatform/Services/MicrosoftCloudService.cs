@@ -54,15 +54,15 @@ public class MicrosoftCloudService : CloudService, IOAuthService
     /// </summary>
     public Dictionary<string, string> GetRefreshTokenForm(OAuthLoginCause cause, string refreshToken)
     {
-        var response = _webAuthenticationService.CreatePkceVerifiers();
+        var pkceVerifiers = _webAuthenticationService.CreatePkceVerifiers();
         return new Dictionary<string, string>()
                 {
                     { "client_id", ClientId },
                     { "grant_type", "refresh_token" },
                     { "refresh_token", refreshToken },
-                    { "state", response.Item1 },
-                    { "code_challenge", response.Item3 },
-                    { "code_challenge_method", response.Item4 },
+                    { "state", pkceVerifiers.Item1 },
+                    { "code_challenge", pkceVerifiers.Item3 },
+                    { "code_challenge_method", pkceVerifiers.Item4 },
                     { "scope", GetScopes(cause) }
                 };
     }

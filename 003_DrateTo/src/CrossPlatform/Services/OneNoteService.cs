@@ -189,9 +189,7 @@ namespace DrateTo.CrossPlatform.Services
                 // for property details.
                 var results = await GetOneNoteApi().GetJsonAsync("sites/root");
 
-                var site = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.Site);
-
-                return site;
+                return JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.Site);
             }
             catch (Exception)
             {
@@ -239,9 +237,7 @@ namespace DrateTo.CrossPlatform.Services
                 // for property details.
                 var results = await GetOneNoteApi().GetJsonAsync("organization");
 
-                var organization = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.Organization);
-
-                return organization;
+                return JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.Organization);
             }
             catch (Exception)
             {
@@ -838,8 +834,7 @@ namespace DrateTo.CrossPlatform.Services
             {
                 // Returns null when the preview cannot be read, which some pages cause.
                 var results = await GetOneNoteApi().GetJsonAsync($"me/onenote/pages/{Uri.EscapeDataString(id)}/preview");
-                PagePreview pagePreview = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.PagePreview);
-                return pagePreview;
+                return JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.PagePreview);
             }
             catch (Exception)
             {
@@ -863,8 +858,7 @@ namespace DrateTo.CrossPlatform.Services
             {
                 // Returns null on any failure, for example a page that cannot be found.
                 var results = await GetOneNoteApi().GetJsonAsync($"me/onenote/pages/{Uri.EscapeDataString(id)}");
-                OneNotePage page = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.OneNotePage);
-                return page;
+                return JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.OneNotePage);
             }
             catch (Exception)
             {
@@ -877,8 +871,7 @@ namespace DrateTo.CrossPlatform.Services
             try
             {
                 var results = await GetOneNoteApi().GetJsonAsync($"sites/{Uri.EscapeDataString(siteId)}/onenote/pages/{Uri.EscapeDataString(id)}");
-                var page = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.OneNotePage);
-                return page;
+                return JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.OneNotePage);
             }
             catch (Exception)
             {
@@ -891,8 +884,7 @@ namespace DrateTo.CrossPlatform.Services
             try
             {
                 var results = await GetOneNoteApi().GetJsonAsync($"groups/{Uri.EscapeDataString(teamId)}/onenote/pages/{Uri.EscapeDataString(id)}");
-                var page = JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.OneNotePage);
-                return page;
+                return JsonSerializer.Deserialize(results, OneNoteApiJsonContext.Default.OneNotePage);
             }
             catch (Exception)
             {

@@ -174,8 +174,8 @@ Make sure you you've added the following types to your linker.xml:
             // PROPFIND needs the credentials on every server; some (rclone) answer OPTIONS without them.
             var request = new HttpRequestMessage(new HttpMethod("PROPFIND"), this._baseUrl);
             request.Headers.Add("Depth", "0");
-            var d = await _httpClient.SendAsync(request);
-            d.EnsureSuccessStatusCode();
+            var response = await _httpClient.SendAsync(request);
+            response.EnsureSuccessStatusCode();
         }
         catch (Exception e)
         {
