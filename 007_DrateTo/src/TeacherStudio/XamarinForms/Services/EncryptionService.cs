@@ -58,12 +58,12 @@ namespace DrateTo.TeacherStudio.XamarinForms.Services
         public byte[] Decrypt(string password, byte[] data)
         {
             var offset = 0;
-            var length1 = data.Length - _ivSize - _saltLength;
-            var ciphertext = new ArraySegment<byte>(data, offset, length1).ToArray();
-            offset = length1;
+            var ciphertextLength = data.Length - _ivSize - _saltLength;
+            var ciphertext = new ArraySegment<byte>(data, offset, ciphertextLength).ToArray();
+            offset = ciphertextLength;
 
             var salt = new ArraySegment<byte>(data, offset, _saltLength).ToArray();
-            offset = length1 + _saltLength;
+            offset = ciphertextLength + _saltLength;
 
             var iv = new ArraySegment<byte>(data, offset, _ivSize).ToArray();
 
@@ -72,9 +72,7 @@ namespace DrateTo.TeacherStudio.XamarinForms.Services
             using var aesManaged = Aes.Create();
             aesManaged.Key = keyMaterial;
             aesManaged.IV = iv;
-            var plainBytes = aesManaged.CreateDecryptor(aesManaged.Key, aesManaged.IV).TransformFinalBlock(ciphertext, 0, ciphertext.Length);
-
-            return plainBytes;
+            return aesManaged.CreateDecryptor(aesManaged.Key, aesManaged.IV).TransformFinalBlock(ciphertext, 0, ciphertext.Length);
         }
 
         public string Decrypt(string password, string data)
@@ -115,9 +113,7 @@ namespace DrateTo.TeacherStudio.XamarinForms.Services
                 return string.Empty;
             }
 
-            var hash = parts[1];
-
-            return hash;
+            return parts[1];
         }
 
         public bool VerifyHash(string @protected, string verify)
@@ -137,8 +133,7 @@ namespace DrateTo.TeacherStudio.XamarinForms.Services
             var oldHash = parts[1];
             var newHash = CreateHash(verify, saltHex);
 
-            var match = oldHash == newHash || oldHash == CreateHash(verify, string.Empty);
-            return match;
+            return oldHash == newHash || oldHash == CreateHash(verify, string.Empty);
         }
 
         private string CreateHash(string password, string salt)
