@@ -100,8 +100,7 @@ public partial class DataService : IDataService
         var courseMembership = _courseMemberships.SingleOrDefault(membership => membership.id == attendance.coursemembershipFK);
         if (courseMembership is not null)
         {
-            var student = _students.SingleOrDefault(student => student.id == courseMembership.studentFK);
-            return student;
+            return _students.SingleOrDefault(student => student.id == courseMembership.studentFK);
         }
         return null;
     }
@@ -124,8 +123,8 @@ public partial class DataService : IDataService
                     var courseMembership = GetCourseMembership(course, student);
                     // Throws if a student has no membership in the course, since id is read from
                     // the result.
-                    var gradingRecord = gradingRecords.Any(gradingRecord => gradingRecord.coursemembershipFK == courseMembership.id);
-                    if (gradingRecord == false)
+                    var isGraded = gradingRecords.Any(gradingRecord => gradingRecord.coursemembershipFK == courseMembership.id);
+                    if (isGraded == false)
                     {
                         gradingMissingStudents.Add(student);
                     }

@@ -86,7 +86,7 @@ namespace DrateTo.TeacherStudio.Services
             }
         }
 
-        public void FixOrphanedGradingCriterias(ref int obsoleteGradingCategoryCount)
+        public void FixOrphanedGradingCriterias(ref int obsoleteGradingCriteriaCount)
         {
             // Categories are excluded, so only leaf criteria with no grading records are deleted.
             foreach (var gradingCriteria in _gradingCriterias.Where(gradingCriteria => gradingCriteria.isCategory == false))
@@ -95,7 +95,7 @@ namespace DrateTo.TeacherStudio.Services
                 if (gradingRecords.Count == 0)
                 {
                     DeleteObject<GradingCriteria>(gradingCriteria);
-                    obsoleteGradingCategoryCount++;
+                    obsoleteGradingCriteriaCount++;
                 }
             }
         }

@@ -485,20 +485,20 @@ public partial class DataService : IDataService
 	{
 		var course = _connection.Get<Course>(courseId);
 
-		// A one-day all-day rule with frequency 1 is created for the ad hoc lesson; lastDay is the
+		// A one-day all-day rule with frequency Once is created for the ad hoc lesson; lastDay is the
 		// following day, matching how all-day rules are stored elsewhere.
-		var appointmentFrequency = new AppointmentRule
+		var appointmentRule = new AppointmentRule
 		{
 			firstDay = date,
 			lastDay = date.AddDays(1),
-			frequency = 1,
+			frequency = (int)AppointmentRuleRepetitionEnum.Once,
 			isAllDay = true,
 			courseFK = course.id
 		};
-		InsertObject(appointmentFrequency);
+		InsertObject(appointmentRule);
 		// FirstOrDefault can return null if no appointment is generated, and the appointment.id
 		// read that follows would then throw.
-		var appointment = GenerateAppointments(appointmentFrequency).FirstOrDefault();
+		var appointment = GenerateAppointments(appointmentRule).FirstOrDefault();
 		if (createMissingAttendances)
 			CreateMissingAttendances(course.id, appointment.id);
 		return appointment;

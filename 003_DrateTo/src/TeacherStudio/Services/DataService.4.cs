@@ -11,6 +11,7 @@ using DrateTo.ServiceInterfaces;
 using DrateTo.TeacherStudio.Models;
 using DrateTo.TeacherStudio.Localization;
 using DrateTo.TeacherStudio.ServiceInterfaces;
+using DrateTo.TeacherStudio.ViewModels;
 using SQLite;
 
 namespace DrateTo.TeacherStudio.Services
@@ -249,8 +250,7 @@ namespace DrateTo.TeacherStudio.Services
             IStorageService storageService = IoC.GetService<IStorageService>();
 
             string uri = (uriBase + pass.ToString());
-           var tempResult = await _assetsService.ReadLinesFromFileAsync(uri);
-            result.AddRange(tempResult);
+            result.AddRange(await _assetsService.ReadLinesFromFileAsync(uri));
         }
 
 
@@ -265,10 +265,10 @@ namespace DrateTo.TeacherStudio.Services
             appointmentRule.firstDay = newFirstDay;
             appointmentRule.lastDay = newLastDay;
 
-            int temp = 7; // jede Woche
+            int dayInterval = 7; // jede Woche
             if (appointmentRule.frequency == (int)AppointmentRuleRepetitionEnum.EveryTwoWeeks)
             {
-                temp = 14;
+                dayInterval = 14;
             }
 
             List<Appointment> appointments = connection.Table<Appointment>()
@@ -277,7 +277,7 @@ namespace DrateTo.TeacherStudio.Services
             for (int i = 0; i < appointments.Count; i++)
             {
                 Appointment appointment = appointments[i];
-                appointment.firstDay = newFirstDay.AddDays(temp * i);
+                appointment.firstDay = newFirstDay.AddDays(dayInterval * i);
                 appointment.lastDay = appointment.firstDay;
                 UpdateObject(connection, appointment);
             }
@@ -515,7 +515,7 @@ namespace DrateTo.TeacherStudio.Services
                 // setting, and the versions read from the database, followed by the exception
                 // text.
                 infoMessage = string.Format(Resources.DatabaseMigrationErrorMessage,
-                    importedVersion, 18, _settingsService.DataModelVersion, schemaVersion, dataModelVersion)
+                    importedVersion, DataConstants.DataModelVersion, _settingsService.DataModelVersion, schemaVersion, dataModelVersion)
                     + "\n" + exn.Message + "\n" + exn.StackTrace;
 
                 await _messageBoxService.ShowAsync(infoMessage, infoTitle);

@@ -40,10 +40,10 @@ namespace DrateTo.TeacherStudio.Services
                 }
                 else
                 {
-                    var appointmentRuleId = MigrateAppointmentRule(connection, appointmentRule);
+                    var newAppointmentRule = MigrateAppointmentRule(connection, appointmentRule);
                     foreach (var appointment in appointmentsOfRule)
                     {
-                        MigrateAppointment(connection, appointment, appointmentRuleId);
+                        MigrateAppointment(connection, appointment, newAppointmentRule);
                     }
                 }
             }

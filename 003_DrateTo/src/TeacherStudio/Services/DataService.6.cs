@@ -180,7 +180,7 @@ public partial class DataService : IDataService
 
         // This needs to be called after all the transaction statements are executed. Otherwise, it gets
         // reset at transaction BEGIN which defeats this whole purpose.
-        _settingsService.DataModelVersion = 18;
+        _settingsService.DataModelVersion = DataConstants.DataModelVersion;
         
         // On iOS the database file is excluded from automatic backup. If the file is not found,
         // this step is skipped.

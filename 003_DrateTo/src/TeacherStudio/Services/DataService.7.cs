@@ -154,9 +154,9 @@ public partial class DataService : IDataService
     {
         if (encryptionState.IsEncrypted)
         {
-            foreach (var gradingRecord in _courseMemberships)
+            foreach (var courseMembership in _courseMemberships)
             {
-                DecryptCourseMembership(encryptionState, gradingRecord, false);
+                DecryptCourseMembership(encryptionState, courseMembership, false);
             }
         }
     }
@@ -220,21 +220,21 @@ public partial class DataService : IDataService
     /// </summary>
     private void SetMetadata(string title, string content)
     {
-        var autoSyncDbName = _metadata.FirstOrDefault(metadata_ => metadata_.title == title);
+        var metadata = _metadata.FirstOrDefault(metadata_ => metadata_.title == title);
 
-        if (autoSyncDbName != null)
+        if (metadata != null)
         {
-            autoSyncDbName.content = content;
-            UpdateObject(_connection!, autoSyncDbName);
+            metadata.content = content;
+            UpdateObject(_connection!, metadata);
         }
         else
         {
-            autoSyncDbName = new Metadata
+            metadata = new Metadata
             {
                 title = title,
                 content = content
             };
-            InsertObject(_connection!, autoSyncDbName);
+            InsertObject(_connection!, metadata);
         }
     }
 

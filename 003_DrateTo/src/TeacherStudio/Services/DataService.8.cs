@@ -413,8 +413,7 @@ public partial class DataService : IDataService
 			if (existingAttendance == null)
 			{
 				//It gets inserted instead.
-				var rv1 = InsertObject(attendance);
-				return rv1;
+				return InsertObject(attendance);
 			}
 			else
 			{

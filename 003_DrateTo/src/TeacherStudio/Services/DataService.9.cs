@@ -121,7 +121,7 @@ public partial class DataService : IDataService
 
         // Current data model version is 18; newer or equal databases skip the update unless
         // forced, so no backup and no script run happen for them.
-        if (force || importedDbVersion < 18)
+        if (force || importedDbVersion < DataConstants.DataModelVersion)
         {
             // The reason string names the backup, e.g. imported version 12 gives
             // "dbupdate_from_12_to_18".
@@ -139,7 +139,7 @@ public partial class DataService : IDataService
             // starts one past the imported version, clamped to 2..18. Example: imported 15 gives
             // 16, imported 0 gives 2 (null uses the stored setting value instead),
             // imported 30 gives 18.
-            int beginAtDBVersion = force && importedVersion == null ? 2 : Math.Max(2, Math.Min(importedDbVersion + 1, 18));
+            int beginAtDBVersion = force && importedVersion == null ? 2 : Math.Max(2, Math.Min(importedDbVersion + 1, DataConstants.DataModelVersion));
 
             _logger.LogInformation("Beginning database update at version: {BeginAtDBVersion}", beginAtDBVersion);
 
@@ -151,7 +151,7 @@ public partial class DataService : IDataService
 
                 // Version 0 counts as a fresh database, so no dialog is shown; mobile platforms
                 // also skip the dialog.
-                if (importedDbVersion != 0 && importedDbVersion < 18 && !_platformService.IsiOs && !_platformService.IsAndroid)
+                if (importedDbVersion != 0 && importedDbVersion < DataConstants.DataModelVersion && !_platformService.IsiOs && !_platformService.IsAndroid)
                 {
                     await _messageBoxService.ShowAsync(
                         Localization.Resources.DBUpdateDialogMessage,
@@ -160,7 +160,7 @@ public partial class DataService : IDataService
                 }
 
                 // Write new data model version number
-                _settingsService.DataModelVersion = 18;
+                _settingsService.DataModelVersion = DataConstants.DataModelVersion;
             }
             catch (Exception)
             {
@@ -553,13 +553,11 @@ public partial class DataService : IDataService
 
         // Get all Courses that are not the parent of another course
 
-        var coursesWithoutParent = courses.Where(course =>
+        return courses.Where(course =>
             !courseAncestries.Any(courseAncestry =>
                 courseAncestry.parentId == course.id
             )
         ).ToList();
-
-        return coursesWithoutParent;
     }
 
     public IList<RemarkStatus> GetRemarkStatuusFromDb()

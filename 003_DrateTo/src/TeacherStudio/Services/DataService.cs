@@ -79,7 +79,7 @@ namespace DrateTo.TeacherStudio.Services
             var notBlockedAppointments = new List<Appointment>();
             foreach (var appointment in appointments)
             {
-                var isCheckingForCourseAppointmentPossibleInThisCaseAndAppointmentIsNotACourseAppointment = true;
+                var checkBlockers = true;
                 if (checkForCourseAppointment)
                 {
                     var appointmentRule = GetAppointmentRule(appointment);
@@ -91,14 +91,14 @@ namespace DrateTo.TeacherStudio.Services
                     }
                     if (appointmentRule.courseFK == null || appointmentRule.cancelsLessons)
                     {
-                        isCheckingForCourseAppointmentPossibleInThisCaseAndAppointmentIsNotACourseAppointment = false;
+                        checkBlockers = false;
                     }
                 }
-                // Despite its name, IsBlocked returns true when no blocker covers the appointment,
+                // IsNotBlocked returns true when no blocker covers the appointment,
                 // so only appointments outside every blocker are kept. Appointments without a
                 // course and appointments whose rule cancels lessons bypass the blocker check and
                 // are always kept.
-                if (!isCheckingForCourseAppointmentPossibleInThisCaseAndAppointmentIsNotACourseAppointment || IsBlocked(appointment))
+                if (!checkBlockers || IsNotBlocked(appointment))
                 {
                     notBlockedAppointments.Add(appointment);
                 }
@@ -106,14 +106,14 @@ namespace DrateTo.TeacherStudio.Services
             return notBlockedAppointments;
         }
 
-        public bool IsBlocked(Appointment appointment)
+        public bool IsNotBlocked(Appointment appointment)
         {
-            return IsBlocked(appointment.FirstDayWithTime, appointment.LastDayWithTime);
+            return IsNotBlocked(appointment.FirstDayWithTime, appointment.LastDayWithTime);
         }
 
-        public bool IsBlocked(DateTime startTime, DateTime endTime)
+        public bool IsNotBlocked(DateTime startTime, DateTime endTime)
         {
-            // Returns true when no blocker fully covers the range, i.e. true means "not blocked".
+            // Returns true when no blocker fully covers the range.
             // A blocker that only partly overlaps the range does not count as covering it.
             return !_blockerEvents.Any(blocker => blocker.FirstDayWithTime <= startTime 
                 && blocker.LastDayWithTime >= endTime);
@@ -121,7 +121,7 @@ namespace DrateTo.TeacherStudio.Services
 
         public BlockerEvents GetBlockerEvent(DateTime startTime, DateTime endTime)
         {
-            // Uses the same full-coverage test as IsBlocked, so a blocker that only partly
+            // Uses the same full-coverage test as IsNotBlocked, so a blocker that only partly
             // overlaps the range is never returned. With several matching blockers, the first one
             // in the list wins.
             return _blockerEvents.FirstOrDefault(blocker => blocker.FirstDayWithTime <= startTime 
@@ -341,8 +341,8 @@ namespace DrateTo.TeacherStudio.Services
                     {
                         // Uses the default create = true, so every member gets an entry, and
                         // unsaved ones are new, undefined records.
-                        var attendance1 = GetAttendance(courseMembership_, appointment);
-                        attendances.Add(new Tuple<Student, Attendance>(student_, attendance1));
+                        var attendance = GetAttendance(courseMembership_, appointment);
+                        attendances.Add(new Tuple<Student, Attendance>(student_, attendance));
                     }
                 }
 
