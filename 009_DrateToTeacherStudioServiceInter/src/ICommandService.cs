@@ -255,7 +255,7 @@ public interface ICommandService
     /// </summary>
     Task<bool> ToggleAttendanceRemark(int attendanceId, RemarkStatus remarkStatus);
 
-    Task CreateMissingAttendances(int courseId, int attendanceId);
+    Task CreateMissingAttendances(int courseId, int appointmentId);
 
     Task<Attendance> ChangeAttendanceMinutesLate(int courseMembershipId, int appointmentId, int attendanceId,
         int minutesLate);

@@ -633,9 +633,9 @@ public class CommandService(IDataService dataService, IEventCreatorService event
         return (bool)(await _dataService.AddEvent(CreateEvent(new AttendanceRemarkToggled(attendanceId, remarkStatus))))!;
     }
 
-    public async Task CreateMissingAttendances(int courseId, int attendanceId)
+    public async Task CreateMissingAttendances(int courseId, int appointmentId)
     {
-        await _dataService.AddEvent(CreateEvent(new MissingAttendancesCreated(courseId, attendanceId)));
+        await _dataService.AddEvent(CreateEvent(new MissingAttendancesCreated(courseId, appointmentId)));
     }
 
     public async Task<Attendance?> ChangeAttendanceMinutesLate(int courseMembershipId, int appointmentId, int attendanceId, int minutesLate)
