@@ -405,11 +405,11 @@ namespace TeacherStudio.Core.Services
                                     // ignored
                                 }
                             }
-                            var results =  await _contentDialogService.ShowSelectionDialog(Resources.ImportExportSettingsRestoreCommand, Resources.Choose, displayFileNames);
+                            var selectedIndex =  await _contentDialogService.ShowSelectionDialog(Resources.ImportExportSettingsRestoreCommand, Resources.Choose, displayFileNames);
                             // A negative result means the dialog was cancelled.
-                            if (results > -1)
+                            if (selectedIndex > -1)
                             {
-                                var backup = allBackupFiles[results];
+                                var backup = allBackupFiles[selectedIndex];
                                 await LoadBackupFromFile(backup);
                             }
                         }
@@ -435,27 +435,27 @@ namespace TeacherStudio.Core.Services
         {
             var displayFilename = DateTime.ParseExact(parts[0], "yyyyMMdd", CultureInfo.InvariantCulture).ToDayString() + " " +
                                   lastWriteTime + " " + " - ";
-            var filter = parts[1];
-            if (filter.StartsWith("update"))
+            var reason = parts[1];
+            if (reason.StartsWith("update"))
             {
                 displayFilename += Resources.BackupReasonUpdate;
             }
 
-            if (filter.StartsWith("daily"))
+            if (reason.StartsWith("daily"))
             {
                 displayFilename += Resources.BackupReasonDaily;
             }
 
-            if(filter.StartsWith("manual"))
+            if(reason.StartsWith("manual"))
             {
                 displayFilename += Resources.BackupReasonManually;
             }
 
-            if (filter.StartsWith("restore"))
+            if (reason.StartsWith("restore"))
             {
                 // A restore backup may carry a file name in parentheses, which is shown after the
                 // label.
-                var restoredFile = filter.Between("(", ")");
+                var restoredFile = reason.Between("(", ")");
                 if (string.IsNullOrEmpty(restoredFile))
                 {
                     displayFilename += Resources.BackupReasonRestore;
@@ -466,7 +466,7 @@ namespace TeacherStudio.Core.Services
                 }
             }
 
-            if (filter == "forcedbupdate" || filter.StartsWith("dbupdate_from_"))
+            if (reason == "forcedbupdate" || reason.StartsWith("dbupdate_from_"))
             {
                 displayFilename += Resources.BackupReasonForceDbUpdate;
             }
@@ -625,9 +625,8 @@ namespace TeacherStudio.Core.Services
         /// </summary>
         private static void GetSyncFilename(bool anonymize, out string syncFilename)
         {
-            var randomFilePathName = "teacherstudio-sync-" + DateTime.Today.ToString("yyyyMMdd") 
+            syncFilename = "teacherstudio-sync-" + DateTime.Today.ToString("yyyyMMdd") 
                                                                     + "___" + Path.GetRandomFileName().Replace(".", "");
-            syncFilename = randomFilePathName;
             if (anonymize)
             {
                 syncFilename += "_" + Resources.Anonymized;
@@ -705,9 +704,9 @@ namespace TeacherStudio.Core.Services
             // ImportCheckMetadata. Archives that report higher values are refused on import.
             var metaDataObj = new MetaData
             {
-                protocolVersion = 1,
+                protocolVersion = DataConstants.ProtocolVersion,
                 appVersion = _applicationInfoService.GetApplicationVersion(),
-                datamodelVersion = 18,
+                datamodelVersion = DataConstants.DataModelVersion,
                 deviceName = _applicationInfoService.GetDeviceName(),
                 appName = _applicationInfoService.GetAppName(),
                 timestamp = DateTime.Now
@@ -934,13 +933,13 @@ namespace TeacherStudio.Core.Services
             var metadata = System.Text.Json.JsonSerializer.Deserialize(metaDataText, MetaDataSerializerContext.Default.MetaData);
             // Archives from a newer protocol or data model are refused. Older and equal versions
             // are accepted.
-            if (metadata.protocolVersion > 1)
+            if (metadata.protocolVersion > DataConstants.ProtocolVersion)
             {
                 await _messageBoxService.ShowAsync(Resources.RestoreSyncNotPossibleWrongProtocolVersionMessage, Resources.RestoreSyncNotPossibleWrongProtocolVersionCaption);
                 return (false, null);
             }
 
-            if (metadata.datamodelVersion > 18)
+            if (metadata.datamodelVersion > DataConstants.DataModelVersion)
             {
                 await _messageBoxService.ShowAsync(Resources.RestoreSyncNotPossibleWrongDataModelVersionMessage, Resources.RestoreSyncNotPossibleWrongDataModelVersionCaption);
                 return (false, null);
