@@ -494,23 +494,23 @@ public class ExportCourseToExcelViewModel : ObservableObject
 
                     var attendances = _dataService.GetAttendances(_course.Course, agendaAppointment.Appointment);
                     var missingStudents = new StringBuilder();
-                    bool firstRun = false;
-                    bool firstRunRemarks = false;
+                    bool hasAbsentName = false;
+                    bool hasAbsentPart = false;
                     // Part a) lists absent students, with excused ones marked "(e)". Part b) lists
                     // per-student remarks. Both go into one cell, and b) starts on a new line only
                     // when a) is present. For example: "a) Ann, Bob (e)" followed by "b) Ann Lee:
                     // late".
                     foreach (var attendance in attendances.Where(attendance_ => AttendanceStatusExtensions.GetAttendanceStatus(attendance_.Item2.attendancestatusFK) == AttendanceStatusEnum.Missing || AttendanceStatusExtensions.GetAttendanceStatus(attendance_.Item2.attendancestatusFK) == AttendanceStatusEnum.Excused))
                     {
-                        if (!firstRunRemarks)
+                        if (!hasAbsentPart)
                         {
                             // The "a)" prefix is written once, before the first absent student,
-                            // and firstRun places the separators. The result is "a) X", then ", Y"
+                            // and hasAbsentName places the separators. The result is "a) X", then ", Y"
                             // for each further student.
                             missingStudents.Append("a)");
                         }
-                        firstRunRemarks = true;
-                        if (firstRun)
+                        hasAbsentPart = true;
+                        if (hasAbsentName)
                         {
                             missingStudents.Append(", ");
                         } else
@@ -522,22 +522,22 @@ public class ExportCourseToExcelViewModel : ObservableObject
                         {
                             missingStudents.Append(" (e)");
                         }
-                        firstRun = true;
+                        hasAbsentName = true;
                     }
 
-                    bool firstRunStudents = false;
-                    foreach (var remark in attendances)
+                    bool hasRemarkPart = false;
+                    foreach (var studentAttendance in attendances)
                     {
-                        string remarkText = GetRemarks(remark.Item1, agendaAppointment.Appointment, remark.Item2);
+                        string remarkText = GetRemarks(studentAttendance.Item1, agendaAppointment.Appointment, studentAttendance.Item2);
                         if (!string.IsNullOrEmpty(remarkText))
                         {
-                            if (firstRunStudents)
+                            if (hasRemarkPart)
                             {
                                 missingStudents.Append(", ");
                             }
-                            if (!firstRunStudents)
+                            if (!hasRemarkPart)
                             {
-                                if (firstRunRemarks)
+                                if (hasAbsentPart)
                                 {
                                     missingStudents.AppendLine();
                                     missingStudents.Append("b) ");
@@ -547,8 +547,8 @@ public class ExportCourseToExcelViewModel : ObservableObject
                                 }
                             }
                             
-                            firstRunStudents = true;
-                            missingStudents.Append(remark.Item1.FullName() + ": " + remarkText);
+                            hasRemarkPart = true;
+                            missingStudents.Append(studentAttendance.Item1.FullName() + ": " + remarkText);
                         }
                     }
                     
@@ -635,14 +635,14 @@ public class ExportCourseToExcelViewModel : ObservableObject
                     {
                         var grading = GradingSystemExtensions.GetGradingSystem(gradingCriteria.gradingsystemFK);
                         var key = _dataService.GetGradingKey(gradingCriteria);
-                        var finalGrade = new StudentGradeAggregate()
+                        var studentGrade = new StudentGradeAggregate()
                         {
                             Student = student,
                             Grade = grading.GetDisplayValue(gradingCriteria, key, gradingRecord),
                             GradeTitle = gradingCriteria.title
                         };
                         
-                        value.Grades.Add(finalGrade);
+                        value.Grades.Add(studentGrade);
                     }
                 }
             
@@ -688,7 +688,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
             // Students final scores
             var finalScoreCriteria = _dataService.GetFinalScoreCriteria(_course.Course);
             var gradingSystem = GradingSystemExtensions.GetGradingSystem(finalScoreCriteria.gradingsystemFK);
-            for(var i = 0; i < (int)students.Count; i++) {
+            for(var i = 0; i < students.Count; i++) {
                 var student = students[i];
                 row = students.FindIndex(student_ => student_.id == student.id) + 4;
                 var courseMembership = _dataService.GetCourseMembership(_course.Course, student); 
@@ -778,19 +778,19 @@ public class ExportCourseToExcelViewModel : ObservableObject
                 // system, not in each criteria's own system. Raw record grades further down use
                 // the criteria's own system instead.
                 var gradingSystem = GradingSystemExtensions.GetGradingSystem(_dataService.GetFinalScoreCriteria(_course.Course).gradingsystemFK);
-                for(var i = 0; i < (int)students.Count; i++) {
+                for(var i = 0; i < students.Count; i++) {
                     var student = students[i];
-                    var row2 = students.FindIndex(student_ => student_.id == student.id) + 4;
+                    var studentRow = students.FindIndex(student_ => student_.id == student.id) + 4;
                     var courseMembership = _dataService.GetCourseMembership(_course.Course, student); 
                     var roundingBehavior = _settingsService.GetRoundingBehavior();
                     var gradingKey = _dataService.GetGradingKey(gradingCriteria);
                     double effectiveGrade = gradingSystem.GetCumulativeGrade(courseMembership, gradingCriteria, true, _dataService, (Models.GradeCalculationBehavior)_settingsService.GradeCalculationBehavior, roundingBehavior, gradingKey);
                     if (effectiveGrade == Double.MinValue)
                     {
-                        gradesOverviewSheet.SetText(row2, column, "-");
+                        gradesOverviewSheet.SetText(studentRow, column, "-");
                         if (UseColor)
                         {
-                            gradesOverviewSheet.SetBackground(workbook, row2, column, color);
+                            gradesOverviewSheet.SetBackground(workbook, studentRow, column, color);
                         }
                     }
                     else
@@ -811,10 +811,10 @@ public class ExportCourseToExcelViewModel : ObservableObject
                             gradeDisplay += $" ({realGradeString})";
                                 
                         }
-                        gradesOverviewSheet.SetText(row2, column, gradeDisplay);    
+                        gradesOverviewSheet.SetText(studentRow, column, gradeDisplay);    
                         if (UseColor)
                         {
-                            gradesOverviewSheet.SetBackground(workbook, row2, column, color);
+                            gradesOverviewSheet.SetBackground(workbook, studentRow, column, color);
                         }
                     }
                 }
@@ -838,7 +838,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                     {
                         var grading = GradingSystemExtensions.GetGradingSystem(gradingCriteria.gradingsystemFK);
                         var key = _dataService.GetGradingKey(gradingCriteria);
-                        var finalGrade = new StudentGradeAggregate()
+                        var studentGrade = new StudentGradeAggregate()
                         {
                             Student = student,
                             Grade = grading.GetDisplayValue(gradingCriteria, key, gradingRecord),
@@ -850,7 +850,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                         // message.
                         var matchingStudent = students.Single(student_ => student_.id == student.id);
                         var studentRow = students.IndexOf(matchingStudent) + 4;
-                        gradesOverviewSheet.SetText(studentRow, column, finalGrade.Grade);
+                        gradesOverviewSheet.SetText(studentRow, column, studentGrade.Grade);
                         if (UseColor)
                         {
                             gradesOverviewSheet.SetBackground(workbook, studentRow, column, color);
@@ -1000,7 +1000,7 @@ public class ExportCourseToExcelViewModel : ObservableObject
                 studentSheet.LeftHorizontal(row, 1);
                 
                 var legendRow = row + 2;
-                var i2 = 0;
+                var legendEntries = 0;
                 for (var i = 0; i < student.EditGradingTree.AllGradingCategoriesFlat.Count; i++)
                 {
                     var category = student.EditGradingTree.AllGradingCategoriesFlat[i];
@@ -1008,9 +1008,9 @@ public class ExportCourseToExcelViewModel : ObservableObject
                     // or remarks.
                     var hasClassification = category.Grade.DisplayGrade != "-";
                     if (!(hasClassification || !string.IsNullOrEmpty(category.Grade.Remarks))) continue;
-                    i2++;
+                    legendEntries++;
                     
-                    row = legendRow + i2;
+                    row = legendRow + legendEntries;
                     studentSheet.SetText(row, 1, category.DisplayTitle);
                     studentSheet.LeftHorizontal(row, 1);
                     studentSheet.SetIndentLevel(row, 1, category.IndentationLevel);
