@@ -404,9 +404,8 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
                     // The end bound is 23:59:59 on the last visible date, which makes the range
                     // cover that whole day. dates must not be empty, because First() and Last()
                     // throw on an empty list.
-                    var temp = await calendarService.GetEventsByCalendar(calId, dates.First(),
-                        dates.Last().Add(new TimeSpan(23, 59, 59)));
-                    googleCalendarEvents.AddRange(temp);
+                    googleCalendarEvents.AddRange(await calendarService.GetEventsByCalendar(calId, dates.First(),
+                        dates.Last().Add(new TimeSpan(23, 59, 59))));
                 }
             }
         }
@@ -441,7 +440,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
                 // copies are added for the 4th and the 5th, and the original is trimmed to end on
                 // the 4th.
                 var daysSpanned = ((TimeSpan)(gce.End.Date! - (DateTime)gce.Start.Date)).TotalDays;
-                if (daysSpanned > Convert.ToDouble(1))
+                if (daysSpanned > 1)
                 {
                     // A fractional span rounds the copy count up. For example, 2.5 days gives i =
                     // 0 and 1, which makes two copies.
@@ -504,7 +503,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
                     room = appointment.room,
                     id = appointment.id,
                     isAllDay = appointment.isAllDay,
-                    frequency = 1
+                    frequency = (int)AppointmentRuleRepetitionEnum.Once
                 },
                 LoadingDate = dates.First()
             });
@@ -524,9 +523,8 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
             {
                 if (!string.IsNullOrEmpty(calId))
                 {
-                    var temp = await _outlookService.GetEvents(calId, dates.First(),
-                        dates.Last().Add(new TimeSpan(23, 59, 59)));
-                    outlookEvents.AddRange(temp);
+                    outlookEvents.AddRange(await _outlookService.GetEvents(calId, dates.First(),
+                        dates.Last().Add(new TimeSpan(23, 59, 59))));
                 }
             }
         }
@@ -561,7 +559,7 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
             if (outlookEvent.Start.DateTime.LegacyIsAllDay(outlookEvent.End.DateTime))
             {
                 var daysSpanned = (outlookEvent.End.DateTime - outlookEvent.Start.DateTime).TotalDays;
-                if (daysSpanned > Convert.ToDouble(1))
+                if (daysSpanned > 1)
                 {
                     for (int i = 0; i < daysSpanned - 1; i++)
                     {
@@ -1288,10 +1286,9 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
                 foreach (var appointment_ in appointments_)
                 {
                     appointment_.Day = day;
-                    string grades = string.Empty;
                     if (appointment_.HasGrades)
                     {
-                        appointment_.GradeText = grades;
+                        appointment_.GradeText = string.Empty;
                     }
                 }
 
