@@ -214,7 +214,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         private async Task<object> GetImageSource()
         {
            // The picture string is handed over together with a size of 140.
-           return await this._base64ByteToImageSourceService.ConvertAsync(_student.picture, null, 140);
+           return await this._base64ByteToImageSourceService.ConvertAsync(_student.picture, null, GlobalConstants.AvatarSize);
         }
 
         public bool HasImage
@@ -610,28 +610,28 @@ namespace DrateTo.TeacherStudio.ViewModels
                 this._noMaterialCount += lateAttendanceStatistics.Sum(attendance => attendance.materialsMissingSum);
             }
 
-            IEnumerable<AttendanceStateStatistic> excusedAttendanceStatistics = attendanceStates.Where(attendance => attendance.attendancestatusFK == AttendanceStatusExtensions.GetDBId(AttendanceStatusEnum.ExcusedLate));
+            IEnumerable<AttendanceStateStatistic> excusedLateAttendanceStatistics = attendanceStates.Where(attendance => attendance.attendancestatusFK == AttendanceStatusExtensions.GetDBId(AttendanceStatusEnum.ExcusedLate));
 
-            if (excusedAttendanceStatistics != null)
+            if (excusedLateAttendanceStatistics != null)
             {
-                _minutesExcusedLate = excusedAttendanceStatistics.Sum(attendance => attendance.minutesLateSum);
+                _minutesExcusedLate = excusedLateAttendanceStatistics.Sum(attendance => attendance.minutesLateSum);
 
-                this._noHomeworkCount += excusedAttendanceStatistics.Sum(attendance => attendance.homeworkMissingSum);
+                this._noHomeworkCount += excusedLateAttendanceStatistics.Sum(attendance => attendance.homeworkMissingSum);
 
-                this._noMaterialCount += excusedAttendanceStatistics.Sum(attendance => attendance.materialsMissingSum);
+                this._noMaterialCount += excusedLateAttendanceStatistics.Sum(attendance => attendance.materialsMissingSum);
             }
 
-            IEnumerable<AttendanceStateStatistic> excusedAbsencesStatistics = attendanceStates.Where(attendance => attendance.attendancestatusFK == AttendanceStatusExtensions.GetDBId(AttendanceStatusEnum.Missing));
+            IEnumerable<AttendanceStateStatistic> unexcusedAbsenceStatistics = attendanceStates.Where(attendance => attendance.attendancestatusFK == AttendanceStatusExtensions.GetDBId(AttendanceStatusEnum.Missing));
 
-            if (excusedAbsencesStatistics != null)
+            if (unexcusedAbsenceStatistics != null)
             {
                 // This assignment overwrites the ExcusedLate minutes summed just above, so
                 // MinutesExcusedLate ends up holding the minutesLateSum of the Missing rows.
-                _minutesExcusedLate = excusedAbsencesStatistics.Sum(attendance => attendance.minutesLateSum);
+                _minutesExcusedLate = unexcusedAbsenceStatistics.Sum(attendance => attendance.minutesLateSum);
 
-                this._noHomeworkCount += excusedAbsencesStatistics.Sum(attendance => attendance.homeworkMissingSum);
+                this._noHomeworkCount += unexcusedAbsenceStatistics.Sum(attendance => attendance.homeworkMissingSum);
 
-                this._noMaterialCount += excusedAbsencesStatistics.Sum(attendance => attendance.materialsMissingSum);
+                this._noMaterialCount += unexcusedAbsenceStatistics.Sum(attendance => attendance.materialsMissingSum);
             }
 
             // The empty property name raises change for every property at once, so all counts,
