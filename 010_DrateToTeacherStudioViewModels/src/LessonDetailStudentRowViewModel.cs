@@ -49,12 +49,10 @@ public class LessonDetailStudentRowViewModel : ObservableObject
         // A new collection is assigned to the field without raising a change notification. This
         // relies on Init running before binding.
         _cells = new ObservableCollection<LessonDetailStudentCellViewModel>();
-        var student = _requestScopeFactory.CreateStudentCell(_course, _studentLessonAggregate.Student);
-        _cells.Add(student);
+        _cells.Add(_requestScopeFactory.CreateStudentCell(_course, _studentLessonAggregate.Student));
         foreach (var remarkStatus in remarkStatuus)
         {
-            var remark = _requestScopeFactory.CreateLessondDetailRemarkStatusCell(studentLessonAggregate, remarkStatus);
-            _cells.Add(remark);
+            _cells.Add(_requestScopeFactory.CreateLessondDetailRemarkStatusCell(studentLessonAggregate, remarkStatus));
         }
         _cells.Add(_requestScopeFactory.CreateAttendanceStatusCell(course, _studentLessonAggregate.Student, studentLessonAggregate.Appointment, studentLessonAggregate.Attendance));
         _cells.Add(_requestScopeFactory.CreateHomeworkStatusCell(course, _studentLessonAggregate.Student, studentLessonAggregate.Appointment, studentLessonAggregate.Attendance));
