@@ -245,11 +245,11 @@ public class GradingCategoryViewModel : ObservableRecipient
         get
         {
             int i = 0;
-            var test = this;
+            var current = this;
 
-            while (test.Parent is not null)
+            while (current.Parent is not null)
             {
-                test = test.Parent;
+                current = current.Parent;
                 i++;
             }
 

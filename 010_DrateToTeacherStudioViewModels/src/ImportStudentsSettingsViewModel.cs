@@ -269,12 +269,12 @@ namespace DrateTo.TeacherStudio.ViewModels
                     // A trailing line break is appended so the last row is terminated even if the
                     // file ends without one.
                     csvString = csvString + "\r\n";
-                    var dict_array = await _csvParserService.Parse(csvString);
+                    var csvRows = await _csvParserService.Parse(csvString);
                     Students.Clear();
                     SelectedStudents.Clear();
 
                     List<StudentToImportViewModel> studentViewModels = new List<StudentToImportViewModel>();
-                    foreach (var dict in dict_array)
+                    foreach (var dict in csvRows)
                     {
                         var firstName = string.Empty;
                         // Column names are localized resource strings, so the header row must

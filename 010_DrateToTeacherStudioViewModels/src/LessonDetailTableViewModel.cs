@@ -71,10 +71,10 @@ public class LessonDetailTableViewModel : ObservableObject
 
         // Header order must match the cell order each row builds from the same list, so the same
         // list is passed to every row below.
-        List<RemarkStatus> visibleSelectedAttendances = _attendancesDataService.GetVisibleRemarkStatuus();
-        foreach (var className in visibleSelectedAttendances)
+        List<RemarkStatus> visibleRemarkStatuus = _attendancesDataService.GetVisibleRemarkStatuus();
+        foreach (var remarkStatus in visibleRemarkStatuus)
         {
-            _headers.Add(_requestScopeFactory.CreateLessonDetailStudentHeader(className.title));
+            _headers.Add(_requestScopeFactory.CreateLessonDetailStudentHeader(remarkStatus.title));
         }
 
         _headers.Add(_requestScopeFactory.CreateLessonDetailStudentHeader(Resources.Attendance));
@@ -90,9 +90,9 @@ public class LessonDetailTableViewModel : ObservableObject
             _headers.Add(_requestScopeFactory.CreateLessonDetailGradeStudentHeader(gradingCriteriaRecord.GradingCriteria, courseLessonAggregate.Course, appointmentAggregate.Appointment));
         }
 
-        foreach (var sl in studentLessons)
+        foreach (var studentLesson in studentLessons)
         {
-            var row = _requestScopeFactory.CreateLessonDetailStudentRow(courseLessonAggregate.Course, sl, visibleSelectedAttendances, lessonGrades);
+            var row = _requestScopeFactory.CreateLessonDetailStudentRow(courseLessonAggregate.Course, studentLesson, visibleRemarkStatuus, lessonGrades);
             _rows.Add(row);
         }
     }

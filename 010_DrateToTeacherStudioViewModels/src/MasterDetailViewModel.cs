@@ -301,14 +301,14 @@ public class MasterDetailViewModel<TItemModel,TItemViewModel,TDetailViewModel,TS
 
     public void AddItem(object item)
     {
-        if (item is TItemModel model1)
+        if (item is TItemModel model)
         {
-            var model2 = CreateItemViewModel(model1);
-            Items.Add(model2);
+            var itemViewModel = CreateItemViewModel(model);
+            Items.Add(itemViewModel);
             // Refresh without restoring selection, then select the new item explicitly, even if
             // the current filter hides it.
             Refresh(false);
-            SelectedItem = model2;
+            SelectedItem = itemViewModel;
         }
         else
             throw new NotSupportedException("AddItem");

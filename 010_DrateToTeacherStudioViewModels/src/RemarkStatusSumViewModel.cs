@@ -76,8 +76,8 @@ namespace DrateTo.TeacherStudio.ViewModels {
 
                 // Matches the status's icon field against the available icon ids. Returns null
                 // when no icon matches; SingleOrDefault throws if two icons share the id.
-                var icon = remarkStatusModel.Icons.SingleOrDefault((remarkStatus) =>
-                    remarkStatus.Id == _remarkStatus.icon);
+                var icon = remarkStatusModel.Icons.SingleOrDefault((statusIcon) =>
+                    statusIcon.Id == _remarkStatus.icon);
 
                 return icon?.Icon;
             }

@@ -55,7 +55,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         private Tuple<int,int> _seat;
         private CourseMembership _courseMembership;
         private ObservableCollection<RemarkStatusSumViewModel> _remarkStatuus;
-        private int _allAttendancesCount;
+        private int _allAppointmentsCount;
         private bool _isUnseated;
 
         public  CourseMembership Membership
@@ -206,11 +206,11 @@ namespace DrateTo.TeacherStudio.ViewModels
         {
             // With no appointments or a zero count this returns plain "0", which also avoids
             // dividing by zero.
-            if (_allAttendancesCount > 0 && count > 0)
+            if (_allAppointmentsCount > 0 && count > 0)
             {
                 // The multiplication happens in int before the cast, so a count above about 21
                 // million would overflow.
-                var percent = decimal.Round((decimal)(count * 100) / _allAttendancesCount,
+                var percent = decimal.Round((decimal)(count * 100) / _allAppointmentsCount,
                     MidpointRounding.AwayFromZero);
                 return $"{count} ({percent}%)";
             }
@@ -452,7 +452,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                 // are done.
                 await Task.Run(() =>
                 {
-                    _allAttendancesCount = DataService.GetAppointments(_course).Count;
+                    _allAppointmentsCount = DataService.GetAppointments(_course).Count;
                     _attendances = DataService.GetAttendances(_course, Student, false).ToList();
                     _missingCount = DataService.GetMissingCount(_attendances);
                     _lateCount = DataService.GetLateCount(_attendances);
