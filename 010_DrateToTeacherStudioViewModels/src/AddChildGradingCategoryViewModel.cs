@@ -81,10 +81,9 @@ public class AddChildGradingCategoryViewModel(
     private async void ConfirmCommandExecute()
     {
         // Parent's criteria must already have an id, since the new category is stored beneath it.
-        var addedGrading =
+        GradingCriteria =
             await CommandService.AddGradingCategory(_course!.id, Parent!.GradingCriteria!.id, Title, Description,
                 Weight!.Value);
-        GradingCriteria = addedGrading;
         // The editor is built from the saved criteria returned by the service, not from the dialog
         // fields.
         var editor = RequestScopeFactory.CreateGradingCategoryEdit(GradingCriteria, Course, Tree, Parent, null, null);

@@ -231,8 +231,7 @@ public partial class FacetteListViewModel(
         try
         {
             IsLoadingItems = true;
-            var items = await GetItems();
-            Items = items;
+            Items = await GetItems();
             // Runs before IsLoadedHasItems is updated, so the selection is already in place when
             // that flag changes.
             if (setInitialSelectedItem) SetInitialSelectedItem();

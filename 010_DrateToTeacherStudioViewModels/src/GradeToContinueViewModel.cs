@@ -30,8 +30,7 @@ public class GradeToContinueViewModel: ObservableObject
     {
       // Example: 25 students with 4 missing gives "21" of "25" in the StudentsAlreadyGraded text.
       var studentsGraded = _continueGradeAggregate.Students - _continueGradeAggregate.MissingStudents;
-      var retValue = string.Format(Resources.StudentsAlreadyGraded, studentsGraded, _continueGradeAggregate.Students);
-      return retValue;
+      return string.Format(Resources.StudentsAlreadyGraded, studentsGraded, _continueGradeAggregate.Students);
     }
   }
 

@@ -250,8 +250,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                         Notebooks = new ObservableCollection<OneNoteNotebookViewModel>();
                     }
 
-                    var courseNotebookId = await _cachingService.GetText(GetNotebookCourseCacheId());
-                    string notebookId = courseNotebookId;
+                    string notebookId = await _cachingService.GetText(GetNotebookCourseCacheId());
                     if (String.IsNullOrEmpty(notebookId)) {
                         notebookId = _settingsService.LastSelectedOneNoteNotebookId;
                     }
@@ -294,10 +293,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                 }
                 // Replaces the collection rather than filling it, so the view rebinds once with
                 // the full list.
-                Pages = new ObservableCollection<OneNotePageViewModel>(pages.Select((page) => {
-                    var model = _requestScopeFactory.CreatePage(page);
-                    return model;
-                }));
+                Pages = new ObservableCollection<OneNotePageViewModel>(pages.Select(page => _requestScopeFactory.CreatePage(page)));
             }
             finally {
                 IsLoadingPages = false;

@@ -83,8 +83,7 @@ namespace DrateTo.TeacherStudio.ViewModels
 
             var content = new FormUrlEncodedContent(formData);
 
-            var result = await DetermineTokens(accessTokenUri, content);
-            return result;
+            return await DetermineTokens(accessTokenUri, content);
         }
 
         public async Task<(bool success, string refreshToken, string accessToken)> RefreshAccessToken(IOAuthService oauthService, OAuthLoginCause cause, string refreshToken)
@@ -100,8 +99,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                 var formData = oauthService.GetRefreshTokenForm(cause, refreshToken);
                 var content = new FormUrlEncodedContent(formData);
 
-                var result = await DetermineTokens(oauthService.TokenUri, content);
-                return result;
+                return await DetermineTokens(oauthService.TokenUri, content);
             }
 
             return (false, string.Empty, string.Empty);
