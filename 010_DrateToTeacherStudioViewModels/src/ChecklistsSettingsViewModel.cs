@@ -404,7 +404,7 @@ public partial class ChecklistsSettingsViewModel : ObservableRecipient, INavigat
         // at index 0, so it is always first.
         List<Course> courses = _dataService.GetCourses(false, false).OrderBy(course => course.title, new NaturalSortComparer<string>(true)).ToList();
         Courses = new ObservableCollection<CourseViewModel>(courses.Select(course => _requestScopeFactory.CreateCourse(course)));
-        Courses.Insert(0, (CourseViewModel)_requestScopeFactory.CreateDummySelectionItem(Resources.AllCourses));
+        Courses.Insert(0, _requestScopeFactory.CreateDummySelectionItem(Resources.AllCourses));
         return Courses;
     }
 

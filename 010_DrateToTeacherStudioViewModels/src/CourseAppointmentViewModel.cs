@@ -69,7 +69,7 @@ public class CourseAppointmentViewModel(
             if (_facettes == null)
             {
                 _facettes = new List<FacetteItemViewModel> { Attendances };
-                if ((object)Grades is FacetteItemViewModel grading) _facettes.Add(grading);
+                if (Grades is FacetteItemViewModel grading) _facettes.Add(grading);
                 _facettes.Add(LessonPlanning);
                 _facettes.Add(Preparations);
             }

@@ -89,7 +89,7 @@ public class GradeViewModel : ObservableRecipient, IGradeChooser
       {
         // A grade on the course-membership record is the teacher's override and seeds the value
         // offered in the chooser.
-        _overwriteGrade = Convert.ToInt32(courseMembershipGradingRecord.grade.Value);
+        _overwriteGrade = courseMembershipGradingRecord.grade.Value;
       }
     }
 
@@ -383,7 +383,7 @@ public class GradeViewModel : ObservableRecipient, IGradeChooser
   {
     if (grade != null)
     {
-      _overwriteGrade = (int)grade;
+      _overwriteGrade = grade;
     }
     else
     {
