@@ -793,7 +793,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         /// </summary>
         private async Task<object> GetImageSource()
         {
-            return await _base64ByteToImageSourceService.ConvertAsync(Image, null, 140);
+            return await _base64ByteToImageSourceService.ConvertAsync(Image, null, GlobalConstants.AvatarSize);
         }
 
         

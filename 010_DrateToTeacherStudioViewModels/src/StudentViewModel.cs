@@ -330,11 +330,10 @@ namespace DrateTo.TeacherStudio.ViewModels
         }
 
         /// <summary>
-        /// The service returns a plain Task that is cast to Task&lt;object?&gt;, and the cast fails
-        /// if the returned task has any other result type. The 140 is passed to the service
-        /// unchanged.
+        /// The service's result is returned as it comes. GlobalConstants.AvatarSize (140) is passed
+        /// to the service unchanged.
         /// </summary>
-        private async Task<object?> GetImageSource() => await (Task<object?>) _base64ByteToImageSourceService.ConvertAsync(_student.picture, null, 140);
+        private async Task<object?> GetImageSource() => await _base64ByteToImageSourceService.ConvertAsync(_student.picture, null, GlobalConstants.AvatarSize);
 
         /// <summary>
         /// Reads the stored base64 string rather than _imageSource, so it can be true before the
