@@ -11,9 +11,9 @@ public static class ShellModeExtensions
     {
         switch (shellMode)
         {
-            case ShellMode.Phone: return 320;
-            case ShellMode.Tablet: return 450;
-            case ShellMode.Desktop: return 800;
+            case ShellMode.Phone: return GlobalConstants.ShellModePhoneWidth;
+            case ShellMode.Tablet: return GlobalConstants.ShellModeTabletWidth;
+            case ShellMode.Desktop: return GlobalConstants.ShellModeDesktopWidth;
         }
 
         return 0;
