@@ -57,19 +57,19 @@ public static class StudentHelper
         // Any pupil whose gender is not Undefined sorts before a pupil whose gender is Undefined.
         if( genderSortingStrategy != GenderSortingStrategy.Ignore)
         {
-            var xIsFemale = x.gender != (int)Gender.Undefined;
-            var yIsFemale = y.gender != (int)Gender.Undefined;
+            var xHasGender = x.gender != (int)Gender.Undefined;
+            var yHasGender = y.gender != (int)Gender.Undefined;
 
-            if(xIsFemale && !yIsFemale)
+            if(xHasGender && !yHasGender)
             {
                 return -1;
             }
-            if(!xIsFemale && yIsFemale)
+            if(!xHasGender && yHasGender)
             {
                 return 1;
             }
 
-            if(xIsFemale && yIsFemale)
+            if(xHasGender && yHasGender)
             {
                 int result;
                 // Uses the Gender enum values: Female (1) sorts before Male (2), and MaleFirst
@@ -135,8 +135,8 @@ public static class StudentHelper
                 var xText = x.firstName;
                 var yText = y.firstName;
                 // This is at least 0, because x contains y and so cannot be shorter than y.
-                var maxStringLength = x.firstName.Length - y.firstName.Length;
-                for (int i = 0; i < maxStringLength; i++)
+                var paddingLength = x.firstName.Length - y.firstName.Length;
+                for (int i = 0; i < paddingLength; i++)
                 {
                     yText += " ";
                 }
@@ -147,8 +147,8 @@ public static class StudentHelper
             {
                 var xText = x.firstName;
                 var yText = y.firstName;
-                var maxStringLength = y.firstName.Length - x.firstName.Length;
-                for (var i = 0; i < maxStringLength; i++)
+                var paddingLength = y.firstName.Length - x.firstName.Length;
+                for (var i = 0; i < paddingLength; i++)
                 {
                     xText += " ";
                 }
@@ -164,8 +164,8 @@ public static class StudentHelper
             {
                 var xText = x.lastName;
                 var yText = y.lastName;
-                var maxStringLength = x.lastName.Length - y.lastName.Length;
-                for (var i = 0; i < maxStringLength; i++)
+                var paddingLength = x.lastName.Length - y.lastName.Length;
+                for (var i = 0; i < paddingLength; i++)
                 {
                     yText += " ";
                 }
@@ -177,8 +177,8 @@ public static class StudentHelper
             {
                 var xText = x.lastName;
                 var yText = y.lastName;
-                var maxStringLength = y.lastName.Length - x.lastName.Length;
-                for (var i = 0; i < maxStringLength; i++)
+                var paddingLength = y.lastName.Length - x.lastName.Length;
+                for (var i = 0; i < paddingLength; i++)
                 {
                     xText += " ";
                 }
