@@ -16,14 +16,14 @@ public class AvaloniaFolderPickerService : DrateTo.ServiceInterfaces.IFolderPick
     {
         var options = new FolderPickerOpenOptions { AllowMultiple = false };
         // TopLevel must be set before this call or it throws a NullReferenceException.
-        var files = await TopLevel.StorageProvider.OpenFolderPickerAsync(options);
+        var folders = await TopLevel.StorageProvider.OpenFolderPickerAsync(options);
         // AllowMultiple is false, so at most one folder is expected; SingleOrDefault would throw
         // if several came back.
-        var file = files.SingleOrDefault();
+        var folder = folders.SingleOrDefault();
         
-        if (file != null)
+        if (folder != null)
         {
-           return new AvaloniaStorageFolderWrapper(file);
+           return new AvaloniaStorageFolderWrapper(folder);
         }
         
         return null;

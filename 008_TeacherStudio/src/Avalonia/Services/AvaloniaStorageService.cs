@@ -35,19 +35,19 @@ public partial class AvaloniaStorageService : IStorageService, IDownloadFolder
     public async Task<IStorageFileWrapper?> GetFileFromPathAsync(string path)
     {
         // A relative path (e.g. "Data/csv-import_en.csv") names a file shipped in the program folder.
-        var path2 = new Uri(Path.Combine(AppContext.BaseDirectory, path));
+        var fileUri = new Uri(Path.Combine(AppContext.BaseDirectory, path));
         // The result of TryGetFileFromPathAsync is wrapped even when it is null, so callers always
         // receive a wrapper.
-        return new AvaloniaStorageFileWrapper(await _avaloniaTopLevelService.TopLevel.StorageProvider.TryGetFileFromPathAsync(path2));
+        return new AvaloniaStorageFileWrapper(await _avaloniaTopLevelService.TopLevel.StorageProvider.TryGetFileFromPathAsync(fileUri));
     }
 
     public async Task<IStorageFolderWrapper?> GetFolderFromPathAsync(string path)
     {
-        var path2 = new Uri(path);
+        var folderUri = new Uri(path);
         // The folder is created first so that the provider lookup below finds an existing
         // directory.
         Directory.CreateDirectory(path);
-        var folder = await _avaloniaTopLevelService.TopLevel.StorageProvider.TryGetFolderFromPathAsync(path2);
+        var folder = await _avaloniaTopLevelService.TopLevel.StorageProvider.TryGetFolderFromPathAsync(folderUri);
 
         if (folder != null)
             return new AvaloniaStorageFolderWrapper(folder);
@@ -98,7 +98,6 @@ public partial class AvaloniaStorageService : IStorageService, IDownloadFolder
     /// </summary>
     protected string CreateUniqueFilenameInDownloads(string desiredName, CreationCollisionOption creationCollisionOption, string folder)
     {
-        string filename;
         Directory.CreateDirectory(folder);
 
         var path = Path.Combine(folder, desiredName);
@@ -106,8 +105,7 @@ public partial class AvaloniaStorageService : IStorageService, IDownloadFolder
         switch (creationCollisionOption)
         {
             case CreationCollisionOption.GenerateUniqueName:
-                filename = GetUniqueFilename(Path.Combine(folder, desiredName));
-                desiredName = filename;
+                desiredName = GetUniqueFilename(Path.Combine(folder, desiredName));
                 break;
             case CreationCollisionOption.FailIfExists:
                 if (File.Exists(path))
@@ -186,7 +184,7 @@ public partial class AvaloniaStorageService : IStorageService, IDownloadFolder
     {
         // A null stream gives null content; otherwise progress is reported through the callback as
         // the content is sent.
-        return stream is null ? (System.Net.Http.StreamContent?) null : new ProgressHttpContent(stream, writeBytesCallback);
+        return stream is null ? null : new ProgressHttpContent(stream, writeBytesCallback);
     }
 
     public string GetBasePath()

@@ -110,9 +110,7 @@ public partial class MobileStorageFileWrapper : AvaloniaStorageFileWrapper
         // cast.
         stream.Read(bytes, 0, (int)stream.Length);
 
-        byte[] new_byte_data = bytes.ToArray();
-
-        return Encoding.GetEncoding(encoding).GetString(new_byte_data, 0, new_byte_data.Length);
+        return Encoding.GetEncoding(encoding).GetString(bytes, 0, bytes.Length);
     }
 
     public override Task<DateTime> GetLastWriteTime()

@@ -104,8 +104,7 @@ namespace DrateTo.TeacherStudio.Services
             Stream stream = await OpenStreamForReadAsync();
             byte[] buffer = new byte[stream.Length];
             stream.Read(buffer, 0, (int)stream.Length);
-            var b = buffer.ToArray();            
-            return Encoding.GetEncoding(encoding).GetString(b, 0, b.Length);
+            return Encoding.GetEncoding(encoding).GetString(buffer, 0, buffer.Length);
         }
 
         public virtual async Task<Stream> OpenStreamForReadAsync()

@@ -137,9 +137,9 @@ namespace DrateTo.TeacherStudio.Services
                     return existing;
             }
             name = await HandlePossibleCollision(name, creationCollisionOption);
-            var af = new AvaloniaStorageFileWrapper(await _storageFolder.CreateFileAsync(name));
-            af.ExcludeFromAutomaticBackup();
-            return af;
+            var createdFile = new AvaloniaStorageFileWrapper(await _storageFolder.CreateFileAsync(name));
+            createdFile.ExcludeFromAutomaticBackup();
+            return createdFile;
         }
 
         public virtual async Task<IStorageFolderWrapper> CreateFolderAsync(string name)
@@ -172,12 +172,12 @@ namespace DrateTo.TeacherStudio.Services
                     foreach (var file in files)
                     {
                         var zipFileEntry = zip.CreateEntry(file.Name);
-                        await using var ZipFile = zipFileEntry.Open();
+                        await using var entryStream = zipFileEntry.Open();
                         var data = await file.ReadAllBytesAsync();
                         // Empty files still get an entry; only the write is skipped.
                         if (data.Length > 0)
                         {
-                            ZipFile.Write(data, 0, data.Length);
+                            entryStream.Write(data, 0, data.Length);
                         }
                     }
                 }
@@ -216,7 +216,7 @@ namespace DrateTo.TeacherStudio.Services
 
         public virtual async Task DeleteAsync() {
             try {
-                await ((IStorageItem)_storageFolder).DeleteAsync();
+                await _storageFolder.DeleteAsync();
             }
             catch (Exception) {
                 // If the storage API delete throws, the folder is removed recursively through its

@@ -43,13 +43,7 @@ namespace DrateTo.TeacherStudio.Services
 
                     // Decodes on a worker thread so that large images do not block the caller's
                     // thread.
-                    var bitmap = await Task.Run(() =>
-                    {
-                        var image = new Avalonia.Media.Imaging.Bitmap(new MemoryStream(imgBytes));
-                        return image;
-                    });
-
-                    return bitmap;
+                    return await Task.Run(() => new Avalonia.Media.Imaging.Bitmap(new MemoryStream(imgBytes)));
                 }
                 catch (System.Exception)
                 {
@@ -70,20 +64,20 @@ namespace DrateTo.TeacherStudio.Services
         /// </summary>
         public async Task<IStorageFileWrapper> PickSingleFileAsync(IDictionary<string, object> continuationData = null)
         {
-            var center = new FilePickerOpenOptions
+            var options = new FilePickerOpenOptions
             {
                 AllowMultiple = false,
                 FileTypeFilter = FileTypeFilters
             };
 
-            var result = await TopLevel.StorageProvider.OpenFilePickerAsync(center);
+            var result = await TopLevel.StorageProvider.OpenFilePickerAsync(options);
 
             if (result != null && result.Count > 0)
             {
                 // Single is safe here because multiple selection is turned off and the count was
                 // checked above.
-                var outF = result.Single();
-                return new AvaloniaStorageFileWrapper(outF);
+                var pickedFile = result.Single();
+                return new AvaloniaStorageFileWrapper(pickedFile);
             }
 
             return null;
@@ -120,7 +114,7 @@ namespace DrateTo.TeacherStudio.Services
                 pickerTypes.Add(new FilePickerFileType(choice.Key) { Patterns = choice.Value.ToList() });
             }
 
-            var outF = await TopLevel.StorageProvider.SaveFilePickerAsync(
+            var pickedFile = await TopLevel.StorageProvider.SaveFilePickerAsync(
                 new FilePickerSaveOptions() 
                 { 
                     DefaultExtension = DefaultFileExtension,
@@ -129,9 +123,9 @@ namespace DrateTo.TeacherStudio.Services
                 });
 
             // A null result means the user cancelled the dialog.
-            if (outF != null)
+            if (pickedFile != null)
             {
-                return new AvaloniaStorageFileWrapper(outF);
+                return new AvaloniaStorageFileWrapper(pickedFile);
             }
 
             return null;

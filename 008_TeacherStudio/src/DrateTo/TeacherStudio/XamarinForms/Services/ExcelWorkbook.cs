@@ -81,8 +81,7 @@ namespace DrateTo.TeacherStudio.XamarinForms.Services
         /// </summary>
         public void SetPaletteColor(int index, byte alpha, byte red, byte green, byte blue)
         {
-            Color color = Color.FromArgb(alpha, red, green, blue);
-            _workbook.SetPaletteColor(index, color);
+            _workbook.SetPaletteColor(index, Color.FromArgb(alpha, red, green, blue));
         }
     }
 }
