@@ -54,11 +54,11 @@ public class App : Application
             singleViewPlatform.MainView = new SplashView();
         }
 
-        var aal = this.TryGetFeature<IActivatableLifetime>();
-        if (aal != null)
+        var activatableLifetime = this.TryGetFeature<IActivatableLifetime>();
+        if (activatableLifetime != null)
         {
-            aal.Activated += ActivatableApplicationLifetimeOnActivated;
-            aal.Deactivated += ActivatableApplicationLifetimeOnDeactivated;
+            activatableLifetime.Activated += ActivatableApplicationLifetimeOnActivated;
+            activatableLifetime.Deactivated += ActivatableApplicationLifetimeOnDeactivated;
         }
 
         base.OnFrameworkInitializationCompleted();
@@ -201,9 +201,9 @@ public class App : Application
         }
         else if (e.Kind == ActivationKind.File)
         {
-            if (e is FileActivatedEventArgs eReal)
+            if (e is FileActivatedEventArgs fileArgs)
             {
-                var file = eReal.Files.First();
+                var file = fileArgs.Files.First();
                 
                 if (file is IStorageFile osFile)
                 {

@@ -102,11 +102,11 @@ public class AvaloniaNavigationService : INavigationService
                 
                     OnNavigation?.Invoke(this, new NavigationEventArgs(NavigationDirection.Backward));
 
-                    if (NavigationHost.Children.LastOrDefault() is { } control2)
+                    if (NavigationHost.Children.LastOrDefault() is { } revealedPage)
                     {
-                        control2.IsEnabled = true;
+                        revealedPage.IsEnabled = true;
                         
-                        if (control2 is IPage page)
+                        if (revealedPage is IPage page)
                         {
                             // The revealed page is reinitialised rather than rebuilt, so it can
                             // refresh data changed by the page just removed.
@@ -208,13 +208,13 @@ public class AvaloniaNavigationService : INavigationService
         var pageName = licenseService.IsStudentsPlusFeatureAvailable && applicationInfoService.GetWidth() >= 1100 ? "Views.NewStudentsPage" : "Views.StudentView";
         // Parameter format is course___student[___view], e.g. course 3, student 12, view "grades"
         // gives "3___12___grades".
-        var sid = string.Join("___", courseId.ToString(), studentId.ToString());
+        var parameter = string.Join("___", courseId.ToString(), studentId.ToString());
         if (!string.IsNullOrEmpty(view))
         {
-            sid = string.Join("___", sid, view);
+            parameter = string.Join("___", parameter, view);
         }
 
-        Navigate(pageName, sid);
+        Navigate(pageName, parameter);
     }
 
     public async void NavigateToStudent(Course course, Student student, string view = null)
@@ -237,19 +237,19 @@ public class AvaloniaNavigationService : INavigationService
     {
         var pageName = "Views.CourseView";
         // Parameter format is course[___view], e.g. course 5 with view "plan" gives "5___plan".
-        var sid = courseId.ToString();
+        var parameter = courseId.ToString();
         if (!string.IsNullOrEmpty(view))
         {
-            sid = string.Join("___", sid, view);
+            parameter = string.Join("___", parameter, view);
         }
 
         if (switchTo)
         {
-            SwitchTo(pageName, sid);
+            SwitchTo(pageName, parameter);
         }
         else
         {
-            Navigate(pageName, sid);
+            Navigate(pageName, parameter);
         }
     }
 

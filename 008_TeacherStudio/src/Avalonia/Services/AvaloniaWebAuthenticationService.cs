@@ -40,7 +40,7 @@ public class AvaloniaWebAuthenticationService : IWebAuthenticationService
         // Scope and redirect URI are escaped because they can hold spaces, colons and slashes;
         // client id is inserted as given.
         var escapedRedirectUrl = Uri.EscapeDataString(redirectUri);
-        var urlBuilder = $"{authorizeUrl}?response_type=code"
+        var url = $"{authorizeUrl}?response_type=code"
             + "&access_type=offline"
             + $"&scope={escapedScope}"
             + $"&client_id={clientId}"
@@ -48,7 +48,7 @@ public class AvaloniaWebAuthenticationService : IWebAuthenticationService
         // The broker finishes when navigation reaches the redirect URI; its callback URI is what
         // parseResponse reads.
         var authResult = await WebAuthenticationBroker.AuthenticateAsync(_avaloniaTopLevelService.TopLevel, new(
-            new Uri(urlBuilder),
+            new Uri(url),
             new Uri(redirectUri))
             {
                 PreferNativeWebDialog = !_platformService.IsMobile,
@@ -145,10 +145,10 @@ public class AvaloniaWebAuthenticationService : IWebAuthenticationService
 
     public WebAuthenticationResponse? ParseResponse(Uri uri, string? state = null, string? codeVerifier = null)
     {
-        var decoder = uri.Query;
+        var query = uri.Query;
         // Substring(1) drops the leading '?'. An empty query, a parameter without '=' or a
         // repeated name makes this throw.
-        var nameValueCollection = decoder.Substring(1)
+        var nameValueCollection = query.Substring(1)
             .Split('&')
             .ToDictionary(
                 c => c.Split('=')[0],
@@ -174,7 +174,7 @@ public class AvaloniaWebAuthenticationService : IWebAuthenticationService
             return new WebAuthenticationResponse
             {
                 IsAuthenticated = false,
-                Error = "Malformed authorization response: " + decoder
+                Error = "Malformed authorization response: " + query
             };
         }
         else if (!string.IsNullOrEmpty(state)
