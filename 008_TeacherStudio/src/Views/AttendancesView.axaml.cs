@@ -155,7 +155,7 @@ namespace TeacherStudio.Views
                     var panel = (Panel)cell;
                     // The DataContext is null when no attendance belongs to the seat's course
                     // membership.
-                    var seatView = new VerticalAttendanceSeatView { DataContext = Course.Attendances.SingleOrDefault(grade => grade.CourseMembership.id == seat.courseMembershipFK) };
+                    var seatView = new VerticalAttendanceSeatView { DataContext = Course.Attendances.SingleOrDefault(attendance => attendance.CourseMembership.id == seat.courseMembershipFK) };
                     panel.Children.Add(seatView);
                 }
             }

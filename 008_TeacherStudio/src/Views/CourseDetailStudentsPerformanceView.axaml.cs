@@ -220,13 +220,13 @@ namespace TeacherStudio.Views
             if(StudentsPerformance == null) return;
             StudentsPerformanceDataGrid.Columns.Clear();
 
-            if (StudentsPerformanceDataGrid.Resources.TryGetResource("StudentImageDataTemplate", null, out object resource1))
+            if (StudentsPerformanceDataGrid.Resources.TryGetResource("StudentImageDataTemplate", null, out object studentImageTemplate))
             {
                 StudentsPerformanceDataGrid.Columns.Add(new DataGridTemplateColumn
                 {
                     Header = LocalizedResources.Student,
                     HeaderTemplate = StudentNameHeaderTemplate,
-                    CellTemplate = resource1 as DataTemplate
+                    CellTemplate = studentImageTemplate as DataTemplate
                 });
             }
 
@@ -241,8 +241,8 @@ namespace TeacherStudio.Views
 
             // Performance Operations
 
-            if (StudentsPerformanceDataGrid.Resources.TryGetResource("StudentPerformanceGradeCellTemplate", null, out object resource2) &&
-                StudentsPerformanceDataGrid.Resources.TryGetResource("StudentPerformanceRemarkStatusCellTemplate", null, out object resource3))
+            if (StudentsPerformanceDataGrid.Resources.TryGetResource("StudentPerformanceGradeCellTemplate", null, out object gradeCellTemplate) &&
+                StudentsPerformanceDataGrid.Resources.TryGetResource("StudentPerformanceRemarkStatusCellTemplate", null, out object remarkStatusCellTemplate))
             {
                 // HeaderItems holds the six attendance items at indices 0 to 5, matching the
                 // cellIndex values passed to AddAttendanceColumn, so graded and remark columns
@@ -258,7 +258,7 @@ namespace TeacherStudio.Views
                         {
                             Header = header,
                             HeaderTemplate = GradeHeaderTemplate,
-                            CellTemplate = resource2 as DataTemplate,
+                            CellTemplate = gradeCellTemplate as DataTemplate,
                             CellIndex = i - 6 /* Backup for DataContext */
                         };
 
@@ -276,7 +276,7 @@ namespace TeacherStudio.Views
                                 {
                                     Header = header,
                                     HeaderTemplate = RemarkStatusHeaderTemplate,
-                                    CellTemplate = resource3 as DataTemplate,
+                                    CellTemplate = remarkStatusCellTemplate as DataTemplate,
                                     CellIndex = i - 6 /* Backup for DataContext */
                                 };
 

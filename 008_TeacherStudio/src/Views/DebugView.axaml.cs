@@ -9,9 +9,8 @@ namespace TeacherStudio.Views
         public DebugView()
         {
             InitializeComponent();
-            SettingsViewModel _i = IoC.GetService<SettingsViewModel>();
             // Compiled bindings in the XAML expect a DebugSettingsViewModel as DataContext.
-            DataContext = _i.DebugSettings;
+            DataContext = IoC.GetService<SettingsViewModel>().DebugSettings;
         }
     }
 }

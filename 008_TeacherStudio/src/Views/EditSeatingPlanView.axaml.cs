@@ -125,7 +125,7 @@ public partial class EditSeatingPlanView : UserControl, IPage
         // Registering the same message type twice for one recipient throws. The UnregisterAll in
         // OnUnloaded lets a reloaded view register again.
         WeakReferenceMessenger.Default.Register<ExchangeSeatMessage>(this, (r, m) => ExchangeSeatMessageReceived(m));
-        WeakReferenceMessenger.Default.Register<MoveSeatMessage>(this, (r, m) => AddSeatMessageReceived(m));
+        WeakReferenceMessenger.Default.Register<MoveSeatMessage>(this, (r, m) => MoveSeatMessageReceived(m));
 
         _isLoaded = true;
     }
@@ -185,7 +185,7 @@ public partial class EditSeatingPlanView : UserControl, IPage
     /// Clears the student's current seat before placing it, so it never ends up on two seats.
     /// Dropping onto its own seat leaves it seated there.
     /// </summary>
-    private void AddSeatMessageReceived(MoveSeatMessage msg)
+    private void MoveSeatMessageReceived(MoveSeatMessage msg)
     {
         foreach (var visualElement in SeatingPlanGrid.Children)
         {

@@ -74,7 +74,7 @@ public partial class GradesView : UserControl
         WeakReferenceMessenger.Default.Register<GradeChangedMessage>(this, (r, m) => { GradeChangedMessageReceived(m); });
         WeakReferenceMessenger.Default.Register<StudentGradeChangedMessage>(this, (r, m) => { StudentGradeChangedMessageReceived(m); });
         WeakReferenceMessenger.Default.Register<ToggleShowSeatingPlanMessage>(this, (r, m) => { ToggleShowSeatingPlanMessageReceived(m); });
-        WeakReferenceMessenger.Default.Register<SeatingPlanOptionsChangedMessage>(this, (r, m) => { SeatingPlanOptionsChangedMessage(m); });
+        WeakReferenceMessenger.Default.Register<SeatingPlanOptionsChangedMessage>(this, (r, m) => { SeatingPlanOptionsChangedMessageReceived(m); });
 
         WeakReferenceMessenger.Default.Register<SeatingPlanUpdatedMessage>(this, (r, m) => { SeatingPlanUpdatedMessageReceived(m); });
 
@@ -187,7 +187,7 @@ public partial class GradesView : UserControl
         WeakReferenceMessenger.Default.UnregisterAll(this);
     }
 
-    private void SeatingPlanOptionsChangedMessage(SeatingPlanOptionsChangedMessage msg)
+    private void SeatingPlanOptionsChangedMessageReceived(SeatingPlanOptionsChangedMessage msg)
     {
         UpdateSeatingPlanDataTemplate();
     }

@@ -31,8 +31,7 @@ namespace TeacherStudio.Views
 
         public async Task Init(object parameter)
         {
-            string strparam = parameter.ToString();
-            DataContext = IoC.GetService<IRequestScopeFactory>().CreateFacetteList(strparam);
+            DataContext = IoC.GetService<IRequestScopeFactory>().CreateFacetteList(parameter.ToString());
             // -1 means no starting tab was requested, so the default tab 0 is kept.
             if (FacetteList.InitialTab != -1)
             {
@@ -51,9 +50,9 @@ namespace TeacherStudio.Views
                     await facette.LoadAsync();
                 }
 
-                if (FacetteList is CourseAppointmentViewModel cav)
+                if (FacetteList is CourseAppointmentViewModel courseAppointment)
                 {
-                    int appointmentId = cav.Appointment.Appointment.id;
+                    int appointmentId = courseAppointment.Appointment.Appointment.id;
                     // Single throws unless exactly one loaded item has this appointment's id.
                     FacetteList.SelectedItem =
                         FacetteList.Items.Single(x => x.id == appointmentId);
@@ -63,9 +62,9 @@ namespace TeacherStudio.Views
 
         public Task Reinit()
         {
-            if (FacetteList is CourseAppointmentViewModel cav)
+            if (FacetteList is CourseAppointmentViewModel courseAppointment)
             {
-                int appointmentId = cav.Appointment.Appointment.id;
+                int appointmentId = courseAppointment.Appointment.Appointment.id;
                 // If the appointment can no longer be found, it was deleted while this screen was
                 // hidden, so the screen is left.
                 if (IoC.GetService<IDataService>().GetAppointment(appointmentId) == null)

@@ -117,7 +117,7 @@ public partial class MainView : ResponsiveUserControl
         }
     }
 
-    private void OnFocusChanged(UserControl? arg1, GotFocusEventArgs arg2)
+    private void OnFocusChanged(UserControl? control, GotFocusEventArgs e)
     {
         if (OperatingSystem.IsIOS())
         {
@@ -140,11 +140,11 @@ public partial class MainView : ResponsiveUserControl
 
     private void UpdatePinState()
     {
-        var isNavigationPaneActive = IoC.GetService<ITeacherStudioSettingsService>().IsNavigationPanePinned;
+        var isNavigationPanePinned = IoC.GetService<ITeacherStudioSettingsService>().IsNavigationPanePinned;
 
         // Pinned puts the navigation in the star column beside the 220-wide pane; unpinned lets
         // the pane span both columns over the page, with DismissPanel covering the rest.
-        if (isNavigationPaneActive)
+        if (isNavigationPanePinned)
         {
             NavigationGrid.SetValue(Grid.ColumnProperty, 1);
             PaneGrid.SetValue(Grid.ColumnSpanProperty, 1);

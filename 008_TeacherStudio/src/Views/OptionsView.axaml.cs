@@ -11,8 +11,7 @@ public partial class OptionsView : UserControl
     public OptionsView()
     {
         InitializeComponent();
-        var settingsViewModel = IoC.GetService<SettingsViewModel>();
-        DataContext = settingsViewModel.OptionsSettings;
+        DataContext = IoC.GetService<SettingsViewModel>().OptionsSettings;
     }
 
     NotificationsSettingsViewModel _notifications;
@@ -35,13 +34,11 @@ public partial class OptionsView : UserControl
 
     private void FontSizeComboBox_OnSelectionChanged(object? sender, SelectionChangedEventArgs e)
     {
-        var scaler = IoC.GetService<IUiScaler>();
-        scaler.SetScaling(this);
+        IoC.GetService<IUiScaler>().SetScaling(this);
     }
 
     private void AvatarSizeComboBox_OnSelectionChanged(object? sender, SelectionChangedEventArgs e)
     {
-        var scaler = IoC.GetService<IUiScaler>();
-        scaler.SetAvatarScaling(this);
+        IoC.GetService<IUiScaler>().SetAvatarScaling(this);
     }
 }

@@ -111,10 +111,10 @@ namespace TeacherStudio.Views
 
         protected override void SizeChangedToLandscape()
         {
-            object oldContent;
-            if (TrySwitchToView<ScheduleWeekView>(SchedulePage.InnerContent, out oldContent))
+            object newContent;
+            if (TrySwitchToView<ScheduleWeekView>(SchedulePage.InnerContent, out newContent))
             {
-                SchedulePage.InnerContent = oldContent;
+                SchedulePage.InnerContent = newContent;
             }
             // Reapplied after each layout change so the view follows the stored mode.
             SetCalendarModeFromSettings();
@@ -122,10 +122,10 @@ namespace TeacherStudio.Views
 
         protected override void SizeChangedToWidescreen()
         {
-            object oldContent;
-            if (TrySwitchToView<ScheduleWeekView>(SchedulePage.InnerContent, out oldContent))
+            object newContent;
+            if (TrySwitchToView<ScheduleWeekView>(SchedulePage.InnerContent, out newContent))
             {
-                SchedulePage.InnerContent = oldContent;
+                SchedulePage.InnerContent = newContent;
             }
             SetCalendarModeFromSettings();
 
@@ -133,10 +133,10 @@ namespace TeacherStudio.Views
 
         protected override void SizeChangedToPortrait()
         {
-            object oldContent;
-            if (TrySwitchToView<ScheduleWeekView>(SchedulePage.InnerContent, out oldContent))
+            object newContent;
+            if (TrySwitchToView<ScheduleWeekView>(SchedulePage.InnerContent, out newContent))
             {
-                SchedulePage.InnerContent = oldContent;
+                SchedulePage.InnerContent = newContent;
             }
             // don't allow day view on phone
             if (DeviceInfo.Current.Idiom == DeviceIdiom.Phone)

@@ -42,9 +42,9 @@ public partial class SplashView : UserControl
 
     private async Task Init()
     {
-        var initializationService = IoC.GetService<IDataService>();
-        if (initializationService != null) 
-            initializationService.Initialized +=dataService_Initialized;
+        var dataService = IoC.GetService<IDataService>();
+        if (dataService != null) 
+            dataService.Initialized +=dataService_Initialized;
 
         // The settings Id is the key the stored passwords are encrypted with; the first start makes it.
         var settingsService = IoC.GetService<ITeacherStudioSettingsService>();
@@ -56,7 +56,7 @@ public partial class SplashView : UserControl
         var backupService = IoC.GetService<IBackupService>();
         await backupService.PerformDbBackupsOnInit();
 
-        await initializationService.InitConnection(backupService.BackupDbFile);
+        await dataService.InitConnection(backupService.BackupDbFile);
     }
 
     private async void dataService_Initialized(object? sender, EventArgs e)

@@ -14,11 +14,10 @@ public partial class VerticalAttendanceSeatView : UserControl
     private EditAttendanceViewModel EditAttendance => this.DataContext as EditAttendanceViewModel;
 
     /// <summary>
-    /// Throws if the DataContext is not an EditAttendanceViewModel or its StudentVM is not a
-    /// StudentViewModel.
+    /// Throws if the DataContext is not an EditAttendanceViewModel.
     /// </summary>
     private void LayoutRoot_OnTapped(object sender, TappedEventArgs e)
     {
-        ((StudentViewModel)this.EditAttendance.StudentVM).ShowCommand.Execute(null);
+        this.EditAttendance.StudentVM.ShowCommand.Execute(null);
     }
 } 
