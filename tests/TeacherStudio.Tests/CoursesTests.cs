@@ -335,8 +335,8 @@ public class CoursesTests
         var sent = CurrentCourse(window).SendMailCommand.ExecuteAsync(null);
         await Pump();
 
-        var box = window.GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == DrateTo.TeacherStudio.Localization.Resources.NoStudentsWithEmailAddresses);
-        Assert.True(box);
+        var noAddressesMessageShown = window.GetVisualDescendants().OfType<TextBlock>().Any(text => text.Text == DrateTo.TeacherStudio.Localization.Resources.NoStudentsWithEmailAddresses);
+        Assert.True(noAddressesMessageShown);
         IoC.GetService<IMessageBoxService>().Cancel();
         await TestApp.WaitFor(sent);
     }
