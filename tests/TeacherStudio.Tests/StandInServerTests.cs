@@ -63,6 +63,15 @@ public class StandInServerTests
         var tag = Guid.NewGuid().ToString("N")[..8];
         await drives[0].CreateFolder($"Archive-{tag}/Box-{tag}");
         Assert.Null(await drives[0].GetFolder($"Box-{tag}"));
+
+        // A code that the token endpoint refuses, e.g. an expired one, is a failed sign-in.
+        var refused = IoC.GetService<IOauthLoginService>().ContinueOAuthLogin((IOAuthService)drives[0],
+            new WebAuthenticationResponse { IsAuthenticated = true, ResponseType = WebAuthenticationResponseType.Code, Code = "expired" }, OAuthLoginCause.Sync);
+        await TestApp.WaitUntil(() => IoC.GetService<IContentDialogService>().IsDialogOpen());
+        IoC.GetService<IContentDialogService>().Confirm();
+        await TestApp.WaitFor(refused);
+        Assert.False(refused.Result);
+        Assert.False(IoC.GetService<ISyncState>().IsSignedIn);
     }
 
     [AvaloniaFact]

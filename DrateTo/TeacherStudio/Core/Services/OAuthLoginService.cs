@@ -115,12 +115,15 @@ public class OAuthLoginService : IOauthLoginService
         // if signed in, aquire new access token to use
         (var isAuthenticated, var refreshToken, var accessToken) = await this.tokenHelper.AcquireAcessToken(oauthService, cause, code, codeVerifier);
         // SignInSuccessful only runs when the exchange says so, but the access and refresh tokens
-        // are stored either way; an empty refresh token leaves the saved one unchanged.
+        // are stored either way; an empty refresh token leaves the saved one unchanged. A refused
+        // exchange then throws, so the sign-in is reported as failed.
         if (isAuthenticated)
             this.syncState.SignInSuccessful(cause);
 
         oauthService.AccessToken = accessToken;
         this.UpdateRefreshToken(cause, refreshToken);
+        if (!isAuthenticated)
+            throw new InvalidOperationException(Resources.SyncLoginFailed);
     }
 
     public async Task<bool> RefreshAccessToken(IOAuthService oauthService, OAuthLoginCause cause)
