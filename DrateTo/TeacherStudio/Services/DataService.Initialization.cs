@@ -92,14 +92,16 @@ namespace DrateTo.TeacherStudio.Services
                     dbBackup = "dbb" + Path.GetRandomFileName();
                     var tempFolder = await _storageService.GetTemporaryFolder();
                     await dbFile.CopyAsync(tempFolder, dbBackup, overwrite: false);
-                    // The copy must succeed before the delete runs; if either step fails, the
-                    // exception is caught and the returned name is still set even though the copy
-                    // may not exist.
+                    // The copy must succeed before the delete runs; if either step fails, the old
+                    // database is opened again untouched and no backup name is returned, so the
+                    // import is skipped.
                     await dbFile.DeleteAsync();
                 }
                 catch (Exception e)
                 {
                     await _messageBoxService.ShowAsync(Resources.FileInUse + "\n" + e.Message, Resources.SyncImportFailedCaption);
+                    await OpenConnection();
+                    return string.Empty;
                 }
             }
             await OpenConnection();
@@ -258,9 +260,9 @@ namespace DrateTo.TeacherStudio.Services
 
             try
             {
-                // An empty name means ResetConnection had no database file to back up, or the copy
-                // failed; with nothing to roll back to, the import is skipped and the freshly
-                // set-up database stays.
+                // An empty name means ResetConnection had no database file to back up (the freshly
+                // set-up database stays), or the copy or delete failed (the old database is open
+                // again); with nothing to roll back to, the import is skipped.
                 if (String.IsNullOrEmpty(dbBackup))
                 {
                     return false;
