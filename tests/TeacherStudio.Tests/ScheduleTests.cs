@@ -407,6 +407,7 @@ public class ScheduleTests
         await Until(() => Lessons(course)[1].firstDay.Date == monday.AddDays(11));
         var moved = Lessons(course)[1];
         Assert.Equal((new TimeSpan(13, 0, 0), "Gym"), (moved.startTime, moved.room));
+        Assert.False(Data.IsDoubleLesson(moved));
         Assert.Equal(monday.AddDays(1), Lessons(course)[0].firstDay.Date);
         var shown = (await ShowWeek(window, schedule, monday.AddDays(7), course, 1)).Single();
         Assert.Equal(13 * schedule.IntervalHeight, shown.Margin.Top);

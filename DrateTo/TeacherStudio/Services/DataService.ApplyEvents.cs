@@ -315,7 +315,7 @@ public partial class DataService : IDataService
                                                     appointmentRescheduled.Room,
                                                     appointmentRescheduled.IsCourseAppointment,
                                                     appointmentRescheduled.IsTimeChanged,
-                                                    appointmentRescheduled.IsTimeChanged);
+                                                    appointmentRescheduled.IsDouble);
                             break;
                         case AdhocLessonCreated adhocLessonCreated:
                             // CreateMissingAttendances decides whether attendance rows are also
