@@ -625,10 +625,6 @@ namespace DrateTo.TeacherStudio.ViewModels
 
             if (unexcusedAbsenceStatistics != null)
             {
-                // This assignment overwrites the ExcusedLate minutes summed just above, so
-                // MinutesExcusedLate ends up holding the minutesLateSum of the Missing rows.
-                _minutesExcusedLate = unexcusedAbsenceStatistics.Sum(attendance => attendance.minutesLateSum);
-
                 this._noHomeworkCount += unexcusedAbsenceStatistics.Sum(attendance => attendance.homeworkMissingSum);
 
                 this._noMaterialCount += unexcusedAbsenceStatistics.Sum(attendance => attendance.materialsMissingSum);

@@ -154,6 +154,25 @@ public class LessonTests
         Assert.True(reopened[2].IsHomeworkMissing);
         Assert.Equal("forgot the book", reopened[2].Remarks);
     }
+    // The students tab counts the minutes of excused-late lessons alone, not those left on a
+    // lesson that was then marked absent.
+    [AvaloniaFact]
+    public async Task TheStudentsTabSumsTheMinutesOfExcusedLateLessonsOnly()
+    {
+        var data = await MakeCourseWithLessons("Lesson minutes", students: 1, lessons: 2);
+        var commands = IoC.GetService<ICommandService>();
+        var membership = IoC.GetService<IDataService>().GetCourseMembership(data.Course, data.Students[0]).id;
+        await commands.ChangeAttendanceMinutesLate(membership, data.Appointments[0].id, 0, 10);
+        await commands.UpdateAttendance(membership, data.Appointments[0].id, 0, AttendanceStatusEnum.ExcusedLate);
+        await commands.ChangeAttendanceMinutesLate(membership, data.Appointments[1].id, 0, 5);
+        await commands.UpdateAttendance(membership, data.Appointments[1].id, 0, AttendanceStatusEnum.Missing);
+
+        var students = IoC.GetService<IRequestScopeFactory>().CreateStudentsPerformance(data.Course);
+        await students.LoadStudents(true);
+
+        Assert.Equal(10, Assert.Single(students.SortedStudents!).MinutesExcusedLate);
+    }
+
     // The row's status button offers the statuses; absent, excused and late with its minutes
     // are stored, and the row shows the state with glyphs its icon font has.
     [AvaloniaFact]
