@@ -829,6 +829,7 @@ namespace DrateTo.TeacherStudio.ViewModels
             // birthday arrives as false with null. Gender is read from the entity itself, because
             // IsMale and IsFemale write there directly rather than to a field.
             await _commandService.UpdateStudent(student.id, _firstName, _lastName,_id,_birthday.HasValue,_birthday,_address,_image,(Gender)_student.gender);
+            await _commandService.UpdateStudentRemark(student.id, _remark);
             // Contacts are replaced as a whole. Every stored contact of the student is deleted,
             // then each entry of Contacts with non-empty content is added back. A contact removed
             // from Contacts therefore disappears on save, and one left with empty content is
@@ -875,6 +876,7 @@ namespace DrateTo.TeacherStudio.ViewModels
             _birthday = _student.GetBirthday();
             OnPropertyChanged(nameof(Birthday));
             Address = _student.address;
+            Remark = _student.remark;
             Image = _student.picture;
             // The result is discarded, so Reset returns before ImageSource is ready. LoadImage
             // raises IsLoadingImage meanwhile, which disables save and the photo commands.

@@ -199,8 +199,11 @@ public class StudentsTests
         await Start();
         var course = await Commands.AddCourse("Edit 7a", "#FF1E90FF", GradingSystemEnum.Germany1To6);
         var student = await Commands.AddNewStudentToCourse("Rita", Unique(), course);
+        await Commands.UpdateStudentRemark(student.id, "quiet");
 
         var edit = await OpenEditPage(student);
+        Assert.Equal("quiet", edit.Remark);
+        edit.Remark = "asks a lot";
         edit.FirstName = "Rosa";
         edit.Id = "E-7";
         edit.SetFemaleCommand.Execute(null);
@@ -212,7 +215,7 @@ public class StudentsTests
 
         await Until(() => Data.GetContacts(Data.GetStudent(student.id)).Any());
         var saved = Data.GetStudent(student.id);
-        Assert.Equal(("Rosa", "E-7", (int)Gender.Female, "Lane 5"), (saved.firstName, saved.studentId, saved.gender, saved.address));
+        Assert.Equal(("Rosa", "E-7", (int)Gender.Female, "Lane 5", "asks a lot"), (saved.firstName, saved.studentId, saved.gender, saved.address, saved.remark));
         Assert.Equal(new DateTime(2011, 5, 6), saved.GetBirthday());
         Assert.Equal("rosa@example.com", Data.GetContacts(saved).Single(c => c.contactType == "mail").contactContent);
 
