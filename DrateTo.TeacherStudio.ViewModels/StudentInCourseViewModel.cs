@@ -21,9 +21,11 @@ namespace DrateTo.TeacherStudio.ViewModels
         /// </summary>
         SemaphoreSlim _mutex = new SemaphoreSlim(1);
         private readonly IContentDialogService _contentDialogService;
+        private readonly IMessageBoxService _messageBoxService;
         public StudentInCourseViewModel(IDataService dataService, INavigationService navigationService,IMapService mapService, IMessageBoxService messageBoxService, IRequestScopeFactory requestScopeFactory, ITeacherStudioSettingsService settingsService, IDispatcherService dispatcherService, IBase64ByteToImageSourceService base64ByteToImageSourceService, IFlyoutService flyoutService, ICommandService commandService, IContentDialogService contentDialogService, IPlatformService platformService) : base(dataService, navigationService,mapService, messageBoxService, requestScopeFactory, settingsService, base64ByteToImageSourceService, flyoutService,dispatcherService, commandService, platformService)
         {
             _contentDialogService = contentDialogService;
+            _messageBoxService = messageBoxService;
         }
         private Course _course;
         private bool _isSelectLessonModeActive;
@@ -319,11 +321,20 @@ namespace DrateTo.TeacherStudio.ViewModels
 
         /// <summary>
         /// Deletes the student record itself, not only the course membership; the removed message
-        /// is sent before the flyout closes and navigation starts.
+        /// is sent before the flyout closes and navigation starts. A failed delete is shown and the
+        /// page stays open.
         /// </summary>
         protected override async void DeleteCommandExecute()
         {
-            await CommandService.DeleteStudent(Student.id);
+            try
+            {
+                await CommandService.DeleteStudent(Student.id);
+            }
+            catch (Exception e)
+            {
+                await _messageBoxService.ShowAsync(e.Message, Resources.DeleteStudentHeader);
+                return;
+            }
             Messenger.Send(new StudentChangedMessage(Student,Course.Course,StudentChange.Removed));
             FlyoutService.CloseFlyout(DialogResult.Delete);
             // Called twice so that two student pages are dropped from the back stack before

@@ -183,7 +183,7 @@ namespace DrateTo.TeacherStudio.ViewModels
             get => _student.remark;
             // Setting an equal value does nothing. A different value starts an asynchronous save
             // that is not awaited, so Remark keeps returning the old text until the save finishes
-            // and replaces _student.
+            // and replaces _student; a failed save is shown and the old text stays.
             set
             {
                 if (_student.remark == value)
@@ -191,7 +191,7 @@ namespace DrateTo.TeacherStudio.ViewModels
                     return;
                 }
 
-                UpdateStudentRemark(value);
+                _ = UpdateStudentRemark(value);
             }
         }
 
@@ -199,7 +199,14 @@ namespace DrateTo.TeacherStudio.ViewModels
         {
             // The command service returns the updated student, which replaces the local one; the
             // change notification is raised only after that replacement.
-            _student = await _commandService.UpdateStudentRemark(_student.id, remark);
+            try
+            {
+                _student = await _commandService.UpdateStudentRemark(_student.id, remark);
+            }
+            catch (Exception e)
+            {
+                await _messageBoxService.ShowAsync(e.Message, Resources.StudentGeneralRemarks);
+            }
             OnPropertyChanged(nameof(Remark));
         }
 
@@ -432,13 +439,20 @@ namespace DrateTo.TeacherStudio.ViewModels
         public RelayCommand DeleteCommand => _deleteCommand ?? (_deleteCommand = new RelayCommand(DeleteCommandExecute));
 
         /// <summary>
-        /// async void means an exception from DeleteStudent is not caught here and stops the
-        /// navigation steps below.
+        /// A failed delete is shown and the page stays open.
         /// </summary>
         protected virtual async void DeleteCommandExecute()
         {
             _flyoutService.CloseFlyout(DialogResult.OK);
-            await _commandService.DeleteStudent(_student.id);
+            try
+            {
+                await _commandService.DeleteStudent(_student.id);
+            }
+            catch (Exception e)
+            {
+                await _messageBoxService.ShowAsync(e.Message, Resources.DeleteStudentHeader);
+                return;
+            }
             // The removal is called twice, so that up to two StudentView entries leave the back
             // stack before GoBack.
             _navigationService.RemoveFromBackStack("Views.StudentView");
