@@ -143,6 +143,7 @@ namespace DrateTo.TeacherStudio.Localization
         public static string AddPhone => (_language == "de" ? "Telefonnummer hinzufügen" : "Add phone number");
         public static string AddEmail => (_language == "de" ? "Email-Adresse hinzufügen" : "Add email address");
         public static string Information => (_language == "de" ? "Informationen" : "Information");
+        public static string ResetStartupPasswordConfirmation => (_language == "de" ? "Soll die Passwortabfrage beim Start ausgeschaltet werden?" : "Turn off the password prompt at start?");
         public static string DeletePhotoConfirmation => (_language == "de" ? "Soll das Foto endgültig gelöscht werden?" : "This photo will be deleted.");
         public static string SortFilter => (_language == "de" ? "Sortieren/Filtern" : "Sort/Filter");
         public static string LessonsPreview => (_language == "de" ? "Unterrichtsstunden - Vorschau" : "Lessons - Preview");

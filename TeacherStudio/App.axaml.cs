@@ -140,9 +140,17 @@ public class App : Application
                 }
                 if (uriString.StartsWith("teacherstudioplus") && uriString.Contains("resetstartuppassword"))
                 {
+                    // The link turns the start password off only when the user at hand agrees.
                     var settings = IoC.GetService<ITeacherStudioSettingsService>();
-                    settings.ProtectStartup = false;
-                    settings.LoginPassword2 = string.Empty;
+                    if (await IoC.GetService<IContentDialogService>().ShowConfirmationDialog(
+                            DrateTo.TeacherStudio.Localization.Resources.LoginPassword,
+                            DrateTo.TeacherStudio.Localization.Resources.ResetStartupPasswordConfirmation,
+                            DrateTo.TeacherStudio.Localization.Resources.Yes,
+                            DrateTo.TeacherStudio.Localization.Resources.No) == DialogResult.Primary)
+                    {
+                        settings.ProtectStartup = false;
+                        settings.LoginPassword2 = string.Empty;
+                    }
                 }
                 else
                 {

@@ -127,6 +127,18 @@ public class SettingsPageTests
             box.Text = "s3cret";
             await UiSteps.ClickPrimary(dialog);
             await TestApp.WaitFor(unlocked);
+
+            // The reset link turns the protection off only when the user agrees.
+            var dialogs = IoC.GetService<IContentDialogService>();
+            foreach (var agree in new[] { false, true })
+            {
+                App.InitialArgs = "teacherstudioplus://resetstartuppassword";
+                App.HandleInitialArgs();
+                await UiSteps.WaitUntil(() => dialogs.IsDialogOpen());
+                if (agree) dialogs.Confirm(); else dialogs.Cancel();
+                await UiSteps.WaitUntil(() => !dialogs.IsDialogOpen());
+                Assert.Equal(!agree, settings.ProtectStartup);
+            }
         }
         finally
         {
