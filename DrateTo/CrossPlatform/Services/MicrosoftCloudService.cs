@@ -106,9 +106,9 @@ public class MicrosoftCloudService : CloudService, IOAuthService
                     uri.Contains("&lc") ? uri.ToString().Between("?code=", "&lc=") : uri.Contains("&session_state") ? uri.ToString().Between("?code=", "&session_state=") : uri.ToString().From("?code="),
             false);
 
-        // The code verifier is returned with the token so a caller can finish or repeat the token
-        // exchange.
-        return (result, result.AccessToken, result.CodeVerifier);
+        // The code verifier is returned so a caller can finish or repeat the token exchange; the
+        // broker finishes the sign-in here, so there is no login state to keep.
+        return (result, null, result.CodeVerifier);
     }
     /// <summary>
     /// Exposes the base AccessToken through the interface.

@@ -124,9 +124,9 @@ public class GoogleCloudServicev2 : CloudService, IOAuthService
             scopes,
             uri => uri.Contains("&scope") ? uri.ToString().Between("?code=", "&scope=") : uri.ToString().From("?code="));
 
-        // The second tuple slot is filled from the response's access token, and Login stores it as
-        // the saved login state.
-        return (response, response.AccessToken, response.CodeVerifier);
+        // The broker finishes the sign-in here, so there is no login state to keep for a later
+        // return link.
+        return (response, null, response.CodeVerifier);
     }
 }
 
