@@ -480,9 +480,9 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
             {
                 descriptionShort = googleCalendarEvent.Summary,
                 descriptionLong = googleCalendarEvent.Description,
-                firstDay = isAllDay ? googleCalendarEvent.Start.Date.Value.Date : googleCalendarEvent.Start.DateTime.Value.Date,
+                firstDay = isAllDay ? googleCalendarEvent.Start.Date.Value.Date : googleCalendarEvent.Start.DateTime.Value.ToLocalTime().Date,
                 startTime = isAllDay ? new TimeSpan() : googleCalendarEvent.Start.DateTime.Value.ToLocalTime().TimeOfDay,
-                lastDay = isAllDay ? googleCalendarEvent.End.Date.Value.Date : googleCalendarEvent.End.DateTime.Value.Date,
+                lastDay = isAllDay ? googleCalendarEvent.End.Date.Value.Date : googleCalendarEvent.End.DateTime.Value.ToLocalTime().Date,
                 endTime = isAllDay ? new TimeSpan() : googleCalendarEvent.End.DateTime.Value.ToLocalTime().TimeOfDay,
                 id = idRandomized.Next(),
                 isAllDay = isAllDay
@@ -585,16 +585,19 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
 
         foreach (var outlookEvent in outlookEvents)
         {
+            // A timed event takes its days from the local time, as its times of day do; an all-day
+            // event keeps the dates as given.
+            var isAllDay = outlookEvent.Start.DateTime.LegacyIsAllDay(outlookEvent.End.DateTime);
             var appointment = new Appointment
             {
                 descriptionShort = outlookEvent.Subject,
                 descriptionLong = outlookEvent.BodyPreview,
-                firstDay = outlookEvent.Start.DateTime.Date,
+                firstDay = isAllDay ? outlookEvent.Start.DateTime.Date : outlookEvent.Start.DateTime.ToLocalTime().Date,
                 startTime = outlookEvent.Start.DateTime.ToLocalTime().TimeOfDay,
-                lastDay = outlookEvent.End.DateTime.Date,
+                lastDay = isAllDay ? outlookEvent.End.DateTime.Date : outlookEvent.End.DateTime.ToLocalTime().Date,
                 endTime = outlookEvent.End.DateTime.ToLocalTime().TimeOfDay,
                 id = idRandomized.Next(),
-                isAllDay = outlookEvent.Start.DateTime.LegacyIsAllDay(outlookEvent.End.DateTime)
+                isAllDay = isAllDay
             };
 
             result.Add(new CourseAppointmentAppointmentRuleAggregate()
