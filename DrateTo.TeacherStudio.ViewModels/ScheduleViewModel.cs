@@ -1106,8 +1106,9 @@ public partial class ScheduleViewModel : ObservableRecipient, INavigationViewMod
             {
                 var viewModel = _requestScopeFactory.CreateChooseCalendars(SelectedProvider.CloudProvider);
 
-                // RefreshCalendarCommand is the primary action, so the refresh runs before the
-                // selection below is saved to settings.
+                // RefreshCalendarCommand is the primary action. The dialog ends on the button's
+                // click, before the button runs its command, so the selection below is saved to
+                // settings before the refresh reads it.
                 var dialogResult = await _contentDialogService.ShowAsync(
                     viewModel,
                     Resources.ChooseCalendars,
