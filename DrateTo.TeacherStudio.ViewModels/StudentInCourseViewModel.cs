@@ -21,11 +21,9 @@ namespace DrateTo.TeacherStudio.ViewModels
         /// </summary>
         SemaphoreSlim _mutex = new SemaphoreSlim(1);
         private readonly IContentDialogService _contentDialogService;
-        private readonly IMessageBoxService _messageBoxService;
         public StudentInCourseViewModel(IDataService dataService, INavigationService navigationService,IMapService mapService, IMessageBoxService messageBoxService, IRequestScopeFactory requestScopeFactory, ITeacherStudioSettingsService settingsService, IDispatcherService dispatcherService, IBase64ByteToImageSourceService base64ByteToImageSourceService, IFlyoutService flyoutService, ICommandService commandService, IContentDialogService contentDialogService, IPlatformService platformService) : base(dataService, navigationService,mapService, messageBoxService, requestScopeFactory, settingsService, base64ByteToImageSourceService, flyoutService,dispatcherService, commandService, platformService)
         {
             _contentDialogService = contentDialogService;
-            _messageBoxService = messageBoxService;
         }
         private Course _course;
         private bool _isSelectLessonModeActive;

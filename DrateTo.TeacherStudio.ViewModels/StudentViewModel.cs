@@ -28,7 +28,7 @@ namespace DrateTo.TeacherStudio.ViewModels
         private readonly IDataService _dataService;
         private readonly INavigationService _navigationService;
         private readonly IMapService _mapService;
-        private readonly IMessageBoxService _messageBoxService;
+        protected readonly IMessageBoxService _messageBoxService;
         private readonly IRequestScopeFactory _requestScopeFactory;
         private readonly ICommandService _commandService;
         private readonly IPlatformService _platformService;
